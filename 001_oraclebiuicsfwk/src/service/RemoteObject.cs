@@ -1,0 +1,9 @@
+namespace oracle.bi.ui.cs.fwk.service
+{
+	public class RemoteObject
+	{
+		public RemoteObject()
+		{
+		}
+	}
+}

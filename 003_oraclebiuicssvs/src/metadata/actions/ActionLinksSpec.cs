@@ -1,0 +1,5 @@
+using System.Collections.Generic;
+using oracle.bi.ui.cs.svs.model;
+using oracle.bi.ui.cs.fwk.util;
+using oracle.bi.ui.cs.fwk.util.amf;
+namespace oracle.bi.ui.cs.svs.metadata.actions{public class ActionLinksSpec:PropertySpec,IExternalizable{private List<ActionLinkMenuItem> actionItems;public List<ActionLinkMenuItem> ActionItems{get{return actionItems;}set{actionItems=value;}}public override void ReadExternal(AMFObjectInput input){actionItems=(List<ActionLinkMenuItem>)CSSerializer.ReadGenericObject(input,typeof(List<ActionLinkMenuItem>));base.ReadExternal(input);}public override void WriteExternal(AMFObjectOutput output){CSSerializer.WriteObject(output,actionItems);base.WriteExternal(output);}static ActionLinksSpec(){CSClassRegister.RegisterClassAlias("oracle.bi.nanserver.svs.metadata.actions.ActionLinksSpec","oracle.bi.ui.cs.svs.metadata.actions.ActionLinksSpec");CSClassRegister.RegisterClassAlias("oracle.bi.nanserver.svs.metadata.actions.ActionLinkMenuItem","oracle.bi.ui.cs.svs.metadata.actions.ActionLinkMenuItem");}public ActionLinksSpec(){}}}

@@ -1,0 +1,3 @@
+using oracle.bi.ui.cs.fwk.util;
+using oracle.bi.ui.cs.fwk.util.amf;
+namespace oracle.bi.ui.cs.svs.metadata.actions{[ClientVersion(1.2)]public class AssignType__AnyTypeAssignType:AssignType,IExternalizable{public override void ReadExternal(AMFObjectInput input){base.ReadExternal(input);}public override void WriteExternal(AMFObjectOutput output){double targetVersion=output.TargetVersion;if(!VersionUtil.isSupportedByServer(targetVersion,1.2)){base.WriteExternal(output);return;}base.WriteExternal(output);}static AssignType__AnyTypeAssignType(){CSClassRegister.RegisterClassAlias("oracle.bi.nanserver.svs.metadata.actions.AssignType$AnyTypeAssignType","oracle.bi.ui.cs.svs.metadata.actions.AssignType__AnyTypeAssignType");}public AssignType__AnyTypeAssignType(){}}}

@@ -1,0 +1,4 @@
+using System.Collections.Generic;
+using oracle.bi.ui.cs.fwk.util;
+using oracle.bi.ui.cs.fwk.util.amf;
+namespace oracle.bi.ui.cs.svs.metadata.actions{public class AssignType__IntAssignType:AssignType,IExternalizable{private List<int> values;public List<int> Values{get{return values;}set{values=value;}}public override void ReadExternal(AMFObjectInput input){values=(List<int>)CSSerializer.ReadGenericObject(input,typeof(List<int>));base.ReadExternal(input);}public override void WriteExternal(AMFObjectOutput output){CSSerializer.WriteObject(output,values);base.WriteExternal(output);}static AssignType__IntAssignType(){CSClassRegister.RegisterClassAlias("oracle.bi.nanserver.svs.metadata.actions.AssignType$IntAssignType","oracle.bi.ui.cs.svs.metadata.actions.AssignType__IntAssignType");}public AssignType__IntAssignType(){}}}

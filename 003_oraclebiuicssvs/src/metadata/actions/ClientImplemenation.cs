@@ -1,0 +1,4 @@
+using oracle.bi.ui.cs.fwk.common;
+using oracle.bi.ui.cs.fwk.util;
+using oracle.bi.ui.cs.fwk.util.amf;
+namespace oracle.bi.ui.cs.svs.metadata.actions{public class ClientImplemenation:AbstractXMLizable,IExternalizable{private Customization customisation;public Customization Customisation{get{return customisation;}set{customisation=value;}}public override void ReadExternal(AMFObjectInput input){customisation=(Customization)CSSerializer.ReadObject(input);base.ReadExternal(input);}public override void WriteExternal(AMFObjectOutput output){CSSerializer.WriteObject(output,customisation);base.WriteExternal(output);}static ClientImplemenation(){CSClassRegister.RegisterClassAlias("oracle.bi.nanserver.svs.metadata.actions.ClientImplemenation","oracle.bi.ui.cs.svs.metadata.actions.ClientImplemenation");}public ClientImplemenation(){}}}

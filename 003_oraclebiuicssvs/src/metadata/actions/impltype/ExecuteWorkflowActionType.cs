@@ -1,0 +1,4 @@
+using System;
+using oracle.bi.ui.cs.fwk.util;
+using oracle.bi.ui.cs.fwk.util.amf;
+namespace oracle.bi.ui.cs.svs.metadata.actions.impltype{public class ExecuteWorkflowActionType:ImplementationType,IExternalizable{private String workflow;public String Workflow{get{return workflow;}set{workflow=value;}}public override void ReadExternal(AMFObjectInput input){workflow=(String)CSSerializer.ReadObject(input);base.ReadExternal(input);}public override void WriteExternal(AMFObjectOutput output){CSSerializer.WriteObject(output,workflow);base.WriteExternal(output);}static ExecuteWorkflowActionType(){CSClassRegister.RegisterClassAlias("oracle.bi.nanserver.svs.metadata.actions.impltype.ExecuteWorkflowActionType","oracle.bi.ui.cs.svs.metadata.actions.impltype.ExecuteWorkflowActionType");}public ExecuteWorkflowActionType(){}}}

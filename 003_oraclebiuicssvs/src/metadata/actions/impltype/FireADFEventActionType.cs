@@ -1,0 +1,3 @@
+using oracle.bi.ui.cs.fwk.util;
+using oracle.bi.ui.cs.fwk.util.amf;
+namespace oracle.bi.ui.cs.svs.metadata.actions.impltype{public class FireADFEventActionType:ImplementationType,IExternalizable{public override void ReadExternal(AMFObjectInput input){base.ReadExternal(input);}public override void WriteExternal(AMFObjectOutput output){base.WriteExternal(output);}static FireADFEventActionType(){CSClassRegister.RegisterClassAlias("oracle.bi.nanserver.svs.metadata.actions.impltype.FireADFEventActionType","oracle.bi.ui.cs.svs.metadata.actions.impltype.FireADFEventActionType");}public FireADFEventActionType(){}}}

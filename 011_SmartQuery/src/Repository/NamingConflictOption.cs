@@ -1,0 +1,12 @@
+namespace Repository
+{
+    /// <summary>
+    /// How to handle an item whose name already exists
+    /// </summary>
+    internal enum NamingConflictOption
+    {
+        OverwriteWithNewerOnly,
+        KeepOld,
+        ErrorOut
+    }
+}
