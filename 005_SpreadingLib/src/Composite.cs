@@ -56,7 +56,7 @@ namespace SpreadingLib {
 		public void Dispose() {
 			// Runs the finalizer's cleanup now, then suppresses finalization so that cleanup does
 			// not run a second time.
-			Finalize();
+			Cleanup();
 			System.GC.SuppressFinalize(this);
 		}
 	}
@@ -99,7 +99,7 @@ namespace SpreadingLib {
 		}
 
 		public void Dispose() {
-			Finalize();
+			Cleanup();
 			System.GC.SuppressFinalize(this);
 		}
 	}
@@ -142,7 +142,7 @@ namespace SpreadingLib {
 		}
 
 		public void Dispose() {
-			Finalize();
+			Cleanup();
 			System.GC.SuppressFinalize(this);
 		}
 	}
@@ -278,7 +278,7 @@ namespace SpreadingLib {
 		}
 
 		public void Dispose() {
-			Finalize();
+			Cleanup();
 			System.GC.SuppressFinalize(this);
 		}
 	}
@@ -395,7 +395,7 @@ namespace SpreadingLib {
 		}
 
 		public void Dispose() {
-			Finalize();
+			Cleanup();
 			System.GC.SuppressFinalize(this);
 		}
 	}
@@ -438,7 +438,7 @@ namespace SpreadingLib {
 		}
 
 		public void Dispose() {
-			Finalize();
+			Cleanup();
 			System.GC.SuppressFinalize(this);
 		}
 	}

@@ -10,7 +10,7 @@ namespace SpreadingLib
     [Guid("216FB799-C8CF-4232-A41A-99E9C01CD5F7")]
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     [ComSourceInterfaces(typeof(_ISVSpreadSheetCtlEvents))]
-    public class SVSpreadSheetCtlClass : SVSpreadSheetCtl, ISVSpreadSheetCtl, _ISVSpreadSheetCtlEvents_Event
+    public partial class SVSpreadSheetCtlClass : SVSpreadSheetCtl, ISVSpreadSheetCtl, _ISVSpreadSheetCtlEvents_Event
     {
         
         /// <summary>
@@ -129,7 +129,7 @@ namespace SpreadingLib
     [Guid("1ACA5B09-76CD-41B2-915B-9DC0DB3CC2FF")]
     [TypeLibType(TypeLibTypeFlags.FCanCreate)]
     [ComSourceInterfaces(typeof(_ISliderATLEvents))]
-    public class SliderATLClass : SliderATL, ISliderATL, _ISliderATLEvents_Event
+    public partial class SliderATLClass : SliderATL, ISliderATL, _ISliderATLEvents_Event
     {
         
         [DispId(-512)]

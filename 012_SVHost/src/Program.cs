@@ -113,9 +113,10 @@ namespace SVHost
                 string tempDir = Path.GetFullPath(Path.GetTempPath());
                 // The trailing separator keeps the prefix check below from accepting a sibling
                 // folder whose name merely starts with the temp folder name.
-                if (!tempDir.EndsWith(BACK_SLASH, StringComparison.Ordinal))
+                string separator = Path.DirectorySeparatorChar.ToString();
+                if (!tempDir.EndsWith(separator, StringComparison.Ordinal))
                 {
-                    tempDir += BACK_SLASH;
+                    tempDir += separator;
                 }
                 // The ".tmp" extension is always appended, so only files with that extension can
                 // be resolved from a link.
@@ -144,7 +145,7 @@ namespace SVHost
                     int length = BitConverter.ToInt32(bytes, 0);
 
                     bytes = new byte[length];
-                    stdin.Read(bytes, 0, length);
+                    for (int read = 0, n; read < length && (n = stdin.Read(bytes, read, length - read)) > 0; read += n) { }
                     strFeed = Encoding.UTF8.GetString(bytes);
                 }
             }
