@@ -9,11 +9,11 @@ namespace oracle.bi.ui.cs.fwk.service
     /// </summary>
     public class BISvsManagerBase
     {
+        private static ClassProxySvs proxySvs = new ClassProxySvs();
         /// <summary>
         /// A single serializer shared by every invoker in the process.
         /// </summary>
         private static RemotingSvs remotingSvs = new RemotingSvs();
-        private static ClassProxySvs proxySvs = new ClassProxySvs();
 
         public static ClassProxySvs GetClassProxySvs()
         {

@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using oracle.bi.ui.cs.fwk.common;
 
 namespace oracle.bi.ui.cs.fwk.util
 {
@@ -29,6 +32,36 @@ namespace oracle.bi.ui.cs.fwk.util
             String javaClass;
             javaClsNameMap.TryGetValue(csClsName, out javaClass);
             return javaClass;
+        }
+
+        private static bool allRegistered;
+
+        /// <summary>
+        /// Maps a server class name back to the client one: a registered alias first (running the
+        /// class constructors that register them once), else the reverse of the writer's rule.
+        /// </summary>
+        public static String ToCSClsName(String javaClsName)
+        {
+            String csClass = GetCSClsName(javaClsName);
+            if (csClass == null && !allRegistered)
+            {
+                allRegistered = true;
+                foreach (String asmName in new[] { FwkConstants.FWK_ASSEMBLY_NAME, FwkConstants.SVS_ASSEMBLY_NAME })
+                {
+                    Type[] types;
+                    try { types = Assembly.Load(asmName).GetTypes(); } catch (Exception) { continue; }
+                    foreach (Type t in types)
+                    {
+                        try { if (!t.ContainsGenericParameters) RuntimeHelpers.RunClassConstructor(t.TypeHandle); }
+                        catch (Exception) { }
+                    }
+                }
+                csClass = GetCSClsName(javaClsName);
+            }
+            if (csClass != null) return csClass;
+            if (javaClsName.StartsWith(FwkConstants.NANSERVER_PKG_ROOT))
+                javaClsName = FwkConstants.CS_PKG_ROOT + javaClsName.Substring(FwkConstants.NANSERVER_PKG_ROOT.Length);
+            return javaClsName.Replace("$", FwkConstants.INNER_CLS_SUBST);
         }
 
         public static String GetCSClsName(String javaClsName)

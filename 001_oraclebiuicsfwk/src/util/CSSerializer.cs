@@ -22,6 +22,11 @@ namespace oracle.bi.ui.cs.fwk.util
             return input.ReadObject(newInstance, annotatedVersions);
         }
 
+        public static T ReadObject<T>(AMFObjectInput input, params double[] annotatedVersions)
+        {
+            return (T) ReadObject(input, annotatedVersions);
+        }
+
         public static void WriteObject(AMFObjectOutput output, Object tgt, params double[] annotatedVersions)
         {
             output.WriteObject(tgt, annotatedVersions);
@@ -30,6 +35,11 @@ namespace oracle.bi.ui.cs.fwk.util
         public static Object ReadGenericObject(AMFObjectInput input, Type genType, params double[] annotatedVersions)
         {
             return input.ReadGenericObject(genType, annotatedVersions);
+        }
+
+        public static T ReadGenericObject<T>(AMFObjectInput input, params double[] annotatedVersions)
+        {
+            return (T) ReadGenericObject(input, typeof(T), annotatedVersions);
         }
 
         public static Object ReadArrayObject(AMFObjectInput input, Type elemType, params double[] annotatedVersions)

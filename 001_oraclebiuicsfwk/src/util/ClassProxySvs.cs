@@ -174,8 +174,8 @@ namespace oracle.bi.ui.cs.fwk.util {
         }
 
         /// <summary>
-        /// A blank alias maps to FlexMap, so untyped objects become maps. An unknown alias returns
-        /// null.
+        /// A blank alias maps to FlexMap, so untyped objects become maps. A name not registered
+        /// here is mapped back to its client class name by CSClassRegister.
         /// </summary>
         public String GetConcreteClassName(String aliasClassName) {
             if(aliasClassName == null || aliasClassName.Trim().Length == 0) { 
@@ -183,7 +183,7 @@ namespace oracle.bi.ui.cs.fwk.util {
             }
             String concreteClass;
             aliasToConcreteMap.TryGetValue(aliasClassName, out concreteClass);
-            return concreteClass;
+            return concreteClass ?? CSClassRegister.ToCSClsName(aliasClassName);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]

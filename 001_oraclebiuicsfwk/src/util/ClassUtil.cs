@@ -250,11 +250,9 @@ namespace oracle.bi.ui.cs.fwk.util
 
             if (val is double && fld.PropertyType == typeof(long))
             {
-                string strVal = Convert.ToString((double)val);
+                string strVal = Convert.ToString((double)val, System.Globalization.CultureInfo.InvariantCulture);
                 int i = strVal.IndexOf('.');
-                // This relies on '.' being the decimal separator in the current culture, and
-                // int.Parse can overflow on long fraction strings.
-                if (i != -1 && (strVal.Length > (i + 1)) && int.Parse(strVal.Substring(i + 1)) != 0)
+                if (i != -1 && (strVal.Length > (i + 1)) && long.Parse(strVal.Substring(i + 1)) != 0)
                 {
                     return val;
                 }

@@ -63,7 +63,7 @@ namespace oracle.bi.ui.cs.fwk.util
         /// Unlike the ToString overloads, a null array gives "{}" instead of throwing. Null
         /// elements still throw.
         /// </summary>
-        public static String ArrayToString(object[] a)
+        public static String ArrayToString(this object[] a)
         {
             if (a == null || a.Length == 0)
             {
@@ -78,6 +78,16 @@ namespace oracle.bi.ui.cs.fwk.util
             sb.Remove(sb.Length - 1, 1).Append('}');
 
             return sb.ToString();
+        }
+
+        public static bool ArrayEquals(this object[] a, object[] b)
+        {
+            if (a == null || b == null || a.Length != b.Length) return a == b;
+            for (int i = 0; i < a.Length; i++)
+            {
+                if (!Equals(a[i], b[i])) return false;
+            }
+            return true;
         }
 
         public static String CollectionToString(ICollection col)
@@ -105,7 +115,7 @@ namespace oracle.bi.ui.cs.fwk.util
         /// Dictionary.Add throws on a key already present in dest, leaving the entries copied so
         /// far in place.
         /// </summary>
-        public static void AddAll<K, V>(Dictionary<K, V> source, Dictionary<K, V> dest)
+        public static void AddAll<K, V>(this Dictionary<K, V> source, Dictionary<K, V> dest)
         {
             if (source == null || dest == null)
             {
@@ -117,7 +127,7 @@ namespace oracle.bi.ui.cs.fwk.util
             }
         }
 
-        public static void AddAll<V>(ICollection<V> source, ICollection<V> dest)
+        public static void AddAll<V>(this ICollection<V> source, ICollection<V> dest)
         {
             if (source == null || dest == null)
             {
@@ -129,7 +139,7 @@ namespace oracle.bi.ui.cs.fwk.util
             }
         }
 
-        public static void AddAll<V>(V[] source, ICollection<V> dest)
+        public static void AddAll<V>(this V[] source, ICollection<V> dest)
         {
             if (source == null || dest == null)
             {
@@ -141,7 +151,7 @@ namespace oracle.bi.ui.cs.fwk.util
             }
         }
 
-        public static void AddAll(Object[] source, IList dest)
+        public static void AddAll(this Object[] source, IList dest)
         {
             if (source == null || dest == null)
             {
@@ -153,7 +163,7 @@ namespace oracle.bi.ui.cs.fwk.util
             }
         }
 
-        public static void AddAll(Array source, IList dest)
+        public static void AddAll(this Array source, IList dest)
         {
             if (source == null || dest == null)
             {
@@ -165,7 +175,7 @@ namespace oracle.bi.ui.cs.fwk.util
             }
         }
 
-        public static V[] CollectionToArray<V>(ICollection<V> source)
+        public static V[] CollectionToArray<V>(this ICollection<V> source)
         {
             if (source == null) return null;
             V[] result = new V[source.Count];
@@ -173,7 +183,7 @@ namespace oracle.bi.ui.cs.fwk.util
             return result;
         }
 
-        public static Object[] CollectionToArray(ICollection source)
+        public static Object[] CollectionToArray(this ICollection source)
         {
             if (source == null) return null;
             Object[] result = new Object[source.Count];
@@ -184,7 +194,7 @@ namespace oracle.bi.ui.cs.fwk.util
         /// <summary>
         /// Returns null both for a missing key and for a key stored with a null value.
         /// </summary>
-        public static Object MapGet(IDictionary map, Object key)
+        public static Object MapGet(this IDictionary map, Object key)
         {
             if (!map.Contains(key)) return null;
             return map[key];

@@ -12,6 +12,7 @@ namespace oracle.bi.ui.cs.fwk.util
         Warning,
         Error,
         Fatal,
+        LOGLEVEL_OFF = Debug, LOGLEVEL_INFO = Info, LOGLEVEL_WARNING = Warning, LOGLEVEL_ERROR = Error, LOGLEVEL_SEVERE = Fatal,
     }
 
     /// <summary>

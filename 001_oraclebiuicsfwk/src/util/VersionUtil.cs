@@ -18,8 +18,8 @@ namespace oracle.bi.ui.cs.fwk.util
             try
             {
                 double clientVersion;
-                clientVersion = Convert.ToDouble(FwkConstants.CLIENT_VERSION_STRING);
-                double srvrVersion = Convert.ToDouble(serverVersion);
+                clientVersion = Convert.ToDouble(FwkConstants.CLIENT_VERSION_STRING, System.Globalization.CultureInfo.InvariantCulture);
+                double srvrVersion = Convert.ToDouble(serverVersion, System.Globalization.CultureInfo.InvariantCulture);
                 return clientVersion >= srvrVersion;
             }
             catch (Exception)

@@ -127,9 +127,7 @@ namespace oracle.bi.ui.cs.fwk.util.amf {
             // convert CS locale string to Java locale string
             if(locale != null) locale = locale.Replace('-', '_');
             if(locale.ToLower().Equals("en_cb")) locale = "en_CB";
-            // Hyphens have already been replaced at this point, so this comparison cannot match
-            // any name that contained a hyphen.
-            if(locale.ToLower().Equals("he-il")) locale = "iw-IL";
+            if(locale.ToLower().Equals("he_il")) locale = "iw_IL";
 
             WriteType(AMF3DataType.LOCALE);
             // by content
@@ -288,7 +286,7 @@ namespace oracle.bi.ui.cs.fwk.util.amf {
                 // Dividing by 10000 ticks per millisecond gives epoch milliseconds. DateTime.Kind
                 // is ignored.
                 long tickTo10000msFactor = unchecked((long) 10000L);
-                double ms = (double)( (obj.Ticks - (double)jvm10000msDiff) / tickTo10000msFactor);
+                double ms = (double)( (obj.Ticks - jvm10000msDiff) / tickTo10000msFactor);
 
                 // write it as a double
                 WriteDouble(ms);

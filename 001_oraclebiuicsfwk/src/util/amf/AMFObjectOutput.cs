@@ -1,7 +1,7 @@
 namespace oracle.bi.ui.cs.fwk.util.amf
 {
-	using Log = log4net.ILog;
-	using LogManager = log4net.LogManager;
+	using Log = oracle.bi.ui.cs.fwk.util.ILog;
+	using LogManager = oracle.bi.ui.cs.fwk.util.LogManager;
 	using BISvsManagerBase = oracle.bi.ui.cs.fwk.service.BISvsManagerBase;
 	using System;
 	using System.IO;

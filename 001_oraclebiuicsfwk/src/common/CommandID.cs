@@ -1,0 +1,9 @@
+namespace oracle.bi.ui.cs.fwk.common
+{
+    /// <summary>
+    /// Identifies a command; named by the AMF3 reader.
+    /// </summary>
+    public class CommandID
+    {
+    }
+}
