@@ -20,6 +20,14 @@ namespace CommonUtils
             get { return IsRightToLeft ? RightToLeft.Yes : RightToLeft.No; }
         }
 
+        /// <summary>
+        /// Text such as a member name, embedded left to right so it keeps its order inside right-to-left text.
+        /// </summary>
+        public static string ApplyBiDi(string text)
+        {
+            return IsRightToLeft && !string.IsNullOrEmpty(text) ? "\u202A" + text + "\u202C" : text;
+        }
+
         internal static MessageBoxOptions Options
         {
             get { return IsRightToLeft ? MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading : 0; }
