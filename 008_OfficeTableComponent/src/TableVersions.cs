@@ -59,12 +59,11 @@ namespace Oracle.SmartView.Interop.SVRC
 {
 
     /// <summary>
-    /// ComImport with TypeIdentifier matches this interface to the COM type by its Guid alone, so
+    /// ComImport ties this interface to the COM type by its Guid, so
     /// the Guid and member order must not change even if the namespace or assembly does.
     /// </summary>
     [ComImport]
     [Guid("51EB3B1E-8384-42E1-83A0-7C7262F0DB6E")]
-    [TypeIdentifier]
     public interface ISVObject
     {
         [DispId(1)]
@@ -115,7 +114,6 @@ namespace Oracle.SmartView.Interop.SVRC
     /// </summary>
     [ComImport]
     [Guid("D6BFCD85-407E-4806-8A28-E990D1F9DB8F")]
-    [TypeIdentifier]
     public interface ISVObject2 : ISVObject
     {
         #region "ISVObject methods..."
@@ -227,7 +225,6 @@ namespace Oracle.SmartView.Interop.SVRC
     /// </summary>
     [ComImport]
     [Guid("EE70461E-5CD6-477B-9C4C-6C3584B2A8BF")]
-    [TypeIdentifier]
     public interface ISVObject3 : ISVObject2
     {
         #region "ISVObject methods..."
@@ -350,7 +347,6 @@ namespace Oracle.SmartView.Interop.SVRC
     /// </summary>
     [ComImport]
     [Guid("2AB362BF-B214-4AFA-B351-7D89E0DC63B6")]
-    [TypeIdentifier]
     public interface ISVObject4 : ISVObject3
     {
         #region "ISVObject methods..."
@@ -477,7 +473,6 @@ namespace Oracle.SmartView.Interop.SVRC
     /// </summary>
     [ComImport]
     [Guid("0032B065-902D-42F0-A74C-E10A87732D80")]
-    [TypeIdentifier]
     public interface ISVStyle
     {
         [DispId(2)]
@@ -541,7 +536,6 @@ namespace Oracle.SmartView.Interop.SVRC
     /// </summary>
     [ComImport]
     [Guid("12436417-4917-4BE5-90C9-A64C7D44600D")]
-    [TypeIdentifier]
     public interface ISVStyle2 : ISVStyle
     {
         [DispId(9)]

@@ -11,7 +11,7 @@ namespace Oracle.SmartView.Interop.SVRC
     [ComImport()]
     [Guid("3DDBD9EA-208A-4262-8D00-1CB3757164E6")]
     [TypeLibType((TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible))]
-    public interface ISVConnOffice2
+    public partial interface ISVConnOffice2
     {
         
         [DispId(1)]

@@ -8,7 +8,7 @@ namespace Oracle.SmartView.Interop.SVRC
     /// while the COM side keeps using it.
     /// </summary>
     [ComImport, Guid("9B48DE72-21C2-4162-8809-2ED47FAB0A7A")]
-    public interface ISVTable
+    public partial interface ISVTable
     {
         [DispId(1)]
         void ApplyFormatting([In, MarshalAs(UnmanagedType.BStr)] string data);

@@ -1,0 +1,233 @@
+// Stand-in for the add-in core's connection and connector objects (SVConnection, SVConnector
+// coclasses): connections hand their XML requests to the stand-in server registered for their
+// provider (StandInServers) or to an extension's data provider; HTTP requests go out over HTTP;
+// trace and diagnostics go to StandInCore.
+namespace Oracle.SmartView.Interop.SVRC
+{
+    using System;
+    using System.IO;
+    using System.Linq;
+    using System.Net;
+    using System.Text;
+
+    public partial class SVConnectionClass : SVConnection
+    {
+        private bool connected;
+        private string session;
+
+        /// <summary>The provider whose stand-in server serves this connection (else ExtensionProviderID).</summary>
+        public string Provider { get; set; }
+        public string Server { get; set; }
+        public string URL { get; set; }
+        public string App { get; set; }
+        public string Cube { get; set; }
+        public string XML { get; set; }
+        public string Session { get { return session; } }
+        public string ProviderDisplayName { get { return Provider ?? ExtensionProviderID; } }
+        public string ExtensionProviderID { get; set; }
+        public string ExtensionProviderConnContext { get; set; }
+
+        private ISVDataProvider DataProvider
+        {
+            get
+            {
+                ISVDataProvider provider;
+                return ExtensionProviderID != null && StandInCore.DataProviders.TryGetValue(ExtensionProviderID, out provider) ? provider : null;
+            }
+        }
+
+        /// <summary>The stand-in server of this connection: registered under its provider, extension provider, URL or server name.</summary>
+        private Func<string, string> StandInServer()
+        {
+            return StandInServers.Find(Provider) ?? StandInServers.Find(ExtensionProviderID) ?? StandInServers.Find(URL) ?? StandInServers.Find(Server);
+        }
+
+        public bool Connect()
+        {
+            if (!connected)
+            {
+                var provider = Provider == null ? DataProvider : null;
+                if (provider != null)
+                    connected = provider.Connect(ExtensionProviderConnContext, out session);
+                else
+                {
+                    connected = StandInServer() != null;
+                    session = connected ? Guid.NewGuid().ToString("N") : null;
+                }
+                if (connected && !StandInCore.Connections.Contains(this))
+                    StandInCore.Connections.Add(this);
+                if (connected)
+                    StandInCore.ActiveConnection = this;
+            }
+            return connected;
+        }
+
+        public bool IsConnected() { return connected; }
+
+        public bool Disconnect()
+        {
+            if (connected && Provider == null && DataProvider != null)
+                DataProvider.Disconnect(session);
+            connected = false;
+            session = null;
+            return true;
+        }
+
+        public bool SendXMLRequest(bool fAddSessionInfo, string request, out string response)
+        {
+            response = null;
+            if (!connected && !Connect())
+                return false;
+            var provider = Provider == null ? DataProvider : null;
+            if (provider != null)
+                return provider.ExecuteRequest(session, request, out response);
+            var handler = StandInServer();
+            if (handler == null)
+            {
+                StandInCore.Trace("no stand-in server for provider " + (Provider ?? ExtensionProviderID ?? URL ?? Server), TraceLevel.TRACE_ERROR);
+                return false;
+            }
+            StandInCore.Profile(URL ?? Server, request);
+            response = handler(request);
+            StandInCore.ProfileResponse(200, response);
+            return response != null;
+        }
+
+        public bool SendXMLRequestEx(bool fAddSessionInfo, bool fCompress, string request, out string response)
+        {
+            return SendXMLRequest(fAddSessionInfo, request, out response);
+        }
+
+        public AvailableServices GetAvailableServicesEx(bool fForms, bool fAdhoc)
+        {
+            return new AvailableServices { Adhoc = fAdhoc ? 1 : 0, Forms = fForms ? 1 : 0 };
+        }
+    }
+
+    public partial class SVConnectorClass : SVConnector, ISVConnector4, ISVConnector5
+    {
+        public SVConnectorDescriptor descriptor
+        {
+            get { return new SVConnectorDescriptor { Version = "1.0", Locale = System.Globalization.CultureInfo.CurrentUICulture.Name.Length >= 2 ? System.Globalization.CultureInfo.CurrentUICulture.Name : "en-US", WorkspaceURL = string.Empty }; }
+        }
+
+        /// <summary>Hands out the core's office connector; a workbook is added when there is none.</summary>
+        public object GetSmartViewExcelEx(bool fCreate, ref bool fIsWorkbookNew)
+        {
+            fIsWorkbookNew = false;
+            if (fCreate && StandInCore.ActiveWorkbook == null)
+            {
+                ((dynamic)StandInCore.OfficeApplication).Workbooks.Add();
+                fIsWorkbookNew = true;
+            }
+            return new SVConnOfficeClass();
+        }
+
+        /// <summary>Renders grid XML onto the active sheet, as a grid of the connection its link names.</summary>
+        public void Render(ref string xml)
+        {
+            StandInCore.RenderGrid(null, StandInCore.ConnectionFor(xml), xml);
+        }
+
+        public string SendHttpRequest(string URL, ref string request, bool fPost)
+        {
+            string headers;
+            int status;
+            return Http(URL, fPost ? "POST" : "GET", fPost ? request : null, null, out headers, out status);
+        }
+
+        public byte[] SendHttpRequest3(string URL, byte[] request, string requestHeaders, out string responseHeaders)
+        {
+            return SendHttpRequest4(URL, request != null ? "POST" : "GET", request, requestHeaders, out responseHeaders);
+        }
+
+        public byte[] SendHttpRequest4(string URL, string method, byte[] request, string requestHeaders, out string responseHeaders)
+        {
+            int status;
+            return HttpBytes(URL, method, request, requestHeaders, out responseHeaders, out status);
+        }
+
+        public string GetHelpURLContext() { return string.Empty; }
+        public void Trace(string message, TraceLevel level) { StandInCore.Trace(message, level); }
+        public void TraceEx(string message, string source, string details, TraceLevel level) { StandInCore.Trace(message + " " + source + " " + details, level); }
+        public TraceLevel CurrentTraceLevel { get; set; } = TraceLevel.TRACE_INFO;
+
+        public string GetVanityURL(string URL, out bool fGot)
+        {
+            fGot = false;
+            return URL;
+        }
+
+        public bool CreateModifyHTTPProviderConnectionContext(bool fModify, ISVConnection2 connection) { return connection != null && connection.Connect(); }
+
+        public AttributeDimension[] GetAttributeInfo(string connectionXML) { return new AttributeDimension[0]; }
+        public string[] GetUserDefinedAttributes(string connectionXML, string dimension) { return new string[0]; }
+
+        /// <summary>A new (or modified) connection context is the URL the user gives; none is given here.</summary>
+        public bool CreateModifyHTTPProviderConnectionUrlOnlyContext(bool fModify, ref string connectionContext) { return !string.IsNullOrEmpty(connectionContext); }
+
+        /// <summary>Member selection: the dimensions come back as they were given.</summary>
+        public bool GetMembersEx(SVConnection connection, bool f1, bool f2, bool f3, bool f4, string memberOption, MSDimension[] dimensions, ref MSDimension[] dimensionsOut)
+        {
+            dimensionsOut = dimensions;
+            return dimensions != null;
+        }
+
+        public object Login(object connection, bool f1, bool f2)
+        {
+            var conn = connection as ISVConnection2;
+            return conn != null && conn.Connect() ? conn : null;
+        }
+
+        public void Logout(object connectionInfo)
+        {
+            var conn = connectionInfo as ISVConnection;
+            if (conn != null)
+                conn.Disconnect();
+        }
+
+        internal static string Http(string url, string method, string body, string headers, out string responseHeaders, out int status)
+        {
+            var bytes = HttpBytes(url, method, body != null ? Encoding.UTF8.GetBytes(body) : null, headers, out responseHeaders, out status);
+            return bytes != null ? Encoding.UTF8.GetString(bytes) : null;
+        }
+
+        /// <summary>A real HTTP request; the stand-in servers listen on 127.0.0.1.</summary>
+        internal static byte[] HttpBytes(string url, string method, byte[] body, string headers, out string responseHeaders, out int status)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(url);
+            request.Method = method ?? "GET";
+            foreach (var line in (headers ?? string.Empty).Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                int colon = line.IndexOf(':');
+                if (colon <= 0)
+                    continue;
+                string name = line.Substring(0, colon).Trim(), value = line.Substring(colon + 1).Trim();
+                if (name.Equals("Content-Type", StringComparison.OrdinalIgnoreCase)) request.ContentType = value;
+                else if (name.Equals("Accept", StringComparison.OrdinalIgnoreCase)) request.Accept = value;
+                else if (name.Equals("User-Agent", StringComparison.OrdinalIgnoreCase)) request.UserAgent = value;
+                else if (!name.Equals("Content-Length", StringComparison.OrdinalIgnoreCase) && !name.Equals("Host", StringComparison.OrdinalIgnoreCase)) request.Headers[name] = value;
+            }
+            StandInCore.Profile(url, body != null ? Encoding.UTF8.GetString(body) : string.Empty);
+            if (body != null && request.Method != "GET")
+                using (var stream = request.GetRequestStream())
+                    stream.Write(body, 0, body.Length);
+            HttpWebResponse response;
+            try { response = (HttpWebResponse)request.GetResponse(); }
+            catch (WebException e) when (e.Response is HttpWebResponse) { response = (HttpWebResponse)e.Response; }
+            using (response)
+            using (var stream = response.GetResponseStream())
+            using (var copy = new MemoryStream())
+            {
+                stream.CopyTo(copy);
+                status = (int)response.StatusCode;
+                responseHeaders = response.Headers.ToString();
+                StandInCore.ProfileResponse(status, Encoding.UTF8.GetString(copy.ToArray()));
+                return copy.ToArray();
+            }
+        }
+    }
+
+    public partial class SVConnector2Class : SVConnectorClass, SVConnector2 { }
+    public partial class SVConnector7Class : SVConnectorClass { }
+}
