@@ -13,7 +13,7 @@ namespace Microsoft.Office.Core
     [DefaultMember("RGB")]
     [Guid("000C0312-0000-0000-C000-000000000046")]
     [TypeIdentifier]
-    public interface ColorFormat : _IMsoDispObj
+    public partial interface ColorFormat : _IMsoDispObj
     {
         /// <summary>
         /// RGB is the default member, so reading the object itself yields this value.

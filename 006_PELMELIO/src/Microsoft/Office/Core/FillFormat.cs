@@ -11,7 +11,7 @@ namespace Microsoft.Office.Core
     [ComImport]
     [Guid("000C0314-0000-0000-C000-000000000046")]
     [TypeIdentifier]
-    public interface FillFormat : _IMsoDispObj
+    public partial interface FillFormat : _IMsoDispObj
     {
         /// <summary>
         /// DispId 101 must match the Office type library or late-bound calls hit the wrong member.

@@ -11,7 +11,7 @@ namespace Microsoft.Office.Core
     [ComImport]
     [Guid("000C039A-0000-0000-C000-000000000046")]
     [TypeIdentifier]
-    public interface Font2 : _IMsoDispObj
+    public partial interface Font2 : _IMsoDispObj
     {
         /// <summary>
         /// MsoTriState allows a mixed value when a text range has differing formatting.

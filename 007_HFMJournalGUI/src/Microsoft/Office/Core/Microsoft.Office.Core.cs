@@ -5,6 +5,6 @@ namespace Microsoft.Office.Core
 	/// the runtime will not treat this delegate as equivalent to the real one, and click event
 	/// hookup fails.
 	/// </summary>
-	[global::System.Runtime.InteropServices.TypeIdentifier("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Microsoft.Office.Core._CommandBarButtonEvents_ClickEventHandler")]
+	[TypeIdentifier("2df8d04c-5bfa-101b-bde5-00aa0044de52", "Microsoft.Office.Core._CommandBarButtonEvents_ClickEventHandler")]
 	public delegate void _CommandBarButtonEvents_ClickEventHandler([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] CommandBarButton Ctrl, [global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.Out] ref bool CancelDefault);
 }

@@ -15,7 +15,7 @@ namespace Microsoft.Office.Core {
     [TypeIdentifierAttribute()]
     [ComImportAttribute()]
     [DefaultMemberAttribute("Item")]
-    public interface FileDialog : _IMsoDispObj {
+    public partial interface FileDialog : _IMsoDispObj {
         
         /// <summary>
         /// Getter and setter share one DispId because COM treats them as put and get of a single
@@ -69,7 +69,7 @@ namespace Microsoft.Office.Core {
     [TypeIdentifierAttribute()]
     [ComImportAttribute()]
     [DefaultMemberAttribute("Item")]
-    public interface FileDialogSelectedItems : _IMsoDispObj, IEnumerable {
+    public partial interface FileDialogSelectedItems : _IMsoDispObj, IEnumerable {
         
         [DispIdAttribute(0)]
         [return: MarshalAs(UnmanagedType.BStr)]

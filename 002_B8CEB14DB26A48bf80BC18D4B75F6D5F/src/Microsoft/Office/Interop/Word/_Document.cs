@@ -16,7 +16,7 @@ namespace Microsoft.Office.Interop.Word
     /// name.
     /// </summary>
     [ComImport, DefaultMember("Name"), TypeIdentifier, Guid("0002096B-0000-0000-C000-000000000046")]
-    public interface _Document
+    public partial interface _Document
     {
         /// <summary>
         /// DispId 0 is the default member, so the DefaultMember attribute above must keep naming

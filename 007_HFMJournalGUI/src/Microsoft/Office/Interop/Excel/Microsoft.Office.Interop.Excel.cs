@@ -4,7 +4,7 @@ namespace Microsoft.Office.Interop.Excel
 	/// Embedded interop enum. The library GUID and the full type name let the runtime unify it with
 	/// Excel's own XlReferenceStyle.
 	/// </summary>
-	[global::System.Runtime.InteropServices.TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.XlReferenceStyle")]
+	[TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.XlReferenceStyle")]
 	public enum XlReferenceStyle
 	{
 		xlA1 = 1,
@@ -18,7 +18,7 @@ namespace Microsoft.Office.Interop.Excel
 	/// Values are Excel's own constants. Note that "do not save" is 2 and "save" is 1, so the order
 	/// here does not follow the numbers.
 	/// </summary>
-	[global::System.Runtime.InteropServices.TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.XlSaveAction")]
+	[TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.XlSaveAction")]
 	public enum XlSaveAction
 	{
 		xlDoNotSaveChanges = 2,
@@ -28,17 +28,17 @@ namespace Microsoft.Office.Interop.Excel
 	/// Event delegate signatures must match Excel's event interface exactly. The sheet arrives as
 	/// IDispatch because it can be a worksheet or a chart sheet.
 	/// </summary>
-	[global::System.Runtime.InteropServices.TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.AppEvents_SheetActivateEventHandler")]
+	[TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.AppEvents_SheetActivateEventHandler")]
 	public delegate void AppEvents_SheetActivateEventHandler([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.IDispatch)] object Sh);
 	/// <summary>
 	/// Target is the changed range on sheet Sh. It can span several areas when many cells change at
 	/// once.
 	/// </summary>
-	[global::System.Runtime.InteropServices.TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.AppEvents_SheetChangeEventHandler")]
+	[TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.AppEvents_SheetChangeEventHandler")]
 	public delegate void AppEvents_SheetChangeEventHandler([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.IDispatch)] object Sh, [global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Range Target);
-	[global::System.Runtime.InteropServices.TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.AppEvents_SheetDeactivateEventHandler")]
+	[TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.AppEvents_SheetDeactivateEventHandler")]
 	public delegate void AppEvents_SheetDeactivateEventHandler([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.IDispatch)] object Sh);
-	[global::System.Runtime.InteropServices.TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.AppEvents_WorkbookActivateEventHandler")]
+	[TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.AppEvents_WorkbookActivateEventHandler")]
 	public delegate void AppEvents_WorkbookActivateEventHandler([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Interface)] Workbook Wb);
 	/// <summary>
 	/// InterfaceType(2) makes this a dispatch-only interface. Every call is bound by its DispId, so
@@ -46,10 +46,10 @@ namespace Microsoft.Office.Interop.Excel
 	/// </summary>
 	[global::System.Runtime.InteropServices.ComImport]
 	[global::System.Runtime.InteropServices.Guid("00020860-0000-0000-C000-000000000046")]
-	[global::System.Runtime.InteropServices.TypeIdentifier]
+	[TypeIdentifier]
 	[global::System.Runtime.InteropServices.InterfaceType(2)]
 	[global::System.Reflection.DefaultMember("_Default")]
-	public interface Areas
+	public partial interface Areas
 	{
 		/// <summary>
 		/// DispId -4 is the standard COM enumerator id. The marshaler turns Excel's IEnumVARIANT
@@ -66,9 +66,9 @@ namespace Microsoft.Office.Interop.Excel
 	/// </summary>
 	[global::System.Runtime.InteropServices.ComImport]
 	[global::System.Runtime.InteropServices.Guid("0002084D-0000-0000-C000-000000000046")]
-	[global::System.Runtime.InteropServices.TypeIdentifier]
+	[TypeIdentifier]
 	[global::System.Runtime.InteropServices.InterfaceType(2)]
-	public interface Font
+	public partial interface Font
 	{
 		/// <summary>
 		/// Bold is a Variant. It can be true, false, or null when the range mixes bold and non-bold
@@ -94,9 +94,9 @@ namespace Microsoft.Office.Interop.Excel
 	/// </summary>
 	[global::System.Runtime.InteropServices.ComImport]
 	[global::System.Runtime.InteropServices.Guid("00020846-0000-0000-C000-000000000046")]
-	[global::System.Runtime.InteropServices.TypeIdentifier]
+	[TypeIdentifier]
 	[global::System.Runtime.InteropServices.InterfaceType(2)]
-	public interface Range
+	public partial interface Range
 	{
 		/// <summary>
 		/// A range from a multi-area selection has one entry per contiguous block. Row, Column and
@@ -165,7 +165,7 @@ namespace Microsoft.Office.Interop.Excel
 		/// </summary>
 		[global::System.Runtime.CompilerServices.IndexerName("_Default")]
 		[global::System.Runtime.InteropServices.DispId(0)]
-		object this[[global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.Optional][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object RowIndex, [global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.Optional][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object ColumnIndex]
+		dynamic this[[global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.Optional][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object RowIndex, [global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.Optional][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object ColumnIndex]
 		{
 			[global::System.Runtime.InteropServices.DispId(0)]
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall|global::System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
@@ -276,8 +276,8 @@ namespace Microsoft.Office.Interop.Excel
 	/// </summary>
 	[global::System.Runtime.InteropServices.ComImport]
 	[global::System.Runtime.InteropServices.Guid("000208D7-0000-0000-C000-000000000046")]
-	[global::System.Runtime.InteropServices.TypeIdentifier]
-	public interface Sheets : global::System.Collections.IEnumerable
+	[TypeIdentifier]
+	public partial interface Sheets : global::System.Collections.IEnumerable
 	{
 		/// <summary>
 		/// LCIDConversion(4) inserts the locale id as the fifth argument, after Before, After,
@@ -288,7 +288,7 @@ namespace Microsoft.Office.Interop.Excel
 		[global::System.Runtime.InteropServices.DispId(181)]
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
 		[return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.IDispatch)]
-		object Add([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.Optional][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object Before, [global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.Optional][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object After, [global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.Optional][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object Count, [global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.Optional][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object Type);
+		dynamic Add([global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.Optional][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object Before, [global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.Optional][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object After, [global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.Optional][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object Count, [global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.Optional][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object Type);
 		/// <summary>
 		/// Count covers all sheet kinds, both worksheets and chart sheets.
 		/// </summary>
@@ -305,7 +305,7 @@ namespace Microsoft.Office.Interop.Excel
 		/// </summary>
 		[global::System.Runtime.CompilerServices.IndexerName("_Default")]
 		[global::System.Runtime.InteropServices.DispId(0)]
-		object this[[global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object Index]
+		dynamic this[[global::System.Runtime.InteropServices.In][global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.Struct)] object Index]
 		{
 			[global::System.Runtime.InteropServices.DispId(0)]
 			[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -315,9 +315,9 @@ namespace Microsoft.Office.Interop.Excel
 	}
 	[global::System.Runtime.InteropServices.ComImport]
 	[global::System.Runtime.InteropServices.Guid("000208DB-0000-0000-C000-000000000046")]
-	[global::System.Runtime.InteropServices.TypeIdentifier]
+	[TypeIdentifier]
 	[global::System.Reflection.DefaultMember("_Default")]
-	public interface Workbooks : global::System.Collections.IEnumerable
+	public partial interface Workbooks : global::System.Collections.IEnumerable
 	{
 		/// <summary>
 		/// LCIDConversion(1) places the locale id after Template. Omitting Template creates a new

@@ -10,7 +10,7 @@ namespace Microsoft.Office.Interop.Excel {
     [GuidAttribute("000208D5-0000-0000-C000-000000000046")]
     [TypeIdentifierAttribute()]
     [ComImportAttribute()]
-    public interface _Application {
+    public partial interface _Application {
         
         [DispIdAttribute(0)]
         string _Default {

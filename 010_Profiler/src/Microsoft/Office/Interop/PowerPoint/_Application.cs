@@ -11,7 +11,7 @@ namespace Microsoft.Office.Interop.PowerPoint {
     [GuidAttribute("91493442-5A91-11CF-8700-00AA0060263B")]
     [TypeIdentifierAttribute()]
     [ComImportAttribute()]
-    public interface _Application {
+    public partial interface _Application {
         
         [DispIdAttribute(0)]
         string Name {

@@ -10,7 +10,7 @@ namespace Microsoft.Office.Interop.Word {
     [GuidAttribute("00020970-0000-0000-C000-000000000046")]
     [TypeIdentifierAttribute()]
     [ComImportAttribute()]
-    public interface _Application {
+    public partial interface _Application {
         
         [DispIdAttribute(0)]
         string Name {
