@@ -41,7 +41,9 @@ namespace oracle.bi.ui.cs.svs.datamodel
     /// The attribute tags this member with client version 4.0.
     /// </summary>
     [ClientVersion(new double[]{ 4.0 })]
-    NESTED_CUBE_MODEL
+    NESTED_CUBE_MODEL,
+    RightAligned,
+    UseURLFormatting
 
   };
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using oracle.bi.ui.cs.fwk.common;
-using oracle.bi.ui.cs.fwk.controller.cache;
 using oracle.bi.ui.cs.fwk.exception;
 using oracle.bi.ui.cs.fwk.util;
 using oracle.bi.ui.cs.svs.model;

@@ -1,7 +1,6 @@
 using oracle.bi.ui.cs.fwk.exception;
 using oracle.bi.ui.cs.fwk.service;
 using oracle.bi.ui.cs.fwk.util;
-using oracle.bi.ui.cs.fwk.util.caching;
 using oracle.bi.ui.cs.svs.datamodel.dvt;
 using oracle.bi.ui.cs.svs.metadata;
 using oracle.bi.ui.cs.svs.model;

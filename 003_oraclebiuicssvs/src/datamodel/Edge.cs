@@ -5,7 +5,6 @@ using oracle.bi.ui.cs.fwk.common;
 using oracle.bi.ui.cs.fwk.exception;
 using oracle.bi.ui.cs.fwk.util;
 using oracle.bi.ui.cs.fwk.util.amf;
-using oracle.bi.ui.cs.nls;
 using oracle.bi.ui.cs.svs.datamodel;
 using oracle.bi.ui.cs.svs.model;
 using oracle.bi.ui.cs.svs.model.tree;

@@ -13,6 +13,6 @@ namespace oracle.bi.ui.cs.svs.datamodel
         /// </summary>
         [ClientVersion(new double[]{3.0})]
             LAYER_HAS_SUBTOTAL,
-			LAYER_DEFAULT_VALUE, FORMAT_SPEC_ID,LAYER_DRILL_ON_TRANSLATED
+			LAYER_DEFAULT_VALUE, FORMAT_SPEC_ID,LAYER_DRILL_ON_TRANSLATED, HideMemberName
 	}
 }

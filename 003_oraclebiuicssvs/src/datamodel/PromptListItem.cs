@@ -1,7 +1,6 @@
 using oracle.bi.ui.cs.fwk.util;
 using oracle.bi.ui.cs.fwk.util.amf;
 using oracle.bi.ui.cs.svs.datamodel;
-using oracle.bi.ui.cs.svs.datamodel.param;
 
 namespace oracle.bi.ui.cs.svs.datamodel
 {

@@ -5,8 +5,6 @@ using oracle.bi.ui.cs.fwk.service ;
 using oracle.bi.ui.cs.fwk.util ;
 
 using oracle.bi.ui.cs.fwk.util.amf ;
-using oracle.bi.ui.cs.fwk.util.net ;
-using oracle.bi.ui.cs.fwk.util.xml ;
 
 
 namespace oracle.bi.ui.cs.svs.export {

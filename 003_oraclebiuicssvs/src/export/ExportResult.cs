@@ -6,8 +6,6 @@ using oracle.bi.ui.cs.fwk.service ;
 using oracle.bi.ui.cs.fwk.util ;
 
 using oracle.bi.ui.cs.fwk.util.amf ;
-using oracle.bi.ui.cs.fwk.util.net ;
-using oracle.bi.ui.cs.fwk.util.xml ;
 
 using oracle.bi.ui.cs.svs.datamodel ;
 using oracle.bi.ui.cs.svs.metadata ;

@@ -58,7 +58,7 @@ namespace oracle.bi.ui.cs.svs.interaction {
         /// The attribute marks this overload with client version 2. The argument array order must
         /// match the server's drill signature for that version.
         /// </summary>
-        [ClientVersionAttribute(2)]
+        [ClientVersion(2)]
         public oracle.bi.ui.cs.svs.datamodel.DataModelList drill(String p0, System.Collections.Generic.List<String> p1, String p2, Nullable<EdgeType> p3, int p4, int p5, int p6, Nullable<DrillType> p7, InteractionSvsOpts p8) {
             return (oracle.bi.ui.cs.svs.datamodel.DataModelList) BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.interaction.InteractionSvs", "drill", version, connId, pageId, parentClsName, accMethodName, new object[]{p0, p1, p2, p3, p4, p5, p6, p7, p8});
         }
@@ -67,7 +67,7 @@ namespace oracle.bi.ui.cs.svs.interaction {
         /// This overload is marked client version 4 and takes a metadata reference in place of the
         /// string and second string. It also sends one fewer argument than the version 2 overload.
         /// </summary>
-        [ClientVersionAttribute(4)]
+        [ClientVersion(4)]
         public oracle.bi.ui.cs.svs.datamodel.DataModelList drill(oracle.bi.ui.cs.svs.common.MetadataObjRef p0, System.Collections.Generic.List<String> p1, Nullable<EdgeType> p2, int p3, int p4, int p5, Nullable<DrillType> p6, InteractionSvsOpts p7) {
             return (oracle.bi.ui.cs.svs.datamodel.DataModelList) BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.interaction.InteractionSvs", "drill", version, connId, pageId, parentClsName, accMethodName, new object[]{p0, p1, p2, p3, p4, p5, p6, p7});
         }

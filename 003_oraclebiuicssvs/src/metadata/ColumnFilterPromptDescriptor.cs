@@ -94,12 +94,12 @@ namespace oracle.bi.ui.cs.svs.metadata
         /// formula in section "FORMULA" takes priority, "FORMULA" usually is same as formula in "CODE" section
         /// </summary>
         /// <returns></returns>
-        public ColumnFormula.FormulaUse? GetFormulaUse()
+        public ColumnFormula__FormulaUse? GetFormulaUse()
         {
             // The formula's own use wins; only when it is unset is the use of the nested column
             // expression consulted. GetFormula is not null-checked here, so a prompt without a
             // formula throws.
-            ColumnFormula.FormulaUse? formulaUse = GetFormula().FormulaUse;
+            ColumnFormula__FormulaUse? formulaUse = GetFormula().FormulaUse;
             if (formulaUse == null)
             {
                 ColumnExpression cExpr = GetColumnExpression();
@@ -128,8 +128,8 @@ namespace oracle.bi.ui.cs.svs.metadata
             {
                 foreach (ColumnFormula cFormula in cExpr.ColumnFormulaList)
                 {
-                    ColumnFormula.FormulaUse? formulaUse = cFormula.FormulaUse;
-                    if (formulaUse ==  ColumnFormula.FormulaUse.MEASURE && 
+                    ColumnFormula__FormulaUse? formulaUse = cFormula.FormulaUse;
+                    if (formulaUse ==  ColumnFormula__FormulaUse.MEASURE && 
                         cFormula.Expr != null &&
                         cFormula.Expr is SQLExpression)
                     {
@@ -157,8 +157,8 @@ namespace oracle.bi.ui.cs.svs.metadata
             {
                 foreach (ColumnFormula cFormula in cExpr.ColumnFormulaList)
                 {
-                    ColumnFormula.FormulaUse? formulaUse = cFormula.FormulaUse;
-                    if (formulaUse == ColumnFormula.FormulaUse.DISPLAY &&
+                    ColumnFormula__FormulaUse? formulaUse = cFormula.FormulaUse;
+                    if (formulaUse == ColumnFormula__FormulaUse.DISPLAY &&
                         cFormula.Expr != null &&
                         cFormula.Expr is SQLExpression)
                     {
@@ -384,8 +384,8 @@ namespace oracle.bi.ui.cs.svs.metadata
                 List<ColumnFormula> colFList = ((ColumnExpression)cFEpxr).ColumnFormulaList;
                 foreach (ColumnFormula colF in colFList)
                 {
-                    ColumnFormula.FormulaUse? formulaUse = colF.FormulaUse;
-                    if (formulaUse == ColumnFormula.FormulaUse.DISPLAY)
+                    ColumnFormula__FormulaUse? formulaUse = colF.FormulaUse;
+                    if (formulaUse == ColumnFormula__FormulaUse.DISPLAY)
                     {
                         if (!(colF.Expr is SQLExpression))
                         {
@@ -452,8 +452,8 @@ namespace oracle.bi.ui.cs.svs.metadata
 
                         foreach (ColumnFormula cf in lCF)
                         {
-                            ColumnFormula.FormulaUse? formulaUse = cf.FormulaUse;
-                            if (formulaUse == ColumnFormula.FormulaUse.MEASURE &&
+                            ColumnFormula__FormulaUse? formulaUse = cf.FormulaUse;
+                            if (formulaUse == ColumnFormula__FormulaUse.MEASURE &&
                                 cf.Expr != null &&
                                 cf.Expr is SQLExpression)
                             {

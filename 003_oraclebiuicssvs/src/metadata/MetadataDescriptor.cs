@@ -31,9 +31,9 @@ namespace oracle.bi.ui.cs.svs.metadata
 
         protected static readonly ILog log = LogManager.GetLogger(typeof(MetadataDescriptor));
 
-        private static Dictionary<MetadataObjDefn.Type, Type> mdClassTypeMap = new Dictionary<MetadataObjDefn.Type, Type>();
+        private static Dictionary<MetadataObjDefn__Type, Type> mdClassTypeMap = new Dictionary<MetadataObjDefn__Type, Type>();
 
-        private static Dictionary<Type, MetadataObjDefn.Type> mdTypeClassMap = new Dictionary<Type, MetadataObjDefn.Type>();
+        private static Dictionary<Type, MetadataObjDefn__Type> mdTypeClassMap = new Dictionary<Type, MetadataObjDefn__Type>();
 
         protected IMetadataObjDefn md;
 
@@ -50,105 +50,105 @@ namespace oracle.bi.ui.cs.svs.metadata
             {
                 // Forward map from type code to definition class. Several codes may share one
                 // class; DVT_CHART_VIEW and VIZ_CHART_VIEW both map to ChartViewDefn.
-                mdClassTypeMap.Add(MetadataObjDefn.Type.COMPOUND_VIEW, typeof(CompoundViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.TITLE_VIEW, typeof(TitleViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.TABLE_VIEW, typeof(TableViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.HTML_VIEW, typeof(HTMLViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.PIVOT_TABLE_VIEW, typeof(PivotViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.ANALYZER_VIEW, typeof(AnalyzerViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.TICKER_VIEW, typeof(TickerViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.NARRATIVE_VIEW, typeof(NarrativeViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.LEGEND_VIEW, typeof(LegendViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.SEGMENT_VIEW, typeof(SegmentViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.NO_RESULT_VIEW, typeof(NoResultViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.NESTED_REQUEST_VIEW, typeof(NestedRequestViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.TARGET_LIST_VIEW, typeof(TargetListViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.GLOBAL_FILTER_VIEW, typeof(PromptViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.DVT_CHART_VIEW, typeof(ChartViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.DVT_GAUGE_VIEW, typeof(GaugeViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.DVT_FUNNEL_VIEW, typeof(FunnelViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.DVT_MICRO_CHART_VIEW, typeof(MicroChartViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.COMPOUND_VIEW, typeof(CompoundViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.TITLE_VIEW, typeof(TitleViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.TABLE_VIEW, typeof(TableViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.HTML_VIEW, typeof(HTMLViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.PIVOT_TABLE_VIEW, typeof(PivotViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.ANALYZER_VIEW, typeof(AnalyzerViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.TICKER_VIEW, typeof(TickerViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.NARRATIVE_VIEW, typeof(NarrativeViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.LEGEND_VIEW, typeof(LegendViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.SEGMENT_VIEW, typeof(SegmentViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.NO_RESULT_VIEW, typeof(NoResultViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.NESTED_REQUEST_VIEW, typeof(NestedRequestViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.TARGET_LIST_VIEW, typeof(TargetListViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.GLOBAL_FILTER_VIEW, typeof(PromptViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.DVT_CHART_VIEW, typeof(ChartViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.DVT_GAUGE_VIEW, typeof(GaugeViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.DVT_FUNNEL_VIEW, typeof(FunnelViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.DVT_MICRO_CHART_VIEW, typeof(MicroChartViewDefn));
                 // A second code for ChartViewDefn is allowed here because only the keys must be
                 // unique. The reverse map cannot hold ChartViewDefn twice.
-                mdClassTypeMap.Add(MetadataObjDefn.Type.VIZ_CHART_VIEW, typeof(ChartViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.MAP_VIEW, typeof(MapViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.TREEMAP_VIEW, typeof(TreemapViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.FILTERS_VIEW, typeof(FilterViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.VIEW_SELECTOR_VIEW, typeof(ViewSelectorDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.COLUMN_SELECTOR_VIEW, typeof(ColumnSelectorViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.SQL_VIEW, typeof(SQLViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.DASHBOARD, typeof(DashboardDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.DASHBOARD_PAGE, typeof(DashboardPageDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.DASHBOARD_SECTION, typeof(DashboardSectionDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.REPORT, typeof(ReportDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.DASHBOARD_PROMPT, typeof(DashboardPromptViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.DASHBOARD_FOLDER, typeof(DashboardFolderViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.DASHBOARD_ACTION_LINK, typeof(DashboardActionLinkViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.DASHBOARD_ACTION_LINK_MENU, typeof(DashboardActionLinkMenuViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.SELECTION_VIEW, typeof(SelectionViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.TRELLIS_VIEW, typeof(TrellisViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.HEADLINE_VIEW, typeof(HeadlineViewDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.FILTER, typeof(FilterDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.FOLDER, typeof(FolderDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.BRIEFING_BOOK, typeof(BriefingBookDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.REGULAR_COLUMN, typeof(RegularColumnDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.HIERARCHICAL_COLUMN, typeof(HierarchicalColumnDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.SWITCH_GROUP_COLUMN, typeof(SwitchGroupColumnDefn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.SUBJECT_AREA, typeof(SubjectArea));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.PRESENTATION_TABLE, typeof(PresentationTable));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.PRESENTATION_COLUMN, typeof(PresentationColumn));
-                mdClassTypeMap.Add(MetadataObjDefn.Type.PRESENTATION_COLUMN_LEVEL, typeof(PresentationColumnLevel));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.VIZ_CHART_VIEW, typeof(ChartViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.MAP_VIEW, typeof(MapViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.TREEMAP_VIEW, typeof(TreemapViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.FILTERS_VIEW, typeof(FilterViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.VIEW_SELECTOR_VIEW, typeof(ViewSelectorDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.COLUMN_SELECTOR_VIEW, typeof(ColumnSelectorViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.SQL_VIEW, typeof(SQLViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.DASHBOARD, typeof(DashboardDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.DASHBOARD_PAGE, typeof(DashboardPageDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.DASHBOARD_SECTION, typeof(DashboardSectionDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.REPORT, typeof(ReportDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.DASHBOARD_PROMPT, typeof(DashboardPromptViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.DASHBOARD_FOLDER, typeof(DashboardFolderViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.DASHBOARD_ACTION_LINK, typeof(DashboardActionLinkViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.DASHBOARD_ACTION_LINK_MENU, typeof(DashboardActionLinkMenuViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.SELECTION_VIEW, typeof(SelectionViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.TRELLIS_VIEW, typeof(TrellisViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.HEADLINE_VIEW, typeof(HeadlineViewDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.FILTER, typeof(FilterDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.FOLDER, typeof(FolderDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.BRIEFING_BOOK, typeof(BriefingBookDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.REGULAR_COLUMN, typeof(RegularColumnDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.HIERARCHICAL_COLUMN, typeof(HierarchicalColumnDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.SWITCH_GROUP_COLUMN, typeof(SwitchGroupColumnDefn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.SUBJECT_AREA, typeof(SubjectArea));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.PRESENTATION_TABLE, typeof(PresentationTable));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.PRESENTATION_COLUMN, typeof(PresentationColumn));
+                mdClassTypeMap.Add(MetadataObjDefn__Type.PRESENTATION_COLUMN_LEVEL, typeof(PresentationColumnLevel));
 
                 // Reverse map from class to type code. Dictionary.Add throws on a duplicate key,
                 // so each class may appear only once. That is why ChartViewDefn is listed only
                 // with DVT_CHART_VIEW.
-                mdTypeClassMap.Add(typeof(CompoundViewDefn), MetadataObjDefn.Type.COMPOUND_VIEW);
-                mdTypeClassMap.Add(typeof(TitleViewDefn), MetadataObjDefn.Type.TITLE_VIEW);
-                mdTypeClassMap.Add(typeof(TableViewDefn), MetadataObjDefn.Type.TABLE_VIEW);
-                mdTypeClassMap.Add(typeof(HTMLViewDefn), MetadataObjDefn.Type.HTML_VIEW);
-                mdTypeClassMap.Add(typeof(PivotViewDefn), MetadataObjDefn.Type.PIVOT_TABLE_VIEW);
-                mdTypeClassMap.Add(typeof(AnalyzerViewDefn), MetadataObjDefn.Type.ANALYZER_VIEW);
-                mdTypeClassMap.Add(typeof(TickerViewDefn), MetadataObjDefn.Type.TICKER_VIEW);
-                mdTypeClassMap.Add(typeof(NarrativeViewDefn), MetadataObjDefn.Type.NARRATIVE_VIEW);
-                mdTypeClassMap.Add(typeof(LegendViewDefn), MetadataObjDefn.Type.LEGEND_VIEW);
-                mdTypeClassMap.Add(typeof(SegmentViewDefn), MetadataObjDefn.Type.SEGMENT_VIEW);
-                mdTypeClassMap.Add(typeof(NoResultViewDefn), MetadataObjDefn.Type.NO_RESULT_VIEW);
-                mdTypeClassMap.Add(typeof(NestedRequestViewDefn), MetadataObjDefn.Type.NESTED_REQUEST_VIEW);
-                mdTypeClassMap.Add(typeof(TargetListViewDefn), MetadataObjDefn.Type.TARGET_LIST_VIEW);
-                mdTypeClassMap.Add(typeof(PromptViewDefn), MetadataObjDefn.Type.GLOBAL_FILTER_VIEW);
+                mdTypeClassMap.Add(typeof(CompoundViewDefn), MetadataObjDefn__Type.COMPOUND_VIEW);
+                mdTypeClassMap.Add(typeof(TitleViewDefn), MetadataObjDefn__Type.TITLE_VIEW);
+                mdTypeClassMap.Add(typeof(TableViewDefn), MetadataObjDefn__Type.TABLE_VIEW);
+                mdTypeClassMap.Add(typeof(HTMLViewDefn), MetadataObjDefn__Type.HTML_VIEW);
+                mdTypeClassMap.Add(typeof(PivotViewDefn), MetadataObjDefn__Type.PIVOT_TABLE_VIEW);
+                mdTypeClassMap.Add(typeof(AnalyzerViewDefn), MetadataObjDefn__Type.ANALYZER_VIEW);
+                mdTypeClassMap.Add(typeof(TickerViewDefn), MetadataObjDefn__Type.TICKER_VIEW);
+                mdTypeClassMap.Add(typeof(NarrativeViewDefn), MetadataObjDefn__Type.NARRATIVE_VIEW);
+                mdTypeClassMap.Add(typeof(LegendViewDefn), MetadataObjDefn__Type.LEGEND_VIEW);
+                mdTypeClassMap.Add(typeof(SegmentViewDefn), MetadataObjDefn__Type.SEGMENT_VIEW);
+                mdTypeClassMap.Add(typeof(NoResultViewDefn), MetadataObjDefn__Type.NO_RESULT_VIEW);
+                mdTypeClassMap.Add(typeof(NestedRequestViewDefn), MetadataObjDefn__Type.NESTED_REQUEST_VIEW);
+                mdTypeClassMap.Add(typeof(TargetListViewDefn), MetadataObjDefn__Type.TARGET_LIST_VIEW);
+                mdTypeClassMap.Add(typeof(PromptViewDefn), MetadataObjDefn__Type.GLOBAL_FILTER_VIEW);
                 // ChartViewDefn always resolves back to DVT_CHART_VIEW, even for a view registered
                 // under VIZ_CHART_VIEW.
-                mdTypeClassMap.Add(typeof(ChartViewDefn), MetadataObjDefn.Type.DVT_CHART_VIEW);
-                mdTypeClassMap.Add(typeof(GaugeViewDefn), MetadataObjDefn.Type.DVT_GAUGE_VIEW);
-                mdTypeClassMap.Add(typeof(FunnelViewDefn), MetadataObjDefn.Type.DVT_FUNNEL_VIEW);
-                mdTypeClassMap.Add(typeof(MicroChartViewDefn), MetadataObjDefn.Type.DVT_MICRO_CHART_VIEW);
-                mdTypeClassMap.Add(typeof(MapViewDefn), MetadataObjDefn.Type.MAP_VIEW);
-                mdTypeClassMap.Add(typeof(TreemapViewDefn), MetadataObjDefn.Type.TREEMAP_VIEW);
-                mdTypeClassMap.Add(typeof(FilterViewDefn), MetadataObjDefn.Type.FILTERS_VIEW);
-                mdTypeClassMap.Add(typeof(ViewSelectorDefn), MetadataObjDefn.Type.VIEW_SELECTOR_VIEW);
-                mdTypeClassMap.Add(typeof(ColumnSelectorViewDefn), MetadataObjDefn.Type.COLUMN_SELECTOR_VIEW);
-                mdTypeClassMap.Add(typeof(SQLViewDefn), MetadataObjDefn.Type.SQL_VIEW);
-                mdTypeClassMap.Add(typeof(DashboardDefn), MetadataObjDefn.Type.DASHBOARD);
-                mdTypeClassMap.Add(typeof(DashboardPageDefn), MetadataObjDefn.Type.DASHBOARD_PAGE);
-                mdTypeClassMap.Add(typeof(DashboardSectionDefn), MetadataObjDefn.Type.DASHBOARD_SECTION);
-                mdTypeClassMap.Add(typeof(ReportDefn), MetadataObjDefn.Type.REPORT);
-                mdTypeClassMap.Add(typeof(DashboardPromptViewDefn), MetadataObjDefn.Type.DASHBOARD_PROMPT);
-                mdTypeClassMap.Add(typeof(DashboardFolderViewDefn), MetadataObjDefn.Type.DASHBOARD_FOLDER);
-                mdTypeClassMap.Add(typeof(DashboardActionLinkViewDefn), MetadataObjDefn.Type.DASHBOARD_ACTION_LINK);
-                mdTypeClassMap.Add(typeof(DashboardActionLinkMenuViewDefn), MetadataObjDefn.Type.DASHBOARD_ACTION_LINK_MENU);
-                mdTypeClassMap.Add(typeof(SelectionViewDefn), MetadataObjDefn.Type.SELECTION_VIEW);
-                mdTypeClassMap.Add(typeof(TrellisViewDefn), MetadataObjDefn.Type.TRELLIS_VIEW);
-                mdTypeClassMap.Add(typeof(HeadlineViewDefn), MetadataObjDefn.Type.HEADLINE_VIEW);
-                mdTypeClassMap.Add(typeof(FilterDefn), MetadataObjDefn.Type.FILTER);
-                mdTypeClassMap.Add(typeof(FolderDefn), MetadataObjDefn.Type.FOLDER);
-                mdTypeClassMap.Add(typeof(BriefingBookDefn), MetadataObjDefn.Type.BRIEFING_BOOK);
-                mdTypeClassMap.Add(typeof(RegularColumnDefn), MetadataObjDefn.Type.REGULAR_COLUMN);
-                mdTypeClassMap.Add(typeof(HierarchicalColumnDefn), MetadataObjDefn.Type.HIERARCHICAL_COLUMN);
-                mdTypeClassMap.Add(typeof(SwitchGroupColumnDefn), MetadataObjDefn.Type.SWITCH_GROUP_COLUMN);
-                mdTypeClassMap.Add(typeof(SubjectArea), MetadataObjDefn.Type.SUBJECT_AREA);
-                mdTypeClassMap.Add(typeof(PresentationTable), MetadataObjDefn.Type.PRESENTATION_TABLE);
-                mdTypeClassMap.Add(typeof(PresentationColumn), MetadataObjDefn.Type.PRESENTATION_COLUMN);
-                mdTypeClassMap.Add(typeof(PresentationColumnLevel), MetadataObjDefn.Type.PRESENTATION_COLUMN_LEVEL);
+                mdTypeClassMap.Add(typeof(ChartViewDefn), MetadataObjDefn__Type.DVT_CHART_VIEW);
+                mdTypeClassMap.Add(typeof(GaugeViewDefn), MetadataObjDefn__Type.DVT_GAUGE_VIEW);
+                mdTypeClassMap.Add(typeof(FunnelViewDefn), MetadataObjDefn__Type.DVT_FUNNEL_VIEW);
+                mdTypeClassMap.Add(typeof(MicroChartViewDefn), MetadataObjDefn__Type.DVT_MICRO_CHART_VIEW);
+                mdTypeClassMap.Add(typeof(MapViewDefn), MetadataObjDefn__Type.MAP_VIEW);
+                mdTypeClassMap.Add(typeof(TreemapViewDefn), MetadataObjDefn__Type.TREEMAP_VIEW);
+                mdTypeClassMap.Add(typeof(FilterViewDefn), MetadataObjDefn__Type.FILTERS_VIEW);
+                mdTypeClassMap.Add(typeof(ViewSelectorDefn), MetadataObjDefn__Type.VIEW_SELECTOR_VIEW);
+                mdTypeClassMap.Add(typeof(ColumnSelectorViewDefn), MetadataObjDefn__Type.COLUMN_SELECTOR_VIEW);
+                mdTypeClassMap.Add(typeof(SQLViewDefn), MetadataObjDefn__Type.SQL_VIEW);
+                mdTypeClassMap.Add(typeof(DashboardDefn), MetadataObjDefn__Type.DASHBOARD);
+                mdTypeClassMap.Add(typeof(DashboardPageDefn), MetadataObjDefn__Type.DASHBOARD_PAGE);
+                mdTypeClassMap.Add(typeof(DashboardSectionDefn), MetadataObjDefn__Type.DASHBOARD_SECTION);
+                mdTypeClassMap.Add(typeof(ReportDefn), MetadataObjDefn__Type.REPORT);
+                mdTypeClassMap.Add(typeof(DashboardPromptViewDefn), MetadataObjDefn__Type.DASHBOARD_PROMPT);
+                mdTypeClassMap.Add(typeof(DashboardFolderViewDefn), MetadataObjDefn__Type.DASHBOARD_FOLDER);
+                mdTypeClassMap.Add(typeof(DashboardActionLinkViewDefn), MetadataObjDefn__Type.DASHBOARD_ACTION_LINK);
+                mdTypeClassMap.Add(typeof(DashboardActionLinkMenuViewDefn), MetadataObjDefn__Type.DASHBOARD_ACTION_LINK_MENU);
+                mdTypeClassMap.Add(typeof(SelectionViewDefn), MetadataObjDefn__Type.SELECTION_VIEW);
+                mdTypeClassMap.Add(typeof(TrellisViewDefn), MetadataObjDefn__Type.TRELLIS_VIEW);
+                mdTypeClassMap.Add(typeof(HeadlineViewDefn), MetadataObjDefn__Type.HEADLINE_VIEW);
+                mdTypeClassMap.Add(typeof(FilterDefn), MetadataObjDefn__Type.FILTER);
+                mdTypeClassMap.Add(typeof(FolderDefn), MetadataObjDefn__Type.FOLDER);
+                mdTypeClassMap.Add(typeof(BriefingBookDefn), MetadataObjDefn__Type.BRIEFING_BOOK);
+                mdTypeClassMap.Add(typeof(RegularColumnDefn), MetadataObjDefn__Type.REGULAR_COLUMN);
+                mdTypeClassMap.Add(typeof(HierarchicalColumnDefn), MetadataObjDefn__Type.HIERARCHICAL_COLUMN);
+                mdTypeClassMap.Add(typeof(SwitchGroupColumnDefn), MetadataObjDefn__Type.SWITCH_GROUP_COLUMN);
+                mdTypeClassMap.Add(typeof(SubjectArea), MetadataObjDefn__Type.SUBJECT_AREA);
+                mdTypeClassMap.Add(typeof(PresentationTable), MetadataObjDefn__Type.PRESENTATION_TABLE);
+                mdTypeClassMap.Add(typeof(PresentationColumn), MetadataObjDefn__Type.PRESENTATION_COLUMN);
+                mdTypeClassMap.Add(typeof(PresentationColumnLevel), MetadataObjDefn__Type.PRESENTATION_COLUMN_LEVEL);
 
             }
             catch (Exception e)
@@ -274,7 +274,7 @@ namespace oracle.bi.ui.cs.svs.metadata
         /// Gets the type of the metadata.
         /// </summary>
         /// <returns></returns>
-        public MetadataObjDefn.Type? GetMetadataType()
+        public MetadataObjDefn__Type? GetMetadataType()
         {
             // Lookup uses the exact runtime type, not a base class. A subclass that is not
             // registered in mdTypeClassMap therefore gets no code from this map.
@@ -285,7 +285,7 @@ namespace oracle.bi.ui.cs.svs.metadata
             else {
                 // The same class always gives the same code, whichever code it was first found
                 // under. See the ChartViewDefn note above.
-                return (MetadataObjDefn.Type?)mdTypeClassMap.MapGet(mdObj.GetType());
+                return (MetadataObjDefn__Type?)mdTypeClassMap.MapGet(mdObj.GetType());
             }
         }
 

@@ -38,6 +38,9 @@ namespace oracle.bi.ui.cs.svs.metadata
             }
         }
 
+        public System.Collections.Generic.List<InvocError> Errors { get { return invocResult == null ? null : invocResult.Errors; } }
+        public AsyncInvocResultStatus? Status { get { return invocResult == null ? null : invocResult.Status; } }
+
         public IAsyncInvocResult InvocResult
         {
             get

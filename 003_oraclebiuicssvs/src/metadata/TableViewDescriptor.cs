@@ -77,12 +77,12 @@ namespace oracle.bi.ui.cs.svs.metadata
             return false;
         }
 
-        public TableViewDefn.HeadingDisplay? GetHeadingDisplay()
+        public TableViewDefn__HeadingDisplay? GetHeadingDisplay()
         {
             return GetTableViewDefn().HeadingDisplay;
         }
 
-        public TableViewDefn.DeckPosition? GetDeckPosition()
+        public TableViewDefn__DeckPosition? GetDeckPosition()
         {
             return GetTableViewDefn().Pos;
         }
@@ -171,7 +171,7 @@ namespace oracle.bi.ui.cs.svs.metadata
             {
                 foreach (LayerDefn layerDefn in edgeDefn.Layers)
                 {
-                    if (layerDefn.Type != null && layerDefn.Type == LayerDefn.LayerDefnType.MEASURE)
+                    if (layerDefn.Type != null && layerDefn.Type == LayerDefn__LayerDefnType.MEASURE)
                     {
                         return true;
                     }

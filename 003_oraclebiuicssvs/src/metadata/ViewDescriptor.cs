@@ -94,7 +94,7 @@ namespace oracle.bi.ui.cs.svs.metadata
         /// Gets the format of the view.
         /// </summary>
         /// <returns></returns>
-        public ViewDefn.ViewFormat? GetViewFormat()
+        public ViewDefn__ViewFormat? GetViewFormat()
         {
             return GetViewDefn().ViewFormat;
         }

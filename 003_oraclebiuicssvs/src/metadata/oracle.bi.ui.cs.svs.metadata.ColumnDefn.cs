@@ -4,10 +4,8 @@ using oracle.bi.ui.cs.fwk.util;
 using oracle.bi.ui.cs.fwk.util.amf;
 using oracle.bi.ui.cs.svs.model;
 using oracle.bi.ui.cs.svs.model.tree;
-using oracle.bi.ui.cs.svs.metadata.annotation;
 using oracle.bi.ui.cs.svs.metadata.format;
 using oracle.bi.ui.cs.svs.metadata.rpd;
-using oracle.bi.ui.cs.svs.metadata.selectstep;
 namespace oracle.bi.ui.cs.svs.metadata {
     /// <summary>
     /// A column's metadata as a positional field sequence. The reads and writes below must stay in
@@ -23,7 +21,7 @@ namespace oracle.bi.ui.cs.svs.metadata {
         [oracle.bi.ui.cs.fwk.util.ClientVersion(new double[] { 4d })]
         private string codeSqlFormula;
         private oracle.bi.ui.cs.svs.metadata.format.CaptionDisplayFormat columnHeading;
-        private oracle.bi.ui.cs.svs.metadata.selectstep.DimensionSelection dimSelection;
+        private oracle.bi.ui.cs.svs.metadata.DimensionSelection dimSelection;
         private oracle.bi.ui.cs.svs.metadata.format.DisplayFormat displayFormat;
         private bool doubleColumn;
         private string formatPattern;
@@ -36,7 +34,7 @@ namespace oracle.bi.ui.cs.svs.metadata {
         public System.Nullable<oracle.bi.ui.cs.svs.metadata.rpd.DataType> CodeDataType { get { return this.codeDataType; } set { this.codeDataType = value; } }
         public string CodeSqlFormula { get { return this.codeSqlFormula; } set { this.codeSqlFormula = value; } }
         public oracle.bi.ui.cs.svs.metadata.format.CaptionDisplayFormat ColumnHeading { get { return this.columnHeading; } set { this.columnHeading = value; } }
-        public oracle.bi.ui.cs.svs.metadata.selectstep.DimensionSelection DimSelection { get { return this.dimSelection; } set { this.dimSelection = value; } }
+        public oracle.bi.ui.cs.svs.metadata.DimensionSelection DimSelection { get { return this.dimSelection; } set { this.dimSelection = value; } }
         public oracle.bi.ui.cs.svs.metadata.format.DisplayFormat DisplayFormat { get { return this.displayFormat; } set { this.displayFormat = value; } }
         public bool DoubleColumn { get { return this.doubleColumn; } set { this.doubleColumn = value; } }
         public string FormatPattern { get { return this.formatPattern; } set { this.formatPattern = value; } }
@@ -54,7 +52,7 @@ namespace oracle.bi.ui.cs.svs.metadata {
             this.codeDataType = ((System.Nullable<oracle.bi.ui.cs.svs.metadata.rpd.DataType>)(oracle.bi.ui.cs.fwk.util.CSSerializer.ReadObject(input, new System.Double[] { 4.0 })));
             this.codeSqlFormula = ((System.String)(oracle.bi.ui.cs.fwk.util.CSSerializer.ReadObject(input, new System.Double[] { 4.0 })));
             this.columnHeading = ((oracle.bi.ui.cs.svs.metadata.format.CaptionDisplayFormat)(oracle.bi.ui.cs.fwk.util.CSSerializer.ReadObject(input, new System.Double[] {  })));
-            this.dimSelection = ((oracle.bi.ui.cs.svs.metadata.selectstep.DimensionSelection)(oracle.bi.ui.cs.fwk.util.CSSerializer.ReadObject(input, new System.Double[] {  })));
+            this.dimSelection = ((oracle.bi.ui.cs.svs.metadata.DimensionSelection)(oracle.bi.ui.cs.fwk.util.CSSerializer.ReadObject(input, new System.Double[] {  })));
             this.displayFormat = ((oracle.bi.ui.cs.svs.metadata.format.DisplayFormat)(oracle.bi.ui.cs.fwk.util.CSSerializer.ReadObject(input, new System.Double[] {  })));
             // Booleans use the input's own ReadBoolean rather than CSSerializer. WriteExternal
             // pairs each one with WriteBoolean at the same position.

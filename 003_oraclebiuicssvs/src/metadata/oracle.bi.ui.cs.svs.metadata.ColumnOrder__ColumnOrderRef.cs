@@ -2,7 +2,6 @@ using System;
 using oracle.bi.ui.cs.fwk.common;
 using oracle.bi.ui.cs.fwk.util;
 using oracle.bi.ui.cs.fwk.util.amf;
-using oracle.bi.ui.cs.svs.metadata.annotation;
 using oracle.bi.ui.cs.svs.model;
 using oracle.bi.ui.cs.svs.metadata.format;
 namespace oracle.bi.ui.cs.svs.metadata {

@@ -13,29 +13,29 @@ namespace oracle.bi.ui.cs.svs.util
         protected static Dictionary<DataType, TypeUtil__DataType> dataTypeMap;
         protected static void AddEntries()
         {
-            // INVALID and UNKNOWN both map to NULL.
-            dataTypeMap.Add(DataType.INVALID, TypeUtil__DataType.NULL);
-            dataTypeMap.Add(DataType.UNKNOWN, TypeUtil__DataType.NULL);
-            dataTypeMap.Add(DataType.VARBINARY, TypeUtil__DataType.VARBINARY);
-            dataTypeMap.Add(DataType.LONGVARBINARY, TypeUtil__DataType.VARBINARY);
-            dataTypeMap.Add(DataType.BINARY, TypeUtil__DataType.VARBINARY);
-            dataTypeMap.Add(DataType.NUMERIC, TypeUtil__DataType.NUMERIC);
-            dataTypeMap.Add(DataType.DECIMAL, TypeUtil__DataType.NUMERIC);
-            dataTypeMap.Add(DataType.INTEGER, TypeUtil__DataType.INTEGER);
-            dataTypeMap.Add(DataType.SMALLINTEGER, TypeUtil__DataType.SMALLINT);
+            // INVALID and UNKNOWN both map to INVALID.
+            dataTypeMap.Add(DataType.INVALID, TypeUtil__DataType.INVALID);
+            dataTypeMap.Add(DataType.UNKNOWN, TypeUtil__DataType.INVALID);
+            dataTypeMap.Add(DataType.VARBINARY, TypeUtil__DataType.BINARY);
+            dataTypeMap.Add(DataType.LONGVARBINARY, TypeUtil__DataType.BINARY);
+            dataTypeMap.Add(DataType.BINARY, TypeUtil__DataType.BINARY);
+            dataTypeMap.Add(DataType.NUMERIC, TypeUtil__DataType.DECIMAL);
+            dataTypeMap.Add(DataType.DECIMAL, TypeUtil__DataType.DECIMAL);
+            dataTypeMap.Add(DataType.INTEGER, TypeUtil__DataType.INT);
+            dataTypeMap.Add(DataType.SMALLINTEGER, TypeUtil__DataType.SHORT);
             dataTypeMap.Add(DataType.BIGINTEGER, TypeUtil__DataType.BIGINT);
-            dataTypeMap.Add(DataType.TINYINTEGER, TypeUtil__DataType.TINYINT);
-            dataTypeMap.Add(DataType.BIT, TypeUtil__DataType.BIT);
+            dataTypeMap.Add(DataType.TINYINTEGER, TypeUtil__DataType.BYTE);
+            dataTypeMap.Add(DataType.BIT, TypeUtil__DataType.BOOLEAN);
             dataTypeMap.Add(DataType.FLOAT, TypeUtil__DataType.FLOAT);
-            // REAL maps to NUMERIC, not to FLOAT.
-            dataTypeMap.Add(DataType.REAL, TypeUtil__DataType.NUMERIC);
+            // REAL maps to DECIMAL, not to FLOAT.
+            dataTypeMap.Add(DataType.REAL, TypeUtil__DataType.DECIMAL);
             dataTypeMap.Add(DataType.DOUBLE, TypeUtil__DataType.DOUBLE);
             dataTypeMap.Add(DataType.DATE, TypeUtil__DataType.DATE);
             dataTypeMap.Add(DataType.TIME, TypeUtil__DataType.TIME);
             dataTypeMap.Add(DataType.TIMESTAMP, TypeUtil__DataType.TIMESTAMP);
-            dataTypeMap.Add(DataType.CHAR, TypeUtil__DataType.VARCHAR);
-            dataTypeMap.Add(DataType.VARCHAR, TypeUtil__DataType.VARCHAR);
-            dataTypeMap.Add(DataType.LONGVARCHAR, TypeUtil__DataType.VARCHAR);
+            dataTypeMap.Add(DataType.CHAR, TypeUtil__DataType.STRING);
+            dataTypeMap.Add(DataType.VARCHAR, TypeUtil__DataType.STRING);
+            dataTypeMap.Add(DataType.LONGVARCHAR, TypeUtil__DataType.STRING);
         }
 
         public static TypeUtil__DataType getUtilDataType(DataType rpdDataType)

@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using oracle.bi.ui.cs.fwk.metadata;
 using oracle.bi.ui.cs.fwk.service;
 using oracle.bi.ui.cs.svs.metadata;
 using oracle.bi.ui.cs.svs.metadata.filter;

@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 
 using oracle.bi.ui.cs.fwk.common;
-using oracle.bi.ui.cs.fwk.logger;
 using oracle.bi.ui.cs.fwk.service;
-using oracle.bi.ui.cs.fwk.configuration;
 
-using oracle.bi.ui.cs.svs.storage;
 using oracle.bi.ui.cs.svs.metadata.format;
 using oracle.bi.ui.cs.svs.metadata;
 

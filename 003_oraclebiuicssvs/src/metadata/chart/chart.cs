@@ -2,7 +2,6 @@ using oracle.bi.ui.cs.fwk.common;
 using oracle.bi.ui.cs.fwk.util;
 using oracle.bi.ui.cs.fwk.util.amf;
 using oracle.bi.ui.cs.svs.metadata.format;
-using oracle.bi.ui.cs.svs.model.data;
 using oracle.bi.ui.cs.svs.model.expression;
 using System.Collections.Generic;
 

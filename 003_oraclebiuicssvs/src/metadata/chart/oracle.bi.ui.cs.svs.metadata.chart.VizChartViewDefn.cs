@@ -1,13 +1,10 @@
 using System;
 using oracle.bi.ui.cs.fwk.common;
-using oracle.bi.ui.cs.fwk.common.xml;
 using oracle.bi.ui.cs.fwk.util;
 using oracle.bi.ui.cs.fwk.util.amf;
 using oracle.bi.ui.cs.svs.model;
 using oracle.bi.ui.cs.svs.model.expression;
-using oracle.bi.ui.cs.svs.model.query;
 using oracle.bi.ui.cs.svs.model.tree;
-using oracle.bi.ui.cs.svs.model.graph;
 namespace oracle.bi.ui.cs.svs.metadata.chart {
     /// <summary>
     /// Marked 4.2. The same 4.2 is used in the server-version check in WriteExternal.

@@ -2,7 +2,6 @@ using System;
 using oracle.bi.ui.cs.fwk.common;
 using oracle.bi.ui.cs.fwk.util;
 using oracle.bi.ui.cs.fwk.util.amf;
-using oracle.bi.ui.cs.svs.model.clipboard;
 namespace oracle.bi.ui.cs.svs.metadata.clipboard {
     /// <summary>
     /// Wrapper holding the report query of a clipboard copy. Its only field is written before the

@@ -2,7 +2,6 @@ using System;
 using oracle.bi.ui.cs.fwk.common;
 using oracle.bi.ui.cs.fwk.util;
 using oracle.bi.ui.cs.fwk.util.amf;
-using oracle.bi.ui.cs.svs.model.clipboard;
 namespace oracle.bi.ui.cs.svs.metadata.clipboard {
     /// <summary>
     /// Holds the labels for a clipboard copy, which is currently just the report title. It

@@ -2,7 +2,6 @@ using System;
 using oracle.bi.ui.cs.fwk.common;
 using oracle.bi.ui.cs.fwk.util;
 using oracle.bi.ui.cs.fwk.util.amf;
-using oracle.bi.ui.cs.svs.model.clipboard;
 namespace oracle.bi.ui.cs.svs.metadata.clipboard {
     /// <summary>
     /// A clipboard report copy made of labels plus the report itself. Both sides must keep the

@@ -2,7 +2,6 @@ using System;
 using oracle.bi.ui.cs.fwk.common;
 using oracle.bi.ui.cs.fwk.util;
 using oracle.bi.ui.cs.fwk.util.amf;
-using oracle.bi.ui.cs.svs.model.clipboard;
 namespace oracle.bi.ui.cs.svs.metadata.clipboard {
     /// <summary>
     /// The title text of a clipboard copy, written as one string before the base data.

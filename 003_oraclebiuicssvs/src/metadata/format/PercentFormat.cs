@@ -1,4 +1,3 @@
-using validation.components.swift.exlogic.metadata.core;
 namespace oracle.bi.ui.cs.svs.metadata.format{
 
     /// <summary>

@@ -1,22 +1,10 @@
 using oracle.bi.ui.cs.fwk.util.amf;
-using oracle.bi.ui.cs.fwk.util.rpc;
 using oracle.bi.ui.cs.svs.model;
 using oracle.bi.ui.cs.fwk.util;
 using oracle.bi.ui.cs.fwk.exception;
-using oracle.bi.ui.cs.svs.metadata.application;
 using oracle.bi.ui.cs.svs.model.expression;
-using oracle.bi.ui.cs.svs.metadata.application.storage;
-using oracle.bi.ui.cs.svs.model.expression.visitor;
-using oracle.bi.ui.cs.svs.metadata.application.federation;
-using oracle.bi.ui.cs.svs.metadata.application.reporting;
-using oracle.bi.ui.cs.svs.metadata.nls;
-using oracle.bi.ui.cs.svs.metadata.pres;
 using oracle.bi.ui.cs.svs.metadata.rpd;
-using oracle.bi.ui.cs.svs.metadata.security;
 using oracle.bi.ui.cs.svs.metadata.sql;
-using oracle.bi.ui.cs.svs.sql;
-using oracle.bi.ui.cs.svs.metadata.templates;
-using oracle.bi.ui.cs.svs.metadata.variables;
 
 namespace oracle.bi.ui.cs.svs.metadata.rpd {
 	/// <summary>

@@ -3,9 +3,7 @@ using oracle.bi.ui.cs.fwk.service;
 
 using oracle.bi.ui.cs.fwk.util;
 using oracle.bi.ui.cs.fwk.common;
-using oracle.bi.ui.cs.fwk.util.type;
 using oracle.bi.ui.cs.fwk.util.amf;
-using oracle.bi.ui.cs.fwk.util.net;
 using oracle.bi.ui.cs.svs.model;
 using oracle.bi.ui.cs.svs.model.tree;
 using oracle.bi.ui.cs.svs.metadata;

@@ -1,13 +1,12 @@
 using System.Collections.Generic;
 using oracle.bi.ui.cs.svs.metadata.format; 
-using validation.components.swift.exlogic.metadata.core;
 
 namespace oracle.bi.ui.cs.svs.metadata.table{
     /// <summary>
     /// Definition of a table view: edges, measures, formats, paging and layout; it serialises
     /// fifteen fields ahead of the ViewDefn fields.
     /// </summary>
-    public class TableViewDefn : ViewDefn, oracle.bi.ui.cs.svs.metadata.table.ITableView, oracle.bi.ui.cs.svs.metadata.IView, oracle.bi.ui.cs.fwk.common.IMetadataObjDefn,oracle.bi.ui.cs.svs.model.tree.ITreeNode, oracle.bi.ui.cs.fwk.service.IAsyncInvocResult, oracle.bi.ui.cs.fwk.util.IExternalizable {
+    public class TableViewDefn : ViewDefn, oracle.bi.ui.cs.svs.metadata.table.ITableView, oracle.bi.ui.cs.svs.metadata.IView, oracle.bi.ui.cs.svs.metadata.IMetadataObjDefn,oracle.bi.ui.cs.svs.model.tree.ITreeNode, oracle.bi.ui.cs.fwk.service.IAsyncInvocResult, oracle.bi.ui.cs.fwk.util.IExternalizable {
         
         private string clientEventChannels;
         

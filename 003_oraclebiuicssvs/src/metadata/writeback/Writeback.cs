@@ -2,7 +2,6 @@ using System;
 using oracle.bi.ui.cs.fwk.common;
 using oracle.bi.ui.cs.fwk.util;
 using oracle.bi.ui.cs.fwk.util.amf;
-using oracle.bi.ui.cs.svs.datasource.format;
 using oracle.bi.ui.cs.svs.metadata.writeback;
 using oracle.bi.ui.cs.svs.model;
 using oracle.bi.ui.cs.svs.model.expression;

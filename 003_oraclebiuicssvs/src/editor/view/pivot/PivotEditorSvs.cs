@@ -160,10 +160,10 @@ public class PivotEditorSvs : oracle.bi.ui.cs.svs.editor.view.table.TableEditorS
   /// specified edge, which controls their totals/subtotals.</p> 
   /// </summary>
   
-  public System.Collections.Generic.List<editor.view.EditorModel__SummaryType> getTableColumnsSummaryModel(EdgeType? dim) {
+  public System.Collections.Generic.List<editor.EditorModel__SummaryType> getTableColumnsSummaryModel(EdgeType? dim) {
     // dim is nullable and is boxed into the array as is, so a null edge reaches the server as a
     // null argument.
-    return (System.Collections.Generic.List<editor.view.EditorModel__SummaryType>)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.view.pivot.PivotEditorSvs", "getTableColumnsSummaryModel", version, connId, pageId, parentClsName, accMethodName, new System.Object[] {dim});
+    return (System.Collections.Generic.List<editor.EditorModel__SummaryType>)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.view.pivot.PivotEditorSvs", "getTableColumnsSummaryModel", version, connId, pageId, parentClsName, accMethodName, new System.Object[] {dim});
   }
   
   /// <summary> <p>Enables or disables the summary for the specified

@@ -1,0 +1,7 @@
+// Interfaces the model classes implement, with the members their callers use.
+namespace oracle.bi.ui.cs.svs.datamodel.treemap
+{
+    public interface ITreemapDataModel
+    {
+    }
+}

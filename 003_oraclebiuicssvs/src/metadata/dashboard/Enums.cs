@@ -1,0 +1,11 @@
+// Enums the model classes and their callers name. They travel by member name, so each has the names the code uses.
+namespace oracle.bi.ui.cs.svs.metadata.dashboard
+{
+    public enum DashboardLinkViewDefn__LayoutType
+    {
+    }
+
+    public enum DashboardLinkViewDefn__LinkViewType
+    {
+    }
+}

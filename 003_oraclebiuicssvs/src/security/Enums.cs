@@ -1,0 +1,7 @@
+// Enums the model classes and their callers name. They travel by member name, so each has the names the code uses.
+namespace oracle.bi.ui.cs.svs.security
+{
+    public enum Privilege
+    {
+    }
+}
