@@ -9,6 +9,7 @@ using System.IO.Compression;
 using System.Net;
 using System.Net.Security;
 using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Principal;
 using System.Windows.Forms;
@@ -17,6 +18,399 @@ using System.Xml.Xsl;
 
 namespace Profiler
 {
+    /// <summary>
+    /// The diagnostics logger behind IProfiler2, created by ProgId or with new. All instances share
+    /// one set of session files by client id; traffic events are raised on the first instance
+    /// (_instance), which TraceTool listens to.
+    /// </summary>
+    [ComVisible(true)]
+    [Guid("5D0E3F0E-16E1-4318-A790-5D74495AFB0F")]
+    [ProgId("Profiler.ProfilerImpl")]
+    [ClassInterface(ClassInterfaceType.None)]
+    public class ProfilerImpl : TraceEventPublisher, IProfiler2
+    {
+        public enum State { BeforeFileOpen, FileOpening, ErrorOpenFile, Active, Stopped, FileClosed }
+
+        internal static ProfilerImpl _instance;
+        internal static readonly object profiler_lock = new object();
+        static readonly Dictionary<string, FileEntry> m_files = new Dictionary<string, FileEntry>();
+        // open node id -> client id and closing tag
+        static readonly Dictionary<long, KeyValuePair<string, string>> m_nodes = new Dictionary<long, KeyValuePair<string, string>>();
+        // trace id -> request metadata and body, until the response comes
+        static readonly Dictionary<int, KeyValuePair<MetadataAndHeaders, string>> m_requests = new Dictionary<int, KeyValuePair<MetadataAndHeaders, string>>();
+        static long m_lastEntryId;
+        static string m_lastClientId;
+        static TraceTool m_traceTool;
+
+        public ProfilerImpl()
+        {
+            lock (profiler_lock)
+            {
+                if (_instance == null)
+                {
+                    _instance = this;
+                }
+            }
+        }
+
+        internal void OnTraceToolCLosing()
+        {
+            m_traceTool = null;
+        }
+
+        public void ShowTraceDialog()
+        {
+            if (m_traceTool == null)
+            {
+                m_traceTool = new TraceTool();
+            }
+            m_traceTool.Show();
+            m_traceTool.Activate();
+        }
+
+        // The session of a client id, opened on first use.
+        static FileEntry GetFile(string clientId)
+        {
+            lock (profiler_lock)
+            {
+                FileEntry file;
+                if (!m_files.TryGetValue(clientId, out file))
+                {
+                    m_files[clientId] = file = new FileEntry();
+                    file.OpenFile(ref clientId);
+                    m_lastClientId = clientId;
+                }
+                return file;
+            }
+        }
+
+        static void Write(string clientId, string str2write)
+        {
+            GetFile(clientId).AddEntry(ref str2write);
+        }
+
+        static string Esc(object value)
+        {
+            return System.Security.SecurityElement.Escape(Convert.ToString(value)) ?? "";
+        }
+
+        long OpenNode(string clientId, string tag, string attributes, string content, bool close)
+        {
+            long entryID;
+            lock (profiler_lock)
+            {
+                entryID = ++m_lastEntryId;
+                if (!close)
+                {
+                    m_nodes[entryID] = new KeyValuePair<string, string>(clientId, tag);
+                }
+            }
+            Write(clientId, "<" + tag + " id=\"" + entryID + "\" time=\"" + DateTime.Now.ToString("o") + "\"" + attributes + ">" + content + (close ? "</" + tag + ">\n" : "\n"));
+            return entryID;
+        }
+
+        public long OpenProfileNode(string clientId, string functionName, string extensionName, string fileName, long lineNum)
+        {
+            return OpenProfileNodeArg(clientId, functionName, extensionName, fileName, lineNum, null);
+        }
+
+        public long OpenProfileNodeArg(string clientId, string functionName, string extensionName, string fileName, long lineNum, object[] args)
+        {
+            string content = "";
+            foreach (object arg in args ?? new object[0])
+            {
+                content += "<arg>" + Esc(arg) + "</arg>";
+            }
+            return OpenNode(clientId, "node", " function=\"" + Esc(functionName) + "\" extension=\"" + Esc(extensionName) + "\" file=\"" + Esc(fileName) + "\" line=\"" + lineNum + "\"", content, false);
+        }
+
+        public long OpenProfileNodeStr(string clientId, string extensionName, string tagName, string[,] args, bool bCloseImmidiately, string text)
+        {
+            string attributes = " extension=\"" + Esc(extensionName) + "\"";
+            for (int i = 0; args != null && i < args.GetLength(0); i++)
+            {
+                if (!string.IsNullOrEmpty(args[i, 0]))
+                {
+                    attributes += " " + args[i, 0] + "=\"" + Esc(args[i, 1]) + "\"";
+                }
+            }
+            return OpenNode(clientId, tagName, attributes, Esc(text), bCloseImmidiately);
+        }
+
+        public void CloseProfileNode(long entryID, long elapsedTime, string text)
+        {
+            KeyValuePair<string, string> node;
+            lock (profiler_lock)
+            {
+                if (!m_nodes.TryGetValue(entryID, out node))
+                {
+                    return;
+                }
+                m_nodes.Remove(entryID);
+            }
+            Write(node.Key, "<close id=\"" + entryID + "\" elapsed=\"" + elapsedTime + "\">" + Esc(text) + "</close></" + node.Value + ">\n");
+        }
+
+        public string Test(string clientID)
+        {
+            return GetFile(clientID).m_state.ToString();
+        }
+
+        // The client id names the session folder: extension, process id and process start time.
+        public string Init(string extName, int pid, int startTimeHigh, int startTimeLow, int type)
+        {
+            DateTime start = DateTime.FromFileTimeUtc(((long)startTimeHigh << 32) | (uint)startTimeLow).ToLocalTime();
+            string clientId = extName + "_" + pid + "_" + start.ToString("yyyy-MM-dd HH:mm:ss");
+            OpenNode(clientId, "session", " client=\"" + Esc(extName) + "\" pid=\"" + pid + "\" type=\"" + type + "\"", "", true);
+            return clientId;
+        }
+
+        public void CloseFile(string clientId)
+        {
+            GetFile(clientId).CloseFile();
+        }
+
+        public void StopProfiling(string clientId)
+        {
+            FileEntry file = GetFile(clientId);
+            if (file.m_state == State.Active)
+            {
+                file.m_state = State.Stopped;
+            }
+        }
+
+        public void ResumeProfiling(string clientId)
+        {
+            FileEntry file = GetFile(clientId);
+            if (file.m_state == State.Stopped)
+            {
+                file.m_state = State.Active;
+            }
+        }
+
+        // Bodies go to the session's xml folder; the diagnostics file links to them.
+        void ProfileXML(string clientId, string extensionName, string tag, string headerStr, byte[] bytes)
+        {
+            FileEntry file = GetFile(clientId);
+            if (file.m_state != State.Active || file.GetProfileXMLDir() == "")
+            {
+                return;
+            }
+            long entryID;
+            lock (profiler_lock)
+            {
+                entryID = ++m_lastEntryId;
+            }
+            string fileName = entryID + "_" + tag + ".xml";
+            File.WriteAllBytes(file.GetProfileXMLDir() + fileName, bytes);
+            Write(clientId, "<" + tag + " id=\"" + entryID + "\" extension=\"" + Esc(extensionName) + "\" file=\"xml/" + fileName + "\">" + Esc(headerStr) + "</" + tag + ">\n");
+        }
+
+        public void ProfileRequestXML(string clientId, string extensionName, string headerStr, int nBytes, byte[] request)
+        {
+            byte[] bytes = new byte[nBytes];
+            Array.Copy(request, bytes, nBytes);
+            ProfileXML(clientId, extensionName, "request", headerStr, bytes);
+        }
+
+        public void ProfileResponseXML(string clientId, string extensionName, string headerStr, int nBytes, byte[] response)
+        {
+            byte[] bytes = new byte[nBytes];
+            Array.Copy(response, bytes, nBytes);
+            ProfileXML(clientId, extensionName, "response", headerStr, bytes);
+        }
+
+        public void ProfileResponseXMLAsString(string clientId, string extensionName, string headerStr, string response)
+        {
+            ProfileXML(clientId, extensionName, "response", headerStr, System.Text.Encoding.UTF8.GetBytes(response ?? ""));
+        }
+
+        public void ProfileScreenShot(string clientId, string extensionName)
+        {
+            FileEntry file = GetFile(clientId);
+            if (file.m_state != State.Active || file.GetProfilePicDir() == "")
+            {
+                return;
+            }
+            string fileName = DateTime.Now.ToString("yyyyMMdd_HHmmss_fff") + ".png";
+            DoScreenshot(file.GetProfilePicDir() + fileName);
+            OpenNode(clientId, "screenshot", " extension=\"" + Esc(extensionName) + "\" file=\"screenshots/" + fileName + "\"", "", true);
+        }
+
+        public void DoScreenshot(string fileName)
+        {
+            try
+            {
+                System.Drawing.Rectangle bounds = Screen.PrimaryScreen.Bounds;
+                using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(bounds.Width, bounds.Height))
+                {
+                    using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap))
+                    {
+                        g.CopyFromScreen(bounds.Location, System.Drawing.Point.Empty, bounds.Size);
+                    }
+                    bitmap.Save(fileName, ImageFormat.Png);
+                }
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(Strings.STR_ERROR_CANNOT_SAVE_SCREENSHOT, Strings.STR_ERROR);
+            }
+        }
+
+        public bool SetProfilerFolderPath(string clientId)
+        {
+            return Directory.Exists(GetFile(clientId).GetSessionDir());
+        }
+
+        // Zips the latest session under a top folder named after the zip, as TraceTool imports it.
+        public bool CreateArchive(string fileName)
+        {
+            if (string.IsNullOrEmpty(fileName))
+            {
+                MessageBox.Show(Strings.STR_FILE_NAME_EMPTY, Strings.STR_ERROR);
+                return false;
+            }
+            if (File.Exists(fileName))
+            {
+                MessageBox.Show(Strings.STR_FILE_NAME_ALREADY_EXISTS, Strings.STR_ERROR);
+                return false;
+            }
+            if (m_lastClientId == null)
+            {
+                MessageBox.Show(Strings.STR_FOLDER_NAME_EMPTY, Strings.STR_ERROR);
+                return false;
+            }
+            string dir = GetFile(m_lastClientId).GetSessionDir();
+            using (ZipArchive zip = ZipFile.Open(fileName, ZipArchiveMode.Create))
+            {
+                foreach (string path in Directory.GetFiles(dir, "*", SearchOption.AllDirectories))
+                {
+                    using (Stream from = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                    using (Stream to = zip.CreateEntry(Path.GetFileNameWithoutExtension(fileName) + "/" + path.Substring(dir.Length + 1).Replace('\\', '/')).Open())
+                    {
+                        from.CopyTo(to);
+                    }
+                }
+            }
+            return true;
+        }
+
+        public bool Masking()
+        {
+            return false;
+        }
+
+        public bool IsEnabled(string clientId)
+        {
+            return GetFile(clientId).m_state == State.Active;
+        }
+
+        public void SaveDocument(string clientId, string extensionName, int officeAppType)
+        {
+            OpenNode(clientId, "document", " extension=\"" + Esc(extensionName) + "\" app=\"" + officeAppType + "\"", "", true);
+        }
+
+        // The request waits for its response, which writes the metadata file and raises the event.
+        public void ProfileRequest(string clientId, string extensionName, int traceId, string requestMetadataAndHeader, string body)
+        {
+            MetadataAndHeaders metadata = new MetadataAndHeaders(MetadataAndHeaders.FromString(requestMetadataAndHeader));
+            metadata.traceId = traceId;
+            if (metadata.sequenceNum == 0)
+            {
+                metadata.sequenceNum = traceId;
+            }
+            if (metadata.requestDateTime == null || metadata.requestDateTime == "")
+            {
+                metadata.requestDateTime = DateTime.Now.ToString("o");
+            }
+            metadata.requestFileName = WriteBody(GetRequestFileName(clientId, traceId, metadata.url, body, metadata.requestHeaders), body);
+            lock (profiler_lock)
+            {
+                m_requests[traceId] = new KeyValuePair<MetadataAndHeaders, string>(metadata, body);
+            }
+        }
+
+        public void ProfileResponse(string clientId, string extensionName, int traceId, int httpStatus, string metadataAndResponseHeader, string body, string fileName)
+        {
+            MetadataAndHeaders response = MetadataAndHeaders.FromString(metadataAndResponseHeader);
+            KeyValuePair<MetadataAndHeaders, string> request;
+            lock (profiler_lock)
+            {
+                if (m_requests.TryGetValue(traceId, out request))
+                {
+                    m_requests.Remove(traceId);
+                }
+                else
+                {
+                    request = new KeyValuePair<MetadataAndHeaders, string>(new MetadataAndHeaders(response) { traceId = traceId, sequenceNum = traceId }, null);
+                }
+            }
+            MetadataAndHeaders metadata = request.Key;
+            metadata.responseDateTime = string.IsNullOrEmpty(response.responseDateTime) ? DateTime.Now.ToString("o") : response.responseDateTime;
+            bool binary = !string.IsNullOrEmpty(fileName);
+            metadata.AddResponse(httpStatus, response.responseHeaders, fileName, binary);
+            if (!binary)
+            {
+                metadata.responseFileName = WriteBody(GetResponseFileName(clientId, traceId, metadata.url, body, response.responseHeaders), body);
+            }
+            string dir = GetFilesDirPath(clientId);
+            if (dir != "")
+            {
+                Newtonsoft.Json.Linq.JObject json = Newtonsoft.Json.Linq.JObject.FromObject(metadata);
+                json.Remove("RequestCookies");
+                json.Remove("ResponseCookies");
+                File.WriteAllText(dir + metadata.sequenceNum + "_metadata.json", json.ToString());
+            }
+            _instance.FireTraceEntryEvent(metadata, binary ? null : body, metadata.responseFileName, request.Value, metadata.requestFileName);
+        }
+
+        static string WriteBody(string fileName, string body)
+        {
+            if (fileName == "" || body == null)
+            {
+                return null;
+            }
+            File.WriteAllText(fileName, body);
+            return fileName;
+        }
+
+        // <trace id>_<root element>.xml for an XML body (so "5_req_Open.xml" gives the type "req_Open"), else <trace id>_<kind>.txt
+        static string GetBodyFileName(string clientId, int traceId, string body, string kind)
+        {
+            string dir = GetFile(clientId).GetProfileXMLDir();
+            if (dir == "")
+            {
+                return "";
+            }
+            try
+            {
+                System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+                doc.XmlResolver = null;
+                doc.LoadXml(body);
+                return dir + traceId + "_" + doc.DocumentElement.LocalName + ".xml";
+            }
+            catch (Exception)
+            {
+                return dir + traceId + "_" + kind + ".txt";
+            }
+        }
+
+        public string GetRequestFileName(string clientId, int traceId, string url, string body, string headerStr)
+        {
+            return GetBodyFileName(clientId, traceId, body, "request");
+        }
+
+        public string GetResponseFileName(string clientId, int traceId, string url, string body, string headerStr)
+        {
+            return GetBodyFileName(clientId, traceId, body, "response");
+        }
+
+        public string GetFilesDirPath(string clientId)
+        {
+            return GetFile(clientId).GetProfileXMLDir();
+        }
+    }
+
     ////////////// COOKIES support //////////////
     public class CookieEntry
     {
@@ -334,7 +728,7 @@ namespace Profiler
             string client = clientID;
             client = client.Replace("/", ".");
             client = client.Replace(":", ".");
-            string dir = GetProfileDir() + "\\" + client;
+            string dir = Path.Combine(GetProfileDir(), client);
 
             if (!Directory.Exists(dir))
             {
@@ -367,7 +761,7 @@ namespace Profiler
                 return "";
             }
             // add "\\xml"
-            xmlDirName += "\\xml";
+            xmlDirName = Path.Combine(xmlDirName, "xml");
             // create directory if needed
             if (!Directory.Exists(xmlDirName))
             {
@@ -382,7 +776,7 @@ namespace Profiler
                 m_XmlDirState = ProfilerImpl.State.ErrorOpenFile;
                 return "";
             }
-            m_XMLpath = xmlDirName + "\\";
+            m_XMLpath = xmlDirName + Path.DirectorySeparatorChar;
             m_XmlDirState = ProfilerImpl.State.Active;
             return m_XMLpath;
         }
@@ -410,7 +804,7 @@ namespace Profiler
                 return "";
             }
             // add "\\screenshots"
-            picDirName += "\\screenshots";
+            picDirName = Path.Combine(picDirName, "screenshots");
             // create directory if needed
             if (!Directory.Exists(picDirName))
             {
@@ -423,7 +817,7 @@ namespace Profiler
                 m_PicDirState = ProfilerImpl.State.ErrorOpenFile;
                 return "";
             }
-            m_PicPath = picDirName + "\\";
+            m_PicPath = picDirName + Path.DirectorySeparatorChar;
             m_PicDirState = ProfilerImpl.State.Active;
             return m_PicPath;
         }
@@ -446,7 +840,7 @@ namespace Profiler
                 MessageBox.Show(String.Format(Profiler.Properties.Strings.STR_ERROR_CANNOT_CREATE_DIRECTORY, m_path), Profiler.Properties.Strings.STR_ERROR);
                 return "";
             }
-            return m_path + "\\";
+            return m_path + Path.DirectorySeparatorChar;
         }
     } // class FileEntry
 
@@ -523,16 +917,13 @@ namespace Profiler
         }
 
         /// <summary>
-        /// Undoes the backslash escaping used in the JSON text. The escaped pair "\\\\" is replaced
-        /// first; for example, the text \\n becomes \n and then a newline.
+        /// Undoes the backslash escaping used in the JSON text in one pass, so an escaped backslash
+        /// is never read again as the start of another escape: C:\\Users\\nick becomes C:\Users\nick.
         /// </summary>
         internal static void DecodeEscapedForJSON(ref string escapedStr)
         {
-            escapedStr = escapedStr.Replace("\\\\", "\\").Replace("\\{", "{").
-                          Replace("\\}", "}").Replace("\\]", "]").Replace("\\[", "[").
-                          Replace("\\:", ":").Replace("\\?", "?").
-                          Replace("\\\"", "\"").Replace("\\?", "?").
-                          Replace("\\n", "\n").Replace("\\r", "\r");
+            escapedStr = System.Text.RegularExpressions.Regex.Replace(escapedStr, "\\\\([\\\\{}\\]\\[:?\"nr])",
+                          m => m.Groups[1].Value == "n" ? "\n" : m.Groups[1].Value == "r" ? "\r" : m.Groups[1].Value);
         }
 
         // "from scratch" constructor - when reading from json
@@ -719,9 +1110,7 @@ namespace Profiler
                     int endOfCookieLine = requestHeaders.IndexOf("\n", offset);
                     if (endOfCookieLine == -1)
                     {
-                        // With no newline the substring ends one character before the end of the
-                        // header text.
-                        endOfCookieLine = requestHeaders.Length - 1;
+                        endOfCookieLine = requestHeaders.Length;
                     }
                     // split between the cookies (;)
                     string[] cookiesArr = requestHeaders.Substring(offset, endOfCookieLine - offset).Split(new char[] { ';' });
@@ -751,7 +1140,7 @@ namespace Profiler
                         int endOfCookieLine = responseHeaders.IndexOf("\n", offset);
                         if (endOfCookieLine == -1)
                         {
-                            endOfCookieLine = responseHeaders.Length - 1;
+                            endOfCookieLine = responseHeaders.Length;
                         }
                         cookies.Add(new CookieEntry(responseHeaders.Substring(offset, endOfCookieLine - offset)));
                         keepLastOffset = offset;
@@ -845,9 +1234,8 @@ namespace Profiler
             return m_requestType;
         }
         /// <summary>
-        /// Splits at '\n' and at the first ':' only for the key. The value is just the text up to
-        /// the next ':', so "Host: h:80" gives the value " h". Lines without ':' are kept with an
-        /// empty value.
+        /// Splits at '\n' and at the first ':' only, so "Host: h:80" gives the value " h:80". Lines
+        /// without ':' are kept with an empty value.
         /// </summary>
         internal void SplitHeaders(string headers, ref List<KeyValuePair<string, string>> headersList)
         {
@@ -858,7 +1246,7 @@ namespace Profiler
             string[] svHdrs = headers.Split('\n');
             foreach (string hdr in svHdrs)
             {
-                string[] hdrParts = hdr.Split(':');
+                string[] hdrParts = hdr.Split(new char[] { ':' }, 2);
                 if (hdrParts.Length > 1)
                 {
                     headersList.Add(new KeyValuePair<string, string>(hdrParts[0], hdrParts[1] == null ? "" : hdrParts[1]));

@@ -63,10 +63,15 @@ namespace Profiler
             this.responseBody = _responseBody;
             this.requestBodyFileName = _requestBodyFileName;
             this.requestBody = _requestBody;
+            this.metadataAndHeaders.requestCookies = requestCookies;
+            this.metadataAndHeaders.responseSetCookies = responseCookies;
         }
 
         public TraceEntry(string _metaAndHeadersFileName, string _responseBodyFileName, string _requestBodyFileName)
         {
+            this.metadataFilePathName = _metaAndHeadersFileName;
+            this.responseBodyFileName = _responseBodyFileName;
+            this.requestBodyFileName = _requestBodyFileName;
         }
 
         /// <summary>

@@ -649,7 +649,7 @@ namespace Profiler
                 {
                     foreach (var ck in entry.metadataAndHeaders.ResponseCookies)
                     {
-                        if (ck.Value != null && string.IsNullOrEmpty(ck.ToString()))
+                        if (ck.Value != null && !string.IsNullOrEmpty(ck.ToString()))
                         {
                             sb.AppendFormat("Name:  {0}{1}", ck.Name, Environment.NewLine);
                             sb.AppendFormat("Value:  {0}{1}", ck.Value, Environment.NewLine);
@@ -942,7 +942,7 @@ namespace Profiler
                     strRequestBodyDirectPathFile);
 
                 entry.metadataFilePathName = metadataFile;
-                addEntry(intSequence, entry);
+                updateUI(intSequence, entry);
             }
             catch (Exception ex)
             {
