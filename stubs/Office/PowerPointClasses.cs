@@ -346,6 +346,7 @@ namespace Microsoft.Office.Interop.PowerPoint
             SlideClass slide = parent as SlideClass;
             if (slide != null)
                 slide.presentation.window.slide = slide;
+            AddToSelection(Replace);
         }
 
         public void Delete()

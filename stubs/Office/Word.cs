@@ -37,6 +37,7 @@ namespace Microsoft.Office.Interop.Word
         Window ActiveWindow { get; }
         Application Application { get; }
         PageSetup PageSetup { get; }
+        void Select();
         Shapes Shapes { get; }
         Tables Tables { get; }
     }

@@ -122,6 +122,12 @@ namespace Microsoft.Office.Interop.Word
             app.activeDocument = this;
         }
 
+        /// <summary>Selects the whole document.</summary>
+        public void Select()
+        {
+            selection.SetRange(0, text.Length);
+        }
+
         public void Close(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument)
         {
             documents.Remove(this);

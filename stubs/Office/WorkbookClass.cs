@@ -27,7 +27,11 @@ namespace Microsoft.Office.Interop.Excel
             return Open("Book" + counter);
         }
 
-        /// <summary>Opens the file as an empty workbook with the file's name: the stand-in reads no workbook files.</summary>
+        /// <summary>
+        /// Opens the file as a workbook with the file's name: a CSV or text file gives one sheet,
+        /// named after the file, holding its comma separated fields (numbers as numbers); any other
+        /// file gives an empty sheet (the stand-in reads no workbook files).
+        /// </summary>
         public Workbook Open(string Filename, object UpdateLinks = null, object ReadOnly = null, object Format = null, object Password = null, object WriteResPassword = null, object IgnoreReadOnlyRecommended = null, object Origin = null, object Delimiter = null, object Editable = null, object Notify = null, object Converter = null, object AddToMru = null, object Local = null, object CorruptLoad = null)
         {
             WorkbookClass open = items.FirstOrDefault(w => string.Equals(w.FullName, Filename, StringComparison.OrdinalIgnoreCase));
@@ -35,10 +39,31 @@ namespace Microsoft.Office.Interop.Excel
             {
                 open = new WorkbookClass(app, Filename);
                 items.Add(open);
-                open.Worksheets.Add();
+                WorksheetClass sheet = (WorksheetClass)open.sheets.Add();
+                string extension = System.IO.Path.GetExtension(Filename).ToLowerInvariant();
+                if ((extension == ".csv" || extension == ".txt") && System.IO.File.Exists(Filename))
+                    LoadText(sheet, Filename);
             }
             open.Activate();
             return open;
+        }
+
+        private static void LoadText(WorksheetClass sheet, string path)
+        {
+            string[] lines = System.IO.File.ReadAllLines(path);
+            for (int r = 0; r < lines.Length; r++)
+                sheet.Cell(r + 1, 1, true).Value = lines[r];
+            if (lines.Length > 0)
+                new RangeClass(sheet, 1, 1, lines.Length, 1).TextToColumns(Comma: true);
+            foreach (CellData cell in sheet.cells.Values)
+            {
+                double number;
+                if (cell.Value is string && double.TryParse((string)cell.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number))
+                    cell.Value = number;
+            }
+            string name = new string(System.IO.Path.GetFileNameWithoutExtension(path).Where(ch => @":\/?*[]".IndexOf(ch) < 0).ToArray());
+            if (name.Length > 0)
+                sheet.Name = name.Length > 31 ? name.Substring(0, 31) : name;
         }
 
         internal void Remove(WorkbookClass workbook)

@@ -9,6 +9,7 @@ namespace Oracle.SmartView.Interop.SVRC
     using System.Linq;
     using System.Net;
     using System.Text;
+    using System.Xml;
 
     public partial class SVConnectionClass : SVConnection
     {
@@ -21,7 +22,30 @@ namespace Oracle.SmartView.Interop.SVRC
         public string URL { get; set; }
         public string App { get; set; }
         public string Cube { get; set; }
-        public string XML { get; set; }
+        private string xml;
+
+        /// <summary>The connection's XML; unset, a kvpair list of its server, application, cube, URL and provider.</summary>
+        public string XML
+        {
+            get
+            {
+                if (xml != null)
+                    return xml;
+                var doc = new XmlDocument();
+                var conn = doc.AppendChild(doc.CreateElement("root")).AppendChild(doc.CreateElement("conn"));
+                foreach (var pair in new[] { Tuple.Create("server", Server), Tuple.Create("app", App), Tuple.Create("cube", Cube), Tuple.Create("url", URL), Tuple.Create("provider", Provider) })
+                {
+                    if (pair.Item2 == null)
+                        continue;
+                    var e = (XmlElement)conn.AppendChild(doc.CreateElement("kvpair"));
+                    e.SetAttribute("key", pair.Item1);
+                    e.SetAttribute("value", pair.Item2);
+                }
+                return doc.OuterXml;
+            }
+            set { xml = value; }
+        }
+
         public string Session { get { return session; } }
         public string ProviderDisplayName { get { return Provider ?? ExtensionProviderID; } }
         public string ExtensionProviderID { get; set; }
@@ -98,9 +122,12 @@ namespace Oracle.SmartView.Interop.SVRC
             return SendXMLRequest(fAddSessionInfo, request, out response);
         }
 
+        /// <summary>The services the connection's provider offers on ad hoc grids and forms (StandInCore.ProviderServices).</summary>
         public AvailableServices GetAvailableServicesEx(bool fForms, bool fAdhoc)
         {
-            return new AvailableServices { Adhoc = fAdhoc ? 1 : 0, Forms = fForms ? 1 : 0 };
+            string[] services;
+            StandInCore.ProviderServices.TryGetValue(Provider ?? ExtensionProviderID ?? string.Empty, out services);
+            return new AvailableServices { Adhoc = services ?? new string[0], Forms = services ?? new string[0] };
         }
     }
 
@@ -160,28 +187,62 @@ namespace Oracle.SmartView.Interop.SVRC
 
         public bool CreateModifyHTTPProviderConnectionContext(bool fModify, ISVConnection2 connection) { return connection != null && connection.Connect(); }
 
-        public AttributeDimension[] GetAttributeInfo(string connectionXML) { return new AttributeDimension[0]; }
-        public string[] GetUserDefinedAttributes(string connectionXML, string dimension) { return new string[0]; }
+        /// <summary>The attribute dimensions of the cube the connection XML names, as its server lists them (req_GetAttributeInfo).</summary>
+        public AttributeDimension[] GetAttributeInfo(string connectionXML)
+        {
+            var doc = SheetWriter.Load(Ask(connectionXML, "<req_GetAttributeInfo/>"));
+            return doc == null ? new AttributeDimension[0] : doc.SelectNodes("//attrDim").OfType<XmlElement>()
+                .Select(e => new AttributeDimension { Name = e.GetAttribute("name"), BaseDimension = e.GetAttribute("base"), type = e.GetAttribute("type") }).ToArray();
+        }
+
+        /// <summary>The user-defined attributes of the dimension, as the server of the connection XML lists them (req_EnumUDAs).</summary>
+        public string[] GetUserDefinedAttributes(string connectionXML, string dimension)
+        {
+            var request = new XmlDocument();
+            request.AppendChild(request.CreateElement("req_EnumUDAs")).AppendChild(request.CreateElement("dim")).InnerText = dimension ?? string.Empty;
+            var doc = SheetWriter.Load(Ask(connectionXML, request.OuterXml));
+            var udas = doc == null ? null : doc.SelectSingleNode("//udas");
+            return udas == null || udas.InnerText.Length == 0 ? new string[0] : udas.InnerText.Split('|');
+        }
+
+        /// <summary>Sends the request to the connection the connection XML describes; null when it fails.</summary>
+        private static string Ask(string connectionXML, string request)
+        {
+            string response;
+            var conn = StandInCore.ConnectionForXml(connectionXML);
+            return conn != null && conn.SendXMLRequest(true, request, out response) ? response : null;
+        }
 
         /// <summary>A new (or modified) connection context is the URL the user gives; none is given here.</summary>
         public bool CreateModifyHTTPProviderConnectionUrlOnlyContext(bool fModify, ref string connectionContext) { return !string.IsNullOrEmpty(connectionContext); }
 
-        /// <summary>Member selection: the dimensions come back as they were given.</summary>
+        /// <summary>Member selection: answered by StandInCore.MemberSelector when set (null: cancelled), else the dimensions come back as given.</summary>
         public bool GetMembersEx(SVConnection connection, bool f1, bool f2, bool f3, bool f4, string memberOption, MSDimension[] dimensions, ref MSDimension[] dimensionsOut)
         {
-            dimensionsOut = dimensions;
-            return dimensions != null;
+            dimensionsOut = StandInCore.MemberSelector != null ? StandInCore.MemberSelector(dimensions) : dimensions;
+            return dimensionsOut != null;
         }
 
-        public object Login(object connection, bool f1, bool f2)
+        /// <summary>
+        /// Logs in to the data source of a connection or of a Connection descriptor (an open
+        /// connection to it, else a new one); the connection info is the session, null on failure.
+        /// </summary>
+        public string Login(object connection, bool f1, bool f2)
         {
             var conn = connection as ISVConnection2;
-            return conn != null && conn.Connect() ? conn : null;
+            if (conn == null && connection is Connection)
+            {
+                var c = (Connection)connection;
+                conn = StandInCore.Connections.OfType<SVConnectionClass>().FirstOrDefault(o => o.Server == c.Server && o.URL == c.URL && o.App == c.application && o.Cube == c.Cube)
+                    ?? StandInCore.CreateConnection(c.Server, c.application, c.Cube, null, c.URL);
+            }
+            return conn != null && conn.Connect() ? conn.Session : null;
         }
 
+        /// <summary>Logs out the connection, or the connection whose session Login handed out.</summary>
         public void Logout(object connectionInfo)
         {
-            var conn = connectionInfo as ISVConnection;
+            var conn = connectionInfo as ISVConnection ?? StandInCore.Connections.OfType<SVConnectionClass>().FirstOrDefault(c => c.Session != null && c.Session == connectionInfo as string);
             if (conn != null)
                 conn.Disconnect();
         }

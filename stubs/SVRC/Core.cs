@@ -24,6 +24,7 @@ namespace Oracle.SmartView.Interop.SVRC
         public static SVConnection ActiveConnection;
         public static string LoginUser, LoginPassword;
         public static int? TaskDialogChoice;
+        public static Func<MSDimension[], MSDimension[]> MemberSelector;
         public static readonly List<string> TraceLog = new List<string>();
         public static readonly List<string> Messages = new List<string>();
         public static readonly List<Form> Panels = new List<Form>();
@@ -33,6 +34,11 @@ namespace Oracle.SmartView.Interop.SVRC
         public static readonly List<UIProviderDescriptor> UIControls = new List<UIProviderDescriptor>();
         public static readonly List<ISVObject> Objects = new List<ISVObject>();
         public static readonly Dictionary<string, object> TableDoubleClickHandlers = new Dictionary<string, object>();
+        /// <summary>The services each provider offers on its grids (ISVConnection4.GetAvailableServicesEx), by provider name or type.</summary>
+        public static readonly Dictionary<string, string[]> ProviderServices = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "Hyperion Financial Management", new[] { "EntityDetails" } }, { "hfm", new[] { "EntityDetails" } }
+        };
 
         /// <summary>The Office application the core runs in (default: the Excel stand-in's current application).</summary>
         public static object OfficeApplication
@@ -76,24 +82,43 @@ namespace Oracle.SmartView.Interop.SVRC
         /// <summary>
         /// The connection a link or report names (its connection/dataSource element: srv, url, app,
         /// cube, type, extension_provider_id, extension_provider_conn_context): an open one that
-        /// matches, else a new one; the active connection when the XML names none.
+        /// matches, else a new one, served by the provider of the connection the caller passes
+        /// (else by the type's); that connection (else the active one) when the XML names none.
         /// </summary>
-        public static SVConnection ConnectionFor(string xml)
+        public static SVConnection ConnectionFor(string xml, SVConnection passed = null)
         {
             var doc = SheetWriter.Load(xml);
             var e = doc == null ? null : (XmlElement)(doc.SelectSingleNode("//connection/dataSource") ?? doc.SelectSingleNode("//connection"));
             if (e == null || e.Attributes.Count == 0)
-                return ActiveConnection;
+                return passed ?? ActiveConnection;
             Func<string, string> a = name => e.HasAttribute(name) ? e.GetAttribute(name) : null;
+            Func<string, string, bool> same = (x, y) => (x ?? string.Empty) == (y ?? string.Empty);
             var match = Connections.OfType<SVConnectionClass>().FirstOrDefault(c => a("extension_provider_id") != null
                 ? c.ExtensionProviderID == a("extension_provider_id") && c.ExtensionProviderConnContext == a("extension_provider_conn_context")
-                : c.Server == a("srv") && c.URL == a("url") && c.App == a("app") && c.Cube == a("cube"));
+                : c.ExtensionProviderID == null && same(c.Server, a("srv")) && same(c.URL, a("url")) && same(c.App, a("app")) && same(c.Cube, a("cube")));
             if (match != null)
                 return ActiveConnection = match;
-            var conn = (SVConnectionClass)CreateConnection(a("srv"), a("app"), a("cube"), a("type"), a("url"));
+            var provider = passed is SVConnectionClass ? ((SVConnectionClass)passed).Provider : null;
+            var conn = (SVConnectionClass)CreateConnection(a("srv"), a("app"), a("cube"), provider ?? a("type"), a("url"));
             conn.ExtensionProviderID = a("extension_provider_id");
             conn.ExtensionProviderConnContext = a("extension_provider_conn_context");
             return conn;
+        }
+
+        /// <summary>
+        /// The connection a connection XML (root/conn/kvpair list) describes: the open one with that
+        /// XML or with its server, URL, application and cube, else a new one.
+        /// </summary>
+        public static SVConnection ConnectionForXml(string xml)
+        {
+            var doc = SheetWriter.Load(xml);
+            if (doc == null)
+                return null;
+            Func<string, string> kv = key => doc.SelectNodes("//conn/kvpair").OfType<XmlElement>().Where(e => e.GetAttribute("key") == key).Select(e => e.GetAttribute("value")).FirstOrDefault();
+            var conns = Connections.OfType<SVConnectionClass>().ToArray();
+            return conns.FirstOrDefault(c => c.XML == xml)
+                ?? conns.FirstOrDefault(c => c.Server == kv("server") && c.URL == kv("url") && c.App == kv("app") && c.Cube == kv("cube"))
+                ?? CreateConnection(kv("server"), kv("app"), kv("cube"), kv("provider"), kv("url"));
         }
 
         /// <summary>Records an extension the way the core does when it loads one.</summary>
@@ -135,12 +160,19 @@ namespace Oracle.SmartView.Interop.SVRC
             get { try { return ((dynamic)OfficeApplication).ActiveSheet; } catch (Exception) { return null; } }
         }
 
-        /// <summary>Puts a grid of the connection on the sheet (null: the active sheet), writes its cells and tells the sinks.</summary>
-        internal static SVGridClass RenderGrid(object sheet, SVConnection connection, string xml)
+        /// <summary>
+        /// Puts a grid of the connection on the sheet (null: the active sheet) in place of the one
+        /// there, writes its cells and tells the sinks of a new grid; a link's grid is its grid child.
+        /// </summary>
+        internal static SVGridClass RenderGrid(object sheet, SVConnection connection, string xml, bool newGrid = true)
         {
-            var grid = SetGrid(sheet, new SVGridClass(connection, xml));
+            var old = GetGrid(sheet);
+            if (old != null)
+                old.ClearSheet();
+            var grid = SetGrid(sheet, new SVGridClass(connection, SheetWriter.GridOf(xml)));
             grid.WriteToSheet();
-            Raise<_ISVConnOfficeEvents2>(s => s.NewGridOperation(grid.Sheet, grid));
+            if (newGrid)
+                Raise<_ISVConnOfficeEvents2>(s => s.NewGridOperation(grid.Sheet, grid));
             return grid;
         }
 
@@ -240,9 +272,7 @@ namespace Oracle.SmartView.Interop.SVRC
         public SVConnOfficeClass() { GC.KeepAlive(StandInCore.OfficeApplication); }
 
         public object GetOfficeApplication() { return StandInCore.OfficeApplication; }
-        public object GetMainSmartViewMenu() { return null; }
         public void Trace(string message, TraceLevel level) { StandInCore.Trace(message, level); }
-        public object GetMainSmartViewContextMenu() { return null; }
 
         public void StorageWrite(object document, string key, string value) { StandInCore.Storage(document)[key] = value; }
 
@@ -281,11 +311,25 @@ namespace Oracle.SmartView.Interop.SVRC
             }
         }
 
+        /// <summary>
+        /// Refreshes the active sheet's grid (bAll: every sheet's grid in the active workbook). A grid
+        /// of an extension's data provider is asked again through that provider (req_Refresh) and
+        /// the grid it answers is written in place.
+        /// </summary>
         public void Refresh(bool bAll)
         {
             StandInCore.Raise<_ISVConnOfficeEvents3>(s => s.BeforeRefreshOperation(bAll));
-            var grid = StandInCore.GetGrid(null);
-            StandInCore.Raise<_ISVConnOfficeEvents>(s => s.RefreshOperation(bAll, grid != null ? grid.XML : null, grid != null ? grid.XML : null));
+            object[] sheets = { StandInCore.ActiveSheet };
+            try { if (bAll) sheets = ((IEnumerable<object>)Enumerable.Cast<object>(((dynamic)StandInCore.ActiveWorkbook).Worksheets)).ToArray(); }
+            catch (Exception e) { StandInCore.Trace("refresh: " + e.Message, TraceLevel.TRACE_ERROR); }
+            foreach (var grid in sheets.Where(s => s != null).Select(StandInCore.GetGrid).Where(g => g != null).ToArray())
+            {
+                string before = grid.XML, response;
+                var conn = grid.Connection as SVConnectionClass;
+                var refreshed = conn != null && conn.Provider == null && conn.ExtensionProviderID != null && StandInCore.DataProviders.ContainsKey(conn.ExtensionProviderID)
+                    && conn.SendXMLRequest(true, "<req_Refresh/>", out response) ? StandInCore.RenderGrid(grid.Sheet, conn, response, false) : grid;
+                StandInCore.Raise<_ISVConnOfficeEvents>(s => s.RefreshOperation(bAll, before, refreshed.XML));
+            }
         }
 
         public void ShowPanel(bool bShow, string Caption) { StandInCore.ShowPanel(bShow, Caption, Caption); }
@@ -361,7 +405,12 @@ namespace Oracle.SmartView.Interop.SVRC
         // ---- grids and objects
         public SVGrid get_WorksheetGrid(object worksheet) { return StandInCore.GetGrid(worksheet); }
 
-        public object GetActiveConnection() { return StandInCore.ActiveConnection; }
+        /// <summary>The connection of the active sheet's grid, else the one last connected.</summary>
+        public object GetActiveConnection()
+        {
+            var grid = StandInCore.GetGrid(null);
+            return grid != null && grid.Connection != null ? grid.Connection : StandInCore.ActiveConnection;
+        }
 
         public object OpenForm(object document, SVConnection connection, string formName, string formPath, object a, string b, string c, object d)
         {
@@ -371,9 +420,21 @@ namespace Oracle.SmartView.Interop.SVRC
             return grid;
         }
 
+        /// <summary>
+        /// Opens the link's grid on the sheet (on a new sheet after the active one when the link says
+        /// OpenInNewSheet 1), as a grid of the connection its data source names (served like the one passed).
+        /// </summary>
         public void OpenJournalAdhoc(object worksheet, SVConnection connection, string label, string schema, object a, bool f1, bool f2)
         {
-            StandInCore.RenderGrid(worksheet, connection, schema);
+            var doc = SheetWriter.Load(schema);
+            var newSheet = doc == null ? null : doc.SelectSingleNode("/link/OpenInNewSheet");
+            if (newSheet != null && newSheet.InnerText.Trim() == "1")
+            {
+                dynamic app = StandInCore.OfficeApplication;
+                worksheet = app.ActiveWorkbook.Worksheets.Add(After: app.ActiveSheet);
+                ((dynamic)worksheet).Activate();
+            }
+            StandInCore.RenderGrid(worksheet, StandInCore.ConnectionFor(schema, connection), schema);
         }
 
         public ISVObject[] SelectedSVObjects { get { return StandInCore.Objects.Where(o => o is SVObjectBase && ((SVObjectBase)o).Selected).ToArray(); } }
@@ -412,8 +473,6 @@ namespace Oracle.SmartView.Interop.SVRC
             StandInCore.Messages.Add(question);
             return StandInCore.TaskDialogChoice ?? defaultChoice;
         }
-
-        public object InsertMenu(object parentMenu, SmartViewOfficeMenu menu, CONTROL_TYPE type) { return null; }
 
         /// <summary>The login dialog is answered with StandInCore.LoginUser/LoginPassword when set; it is cancelled without a user.</summary>
         public bool DisplayLoginDialog(ref string user, ref string password, ConnDisplayProperty[] properties, bool f)

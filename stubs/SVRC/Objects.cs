@@ -19,11 +19,12 @@ namespace Oracle.SmartView.Interop.SVRC
             if (doc != null)
                 Dimensions = doc.SelectNodes("//dims/dim").OfType<XmlElement>().Select(d => new SVGridDimensionClass
                 {
-                    ID = d.GetAttribute("id"),
+                    ID = int.TryParse(d.GetAttribute("id"), out int id) ? id : 0,
                     Name = d.GetAttribute("name"),
-                    type = d.HasAttribute("pov") ? GRID_DIMENSION_TYPE.GRID_POV_DIM : d.HasAttribute("row") ? GRID_DIMENSION_TYPE.GRID_ROW_DIM : GRID_DIMENSION_TYPE.GRID_COL_DIM,
-                    POVMemberName = d.GetAttribute("pov"),
-                    POVDisplayMemberName = d.HasAttribute("display") ? d.GetAttribute("display") : d.GetAttribute("pov"),
+                    type = d.HasAttribute("pov") ? DIMENSION_TYPE.POV_DIMENSION : d.HasAttribute("page") ? DIMENSION_TYPE.PAGE_DIMENSION
+                        : d.HasAttribute("row") ? DIMENSION_TYPE.ROW_DIMENSION : DIMENSION_TYPE.COLUMN_DIMENSION,
+                    POVMemberName = d.HasAttribute("pov") ? d.GetAttribute("pov") : d.GetAttribute("page"),
+                    POVDisplayMemberName = d.HasAttribute("display") ? d.GetAttribute("display") : d.HasAttribute("pov") ? d.GetAttribute("pov") : d.GetAttribute("page"),
                     RowColPos = int.TryParse(d.HasAttribute("row") ? d.GetAttribute("row") : d.GetAttribute("col"), out int pos) ? pos : 0
                 }).ToArray();
         }
@@ -43,7 +44,9 @@ namespace Oracle.SmartView.Interop.SVRC
 
         public ISVGridDimension[] GetDimensions(GRID_DIMENSION_TYPE type)
         {
-            return Dimensions.Where(d => type == GRID_DIMENSION_TYPE.GRID_ANY_DIM || d.type == type).ToArray<ISVGridDimension>();
+            var kind = type == GRID_DIMENSION_TYPE.GRID_ROW_DIM ? DIMENSION_TYPE.ROW_DIMENSION : type == GRID_DIMENSION_TYPE.GRID_COL_DIM ? DIMENSION_TYPE.COLUMN_DIMENSION
+                : type == GRID_DIMENSION_TYPE.GRID_POV_DIM ? DIMENSION_TYPE.POV_DIMENSION : DIMENSION_TYPE.PAGE_DIMENSION;
+            return Dimensions.Where(d => type == GRID_DIMENSION_TYPE.GRID_ANY_DIM || d.type == kind).ToArray<ISVGridDimension>();
         }
 
         public bool NeedsRefresh() { return false; }
@@ -61,6 +64,9 @@ namespace Oracle.SmartView.Interop.SVRC
 
         /// <summary>Writes the grid's cells into its sheet, from A1.</summary>
         public void WriteToSheet() { SheetWriter.Write(Sheet, XML, 1, 1); }
+
+        /// <summary>Empties the sheet cells the grid covers.</summary>
+        public void ClearSheet() { SheetWriter.Write(Sheet, XML, 1, 1, true); }
     }
 
     public partial class SVGridCellClass : ISVGridCell
@@ -84,7 +90,7 @@ namespace Oracle.SmartView.Interop.SVRC
                 return grid.Dimensions.Select(d => new POVDimension
                 {
                     dimName = d.Name,
-                    memberName = d.type == GRID_DIMENSION_TYPE.GRID_ROW_DIM ? at(Row, d.RowColPos) : d.type == GRID_DIMENSION_TYPE.GRID_COL_DIM ? at(d.RowColPos, Col) : d.POVMemberName
+                    memberName = d.type == DIMENSION_TYPE.ROW_DIMENSION ? at(Row, d.RowColPos) : d.type == DIMENSION_TYPE.COLUMN_DIMENSION ? at(d.RowColPos, Col) : d.POVMemberName
                 }).ToArray();
             }
         }
@@ -92,9 +98,9 @@ namespace Oracle.SmartView.Interop.SVRC
 
     public partial class SVGridDimensionClass : ISVGridPOVDimension, ISVGridPageDimension, ISVGridUVDimension, ISVGridRowColDimension
     {
-        public string ID { get; set; }
+        public int ID { get; set; }
         public string Name { get; set; }
-        public GRID_DIMENSION_TYPE type { get; set; }
+        public DIMENSION_TYPE type { get; set; }
         public string POVMemberName { get; set; }
         public string POVDisplayMemberName { get; set; }
         public string SelectedMemberName { get { return POVMemberName; } }
@@ -175,7 +181,15 @@ namespace Oracle.SmartView.Interop.SVRC
             return null;
         }
 
-        internal static void Write(object sheet, string xml, int firstRow, int firstCol)
+        /// <summary>The grid a link carries (its grid child), else the XML as given.</summary>
+        internal static string GridOf(string xml)
+        {
+            var doc = Load(xml);
+            var grid = doc != null && doc.DocumentElement.Name == "link" ? doc.DocumentElement["grid"] : null;
+            return grid != null ? grid.OuterXml : xml;
+        }
+
+        internal static void Write(object sheet, string xml, int firstRow, int firstCol, bool clear = false)
         {
             if (sheet == null)
                 return;
@@ -183,7 +197,7 @@ namespace Oracle.SmartView.Interop.SVRC
             {
                 dynamic cells = ((dynamic)sheet).Cells;
                 foreach (var cell in Cells(xml))
-                    cells[firstRow + cell.Item1, firstCol + cell.Item2].Value2 = cell.Item3;
+                    cells[firstRow + cell.Item1, firstCol + cell.Item2].Value2 = clear ? null : cell.Item3;
             }
             catch (Exception e) { StandInCore.Trace("write to sheet: " + e.Message, TraceLevel.TRACE_ERROR); }
         }
@@ -364,9 +378,10 @@ namespace Oracle.SmartView.Interop.SVRC
         public int LabelPosition { get; set; }
         public int LegendPosition { get; set; }
         public object[] AxisProperties { get; private set; }
-        public int Transparency, BackgroundColor;
+        public float Transparency;
+        public int BackgroundColor;
         public void SetAxisProperties(params object[] args) { AxisProperties = args; }
-        public void SetSolidBackground(int transparency, int rgb) { Transparency = transparency; BackgroundColor = rgb; }
+        public void SetSolidBackground(float transparency, int rgb) { Transparency = transparency; BackgroundColor = rgb; }
     }
 
     public partial class SVImageClass : SVObjectBase, ISVImage { }
@@ -420,6 +435,6 @@ namespace Oracle.SmartView.Interop.SVRC
         public string Description { get; set; }
         public bool HasFilter { get { return false; } }
         public bool IsDTS { get { return false; } }
-        public string GetDisplayName(bool fUseFilterExpr) { return string.IsNullOrEmpty(Description) ? Name : Description; }
+        public string GetDisplayName(bool fUseFilterExpr = false) { return string.IsNullOrEmpty(Description) ? Name : Description; }
     }
 }

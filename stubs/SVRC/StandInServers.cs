@@ -17,7 +17,8 @@
 //   StandInCore.AddExtension(extension)  records an extension's descriptor, data providers, ribbon
 //       handler and UI controls (Extensions, DataProviders, RibbonHandlers, UIControls); the
 //       extension's data providers then serve connections whose ExtensionProviderID names them.
-//   StandInCore.LoginUser/LoginPassword, TaskDialogChoice   answers of the core's login and task dialogs.
+//   StandInCore.LoginUser/LoginPassword, TaskDialogChoice, MemberSelector   answers of the core's login,
+//       task and member selection dialogs.
 //   StandInCore.TraceLog / Messages / Panels / Diagnostics   what the core was asked to record or show.
 //   Grids: Render(ref link), OpenJournalAdhoc and ImportReport (each view's req_* sent to the
 //       connection its link/view names, see StandInCore.ConnectionFor) put a grid on the sheet and

@@ -23,6 +23,8 @@ namespace Oracle.SmartView.Interop.SVRC
     public enum DATA_PROVIDER_AVAILABLE_SERVICES { AS_NONE }
     public enum DOCUMENT_CONTEXT_TYPE { DOCCTX_ADHOC, DOCCTX_GRID_DESIGN }
     public enum GRID_DIMENSION_TYPE { GRID_ANY_DIM, GRID_ROW_DIM, GRID_COL_DIM, GRID_POV_DIM, GRID_PAGE_DIM, SVDIMENSION_PAGE = GRID_PAGE_DIM }
+    /// <summary>Where a grid dimension sits (ISVGridDimension.type); callers read the name's first three letters.</summary>
+    public enum DIMENSION_TYPE { ROW_DIMENSION, COLUMN_DIMENSION, POV_DIMENSION, PAGE_DIMENSION, USER_VARIABLE_DIMENSION }
     public enum MenuItemType { MIT_BUTTON, MIT_HDR, MenuItem_DynamicSubMenu, MenuElement_Button = MIT_BUTTON }
     public enum RIBBON_ITEM_TYPE
     {
@@ -67,10 +69,12 @@ namespace Oracle.SmartView.Interop.SVRC
     public partial struct BIRefreshStatus { public string viewName, errMsg; public int isSuccess; }
     public partial struct BIReportPrompt { public string[] values; }
     public partial struct POVDimension { public string dimName, memberName; }
-    public partial struct AvailableServices { public int Adhoc, Forms; }
+    public partial struct AvailableServices { public string[] Adhoc, Forms; }
     public partial struct SmartViewOfficeMenu { public string Caption, Tag; }
     public partial struct SVReportProperty { public string Name, value; }
     public partial struct SVLayoutItemPosition { public int Row, Col, rowSpan, colSpan; }
+    /// <summary>A grid slice as the core hands it over: its descriptor XML.</summary>
+    public partial class Slice { public string descriptor; }
 
     // ---- interfaces the extensions implement (the core calls them)
     public partial interface ISVConnExtension
@@ -259,7 +263,7 @@ namespace Oracle.SmartView.Interop.SVRC
     }
     public partial interface ISVConnector3 : ISVConnector2
     {
-        object Login(object connection, bool f1, bool f2);
+        string Login(object connection, bool f1, bool f2);
         void Logout(object connectionInfo);
         void TraceEx(string message, string source, string details, TraceLevel level);
         TraceLevel CurrentTraceLevel { get; }
@@ -300,9 +304,9 @@ namespace Oracle.SmartView.Interop.SVRC
     }
     public partial interface ISVGridDimension
     {
-        string ID { get; }
+        int ID { get; }
         string Name { get; }
-        GRID_DIMENSION_TYPE type { get; }
+        DIMENSION_TYPE type { get; }
     }
     public partial interface ISVGridPOVDimension : ISVGridDimension { string POVMemberName { get; } string POVDisplayMemberName { get; } }
     public partial interface ISVGridPageDimension : ISVGridDimension { string SelectedMemberName { get; } string DisplaySelectedMemberName { get; } }
@@ -321,7 +325,7 @@ namespace Oracle.SmartView.Interop.SVRC
         int LabelPosition { get; set; }
         int LegendPosition { get; set; }
         void SetAxisProperties(params object[] args);
-        void SetSolidBackground(int transparency, int rgb);
+        void SetSolidBackground(float transparency, int rgb);
     }
     public partial interface ISVImage : ISVObject4 { }
     public partial interface ISVLayout
@@ -349,7 +353,7 @@ namespace Oracle.SmartView.Interop.SVRC
         string Description { get; set; }
         bool HasFilter { get; }
         bool IsDTS { get; }
-        string GetDisplayName(bool fUseFilterExpr);
+        string GetDisplayName(bool fUseFilterExpr = false);
     }
 
     // ---- the office connector chain (ISVConnOffice2 and ISVConnOffice16 are 009's own)
