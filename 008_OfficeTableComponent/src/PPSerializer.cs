@@ -39,12 +39,12 @@ namespace OfficeTableComponent
 							{
 								mSlice.Cells[row - 1, col - 1].mValue = pptCell.Shape.TextFrame.TextRange.ActionSettings[PpMouseActivation.ppMouseClick].Hyperlink.Address;
 								mSlice.Cells[row - 1, col - 1].mText = pptCell.Shape.TextFrame.TextRange.ActionSettings[PpMouseActivation.ppMouseClick].Hyperlink.TextToDisplay;
-								mSlice.Cells[row - 1, col - 1].mType = (uint)Slice.cellTypes.hyperlink;
+								mSlice.Cells[row - 1, col - 1].mType = (int)Slice.cellTypes.hyperlink;
 							}
 							else
 							{
 								mSlice.Cells[row - 1, col - 1].mValue = pptCell.Shape.TextFrame.TextRange.Text;
-								mSlice.Cells[row - 1, col - 1].mType = (uint)Slice.cellTypes.String;
+								mSlice.Cells[row - 1, col - 1].mType = (int)Slice.cellTypes.String;
 							}
 							CellStyles style = new CellStyles();
 							PPCellSrz.SerializeStyle(ref pptCell, ref style);

@@ -75,6 +75,29 @@ namespace OfficeTableComponent
 
         private static void appPP_WindowBeforeDoubleClick(PowerPoint.Selection Sel, ref bool Cancel)
         {
+            ProfilerClientNS.ProfilerClient profilerClient = new ProfilerClientNS.ProfilerClient();
+
+            // As for Word: a table shape whose alternative text holds the id, and the first
+            // selected cell of it; anything else is left to PowerPoint.
+            if (Sel.ShapeRange != null && Sel.ShapeRange.Count > 0
+                && Sel.ShapeRange[1].HasTable == Microsoft.Office.Core.MsoTriState.msoTrue)
+            {
+                PowerPoint.Table table = Sel.ShapeRange[1].Table;
+                string[] idParts = AltTextHelper.StripFromUserDescr(Sel.ShapeRange[1].AlternativeText).Split('|');
+                if (SVTable.CheckSVPrefix(idParts) && mDoubleClickEventHandlers.ContainsKey(idParts[2]))
+                {
+                    for (int row = 1; row <= table.Rows.Count; row++)
+                        for (int col = 1; col <= table.Columns.Count; col++)
+                            if (table.Cell(row, col).Selected)
+                            {
+                                mDoubleClickEventHandlers[idParts[2]](idParts[3], row, col);
+                                profilerClient.EndOfMethod();
+                                return;
+                            }
+                }
+            }
+
+            profilerClient.EndOfMethod();
         }
 
         /// <summary>

@@ -7,6 +7,16 @@ namespace OfficeTableComponent
     /// </summary>
     public class Slice
     {
+        /// <summary>
+        /// Dimensions of Cells, for GetLength.
+        /// </summary>
+        public enum Dim { Rows, Cols }
+
+        /// <summary>
+        /// Cell content types read back from a table (the grid's type codes).
+        /// </summary>
+        public enum cellTypes { String = DataTypes.CA_CELL_CONTENT_TYPE_TEXT, hyperlink = DataTypes.CA_CELL_CONTENT_TYPE_HYPERLINK }
+
         public SortedDictionary<int, int> RowHeight
         {
             get { return mRowHeight; }

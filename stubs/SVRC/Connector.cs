@@ -14,15 +14,15 @@ namespace Oracle.SmartView.Interop.SVRC
     public partial class SVConnectionClass : SVConnection
     {
         private bool connected;
-        private string session;
+        private string session, provider, server, url, app, cube, extensionProviderID, extensionProviderConnContext, xml;
 
+        // String properties are the core's BSTRs: empty, never null, when unset.
         /// <summary>The provider whose stand-in server serves this connection (else ExtensionProviderID).</summary>
-        public string Provider { get; set; }
-        public string Server { get; set; }
-        public string URL { get; set; }
-        public string App { get; set; }
-        public string Cube { get; set; }
-        private string xml;
+        public string Provider { get { return provider ?? string.Empty; } set { provider = value; } }
+        public string Server { get { return server ?? string.Empty; } set { server = value; } }
+        public string URL { get { return url ?? string.Empty; } set { url = value; } }
+        public string App { get { return app ?? string.Empty; } set { app = value; } }
+        public string Cube { get { return cube ?? string.Empty; } set { cube = value; } }
 
         /// <summary>The connection's XML; unset, a kvpair list of its server, application, cube, URL and provider.</summary>
         public string XML
@@ -35,7 +35,7 @@ namespace Oracle.SmartView.Interop.SVRC
                 var conn = doc.AppendChild(doc.CreateElement("root")).AppendChild(doc.CreateElement("conn"));
                 foreach (var pair in new[] { Tuple.Create("server", Server), Tuple.Create("app", App), Tuple.Create("cube", Cube), Tuple.Create("url", URL), Tuple.Create("provider", Provider) })
                 {
-                    if (pair.Item2 == null)
+                    if (pair.Item2.Length == 0)
                         continue;
                     var e = (XmlElement)conn.AppendChild(doc.CreateElement("kvpair"));
                     e.SetAttribute("key", pair.Item1);
@@ -46,17 +46,17 @@ namespace Oracle.SmartView.Interop.SVRC
             set { xml = value; }
         }
 
-        public string Session { get { return session; } }
-        public string ProviderDisplayName { get { return Provider ?? ExtensionProviderID; } }
-        public string ExtensionProviderID { get; set; }
-        public string ExtensionProviderConnContext { get; set; }
+        public string Session { get { return session ?? string.Empty; } }
+        public string ProviderDisplayName { get { return Provider.Length > 0 ? Provider : ExtensionProviderID; } }
+        public string ExtensionProviderID { get { return extensionProviderID ?? string.Empty; } set { extensionProviderID = value; } }
+        public string ExtensionProviderConnContext { get { return extensionProviderConnContext ?? string.Empty; } set { extensionProviderConnContext = value; } }
 
         private ISVDataProvider DataProvider
         {
             get
             {
                 ISVDataProvider provider;
-                return ExtensionProviderID != null && StandInCore.DataProviders.TryGetValue(ExtensionProviderID, out provider) ? provider : null;
+                return string.IsNullOrEmpty(this.provider) && StandInCore.DataProviders.TryGetValue(ExtensionProviderID, out provider) ? provider : null;
             }
         }
 
@@ -70,7 +70,7 @@ namespace Oracle.SmartView.Interop.SVRC
         {
             if (!connected)
             {
-                var provider = Provider == null ? DataProvider : null;
+                var provider = DataProvider;
                 if (provider != null)
                     connected = provider.Connect(ExtensionProviderConnContext, out session);
                 else
@@ -90,7 +90,7 @@ namespace Oracle.SmartView.Interop.SVRC
 
         public bool Disconnect()
         {
-            if (connected && Provider == null && DataProvider != null)
+            if (connected && DataProvider != null)
                 DataProvider.Disconnect(session);
             connected = false;
             session = null;
@@ -102,13 +102,13 @@ namespace Oracle.SmartView.Interop.SVRC
             response = null;
             if (!connected && !Connect())
                 return false;
-            var provider = Provider == null ? DataProvider : null;
+            var provider = DataProvider;
             if (provider != null)
                 return provider.ExecuteRequest(session, request, out response);
             var handler = StandInServer();
             if (handler == null)
             {
-                StandInCore.Trace("no stand-in server for provider " + (Provider ?? ExtensionProviderID ?? URL ?? Server), TraceLevel.TRACE_ERROR);
+                StandInCore.Trace("no stand-in server for provider " + Provider + " " + ExtensionProviderID + " " + URL + " " + Server, TraceLevel.TRACE_ERROR);
                 return false;
             }
             StandInCore.Profile(URL ?? Server, request);
@@ -126,7 +126,7 @@ namespace Oracle.SmartView.Interop.SVRC
         public AvailableServices GetAvailableServicesEx(bool fForms, bool fAdhoc)
         {
             string[] services;
-            StandInCore.ProviderServices.TryGetValue(Provider ?? ExtensionProviderID ?? string.Empty, out services);
+            StandInCore.ProviderServices.TryGetValue(ProviderDisplayName, out services);
             return new AvailableServices { Adhoc = services ?? new string[0], Forms = services ?? new string[0] };
         }
     }
@@ -233,7 +233,7 @@ namespace Oracle.SmartView.Interop.SVRC
             if (conn == null && connection is Connection)
             {
                 var c = (Connection)connection;
-                conn = StandInCore.Connections.OfType<SVConnectionClass>().FirstOrDefault(o => o.Server == c.Server && o.URL == c.URL && o.App == c.application && o.Cube == c.Cube)
+                conn = StandInCore.Connections.OfType<SVConnectionClass>().FirstOrDefault(o => o.Server == (c.Server ?? "") && o.URL == (c.URL ?? "") && o.App == (c.application ?? "") && o.Cube == (c.Cube ?? ""))
                     ?? StandInCore.CreateConnection(c.Server, c.application, c.Cube, null, c.URL);
             }
             return conn != null && conn.Connect() ? conn.Session : null;
@@ -242,7 +242,7 @@ namespace Oracle.SmartView.Interop.SVRC
         /// <summary>Logs out the connection, or the connection whose session Login handed out.</summary>
         public void Logout(object connectionInfo)
         {
-            var conn = connectionInfo as ISVConnection ?? StandInCore.Connections.OfType<SVConnectionClass>().FirstOrDefault(c => c.Session != null && c.Session == connectionInfo as string);
+            var conn = connectionInfo as ISVConnection ?? StandInCore.Connections.OfType<SVConnectionClass>().FirstOrDefault(c => c.Session.Length > 0 && c.Session == connectionInfo as string);
             if (conn != null)
                 conn.Disconnect();
         }

@@ -94,12 +94,12 @@ namespace Oracle.SmartView.Interop.SVRC
             Func<string, string> a = name => e.HasAttribute(name) ? e.GetAttribute(name) : null;
             Func<string, string, bool> same = (x, y) => (x ?? string.Empty) == (y ?? string.Empty);
             var match = Connections.OfType<SVConnectionClass>().FirstOrDefault(c => a("extension_provider_id") != null
-                ? c.ExtensionProviderID == a("extension_provider_id") && c.ExtensionProviderConnContext == a("extension_provider_conn_context")
-                : c.ExtensionProviderID == null && same(c.Server, a("srv")) && same(c.URL, a("url")) && same(c.App, a("app")) && same(c.Cube, a("cube")));
+                ? c.ExtensionProviderID == a("extension_provider_id") && same(c.ExtensionProviderConnContext, a("extension_provider_conn_context"))
+                : c.ExtensionProviderID.Length == 0 && same(c.Server, a("srv")) && same(c.URL, a("url")) && same(c.App, a("app")) && same(c.Cube, a("cube")));
             if (match != null)
                 return ActiveConnection = match;
-            var provider = passed is SVConnectionClass ? ((SVConnectionClass)passed).Provider : null;
-            var conn = (SVConnectionClass)CreateConnection(a("srv"), a("app"), a("cube"), provider ?? a("type"), a("url"));
+            var provider = passed is SVConnectionClass ? ((SVConnectionClass)passed).Provider : string.Empty;
+            var conn = (SVConnectionClass)CreateConnection(a("srv"), a("app"), a("cube"), provider.Length > 0 ? provider : a("type"), a("url"));
             conn.ExtensionProviderID = a("extension_provider_id");
             conn.ExtensionProviderConnContext = a("extension_provider_conn_context");
             return conn;
@@ -117,7 +117,7 @@ namespace Oracle.SmartView.Interop.SVRC
             Func<string, string> kv = key => doc.SelectNodes("//conn/kvpair").OfType<XmlElement>().Where(e => e.GetAttribute("key") == key).Select(e => e.GetAttribute("value")).FirstOrDefault();
             var conns = Connections.OfType<SVConnectionClass>().ToArray();
             return conns.FirstOrDefault(c => c.XML == xml)
-                ?? conns.FirstOrDefault(c => c.Server == kv("server") && c.URL == kv("url") && c.App == kv("app") && c.Cube == kv("cube"))
+                ?? conns.FirstOrDefault(c => c.Server == (kv("server") ?? "") && c.URL == (kv("url") ?? "") && c.App == (kv("app") ?? "") && c.Cube == (kv("cube") ?? ""))
                 ?? CreateConnection(kv("server"), kv("app"), kv("cube"), kv("provider"), kv("url"));
         }
 
@@ -326,7 +326,7 @@ namespace Oracle.SmartView.Interop.SVRC
             {
                 string before = grid.XML, response;
                 var conn = grid.Connection as SVConnectionClass;
-                var refreshed = conn != null && conn.Provider == null && conn.ExtensionProviderID != null && StandInCore.DataProviders.ContainsKey(conn.ExtensionProviderID)
+                var refreshed = conn != null && conn.Provider.Length == 0 && StandInCore.DataProviders.ContainsKey(conn.ExtensionProviderID)
                     && conn.SendXMLRequest(true, "<req_Refresh/>", out response) ? StandInCore.RenderGrid(grid.Sheet, conn, response, false) : grid;
                 StandInCore.Raise<_ISVConnOfficeEvents>(s => s.RefreshOperation(bAll, before, refreshed.XML));
             }

@@ -54,7 +54,7 @@ namespace ProfilerClientNS
         /// Starts true so Dispose and EndOfMethod do nothing unless a node was actually opened.
         /// </summary>
         private bool m_bNoCloseTag = true;
-        public ProfilerClient(object[] args = null)
+        public ProfilerClient(params object[] args)
         {
             // The first instance created starts the session; later ones reuse the static state.
             if (m_state == State.Undefined)
@@ -138,11 +138,9 @@ namespace ProfilerClientNS
         {
             if (m_state == State.Active&&m_bNoCloseTag==false)
             {
-                // Milliseconds is only the 0-999 component of the span, not the total; a 2.5
-                // second scope reports 500.
                 m_cpi.CloseProfileNode(
                  m_entryId,
-                 (DateTime.UtcNow - m_Time).Milliseconds,text
+                 (long)(DateTime.UtcNow - m_Time).TotalMilliseconds,text
                  );
             }
         }
