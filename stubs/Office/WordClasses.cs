@@ -181,7 +181,8 @@ namespace Microsoft.Office.Interop.Word
         }
 
         /// <summary>The cells whose text overlaps start..end (the cell holding start when the range is empty).</summary>
-        internal List<CellClass> CellsIn(int start, int end)
+        /// <summary>The table cells the span touches; with columns (first, last), only the cells of those columns (a column block).</summary>
+        internal List<CellClass> CellsIn(int start, int end, int[] columns = null)
         {
             List<CellClass> cells = new List<CellClass>();
             foreach (TableClass table in tables)
@@ -189,15 +190,16 @@ namespace Microsoft.Office.Interop.Word
                     foreach (CellClass cell in row.cells)
                     {
                         int[] span = table.Span(cell);
-                        if (start == end ? start >= span[0] && start <= span[1] : start <= span[1] && end > span[0])
+                        if ((start == end ? start >= span[0] && start <= span[1] : start <= span[1] && end > span[0])
+                            && (columns == null || (cell.ColumnIndex >= columns[0] && cell.ColumnIndex <= columns[1])))
                             cells.Add(cell);
                     }
             return cells;
         }
 
-        internal List<Dictionary<string, object>> FormatsIn(int start, int end)
+        internal List<Dictionary<string, object>> FormatsIn(int start, int end, int[] columns = null)
         {
-            List<Dictionary<string, object>> formats = CellsIn(start, end).Select(c => c.format).ToList();
+            List<Dictionary<string, object>> formats = CellsIn(start, end, columns).Select(c => c.format).ToList();
             if (formats.Count == 0)
                 formats.Add(format);
             return formats;
@@ -222,6 +224,7 @@ namespace Microsoft.Office.Interop.Word
         internal readonly DocumentClass document;
         internal readonly StringBuilder own;
         internal int start, end;
+        internal int[] columns;
 
         internal RangeClass(DocumentClass document, int start, int end, StringBuilder own = null)
         {
@@ -277,7 +280,7 @@ namespace Microsoft.Office.Interop.Word
             document.selection.SetRange(start, end);
         }
 
-        public Cells Cells { get { return new CellsClass(document.CellsIn(start, end)); } }
+        public Cells Cells { get { return new CellsClass(document.CellsIn(start, end, columns)); } }
         public Fields Fields { get { return new FieldsClass(document.fields.Where(f => f.start >= start && f.end <= Math.Max(end, start)).ToList()); } }
         public InlineShapes InlineShapes { get { return new InlineShapesClass(document, this); } }
         public Hyperlinks Hyperlinks { get { return new HyperlinksClass(); } }
@@ -286,7 +289,7 @@ namespace Microsoft.Office.Interop.Word
 
         internal virtual List<Dictionary<string, object>> Formats
         {
-            get { return own != null ? new List<Dictionary<string, object>> { document.format } : document.FormatsIn(start, end); }
+            get { return own != null ? new List<Dictionary<string, object>> { document.format } : document.FormatsIn(start, end, columns); }
         }
 
         /// <summary>wdWithInTable: whether the start lies in a table; wdActiveEndPageNumber: 1 plus the page breaks before the end.</summary>
@@ -304,6 +307,8 @@ namespace Microsoft.Office.Interop.Word
         private readonly DocumentClass document;
         internal int start, end;
         internal object selectedShape;
+        /// <summary>The first and last column of a column block selection (SelectColumn), kept while Start or End move.</summary>
+        internal int[] columns;
 
         internal SelectionClass(DocumentClass document)
         {
@@ -311,12 +316,12 @@ namespace Microsoft.Office.Interop.Word
         }
 
         public Selection Selection { get { return this; } }
-        public Range Range { get { return new RangeClass(document, start, end); } }
+        public Range Range { get { return new RangeClass(document, start, end) { columns = columns }; } }
         public int Start { get { return start; } set { start = value; end = Math.Max(end, value); } }
         public int End { get { return end; } set { end = value; start = Math.Min(start, value); } }
         public WdSelectionType Type { get { return selectedShape != null ? WdSelectionType.wdSelectionShape : start == end ? WdSelectionType.wdSelectionIP : WdSelectionType.wdSelectionNormal; } }
         public Tables Tables { get { return new TablesClass(document, document.tables.Where(t => t.start <= start && start < t.End).ToList()); } }
-        public Cells Cells { get { return new CellsClass(document.CellsIn(start, end)); } }
+        public Cells Cells { get { return new CellsClass(document.CellsIn(start, end, columns)); } }
         public Fields Fields { get { return Range.Fields; } }
         public Font Font { get { return Range.Font; } set { } }
         public ParagraphFormat ParagraphFormat { get { return Range.ParagraphFormat; } set { } }
@@ -328,6 +333,7 @@ namespace Microsoft.Office.Interop.Word
             start = Math.Max(0, Start);
             end = Math.Min(document.text.Length, Math.Max(start, End));
             selectedShape = null;
+            columns = null;
         }
 
         public void Collapse(object Direction = null)
@@ -336,6 +342,7 @@ namespace Microsoft.Office.Interop.Word
                 start = end;
             else
                 end = start;
+            columns = null;
         }
 
         public void InsertAfter(string Text)
@@ -382,15 +389,18 @@ namespace Microsoft.Office.Interop.Word
             return document.fields.Where(f => f.start < start || (f.start == start && f.end <= start)).OrderBy(f => f.start).LastOrDefault();
         }
 
+        /// <summary>Selects every column the selection spans, from the first row to the last (a column block).</summary>
         public void SelectColumn()
         {
-            List<CellClass> cells = document.CellsIn(start, end);
+            List<CellClass> cells = document.CellsIn(start, end, columns);
             if (cells.Count == 0)
                 return;
             TableClass table = cells[0].table;
-            int column = cells[0].ColumnIndex;
-            List<CellClass> columnCells = table.rows.Where(r => r.cells.Count >= column).Select(r => r.cells[column - 1]).ToList();
-            SetRange(table.Span(columnCells.First())[0], table.Span(columnCells.Last())[1] + 1);
+            int first = cells.Where(c => c.table == table).Min(c => c.ColumnIndex), last = cells.Where(c => c.table == table).Max(c => c.ColumnIndex);
+            List<CellClass> firstCells = table.rows.Where(r => r.cells.Count >= first).Select(r => r.cells[first - 1]).ToList();
+            List<CellClass> lastCells = table.rows.Where(r => r.cells.Count >= last).Select(r => r.cells[last - 1]).ToList();
+            SetRange(table.Span(firstCells.First())[0], table.Span(lastCells.Last())[1] + 1);
+            columns = new[] { first, last };
         }
 
         public int MoveRight(object Unit = null, object Count = null, object Extend = null)

@@ -253,11 +253,14 @@ namespace Oracle.SmartView.Interop.SVRC
             return bytes != null ? Encoding.UTF8.GetString(bytes) : null;
         }
 
-        /// <summary>A real HTTP request; the stand-in servers listen on 127.0.0.1.</summary>
+        /// <summary>
+        /// A real HTTP request (the stand-in servers listen on 127.0.0.1); no method means POST with a
+        /// body, else GET. The response headers start with the status line, as WinINet gives them.
+        /// </summary>
         internal static byte[] HttpBytes(string url, string method, byte[] body, string headers, out string responseHeaders, out int status)
         {
             var request = (HttpWebRequest)WebRequest.Create(url);
-            request.Method = method ?? "GET";
+            request.Method = string.IsNullOrEmpty(method) ? (body != null ? "POST" : "GET") : method;
             foreach (var line in (headers ?? string.Empty).Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries))
             {
                 int colon = line.IndexOf(':');
@@ -273,6 +276,8 @@ namespace Oracle.SmartView.Interop.SVRC
             if (body != null && request.Method != "GET")
                 using (var stream = request.GetRequestStream())
                     stream.Write(body, 0, body.Length);
+            else if (request.Method != "GET" && request.Method != "HEAD")
+                request.ContentLength = 0;
             HttpWebResponse response;
             try { response = (HttpWebResponse)request.GetResponse(); }
             catch (WebException e) when (e.Response is HttpWebResponse) { response = (HttpWebResponse)e.Response; }
@@ -282,7 +287,7 @@ namespace Oracle.SmartView.Interop.SVRC
             {
                 stream.CopyTo(copy);
                 status = (int)response.StatusCode;
-                responseHeaders = response.Headers.ToString();
+                responseHeaders = "HTTP/" + response.ProtocolVersion + " " + status + " " + response.StatusDescription + "\r\n" + response.Headers;
                 StandInCore.ProfileResponse(status, Encoding.UTF8.GetString(copy.ToArray()));
                 return copy.ToArray();
             }

@@ -135,7 +135,10 @@ namespace Oracle.SmartView.Interop.SVRC
                 int cols = int.Parse(slice.GetAttribute("cols")), start;
                 var range = (XmlElement)slice.SelectSingleNode("data/range");
                 int.TryParse(range.GetAttribute("start"), out start);
-                string[] vals = range.SelectSingleNode("vals").InnerText.Split('|');
+                var valsNode = (XmlElement)range.SelectSingleNode("vals");
+                string[] vals = valsNode.InnerText.Split('|');
+                if (valsNode.GetAttribute("enc") == "1")
+                    vals = vals.Select(v => v.Replace("^p", "|").Replace("^c", "^")).ToArray();
                 for (int i = 0; cols > 0 && i < vals.Length; i++)
                     cells.Add(Tuple.Create((start + i) / cols, (start + i) % cols, vals[i]));
                 return cells;
@@ -189,17 +192,33 @@ namespace Oracle.SmartView.Interop.SVRC
             return grid != null ? grid.OuterXml : xml;
         }
 
+        /// <summary>
+        /// Writes the cells (empty ones as blanks) into the sheet as one block, with the application's
+        /// events off, as the core does; clear empties the block.
+        /// </summary>
         internal static void Write(object sheet, string xml, int firstRow, int firstCol, bool clear = false)
         {
-            if (sheet == null)
+            var cells = Cells(xml);
+            if (sheet == null || cells.Count == 0)
                 return;
+            dynamic app = null;
+            bool events = true;
             try
             {
-                dynamic cells = ((dynamic)sheet).Cells;
-                foreach (var cell in Cells(xml))
-                    cells[firstRow + cell.Item1, firstCol + cell.Item2].Value2 = clear ? null : cell.Item3;
+                try { app = ((dynamic)sheet).Application; events = app.EnableEvents; app.EnableEvents = false; }
+                catch (Exception) { app = null; }
+                var values = new object[cells.Max(c => c.Item1) + 1, cells.Max(c => c.Item2) + 1];
+                foreach (var cell in cells)
+                    values[cell.Item1, cell.Item2] = clear || cell.Item3.Length == 0 ? null : cell.Item3;
+                dynamic s = sheet;
+                s.get_Range(s.Cells[firstRow, firstCol], s.Cells[firstRow + values.GetLength(0) - 1, firstCol + values.GetLength(1) - 1]).Value2 = values;
             }
             catch (Exception e) { StandInCore.Trace("write to sheet: " + e.Message, TraceLevel.TRACE_ERROR); }
+            finally
+            {
+                if (app != null)
+                    app.EnableEvents = events;
+            }
         }
 
         /// <summary>The grid as it now stands in the sheet: a slice's values are read back from the cells.</summary>
@@ -222,7 +241,13 @@ namespace Oracle.SmartView.Interop.SVRC
                     var range = (XmlElement)slice.SelectSingleNode("data/range");
                     range.SetAttribute("start", "0");
                     range.SetAttribute("end", (rows * cols - 1).ToString());
-                    range.SelectSingleNode("vals").InnerText = string.Join("|", vals);
+                    var valsNode = (XmlElement)range.SelectSingleNode("vals");
+                    bool enc = vals.Any(v => v.Contains("|") || v.Contains("^"));
+                    if (enc)
+                        valsNode.SetAttribute("enc", "1");
+                    else
+                        valsNode.RemoveAttribute("enc");
+                    valsNode.InnerText = string.Join("|", enc ? vals.Select(v => v.Replace("^", "^c").Replace("|", "^p")) : vals);
                 }
                 catch (Exception e) { StandInCore.Trace("read sheet: " + e.Message, TraceLevel.TRACE_ERROR); }
             }

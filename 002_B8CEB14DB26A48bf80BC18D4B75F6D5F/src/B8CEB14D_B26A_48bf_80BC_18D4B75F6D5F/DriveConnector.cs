@@ -9,11 +9,6 @@ using System.Runtime.Serialization.Json;
 using System.Net.Http;
 using Newtonsoft.Json;
 using System.Security.Cryptography;
-using Google.Apis.Auth.OAuth2;
-using Google.Apis.Drive.v3;
-using Google.Apis.Services;
-using Google.Apis.Upload;
-using File = Google.Apis.Drive.v3.Data.File;
 
 namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
 {

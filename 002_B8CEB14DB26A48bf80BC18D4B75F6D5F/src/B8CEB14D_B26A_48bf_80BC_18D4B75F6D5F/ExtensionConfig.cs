@@ -150,7 +150,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             SVUtilities.OfficeThemeUtil.ApplyOfficeTheme((UserControl)this);
             SVUtilities.OfficeThemeUtil.ApplyOfficeTheme((Control)this.btnChkUpdates);
 
-            if (PritaLor.Utils.IsOfficeThemeEnabled())
+            if (Utils.IsOfficeThemeEnabled())
             {
                 this.checkBox_CheckOnStartup.FlatStyle = FlatStyle.Standard;
                 this.checkBox_LogUpdates.FlatStyle = FlatStyle.Standard;

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
-using Google.Apis.Drive.v3;
 using Newtonsoft.Json;
 using Oracle.SmartView.Interop.SVRC;
 using Resources = PritaLor.Resources;
@@ -76,6 +75,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             {
                 MessageBox.Show(Resources.Strings.STR_IPMJOBS_NOTAVAILABLE, Resources.Strings.STR_CAPTION);
                 this.Close();
+                return;
             }
 
             AutoCompleteStringCollection collection = new AutoCompleteStringCollection();

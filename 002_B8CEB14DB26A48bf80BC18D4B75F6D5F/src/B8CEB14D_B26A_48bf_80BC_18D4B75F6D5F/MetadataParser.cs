@@ -49,14 +49,15 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
         public void ParseJsonMetadata(String strIn)
         {
             String connString = "<root><conn><kvpair key=\"url\" value=\"{0}\"/><kvpair key=\"cube\" value=\"{1}\"/><kvpair key=\"provider\" value=\"{2}\"/><kvpair key=\"server\" value=\"{3}\"/><kvpair key=\"app\" value=\"{4}\"/><kvpair key=\"form\" value=\"{5}\"/><kvpair key=\"formAttributes\" value=\"\"/><kvpair key=\"alias_table\" value=\"Default\"/></conn><pov/><hidden_pov/></root>";
-            // Strings from GetMetadataString carry an "SVUTF16" prefix before the Base64 text; it
-            // is stripped so strings with and without the prefix decode the same way. The bytes
-            // are UTF-16LE, matching Encoding.Unicode on the write side.
+            // Strings from GetMetadataString carry an "SVUTF16" prefix before the Base64 text and
+            // hold the workbook's dictionary of MetadataInfo; the active sheet's entry is used.
+            // The bytes are UTF-16LE, matching Encoding.Unicode on the write side.
+            bool fWorkbook = strIn.StartsWith("SVUTF16");
             strIn = strIn.Replace("SVUTF16", "");
             byte[] aByte = Convert.FromBase64String(strIn);
             string sIn = Encoding.Unicode.GetString(aByte);
             SVRC.ISVConnOffice11 ofCon = new SVRC.SVConnOfficeClass();
-            MetadataInfo pInfo = JsonConvert.DeserializeObject<MetadataInfo>(sIn);
+            MetadataInfo pInfo = fWorkbook ? JsonConvert.DeserializeObject<Dictionary<string, MetadataInfo>>(sIn).Values.First() : JsonConvert.DeserializeObject<MetadataInfo>(sIn);
 
             // lastRetrieveTime is written as UTC with a trailing "Z"; RoundtripKind keeps it as
             // UTC, so the tick comparison below never mixes local and UTC times.
@@ -255,8 +256,8 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                 Microsoft.Office.Core.CustomXMLParts cusXMLParts = ((Microsoft.Office.Interop.Excel.Application)oSVConnOffice.GetOfficeApplication()).ActiveWorkbook.CustomXMLParts;
                 XmlDocument xmlXMLPart = new XmlDocument();
                 // Every SmartViewData part in the SV_SHEET_MGR_MAP namespace is parsed. Each part
-                // decodes to a single MetadataInfo, and one part that fails does not stop the
-                // others.
+                // decodes to the workbook's dictionary of MetadataInfo, and one part that fails
+                // does not stop the others.
                 foreach (Microsoft.Office.Core.CustomXMLPart item in cusXMLParts)
                 {
 

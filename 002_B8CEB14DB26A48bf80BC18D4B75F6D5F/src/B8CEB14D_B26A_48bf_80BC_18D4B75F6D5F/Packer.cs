@@ -5,6 +5,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
     using System.Diagnostics;
     using System.IO;
     using System.IO.Compression;
+    using System.Linq;
     using System.Reflection;
     using System.Windows.Forms;
     using System.Xml;
@@ -309,9 +310,14 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
 
                         var strTopFolderInstall = Path.Combine(PATH_INSTALLED_EXTENSIONS, installerFileName);
 
-                        // unzip to installation folder
-                        Shell32.Folder packZip = this.OShell.NameSpace(strPackZipTemp);
-                        this.OShell.NameSpace(Directory.CreateDirectory(strTopFolderInstall).FullName).CopyHere(packZip.Items(), 16);
+                        // unzip to installation folder, replacing files already there
+                        using (ZipArchive packZip = ZipFile.OpenRead(strPackZipTemp))
+                            foreach (ZipArchiveEntry entry in packZip.Entries.Where(en => en.Name.Length > 0))
+                            {
+                                string target = Path.Combine(strTopFolderInstall, entry.FullName);
+                                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                                entry.ExtractToFile(target, true);
+                            }
 
                         // cleanup
                         try

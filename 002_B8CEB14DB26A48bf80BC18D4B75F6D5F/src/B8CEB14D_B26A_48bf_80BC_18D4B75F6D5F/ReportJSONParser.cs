@@ -208,9 +208,8 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
 
         /// <summary>
         /// "Error" is returned on request or parse failure. provider "epm" parses ReportsJSON. Any
-        /// other value is split on '|' and parsed as planning JSON. A second URL after '|' is
-        /// requested, but that response replaces the buffer unread, since jsonBuffer was decoded
-        /// first.
+        /// other value is split on '|' and parsed as planning JSON. When a second URL follows
+        /// '|', its response is the one parsed.
         /// </summary>
         public string GetReportListXML(string provider)
         {
@@ -241,6 +240,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                             if(urls.Count()>1)
                             {
                                 Util.SubmitRequest(urls[1], string.Empty, sHeader, null, out buffer, out verInfo, out cType);
+                                jsonBuffer = System.Text.Encoding.UTF8.GetString(buffer, 0, buffer.Length);
                             }
                             ReportsJSONPlanning jsonObj = JsonConvert.DeserializeObject<ReportsJSONPlanning>(jsonBuffer);
                             sXMLString = convertJSONtoXMLString(jsonObj);
@@ -992,12 +992,12 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
         /// </summary>
         internal static MRObjectInfo GetActiveObjectId(MRMetadata mrMetadata)
         {
-            Range activeCell = null;
+            Microsoft.Office.Interop.Excel.Range activeCell = null;
 
             Application oExcelApp = (Application)ExtensionActivatorBase.App;
             if (oExcelApp.Selection == null)
                 return null;
-            if (oExcelApp.Selection is Range)
+            if (oExcelApp.Selection is Microsoft.Office.Interop.Excel.Range)
             {
                 activeCell = oExcelApp.ActiveCell;
                 if (activeCell != null)
@@ -1008,7 +1008,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
 
 
                         string renderedName = mrObject.RenderedObjectId;
-                        Range tableRange = oExcelApp.ActiveWorkbook.Names.Item(renderedName, System.Type.Missing, System.Type.Missing).RefersToRange;
+                        Microsoft.Office.Interop.Excel.Range tableRange = oExcelApp.ActiveWorkbook.Names.Item(renderedName, System.Type.Missing, System.Type.Missing).RefersToRange;
 
                         if (activeCell.Worksheet.Name.Equals(tableRange.Worksheet.Name) &&
                              activeCell.Row >= tableRange.Row && activeCell.Row < (tableRange.Row + tableRange.Rows.Count) &&
@@ -1447,8 +1447,8 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                         try
                         {
 
-                            oSrcSheet.Copy(After: oExcelApp.ActiveWorkbook.Sheets[oExcelApp.ActiveWorkbook.Sheets.Count]);
-                            oDstSheet = oExcelApp.ActiveWorkbook.Sheets[oExcelApp.ActiveWorkbook.Sheets.Count] as Worksheet;
+                            oSrcSheet.Copy(After: oExcelWorkbook.Sheets[oExcelWorkbook.Sheets.Count]);
+                            oDstSheet = oExcelWorkbook.Sheets[oExcelWorkbook.Sheets.Count] as Worksheet;
                             oDstSheet.Activate();
 
                             SetMRCustomXMLToActiveSheet(oExcelSrcWorkbook);
@@ -1478,8 +1478,8 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                         }
                         catch (System.Runtime.InteropServices.COMException)
                         {
-                            oDstSheet = oExcelApp.ActiveWorkbook.Sheets.Add() as Worksheet;
-                            oDstSheet.Move(Type.Missing, oExcelApp.ActiveWorkbook.Sheets[oExcelApp.ActiveWorkbook.Sheets.Count]);
+                            oDstSheet = oExcelWorkbook.Sheets.Add() as Worksheet;
+                            oDstSheet.Move(Type.Missing, oExcelWorkbook.Sheets[oExcelWorkbook.Sheets.Count]);
                             oDstSheet.Name = sSheetNameTemp;
 
                         }

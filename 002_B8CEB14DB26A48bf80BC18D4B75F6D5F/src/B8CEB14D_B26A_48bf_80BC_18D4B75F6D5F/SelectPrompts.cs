@@ -5,7 +5,6 @@ using static B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F.ReportJSONParser;
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using Google.Apis.Http;
 using System.Globalization;
 using PritaLor.Resources;
 using System.Linq;

@@ -1,4 +1,3 @@
-using Google.Apis.Drive.v3;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

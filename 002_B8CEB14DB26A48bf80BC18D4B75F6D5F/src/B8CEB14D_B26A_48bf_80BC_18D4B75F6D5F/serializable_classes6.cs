@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F.PBCS;
 
 
 namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F

@@ -1,15 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using Google.Apis.Auth.OAuth2;
-using Google.Apis.Drive.v3;
-using Google.Apis.Drive.v3.Data;
-using Google.Apis.Services;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using OfficeWrapper;
 using Oracle.SmartView.Interop.SVRC;
-using File = Google.Apis.Drive.v3.Data.File;
 using System.ComponentModel;
 
 namespace PritaLor

@@ -1,4 +1,3 @@
-using PritaLor.Common;
 using PritaLor.Resources;
 using System;
 using System.Collections;
@@ -627,7 +626,7 @@ namespace PritaLor
 
         private void btnClearProgress_Click( object sender, EventArgs e )
         {
-            if (CommonUtils.MessageBoxCultured.Show(PritaLor.Resources.Strings.STR_MSG_CLEAR_PROGRESS,
+            if (CommonUtils.MessageBoxCultured.Show(Strings.STR_MSG_CLEAR_PROGRESS,
                 Strings.STR_MSG_TITLE_CLEAR_PROGRESS, MessageBoxButtons.OKCancel) == DialogResult.OK)
             {
                 this.txtProgress.Clear();

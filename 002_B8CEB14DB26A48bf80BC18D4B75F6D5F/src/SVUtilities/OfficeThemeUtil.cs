@@ -87,6 +87,14 @@ namespace SVUtilities {
             } return false;
         }
 
+        public static Boolean ApplyOfficeTheme(Control ctl) {
+            if (officeThemeEnabled) {
+                ctl.BackColor = themeBackColor;
+                ctl.ForeColor = themeForeColor;
+                return true;
+            } return false;
+        }
+
         //individual function to set link label for dark theme.
         public static Boolean ApplyOfficeTheme(LinkLabel ctl) {
             // Link colour changes only for dark themes, because the default link colour still

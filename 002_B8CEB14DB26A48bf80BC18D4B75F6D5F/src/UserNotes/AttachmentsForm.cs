@@ -82,7 +82,7 @@ namespace UserNotes
                 btnViewEditDone.Image     = PritaLor.Properties.Resources.install_32;
 
                 attachFileToolStripMenuItem.Image = PritaLor.Properties.Resources.FRCS_IMG_ATTACH_32;
-                attachFileToolStripMenuItem.Image = PritaLor.Properties.Resources.document_link_32;
+                attachURLToolStripMenuItem.Image = PritaLor.Properties.Resources.document_link_32;
                 userControlTogglePov1.Size        = new System.Drawing.Size(userControlTogglePov1.Size.Width, userControlTogglePov1.Size.Height + 15);
                 toolStrip1.ImageScalingSize       = new System.Drawing.Size(32, 32);
                 }

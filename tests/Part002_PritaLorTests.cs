@@ -1,0 +1,591 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Security.Cryptography;
+using System.Text;
+using System.Windows.Forms;
+using System.Xml;
+using B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F;
+using B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F.SEARCH;
+using Microsoft.Win32;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Oracle.SmartView.Interop.SVRC;
+using UserNotes;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// A stand-in object for an interface: records the calls and answers from a table (or the
+    /// return type's default).
+    /// </summary>
+    public class P002Fake<T> : RealProxy
+    {
+        public readonly List<string> Calls = new List<string>();
+        public readonly Dictionary<string, Func<object[], object>> Answers = new Dictionary<string, Func<object[], object>>();
+        public P002Fake() : base(typeof(T)) { }
+        public T Object { get { return (T)GetTransparentProxy(); } }
+
+        public override IMessage Invoke(IMessage msg)
+        {
+            var call = (IMethodCallMessage)msg;
+            var method = (MethodInfo)call.MethodBase;
+            Calls.Add(method.Name);
+            object[] args = call.Args;
+            Func<object[], object> answer;
+            object ret = Answers.TryGetValue(method.Name, out answer) ? answer(args)
+                : method.ReturnType.IsValueType && method.ReturnType != typeof(void) ? Activator.CreateInstance(method.ReturnType) : null;
+            return new ReturnMessage(ret, args, args.Length, call.LogicalCallContext, call);
+        }
+    }
+
+    /// <summary>
+    /// The extension the activator tests register: a ribbon with one button and one user control.
+    /// </summary>
+    public class P002TestExtension : ISVConnExtension
+    {
+        public static readonly List<string> Log = new List<string>();
+        public static P002Fake<ISVRibbonHandler> Ribbon;
+        public const string GUID = "{7E3B0F5A-2D3C-4C1E-9A55-002000000001}";
+
+        public SVExtensionDescriptor descriptor
+        {
+            get { return new SVExtensionDescriptor { GUID = GUID, Caption = "Test extension", Description = "Registered by the tests", versionString = "1.0.0.0" }; }
+        }
+        public void StartUp(SVConnOffice svOffice) { Log.Add("StartUp:" + (svOffice != null)); }
+        public void ShutDown() { Log.Add("ShutDown"); }
+        public ISVDataProvider GetDataProvider(string id) { return null; }
+        public string[] DataProviders { get { return new string[0]; } }
+        public UIProviderDescriptor[] UIControls
+        {
+            get { return new[] { new UIProviderDescriptor { Caption = "Test panel", progID = typeof(P002TestPanel).FullName } }; }
+        }
+        public ISVRibbonHandler RibbonHandler
+        {
+            get
+            {
+                if (Ribbon == null)
+                {
+                    Ribbon = new P002Fake<ISVRibbonHandler>();
+                    Ribbon.Answers["GetRibbonDescriptor"] = a =>
+                    {
+                        a[0] = new[] { new RibbonGroup { groupID = "TestGroup", tabID = "TestTab" } };
+                        a[1] = new[] { new RibbonItem { groupID = "TestGroup", ID = "TestButton", type = RIBBON_ITEM_TYPE.ITEM_TYPE_BUTTON } };
+                        return null;
+                    };
+                }
+                return Ribbon.Object;
+            }
+        }
+        public string SubmitData(string dataIn) { return dataIn; }
+        public void OnDataSourceConnection(Connection connection, bool fConnected) { Log.Add("Connection:" + connection.Server); }
+        public ActionHookDescriptor[] GetConnectionActionHooks(SVConnection oConn) { return null; }
+        public void OnConnectionActionHook(SVConnection oConn, string sActionID) { }
+        public ISVConnectionSubtree GetConnectionSubtree(SVConnection connection) { return null; }
+    }
+
+    public class P002TestPanel : UserControl { }
+
+    public class P002CloudServerFixture : IDisposable
+    {
+        public readonly CloudServer.CloudServer Server = new CloudServer.CloudServer(CloudServer.CloudServer.PortFromSettings()).Start();
+        public string Url { get { return Server.BaseUrl; } }
+        public void Dispose() { Server.Dispose(); }
+    }
+
+    public class Part002_PritaLorTests : IClassFixture<P002CloudServerFixture>
+    {
+        private const string REG_EXT = "Software\\Oracle\\SmartView\\extensions";
+        private readonly P002CloudServerFixture _fx;
+        private string Url { get { return _fx.Url; } }
+
+        public Part002_PritaLorTests(P002CloudServerFixture fx)
+        {
+            _fx = fx;
+        }
+
+        #region Helpers
+        private static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+        }
+
+        private static object Invoke(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        /// <summary>
+        /// Runs action while a timer answers every modal dialog (message boxes included) with the
+        /// named button; returns the texts of the dialogs answered.
+        /// </summary>
+        private static List<string> AnswerDialogs(string button, Action action)
+        {
+            List<string> seen = new List<string>();
+            using (Timer t = new Timer { Interval = 100 })
+            {
+                t.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        Control b = Descendants(f).FirstOrDefault(c => c is Button && c.Text.Replace("&", "") == button);
+                        seen.Add(f.Text + ": " + string.Join(" ", Descendants(f).OfType<Label>().Select(l => l.Text)));
+                        if (b != null) ((Button)b).PerformClick(); else f.Close();
+                    }
+                };
+                t.Start();
+                action();
+            }
+            return seen;
+        }
+
+        private static IEnumerable<Control> Descendants(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                yield return child;
+                foreach (Control d in Descendants(child))
+                    yield return d;
+            }
+        }
+
+        private static void Register(string id, string path, string type, int enabled)
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(REG_EXT + "\\" + id))
+            {
+                key.SetValue("Path", path);
+                key.SetValue("Type", type);
+                key.SetValue("Enabled", enabled, RegistryValueKind.DWord);
+            }
+        }
+
+        private static Microsoft.Office.Interop.Excel.Application Excel
+        {
+            get { return (Microsoft.Office.Interop.Excel.Application)ExtensionActivatorBase.App; }
+        }
+        #endregion
+
+        #region Jobs
+        [Fact]
+        public void Activator_FindsStartsAndStopsTheRegisteredExtension_AndHandsOverRibbonAndWindows()
+        {
+            Register(P002TestExtension.GUID, typeof(P002TestExtension).Assembly.Location, typeof(P002TestExtension).FullName, 1);
+            try
+            {
+                P002TestExtension.Log.Clear();
+                SVExtActivator activator = new SVExtActivator();
+                Assert.Contains(P002TestExtension.GUID, activator.FindExtensions(), StringComparer.OrdinalIgnoreCase);
+
+                activator.StartExtensions(new SVConnOfficeClass(), new[] { new Connection { Server = "srv1" } });
+                Assert.Equal(new[] { "StartUp:True", "Connection:srv1" }, P002TestExtension.Log);
+
+                string ribbon = activator.RibbonString;
+                Assert.Contains("<tab id=\"TestTab\"", ribbon);
+                Assert.Contains("<button id=\"TestButton\"", ribbon);
+                string id = "TestButton";
+                activator.GetRibbonHandler(ref id).OnClick(id, false);
+                Assert.Contains("OnClick", P002TestExtension.Ribbon.Calls);
+                Assert.Contains(activator.ModelessWindows, w => w.Caption == "Test panel" && w.ID == typeof(P002TestPanel).FullName);
+                Assert.Equal(typeof(P002TestPanel).FullName, activator.ShowUserControl(true, typeof(P002TestPanel).FullName));
+
+                activator.ShutDownExtensions();
+                Assert.Equal("ShutDown", P002TestExtension.Log.Last());
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(REG_EXT + "\\" + P002TestExtension.GUID, false);
+            }
+        }
+
+        [Fact]
+        public void ExtensionsPage_ListsEnablesAndChecksForUpdates()
+        {
+            Register(P002TestExtension.GUID, typeof(P002TestExtension).Assembly.Location, typeof(P002TestExtension).FullName, 1);
+            _fx.Server.Files["/updates/UpdateList.xml"] = Encoding.UTF8.GetBytes(
+                "<updates><extension id=\"" + P002TestExtension.GUID + "\" visible=\"1\" version=\"1.2.0.0\" location=\"" + Url + "/updates/test.svext\">Test extension</extension>" +
+                "<extension id=\"NEW-EXT\" visible=\"1\" version=\"2.0\" format=\"1\"><name>New one</name><location>" + Url + "/updates/new.svext</location></extension></updates>");
+            try
+            {
+                SVExtActivator activator = new SVExtActivator();
+                using (Form host = new Form())
+                {
+                    ExtensionConfig page = new ExtensionConfig { Dock = DockStyle.Fill };
+                    host.Controls.Add(page);
+                    host.Show();
+                    UsrCtlExtDescriptor row = Descendants(page).OfType<UsrCtlExtDescriptor>().Single(r => Descendants(r).Any(c => c.Text == "Test extension"));
+
+                    Invoke(row, "button_Enable_Click", null, EventArgs.Empty);
+                    Assert.False(activator.IsExtensionEnabled(P002TestExtension.GUID));
+                    Invoke(row, "button_Enable_Click", null, EventArgs.Empty);
+                    Assert.True(activator.IsExtensionEnabled(P002TestExtension.GUID));
+
+                    IDictionary<string, SVExtensionInfo> map = activator.GetExtensions(true);
+                    XmlDocument list = page.GetExtensionUpdateListXml(Url + "/updates/UpdateList.xml");
+                    page.UpdateExtensionMap(list, ref map);
+                    Assert.True(map[P002TestExtension.GUID].fUpdate);
+                    Assert.Equal("1.2.0.0", map[P002TestExtension.GUID].updateAvailableVersion);
+                    Assert.True(map["NEW-EXT"].fNew);
+                    page.CreateDescriptorControls(map);
+                    Assert.Contains(Descendants(page).OfType<UsrCtlExtDescriptor>(), r => Descendants(r).Any(c => c.Text == "New one"));
+                }
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(REG_EXT + "\\" + P002TestExtension.GUID, false);
+            }
+        }
+
+        [Fact]
+        public void ExtensionsPage_InstallsAPackageFromTheUpdateServer_AndRemovesIt()
+        {
+            string asm = typeof(P002TestExtension).Assembly.Location;
+            _fx.Server.Files["/updates/test.svext"] = CloudServer.CloudServer.Zip(new Dictionary<string, byte[]>
+            {
+                ["manifest.svextsetup"] = Encoding.UTF8.GetBytes("<svext><install><path>" + Path.GetFileName(asm) + "</path><type>" + typeof(P002TestExtension).FullName + "</type></install><id>TestPkg</id></svext>"),
+                ["pkg/" + Path.GetFileName(asm)] = File.ReadAllBytes(asm)
+            });
+            SVExtActivator activator = new SVExtActivator();
+            SVExtensionInfo info = new SVExtensionInfo { fNew = true, registrationID = "TestPkg", svVersionSupported = "", installationPath = Url + "/updates/test.svext", descr = new P002TestExtension().descriptor };
+            try
+            {
+                UsrCtlExtDescriptor row = new UsrCtlExtDescriptor { Tag = "1" };
+                row.SetExtInfo(info);
+                List<string> dialogs = AnswerDialogs("Yes", () => Invoke(row, "InstallExtension"));
+                Assert.True(info.fInstalledNotLoaded, string.Join("\n", dialogs));
+                Assert.True(activator.IsExtensionEnabled("TestPkg"));
+                SVExtensionInfo installed = Packer.GetInstalledExtensions().Single(e => e.registrationID == "TestPkg");
+                Assert.True(File.Exists(installed.path));
+
+                Packer.MarkForRemoval(installed.path);
+                Assert.DoesNotContain(Packer.GetInstalledExtensions(), e => e.registrationID == "TestPkg");
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(REG_EXT + "\\TestPkg", false);
+            }
+        }
+
+        [Fact]
+        public void CloudReports_AreListedPromptedAndImportedIntoTheWorkbook()
+        {
+            string reports = new ReportJSONParser(Url + "/epm/irest/v1/reports", "").GetReportListXML("epm");
+            Assert.Contains("Income Statement", reports);
+
+            string executed;
+            using (SelectPrompts prompts = new SelectPrompts(Url + "/epm/irest/v1/reports/r1", false))
+            {
+                prompts.Show();
+                ((Button)Field(prompts, "buttonOK")).PerformClick();
+                executed = prompts.GetUpdatedURL();
+            }
+            Assert.Equal(Url + "/epm/irest/v1/reports/r1/executedReport?format=xlsx&globalPov=Year:FY26&prompts=p1:East", executed);
+
+            byte[] xlsx;
+            string header, err;
+            Assert.True(Util.SubmitRequest(executed, "GET", "", null, out xlsx, out header, out err));
+            string file = Path.Combine(Path.GetTempPath(), "r1_" + Guid.NewGuid() + ".xlsx");
+            File.WriteAllBytes(file, xlsx);
+            var workbook = Excel.Workbooks.Add();
+            int sheets = workbook.Worksheets.Count;
+            Assert.Empty(AnswerDialogs("OK", () => new ReportJSONParser("", "").ImportReportIntoActiveWorkbook(file)));
+            Assert.True(workbook.Worksheets.Count > sheets);
+        }
+
+        [Fact]
+        public void DrillThrough_WritesTheDataToANewSheet()
+        {
+            Excel.Workbooks.Add();
+            int sheets = Excel.ActiveWorkbook.Worksheets.Count;
+            Assert.Equal("Success", new JSONGridParser(Url + "/planning/drillthrough", "POST").InsertDataInFile());
+            var sheet = (Microsoft.Office.Interop.Excel.Worksheet)Excel.ActiveWorkbook.Worksheets[sheets + 1];
+            Assert.Equal("Sales", Convert.ToString(((Microsoft.Office.Interop.Excel.Range)sheet.Cells[2, 1]).Value2));
+            Assert.Equal(600.0, ((Microsoft.Office.Interop.Excel.Range)sheet.Cells[2, 2]).Value2);
+        }
+
+        [Fact]
+        public void SaveToCloud_PicksTheFolderAndUploadsTheFile()
+        {
+            string local = Path.Combine(Path.GetTempPath(), "plan.xlsx");
+            File.WriteAllText(local, "workbook");
+            SaveToCloudImpl impl = new SaveToCloudImpl { localFile = local };
+            using (SaveToCloudForm form = new SaveToCloudForm())
+            {
+                form.ListOfLibraryProviders = new List<LibraryProvider> { new LibraryProvider { connection = Url + "/epm/SmartView", provider = "EPM", endpointArtifacts = "/epm/rest/v1" } };
+                form.m_saveImpl = impl;
+                form.Show();
+                form.cboConnections.SelectedIndex = 1;
+                Assert.Equal("/users/me/My Library", form.DestinationLibraryFolder);
+                form.txtName.Text = "plan";
+                form.txtDesc.Text = "Q1 plan";
+                AnswerDialogs("Yes", () => ((Button)Field(form, "btnUpload")).PerformClick());
+            }
+            JObject doc = _fx.Server.Artifacts.Single(a => (string)a["name"] == "plan.xlsx");
+            Assert.Equal("/users/me/My Library", (string)doc["systemPath"]);
+            Assert.Equal("workbook", Encoding.UTF8.GetString(_fx.Server.ArtifactContent[(string)doc["artifactId"]]));
+        }
+
+        [Fact]
+        public void LibrarySearch_ListsTheMatchingItems()
+        {
+            SearchResultParser search = new SearchResultParser();
+            Forms found = null;
+            Assert.Empty(AnswerDialogs("OK", () => found = search.SearchForm(Url + "/epm/rest/v1/search?q=revenue", "", "")));
+            string xml = search.convertJSONObjectListtoXMLString(found);
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(xml);
+            Assert.Equal(new[] { "Revenue Plan", "Revenue Deck" }, doc.SelectNodes("/artifacts/item/@name").Cast<XmlNode>().Select(n => n.Value));
+            Assert.Equal(((int)FileType.PPTX).ToString(), doc.SelectSingleNode("/artifacts/item[@name='Revenue Deck']/@mimeType").Value);
+            Assert.Equal("2", doc.SelectSingleNode("/artifacts/count").InnerText);
+        }
+
+        [Fact]
+        public void PredictionJobsDialog_ListsRunsDuplicatesDeletesAndDownloads()
+        {
+            using (IPMJobsUI dlg = new IPMJobsUI(Url, "Vision"))
+            {
+                dlg.Show();
+                ListView list = (ListView)Field(dlg, "listView1");
+                ToolStripItemCollection menu = ((ContextMenuStrip)Field(dlg, "contextMenu")).Items;
+                Assert.Equal(2, list.Items.Count);
+                Action<int, string> act = (item, command) =>
+                {
+                    list.Items[item].Selected = true;
+                    AnswerDialogs("OK", () => menu.Cast<ToolStripItem>().Single(m => m.Text == command).PerformClick());
+                };
+                act(1, PritaLor.Resources.Strings.STR_RUN);
+                Assert.Equal("Expense forecast", (string)_fx.Server.JobRuns.Last()["jobName"]);
+                act(0, PritaLor.Resources.Strings.STR_DUPLICATE);
+                Assert.Equal(3, list.Items.Count);
+                act(2, PritaLor.Resources.Strings.STR_DELETE);
+                Assert.Equal(2, list.Items.Count);
+                act(0, PritaLor.Resources.Strings.STR_DOWNLOADREPORT);
+                Assert.Contains(_fx.Server.Log, l => l.Contains(":downloadReport"));
+            }
+        }
+
+        [Fact]
+        public void PkceLogin_ExchangesTheCodeForABearerToken()
+        {
+            PkceData pkce = PkceHelper.CreatePkceData();
+            _fx.Server.AuthCodes["code-1"] = pkce.CodeChallenge;
+            IdcsSettings settings = new IdcsSettings { ClientId = "client", TokenEndpoint = Url + "/oauth2/v1/token", RedirectUri = "https://127.0.0.1:8400/callback/" };
+            TokenResponse token = TokenExchange.HttpExchange(settings, "code-1", pkce);
+            Assert.StartsWith("token", token.AccessToken);
+            Assert.Equal("Bearer", token.TokenType);
+        }
+
+        [Fact]
+        public void CellNotes_AreAddedListedAndDeleted()
+        {
+            UserNotesHelper notes = new UserNotesHelper(Url + "/cells", "alice", new[] { "c1", "c2" }, new[] { "Jan, Sales", "Feb, Sales" }, "Actual, FY26");
+            notes.addUserNote("c1", "check this", true);
+            Assert.Equal("check this", (string)_fx.Server.Notes["c1"].Single()["text"]);
+            Assert.Equal("alice", notes.getNotesFromCellId("c1").Users.Single());
+
+            notes.ApplyNoteToAllCells = true;
+            notes.addUserNote("c1", "all cells", true);
+            Assert.Single(_fx.Server.Notes["c2"]);
+
+            string id = notes.getNotesFromCellId("c1").Id[0];
+            notes.updateItemInDataStruct("c1", id, "", "", "", "", (int)Actions.DELETE);
+            Assert.True(notes.checkForUnsubmittedNotes());
+            notes.submitCellNotes("c1", 0);
+            Assert.Equal(new[] { "all cells" }, notes.getNotesFromCellId("c1").Notes);
+        }
+
+        [Fact]
+        public void CellAttachments_AreAddedListedDownloadedAndDeleted()
+        {
+            AttachmentsHelper att = new AttachmentsHelper(Url + "/cells", "bob", new[] { "c9" }, new[] { "Mar, Sales" }, "Actual");
+            att.updateItemInDataStruct("c9", "", "report.txt", "", "", "", (int)Actions.ADD, Convert.ToBase64String(Encoding.UTF8.GetBytes("body")));
+            att.submitCellUpload("c9", 0);
+            att.updateItemInDataStruct("c9", "", "http://127.0.0.1/wiki", "wiki", "", "", (int)Actions.ADD, null);
+            att.submitCell("c9", 0);
+            Attachments list = att.getAttachmentsFromCellId("c9");
+            Assert.Equal(new[] { "file", "url" }, list.Type);
+            Assert.Equal("body", File.ReadAllText(att.downloadAttachment(list.Ids[0], list.References[0])));
+
+            att.updateItemInDataStruct("c9", list.Ids[1], "", "", "", "", (int)Actions.DELETE, null);
+            att.submitCell("c9", 0);
+            Assert.Equal(new[] { "report.txt" }, att.getAttachmentsFromCellId("c9").References);
+        }
+
+        [Fact]
+        public void CellHistory_ListsTheChangesOfTheSelectedCell()
+        {
+            _fx.Server.History["h1"] = new List<JObject> { JObject.FromObject(new { user = "carol", timestamp = "2026-01-02", oldValue = "1", newValue = "2", ticks = 10 }) };
+            DisplayFormHelper history = new DisplayFormHelper(Url + "/cells", "carol", new[] { "h1" }, new[] { "Jan" }, "Actual");
+            DataGridView grid = ((DisplayForm)Field(history, "_form")).gridDisplay;
+            Assert.Equal(1, grid.Rows.Count);
+            Assert.Equal("carol", grid.Rows[0].Cells[0].Value);
+            Assert.Equal("2", grid.Rows[0].Cells[3].Value);
+        }
+
+        [Fact]
+        public void RepositoryConnector_StopsAtTheEditionCheck()
+        {
+            PritaLor.PritaLor repository = new PritaLor.PritaLor();
+            Assert.ThrowsAny<Exception>(() => repository.CheckLicense());
+            string token = null;
+            AnswerDialogs("OK", () => token = repository.ConnectUsrPwd(Url + "/biplus", "user", "pwd", "Docs"));
+            Assert.Equal(string.Empty, token);
+            Assert.DoesNotContain(_fx.Server.Log, l => l.Contains("/biplus"));
+        }
+
+        [Fact]
+        public void DashboardBuilder_LaysOutTheComponentsOnAGrid()
+        {
+            string json = "{\"dashboardDef\":{\"dashboard\":{\"name\":\"Sales\",\"layout\":{\"orientation\":\"H\",\"layout\":[" +
+                "{\"size\":\"50%\",\"component\":{\"id\":\"a\"}}," +
+                "{\"size\":\"50%\",\"orientation\":\"V\",\"layout\":[{\"size\":\"50%\",\"component\":{\"id\":\"b\"}},{\"size\":\"50%\",\"component\":{\"id\":\"c\"}}]}]}}}}";
+            P002Fake<ISVLayout> layout = new P002Fake<ISVLayout>();
+            ISVLayout manager = layout.Object;
+            PritaLor.DashboardBuilderImpl builder = new PritaLor.DashboardBuilderImpl();
+            builder.Init(ref manager, null, json);
+            Assert.Contains("Init", layout.Calls);
+            Assert.Equal("Sales", builder.DashboardName);
+            var ids = new List<string>();
+            for (string id = builder.GetFirstObjectId(); !string.IsNullOrEmpty(id); id = builder.GetNextObjectId())
+                ids.Add(id);
+            Assert.Equal(new[] { "a", "b", "c" }, ids.OrderBy(i => i));
+            SVLayoutItemPosition a = builder.GetObjectPosition("a"), c = builder.GetObjectPosition("c");
+            Assert.Equal(new[] { 1, 1, 2, 1 }, new[] { a.Row, a.Col, a.rowSpan, a.colSpan });
+            Assert.Equal(new[] { 2, 2, 1, 1 }, new[] { c.Row, c.Col, c.rowSpan, c.colSpan });
+        }
+
+        [Fact]
+        public void UserHome_ReadsItsStructureFromTheProvider()
+        {
+            StandInServers.Register(Url + "/HyperionPlanning/SmartView", xml => Encoding.UTF8.GetString(new System.Net.WebClient().UploadData(Url + "/HyperionPlanning/SmartView", Encoding.UTF8.GetBytes(xml))));
+            new PritaLor.UserHomeHelper().SetConnectionInfo("<root><conn><kvpair key=\"url\" value=\"" + Url + "/HyperionPlanning/SmartView\"/><kvpair key=\"server\" value=\"srv\"/><kvpair key=\"app\" value=\"Vision\"/></conn></root>");
+            Assert.Equal("Recent", PritaLor.DashBoard.instance.Structure.SelectSingleNode("//card[@id='home']/card").Attributes["label"].Value);
+        }
+
+        [Fact]
+        public void ThemeHelper_ColoursControlsInTheDarkOfficeTheme()
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey("Software\\Microsoft\\Office\\16.0\\Common"))
+                key.SetValue("UI Theme", 4, RegistryValueKind.DWord);
+            try
+            {
+                Panel panel = new Panel();
+                panel.Controls.Add(new Label());
+                Utils.ApplyOfficeThemeRecursive(panel);
+                Assert.True(SVUtilities.OfficeThemeUtil.IsOfficeThemeDark());
+                Assert.Equal(System.Drawing.Color.FromArgb(38, 38, 38), panel.Controls[0].BackColor);
+            }
+            finally
+            {
+                using (RegistryKey key = Registry.CurrentUser.CreateSubKey("Software\\Microsoft\\Office\\16.0\\Common"))
+                    key.DeleteValue("UI Theme", false);
+            }
+        }
+        #endregion
+
+        #region Rules
+        private static MetadataInfo SheetMetadata(string time)
+        {
+            return new MetadataInfo
+            {
+                Url = "http://localhost:9000/HyperionPlanning/SmartView",
+                MetaData = "Planning//SV//" + MetadataParser.Compress("<res_GetGrid><grid><cube>Plan1</cube></grid></res_GetGrid>"),
+                metadata = new Metadata { srv = "srv1", app = "Vision", cube = "Plan1" },
+                PovDims = new[] { new GridDimensionInfo { Name = "Year", Pov = "FY26" } },
+                lastRetrieveTime = time
+            };
+        }
+
+        [Fact]
+        public void Metadata_RoundTripsAtWorkbookAndSheetLevel_AndSkipsOlderRetrieves()
+        {
+            ISVConnOffice2 core = (ISVConnOffice2)new SVConnOfficeClass();
+            Excel.Workbooks.Add();
+            MetadataParser parser = new MetadataParser();
+
+            parser.ParseJsonMetadata(parser.GetMetadataString(new Dictionary<string, MetadataInfo> { ["{00000000-0001-0000-0000-000000000000}"] = SheetMetadata("2026-03-01T10:00:00Z") }));
+            Assert.Equal("<grid><cube>Plan1</cube><gridDirty>1</gridDirty></grid>", core.StorageRead(null, false, "HyperionXML"));
+            Assert.Contains("<DIMNAME>Year</DIMNAME><DIMDESC></DIMDESC><MBR>FY26</MBR>", core.StorageRead(null, false, "HyperionPOVXML"));
+            Assert.Contains("srv1", core.StorageRead(null, false, "ConnPOV"));
+            Assert.Equal("2026-03-01T10:00:00Z", core.StorageRead(null, false, "LAST_SYNCED_TIME"));
+
+            MetadataInfo older = SheetMetadata("2026-02-01T10:00:00Z");
+            older.metadata.app = "Other";
+            parser.ParseJsonMetadata(parser.GetMetadataStringForGrid(older));
+            Assert.DoesNotContain("Other", core.StorageRead(null, false, "ConnPOV"));
+
+            MetadataInfo newer = SheetMetadata("2026-04-01T10:00:00Z");
+            newer.metadata.app = "Newer";
+            parser.ParseJsonMetadata(parser.GetMetadataStringForGrid(newer));
+            Assert.Contains("Newer", core.StorageRead(null, false, "ConnPOV"));
+        }
+
+        [Fact]
+        public void UpdateList_AppliesOnlyVisibleNewerEntries_AndReadsUninstallAndLocationRules()
+        {
+            ExtensionConfig page = new ExtensionConfig();
+            IDictionary<string, SVExtensionInfo> map = new Dictionary<string, SVExtensionInfo>
+            {
+                ["A"] = new SVExtensionInfo { descr = new SVExtensionDescriptor { GUID = "A", versionString = "1.0.10" } },
+                ["B"] = new SVExtensionInfo { descr = new SVExtensionDescriptor { GUID = "B", versionString = "2.0" } },
+            };
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml("<list>" +
+                "<extension id=\"A\" visible=\"1\" format=\"1\" version=\"1.0.9\" allowUninstall=\"true\"><uninstallMsg default=\"bye\"/></extension>" +
+                "<extension id=\"B\" visible=\"1\" format=\"1\" version=\"2.0.1\" allowUninstall=\"1\" manualUpdate=\"1\"><uninstallMsg default=\"bye\"/><location>C:\\pkg\\b.svext</location><owner>me</owner></extension>" +
+                "<extension id=\"C\" visible=\"0\" version=\"9\"/>" +
+                "<extension id=\"D\" visible=\"1\" version=\"3\" options=\"/q\">\t Caption of D  </extension>" +
+                "</list>");
+            page.UpdateExtensionMap(doc, ref map);
+
+            Assert.False(map["A"].fUpdate);
+            Assert.False(map["A"].fAllowUninstall);
+            Assert.Null(map["A"].uninstallMsg);
+            Assert.True(map["B"].fUpdate && map["B"].fManualUpdate && map["B"].fAllowUninstall);
+            Assert.Equal(new[] { "2.0.1", "bye", "C:\\pkg\\b.svext", "me" }, new[] { map["B"].updateAvailableVersion, map["B"].uninstallMsg, map["B"].installationPath, map["B"].owner });
+            Assert.False(map.ContainsKey("C"));
+            Assert.True(map["D"].fNew && map["D"].fEnabled);
+            Assert.Equal(new[] { "Caption of D", "/q" }, new[] { map["D"].descr.Caption, map["D"].msiOptions });
+            Assert.Equal(-1, ExtensionConfig.CompareExtensionVersions("1.2", "1.2.0.1"));
+            Assert.Equal(1, ExtensionConfig.CompareExtensionVersions("1.10", "1.9"));
+        }
+
+        [Fact]
+        public void FolderTree_ListsMyLibraryFirstAndOnlyFolders()
+        {
+            ArtifactsRoot root = SaveToCloudImpl.getLibraryFolders(Url + "/epm/rest/v1/artifacts", "", "fields=name");
+            Item myLibrary = null;
+            SaveToCloudImpl.getMyLibraryPaths(root, ref myLibrary);
+            Assert.Equal("my", myLibrary.artifactId);
+            _fx.Server.Artifacts.Add(JObject.FromObject(new { artifactId = "d9", name = "notes.docx", type = "DocumentResourceType", parentId = "my", pathName = "", systemPath = "" }));
+
+            using (SelectFolderForm form = new SelectFolderForm(root, myLibrary, "Documents", Url + "/epm/rest/v1"))
+            {
+                form.Show();
+                TreeNode top = ((TreeView)Field(form, "tvFolders")).Nodes[0];
+                Assert.Equal("My Library", top.Nodes[0].Text);
+                Assert.Equal(new[] { "Budgets" }, top.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+            }
+        }
+
+        [Fact]
+        public void Pkce_VerifierIsUrlSafeAndChallengeIsItsSha256()
+        {
+            PkceData pkce = PkceHelper.CreatePkceData();
+            Assert.Equal(86, pkce.CodeVerifier.Length);
+            Assert.DoesNotContain(pkce.CodeVerifier + pkce.CodeChallenge, c => c == '+' || c == '/' || c == '=');
+            byte[] hash = SHA256.Create().ComputeHash(Encoding.ASCII.GetBytes(pkce.CodeVerifier));
+            Assert.Equal(Convert.ToBase64String(hash).TrimEnd('=').Replace('+', '-').Replace('/', '_'), pkce.CodeChallenge);
+            Assert.NotEqual(pkce.CodeVerifier, PkceHelper.CreatePkceData().CodeVerifier);
+
+            IdcsSettings settings = new IdcsSettings { ClientId = "client", TokenEndpoint = _fx.Url + "/oauth2/v1/token", RedirectUri = "https://127.0.0.1:8400/callback/" };
+            _fx.Server.AuthCodes["code-2"] = pkce.CodeChallenge;
+            Assert.ThrowsAny<Exception>(() => TokenExchange.HttpExchange(settings, "code-2", PkceHelper.CreatePkceData()));
+        }
+        #endregion
+    }
+}
