@@ -69,8 +69,8 @@ namespace SmartQuery
                 case "boolean": 
                     // Bare test for equal-true or not-equal-false; the other combinations are
                     // negated.
-                    if ((node.Operator == Operators.EQUAL && node.Attribute.AttributeDimensionMemberNames[0].IndexOf("true", StringComparison.InvariantCultureIgnoreCase) >= 0) ||
-                        (node.Operator != Operators.EQUAL && node.Attribute.AttributeDimensionMemberNames[0].IndexOf("false", StringComparison.InvariantCultureIgnoreCase) >= 0))
+                    if ((node.Operator == RelationalOperator.EQ && node.Attribute.AttributeDimensionMemberNames[0].IndexOf("true", StringComparison.InvariantCultureIgnoreCase) >= 0) ||
+                        (node.Operator != RelationalOperator.EQ && node.Attribute.AttributeDimensionMemberNames[0].IndexOf("false", StringComparison.InvariantCultureIgnoreCase) >= 0))
                         mdx.AppendFormat("[{0}].CurrentMember.[{1}]", buf, attrDimension);
                     else
                         mdx.AppendFormat("NOT [{0}].CurrentMember.[{1}]", buf, attrDimension);

@@ -11,7 +11,7 @@ using Microsoft.Office.Interop.Excel;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
 using System.Diagnostics;
-using SmartQuery.Repository;
+using Repository;
 using SetOperations;
 using System.Linq;
 
@@ -41,7 +41,7 @@ namespace SmartQuery
                 _excel = (Microsoft.Office.Interop.Excel.Application)_svOffice.GetOfficeApplication();
                 // If Excel reports a version string that does not parse as a decimal, 11.0 is
                 // assumed so version checks still have a number to compare.
-                if (!Decimal.TryParse(_excel.Version, out VersionOfExcel))
+                if (!Decimal.TryParse(_excel.Version, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out VersionOfExcel))
                 {
                     VersionOfExcel = (decimal)11.0;
                 }
@@ -579,7 +579,7 @@ namespace SmartQuery
                                 }
                                 else
                                 {
-                                    mbrCurrent.Name = CurrentQuery.CurrentGrid.GetMemberNameFromOutline(ms.Base[i].FilterExpression, strDimName, CurrentQuery, fUseUniqueNames: true, fDtsAlone: true);
+                                    mbrCurrent.Name = CurrentQuery.CurrentGrid.GetMemberNameFromOutline(ms.Base[i].FilterExpression, strDimName, CurrentQuery, fAliased: true, fIsDTS: true);
                                 }
                             }
                             else
@@ -765,16 +765,15 @@ namespace SmartQuery
 
             // find grid members using LINQ to XML
             XElement xGrid = XElement.Parse(xmlGrid);
-            // The row order sorts the attribute as a string, so "10" comes before "2". Grids with
-            // ten or more rows end up in lexical rather than numeric order.
+            // Rows and columns are ordered by their position number.
             var dimsRow = from types in xGrid.Descendants("dims").Elements()
                           where !String.IsNullOrEmpty((string)types.Attribute("row"))
-                          orderby (string)types.Attribute("row")
+                          orderby (int)types.Attribute("row")
                           select (string)types.Attribute("name");
 
             var dimsCol = from types in xGrid.Descendants("dims").Elements()
                           where !String.IsNullOrEmpty((string)types.Attribute("col"))
-                          orderby (string)types.Attribute("col")
+                          orderby (int)types.Attribute("col")
                           select (string)types.Attribute("name");
 
             // POV dimensions keep their document order.
@@ -1036,6 +1035,7 @@ namespace SmartQuery
                 if (IsPovItem(listCurrentPovItems[i]))
                 {
                     listCurrentPovItems[i].PointOfViewMember = listNewMbrs[i];
+                    fRefresh = true;
                 }
             }
 
@@ -1061,18 +1061,18 @@ namespace SmartQuery
                 // The model is re-read for the newly active workbook. Releasing the passed COM
                 // object drops the reference this callback received.
                 _cp.Model.Initialize();
-                Marshal.ReleaseComObject(workbook);
+                if (Marshal.IsComObject(workbook)) Marshal.ReleaseComObject(workbook);
             }
 
             public void ExcelWorksheetActivate(object worksheet)
             {
                 _cp.Model.Initialize();
-                Marshal.ReleaseComObject(worksheet);
+                if (Marshal.IsComObject(worksheet)) Marshal.ReleaseComObject(worksheet);
             }
 
             public void NewGridOperation(object worksheet, object NewGrid)
             {
-                Marshal.ReleaseComObject(worksheet);
+                if (Marshal.IsComObject(worksheet)) Marshal.ReleaseComObject(worksheet);
             }
 
             public void SecureOperation(bool SecureAll)
@@ -1084,7 +1084,7 @@ namespace SmartQuery
         private void Excel_SheetDeactivate(object Sh)
         {
             _model.Reset();
-            Marshal.ReleaseComObject(Sh);
+            if (Marshal.IsComObject(Sh)) Marshal.ReleaseComObject(Sh);
         }
 
         public bool IsEditable { get { return _model.IsEditable; } }

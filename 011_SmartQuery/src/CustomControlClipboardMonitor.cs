@@ -56,7 +56,14 @@ namespace SmartQuery
             // zero when this window is the first viewer.
             if (_nextClipboardViewer == System.IntPtr.Zero)
             {
-                _nextClipboardViewer = (IntPtr)SetClipboardViewer((int)this.Handle);
+                try
+                {
+                    _nextClipboardViewer = (IntPtr)SetClipboardViewer((int)this.Handle);
+                }
+                catch (EntryPointNotFoundException)
+                {
+                    // No user32 clipboard chain in this runtime: the pane works without clipboard notices.
+                }
             }
         }
 

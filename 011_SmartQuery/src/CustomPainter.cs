@@ -33,13 +33,13 @@ namespace SmartQuery
                     _nTheme = 1;
                     
                     string strRegistryPath = string.Empty;
-                    // Only versions 12 and 13 map to a registry path; any other version skips the
+                    // Only versions 12 and 14 map to a registry path; any other version skips the
                     // lookup and keeps theme index 1.
                     if (Extension.Processor.VersionOfExcel == 12)
                     {
                         strRegistryPath = @"Software\Microsoft\Office\12.0\Common";
                     }
-                    else if (Extension.Processor.VersionOfExcel == 13)
+                    else if (Extension.Processor.VersionOfExcel == 14)
                     {
                         strRegistryPath = @"Software\Microsoft\Office\14.0\Common";
                     }

@@ -182,6 +182,11 @@ namespace SmartQuery
         {
         }
 
+        public IPictureDisp GetPictureFromResx(System.Drawing.Image image)
+        {
+            return Native.ImageToPictureDisp(image);
+        }
+
         public IPictureDisp GetPictureDispFromFile(string filename)
         {
             // Any failure in loading or converting the file, such as a missing or bad image,

@@ -220,6 +220,14 @@ namespace SmartQuery
             }
         }
 
+        public void StartUp(SVConnOffice svOffice)
+        {
+            if (_cp == null)
+            {
+                _cp = new CmdProcessor(svOffice);
+            }
+        }
+
         public void ShutDown()
         {
             try
@@ -430,7 +438,7 @@ namespace SmartQuery
                             = new Oracle.SmartView.ExtensionHelper.cOfficeInformation();
                         // Only Excel counts as a valid host, so the panel, ribbon and action hooks
                         // are withheld in other Office applications.
-                        if (Oracle.SmartView.ExtensionHelper.cOfficeInformation.OfficeCategory.Excel
+                        if (Oracle.SmartView.ExtensionHelper.OfficeApplications.Excel
                             == officeInfo.OfficeApplicationType)
                         {
                             this._fIsApplicationOK = true;

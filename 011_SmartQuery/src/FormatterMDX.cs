@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Xml;
 using System.Linq;
-using Oracle.SmartView.Drivers;
 using System.Text.RegularExpressions;
 
 namespace SmartQuery
@@ -324,8 +323,8 @@ namespace SmartQuery
                     {
                         // True is selected for "is true" with no operator, and also for a negated
                         // condition whose value is false. Every other combination becomes NOT.
-                        if (((node.Condition.Operator == Operator.None) && (node.Condition.ValueForDataFilter.IndexOf("true", StringComparison.InvariantCultureIgnoreCase) >= 0)) ||
-                            ((node.Condition.Operator != Operator.None) && (node.Condition.ValueForDataFilter.IndexOf("false", StringComparison.InvariantCultureIgnoreCase) >= 0)))
+                        if (((node.Condition.Operator == RelationalOperator.EQ) && (node.Condition.ValueForDataFilter.IndexOf("true", StringComparison.InvariantCultureIgnoreCase) >= 0)) ||
+                            ((node.Condition.Operator != RelationalOperator.EQ) && (node.Condition.ValueForDataFilter.IndexOf("false", StringComparison.InvariantCultureIgnoreCase) >= 0)))
                         {
                             buffer.AppendFormat("[{0}].CurrentMember.[{1}]", node.Condition.Dimension, node.AttributeDimension);
                         }
@@ -831,7 +830,7 @@ namespace SmartQuery
                     sb.AppendFormat("{2}ISUDA([{0}].CurrentMember,\"{1}\"))'\n"
                         , descr.Condition.Dimension
                         , descr.Condition.UDA
-                        , (descr.Condition.Operator == Operator.None) ? string.Empty : "NOT ");
+                        , (descr.Condition.Operator == RelationalOperator.EQ) ? string.Empty : "NOT ");
                 }
                 else
                 {

@@ -225,8 +225,8 @@ namespace SmartQuery
                     // added, so the ellipsis stays at the end.
                     if (RightToLeft.Yes == rtlLayout)
                     {
-                        var bidUtils = (Oracle.SmartView.Interop.BiDiUtils.BiDiFormatter)Activator.CreateInstance(System.Runtime.InteropServices.Marshal.GetTypeFromCLSID(new Guid("{7FB16E2A-E9F5-452A-BF64-A8D97EBD3575}")));
-                        string rtl = bidUtils.MirrorExpression(valueBuf.ToString()); 
+                        var bidUtilsRtl = (Oracle.SmartView.Interop.BiDiUtils.BiDiFormatter)Activator.CreateInstance(System.Runtime.InteropServices.Marshal.GetTypeFromCLSID(new Guid("{7FB16E2A-E9F5-452A-BF64-A8D97EBD3575}")));
+                        string rtl = bidUtilsRtl.MirrorExpression(valueBuf.ToString()); 
                         valueBuf.Clear(); 
                         valueBuf.Append(rtl);
                     }

@@ -230,7 +230,7 @@ namespace SmartQuery
                 SetDefaultItem(valueFilter);
             }
 
-            this._menu.Items.Add(valueFilter);
+            _menu.Items.Add(valueFilter);
 
             ToolStripMenuItemEx mbrFilter = new ToolStripMenuItemEx(mbrMenu, null, new EventHandler(ModifyDataFilter_M))
             {
@@ -242,7 +242,7 @@ namespace SmartQuery
                 SetDefaultItem(mbrFilter);
             }
 
-            this._menu.Items.Add(mbrFilter);
+            _menu.Items.Add(mbrFilter);
         }
         void ModifyTopBottom(Object sender, System.EventArgs args)
         {
@@ -410,7 +410,7 @@ namespace SmartQuery
                 // The comparison list comes from the other axis. If this item's dimension is on
                 // the columns, the first row's dimension is used; otherwise the first column's.
                 // This indexes [0], so that axis must hold at least one item.
-                Dimension list = grid.Columns.Contains(_parent.GridItemData) ? grid.Rows[0].Dimension : grid.Columns[0].Dimension;
+                string list = grid.Columns.Contains(_parent.GridItemData) ? grid.Rows[0].Dimension : grid.Columns[0].Dimension;
                 if (((CustomMembersImpl.UserEntered)this.Tag).Configure(_parent.GridItemData.Dimension, list))
                 {
                     _parent.ApplyGridToDocument();

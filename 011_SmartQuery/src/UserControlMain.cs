@@ -52,6 +52,7 @@ namespace SmartQuery
 
         public UserControlMain()
         {
+            _ctlThis = this;
             _fGridRefreshRequired = false;
             _rowControl = new UserControlAxis(UserControlAxis.AxisType.Rows, this);
             _colControl = new UserControlAxis(UserControlAxis.AxisType.Columns, this);

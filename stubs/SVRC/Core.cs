@@ -144,10 +144,10 @@ namespace Oracle.SmartView.Interop.SVRC
             lock (TraceLog) TraceLog.Add(name + ": " + message);
         }
 
-        /// <summary>Per-document storage; a null document means the active workbook.</summary>
+        /// <summary>Per-document storage; a null document means the active sheet (else the active workbook).</summary>
         internal static Dictionary<string, string> Storage(object document)
         {
-            return storage.GetValue(document ?? ActiveWorkbook ?? typeof(StandInCore), d => new Dictionary<string, string>());
+            return storage.GetValue(document ?? ActiveSheet ?? ActiveWorkbook ?? typeof(StandInCore), d => new Dictionary<string, string>());
         }
 
         internal static object ActiveWorkbook
@@ -312,7 +312,8 @@ namespace Oracle.SmartView.Interop.SVRC
         }
 
         /// <summary>
-        /// Refreshes the active sheet's grid (bAll: every sheet's grid in the active workbook). A grid
+        /// Refreshes the active sheet's grid (bAll: every sheet's grid in the active workbook) and tells
+        /// the sinks (RefreshOperation, once without XML when there is no grid). A grid
         /// of an extension's data provider is asked again through that provider (req_Refresh) and
         /// the grid it answers is written in place.
         /// </summary>
@@ -322,7 +323,10 @@ namespace Oracle.SmartView.Interop.SVRC
             object[] sheets = { StandInCore.ActiveSheet };
             try { if (bAll) sheets = ((IEnumerable<object>)Enumerable.Cast<object>(((dynamic)StandInCore.ActiveWorkbook).Worksheets)).ToArray(); }
             catch (Exception e) { StandInCore.Trace("refresh: " + e.Message, TraceLevel.TRACE_ERROR); }
-            foreach (var grid in sheets.Where(s => s != null).Select(StandInCore.GetGrid).Where(g => g != null).ToArray())
+            var grids = sheets.Where(s => s != null).Select(StandInCore.GetGrid).Where(g => g != null).ToArray();
+            if (grids.Length == 0)
+                StandInCore.Raise<_ISVConnOfficeEvents>(s => s.RefreshOperation(bAll, null, null));
+            foreach (var grid in grids)
             {
                 string before = grid.XML, response;
                 var conn = grid.Connection as SVConnectionClass;

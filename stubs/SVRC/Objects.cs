@@ -14,7 +14,7 @@ namespace Oracle.SmartView.Interop.SVRC
         public SVGridClass(SVConnection connection, string xml)
         {
             Connection = connection;
-            XML = xml;
+            this.xml = xml;
             var doc = SheetWriter.Load(xml);
             if (doc != null)
                 Dimensions = doc.SelectNodes("//dims/dim").OfType<XmlElement>().Select(d => new SVGridDimensionClass
@@ -31,7 +31,9 @@ namespace Oracle.SmartView.Interop.SVRC
 
         public object Sheet { get; internal set; }
         public SVConnection Connection { get; set; }
-        public string XML { get; set; }
+        private string xml;
+        /// <summary>The grid as the sheet now holds it (as written while it is on no sheet).</summary>
+        public string XML { get { return Sheet != null ? Serialize(0) : xml; } set { xml = value; } }
         public string formName { get; set; }
         public string formPath { get; set; }
         public bool IsForm { get { return !string.IsNullOrEmpty(formName) || !string.IsNullOrEmpty(formPath); } }
@@ -51,22 +53,22 @@ namespace Oracle.SmartView.Interop.SVRC
 
         public bool NeedsRefresh() { return false; }
         /// <summary>The grid as the sheet now holds it.</summary>
-        public string Serialize(int options) { return SheetWriter.Read(Sheet, XML); }
+        public string Serialize(int options) { return SheetWriter.Read(Sheet, xml); }
 
         public EssCellRange Size
         {
             get
             {
-                var cells = SheetWriter.Cells(XML);
+                var cells = SheetWriter.Cells(xml);
                 return new EssCellRange { NumRows = cells.Count == 0 ? 0 : cells.Max(c => c.Item1) + 1, NumCols = cells.Count == 0 ? 0 : cells.Max(c => c.Item2) + 1 };
             }
         }
 
         /// <summary>Writes the grid's cells into its sheet, from A1.</summary>
-        public void WriteToSheet() { SheetWriter.Write(Sheet, XML, 1, 1); }
+        public void WriteToSheet() { SheetWriter.Write(Sheet, xml, 1, 1); }
 
         /// <summary>Empties the sheet cells the grid covers.</summary>
-        public void ClearSheet() { SheetWriter.Write(Sheet, XML, 1, 1, true); }
+        public void ClearSheet() { SheetWriter.Write(Sheet, xml, 1, 1, true); }
     }
 
     public partial class SVGridCellClass : ISVGridCell
@@ -237,7 +239,7 @@ namespace Oracle.SmartView.Interop.SVRC
                     var vals = new List<string>();
                     for (int r = 1; r <= rows; r++)
                         for (int c = 1; c <= cols; c++)
-                            vals.Add(Convert.ToString(cells[r, c].Value2));
+                            vals.Add(Convert.ToString((object)cells[r, c].Value2));
                     var range = (XmlElement)slice.SelectSingleNode("data/range");
                     range.SetAttribute("start", "0");
                     range.SetAttribute("end", (rows * cols - 1).ToString());
@@ -340,28 +342,44 @@ namespace Oracle.SmartView.Interop.SVRC
     public partial class SVSpreadsheetTableClass : SVObjectBase, SVSpreadsheetTable
     {
         public object Range { get; set; }
+        private string written;
         public void ApplyFormatting(string data) { }
 
+        /// <summary>Where the table stands in the sheet (0-based RowStart/ColStart) and its size.</summary>
         public EssCellRange range
         {
             get
             {
                 var size = new SVGridClass(null, Data).Size;
-                try
-                {
-                    if (Range != null)
-                    {
-                        size.RowStart = (int)((dynamic)Range).Row;
-                        size.ColStart = (int)((dynamic)Range).Column;
-                    }
-                }
-                catch (Exception e) { StandInCore.Trace("table range: " + e.Message, TraceLevel.TRACE_ERROR); }
+                size.RowStart = Origin.RowStart;
+                size.ColStart = Origin.ColStart;
                 return size;
             }
         }
 
+        /// <summary>The table's first cell, 0-based: the EssCellRange it was inserted at, else the sheet range's first cell, else A1.</summary>
+        private EssCellRange Origin
+        {
+            get
+            {
+                if (Range is EssCellRange)
+                    return (EssCellRange)Range;
+                var origin = new EssCellRange();
+                try
+                {
+                    if (Range != null)
+                    {
+                        origin.RowStart = (int)((dynamic)Range).Row - 1;
+                        origin.ColStart = (int)((dynamic)Range).Column - 1;
+                    }
+                }
+                catch (Exception e) { StandInCore.Trace("table range: " + e.Message, TraceLevel.TRACE_ERROR); }
+                return origin;
+            }
+        }
+
         /// <summary>
-        /// Writes the table's cells into the sheet at its range (else from A1); in a Word document
+        /// Writes the table's cells into the sheet at its origin (in place of the cells it wrote before); in a Word document
         /// or on a slide the table component (OfficeTableComponent.SVTable) draws it.
         /// </summary>
         protected override void Render()
@@ -380,17 +398,10 @@ namespace Oracle.SmartView.Interop.SVRC
                 }
                 return;
             }
-            int row = 1, col = 1;
-            try
-            {
-                if (Range != null)
-                {
-                    row = (int)((dynamic)Range).Row;
-                    col = (int)((dynamic)Range).Column;
-                }
-            }
-            catch (Exception e) { StandInCore.Trace("table range: " + e.Message, TraceLevel.TRACE_ERROR); }
-            SheetWriter.Write(Document, Data, row, col);
+            if (written != null)
+                SheetWriter.Write(Document, written, Origin.RowStart + 1, Origin.ColStart + 1, true);
+            SheetWriter.Write(Document, Data, Origin.RowStart + 1, Origin.ColStart + 1);
+            written = Data;
         }
     }
 

@@ -20,11 +20,14 @@
 //   StandInCore.LoginUser/LoginPassword, TaskDialogChoice, MemberSelector   answers of the core's login,
 //       task and member selection dialogs.
 //   StandInCore.TraceLog / Messages / Panels / Diagnostics   what the core was asked to record or show.
+//   StandInCore.ProviderServices   the services each provider offers (GetAvailableServicesEx).
 //   Grids: Render(ref link), OpenJournalAdhoc and ImportReport (each view's req_* sent to the
 //       connection its link/view names, see StandInCore.ConnectionFor) put a grid on the sheet and
 //       write its cells from A1: a <slice rows cols><data><range start><vals>a|b|...</vals> list,
 //       else leaf elements with row/col attributes, else <row> children; ISVGrid6.Serialize reads a
-//       slice's values back from the sheet. Tables go to sheet cells (Word/PowerPoint: 008's SVTable).
+//       slice's values back from the sheet (so does grid.XML). A link's grid is its <grid> child.
+//       Grids and tables are written as one block with the application's events off. Tables go to
+//       sheet cells (Word/PowerPoint: 008's SVTable). Refresh re-asks an extension provider's grid.
 //   StandInCore.Raise<TSink>(call)   raises an event to every sink advised for TSink
 //       (e.g. Raise<_ISVConnOfficeEvents3>(s => s.BeforeRefreshOperation(true))).
 namespace Oracle.SmartView.Interop.SVRC

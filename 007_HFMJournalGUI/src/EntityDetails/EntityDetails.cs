@@ -430,8 +430,8 @@ namespace EntityDetails
             excelWorksheet.Cells[startRow, 1] = lblClientTime.Text;
             excelWorksheet.Cells[startRow++, 2] = txtClientTime.Text;
 
-            Range grid = excelWorksheet.Cells[1, 1];
-            Range currentRange = excelWorksheet.Cells[startRow, 1];
+            Microsoft.Office.Interop.Excel.Range grid = excelWorksheet.Cells[1, 1];
+            Microsoft.Office.Interop.Excel.Range currentRange = excelWorksheet.Cells[startRow, 1];
 
             // Bolds column A from row 1 to row 10, the labels plus the blank row after them.
             excelWorksheet[grid, currentRange].Font.Bold = true;
@@ -446,7 +446,7 @@ namespace EntityDetails
             }
 
             // Making Excel Column header Font to Bold
-            ((Range)excelWorksheet.Rows[startRow, Type.Missing]).Font.Bold = true;
+            ((Microsoft.Office.Interop.Excel.Range)excelWorksheet.Rows[startRow, Type.Missing]).Font.Bold = true;
             // Top-left corner of the table, from the header row, used for the autofit range.
             grid = excelWorksheet.Cells[startRow, 1];
             #endregion
@@ -473,7 +473,7 @@ namespace EntityDetails
 
 
             // First Column will have the Labels starting at 1,1
-            ((Range)excelWorksheet.Cells[1, 2]).Select();
+            ((Microsoft.Office.Interop.Excel.Range)excelWorksheet.Cells[1, 2]).Select();
         }
         #endregion
 
@@ -548,7 +548,7 @@ namespace EntityDetails
             // the Smart View grid.
             SVGrid pGrid = (SVGrid)Journals.CExtension.m_oSVOffice.get_WorksheetGrid(null);
             Microsoft.Office.Interop.Excel.Application excelApp = (Microsoft.Office.Interop.Excel.Application)Journals.CExtension.m_oSVOffice.GetOfficeApplication();
-            Range cell = (Range)excelApp.Selection;
+            Microsoft.Office.Interop.Excel.Range cell = (Microsoft.Office.Interop.Excel.Range)excelApp.Selection;
             ISVGridCell pSVCell = pGrid.get_Cell(cell.Row - 1, cell.Column - 1);
 
             // Without a stored connection, the one behind the selected grid is stored first. The

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;
-using Oracle.BIPlus.Controls.Journals;
-using Oracle.BIPlus.Windows;
 
 namespace EntityDetails
 {

@@ -165,10 +165,10 @@ namespace HFMJournalGUI
         /// <summary>
         /// Columns are visible unless the caller says otherwise.
         /// </summary>
-        public ColumnVisibilityInfo(string Id, bool IsVisible = true)
+        public ColumnVisibilityInfo(string Id, bool isVisible = true)
         {
             _id = Id;
-            _isVisible = IsVisible;
+            _isVisible = isVisible;
         }
         public string Id { get => _id; set => _id = value; }
         public bool IsVisible { get => _isVisible; set => _isVisible = value; }

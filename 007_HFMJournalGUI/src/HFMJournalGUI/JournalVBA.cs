@@ -184,11 +184,11 @@ namespace HFMJournalGUI
 
                     // Assumes the POV list holds at least four entries in the order scenario,
                     // year, period, value. Fewer entries throw ArgumentOutOfRange.
-                    XMLParser.WriteBackgroundPOVs(xmlWriter: xmlWriter,
-                                                    statutoryScenario: povDims.ElementAt(0).Member,
-                                                    year: povDims.ElementAt(1).Member,
-                                                    period: povDims.ElementAt(2).Member,
-                                                    value: povDims.ElementAt(3).Member);
+                    XMLParser.WriteBackgroundPOVs(writer: xmlWriter,
+                                                    ScenarioVal: povDims.ElementAt(0).Member,
+                                                    YearVal: povDims.ElementAt(1).Member,
+                                                    PeriodVal: povDims.ElementAt(2).Member,
+                                                    ValueVal: povDims.ElementAt(3).Member);
 
                     xmlWriter.WriteStartElement("journalId");
                     xmlWriter.WriteValue(Journals.CExtension._handler.getJournalID().ToString());
@@ -271,11 +271,11 @@ namespace HFMJournalGUI
                     // Reads the first four entries of the static DimList in insertion order. The
                     // values must have been added as scenario, year, period, value, possibly on
                     // earlier calls.
-                    XMLParser.WriteBackgroundPOVs(xmlWriter: xmlWriter,
-                                                statutoryScenario: DimList.ElementAt(0).Member,
-                                                year: DimList.ElementAt(1).Member,
-                                                period: DimList.ElementAt(2).Member,
-                                                value: DimList.ElementAt(3).Member);
+                    XMLParser.WriteBackgroundPOVs(writer: xmlWriter,
+                                                ScenarioVal: DimList.ElementAt(0).Member,
+                                                YearVal: DimList.ElementAt(1).Member,
+                                                PeriodVal: DimList.ElementAt(2).Member,
+                                                ValueVal: DimList.ElementAt(3).Member);
 
                     xmlWriter.WriteStartElement("journalId");
                     // The caller's id is sent as given, not the handler's current id.

@@ -1204,7 +1204,7 @@ namespace HFMJournalGUI
 			StringBuilder requestxml = new StringBuilder();
 			// Asks the server to reset the filters. The reply's filters then replace the state of
 			// the controls.
-			XMLParser.CreateListJournalsRequest(requestxml, Scenario, Year, Period, Value, FilterData, DynamicColsVisibilityInfo, isToResetFilters: true);
+			XMLParser.CreateListJournalsRequest(requestxml, Scenario, Year, Period, Value, FilterData, DynamicColsVisibilityInfo, IsResetFilter: true);
 			string response = HFMJournalReqRes.sendHttpRequest(requestxml);
 			if (!XMLParser.ResponseOK(response))
 			{

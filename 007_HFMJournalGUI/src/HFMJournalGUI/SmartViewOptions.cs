@@ -8,9 +8,9 @@ namespace HFMJournalGUI
         /// that callers must check themselves.
         /// </summary>
         [DllImport("HsAddin.dll")]
-        internal extern static long HypGetOption(object option, out object value, object sheetName);
+        internal extern static long HypGetOption([MarshalAs(UnmanagedType.Struct)] object option, [MarshalAs(UnmanagedType.Struct)] out object value, [MarshalAs(UnmanagedType.Struct)] object sheetName);
         [DllImport("HsAddin.dll")]
-        internal extern static long HypSetOption(object option, object value, object sheetName);
+        internal extern static long HypSetOption([MarshalAs(UnmanagedType.Struct)] object option, [MarshalAs(UnmanagedType.Struct)] object value, [MarshalAs(UnmanagedType.Struct)] object sheetName);
 
 
         /// <summary>

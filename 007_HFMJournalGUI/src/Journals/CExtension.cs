@@ -66,7 +66,85 @@ namespace Journals
         /// </summary>
         ~CExtension()
         {
-            m_oExtension = null;
+            // Only the instance in use clears the shared reference; another instance (e.g. one made
+            // just to read the descriptor) going away leaves it to the started one.
+            if (m_oExtension == this)
+                m_oExtension = null;
+        }
+
+        // Action hooks handed out last, kept so their icons can be released on the next call.
+        private ActionHookDescriptor[] m_arActionHooks;
+
+        /// <summary>
+        /// Called by the core when the extension starts: keeps the core objects, creates the data
+        /// provider and the ribbon handler, and hooks the sheet and Smart View events.
+        /// </summary>
+        public override void StartUp(SVConnOffice svOffice)
+        {
+            m_oSVOffice = svOffice;
+            _providerJournals = new JournalsProvider();
+            _handler = new RibbonHandler(_providerJournals, false);
+            ((_ISVConnOfficeEvents_Event)m_oSVOffice).RefreshOperation += svcOffice_RefreshOperation;
+            ((_ISVConnOfficeEvents_Event)m_oSVOffice).WriteBack += svcOffice_WriteBackOperation;
+            ((_ISVConnOfficeEvents_Event)m_oSVOffice).DoubleClick += svcoffice_DoubleClickOperation;
+            ((_ISVConnOfficeEvents5_Event)m_oSVOffice).AfterSaveAdhocAsForm += svcOffice_AfterSaveAdhocAsForm;
+            ((_ISVConnOfficeEvents7_Event)m_oSVOffice).CreateContextMenus += svcOffice_CreateContextMenus;
+            // The sheet events exist only when the core runs in Excel.
+            app = m_oSVOffice.GetOfficeApplication() as Application;
+            if (app != null)
+            {
+                app.WorkbookActivate += app_WorkbookActivate;
+                app.SheetActivate += app_SheetActivate;
+                app.SheetDeactivate += Excel_SheetDeactivate;
+                app.SheetChange += app_SheetChanged;
+            }
+        }
+
+        public override void ShutDown()
+        {
+            if (m_oSVOffice == null)
+                return;
+            ((_ISVConnOfficeEvents_Event)m_oSVOffice).RefreshOperation -= svcOffice_RefreshOperation;
+            ((_ISVConnOfficeEvents_Event)m_oSVOffice).WriteBack -= svcOffice_WriteBackOperation;
+            ((_ISVConnOfficeEvents_Event)m_oSVOffice).DoubleClick -= svcoffice_DoubleClickOperation;
+            ((_ISVConnOfficeEvents5_Event)m_oSVOffice).AfterSaveAdhocAsForm -= svcOffice_AfterSaveAdhocAsForm;
+            ((_ISVConnOfficeEvents7_Event)m_oSVOffice).CreateContextMenus -= svcOffice_CreateContextMenus;
+            if (app != null)
+            {
+                app.WorkbookActivate -= app_WorkbookActivate;
+                app.SheetActivate -= app_SheetActivate;
+                app.SheetDeactivate -= Excel_SheetDeactivate;
+                app.SheetChange -= app_SheetChanged;
+            }
+            m_oSVOffice = null;
+            app = null;
+        }
+
+        private delegate void CellMenuClickHandler(CommandBarButton Ctrl, ref bool CancelDefault, ISVGridCell cellInfo);
+
+        /// <summary>
+        /// Adds Entity Details and Create Journal to the cell menu of a grid whose connection
+        /// supports journals; a click hands the handler the grid cell under the active cell.
+        /// </summary>
+        private void svcOffice_CreateContextMenus()
+        {
+            ISVGrid grid = m_oSVOffice.get_WorksheetGrid(null);
+            if (app == null || grid == null || grid.Connection.ExtensionProviderID == ID || !Utils.ConnectionUtils.IsJournalSupportedForConnection((ISVConnection2)grid.Connection))
+                return;
+            CommandBarControls controls = app.CommandBars["Cell"].Controls;
+            AddCellMenuItem(controls, Utils.ConnectionUtils.RemoveAmpFromString(Properties.Resources.STR_JOURNAL_ENTITY_DETAILS), MenuItem_Click);
+            AddCellMenuItem(controls, Utils.ConnectionUtils.RemoveAmpFromString(Properties.Resources.STR_JOURNAL_CREATE_JOURNAL), MenuItemCreateJournal_Click);
+        }
+
+        private void AddCellMenuItem(CommandBarControls controls, string caption, CellMenuClickHandler handler)
+        {
+            CommandBarButton button = (CommandBarButton)controls.Add(MsoControlType.msoControlButton);
+            button.Caption = caption;
+            button.Click += (CommandBarButton ctrl, ref bool cancel) =>
+            {
+                Range cell = app.ActiveCell;
+                handler(ctrl, ref cancel, m_oSVOffice.get_WorksheetGrid(null).get_Cell(cell.Row - 1, cell.Column - 1));
+            };
         }
 
         /// <summary>
@@ -668,7 +746,8 @@ namespace Journals
                 if (m_arActionHooks != null)
                 {
                     foreach (ActionHookDescriptor descriptor in m_arActionHooks)
-                        Marshal.ReleaseComObject(descriptor.pIcon);
+                        if (Marshal.IsComObject(descriptor.pIcon))
+                            Marshal.ReleaseComObject(descriptor.pIcon);
                 }
                 m_arActionHooks = null;
 

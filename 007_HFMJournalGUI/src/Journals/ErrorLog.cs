@@ -14,10 +14,10 @@ namespace Journals
         /// One shared connector, created when the class is first used, serves all trace calls.
         /// </summary>
         static SVConnector objSVCOnnector = new SVConnector();
-        internal static void LogMessage(String sMessage, bool bDisplayError=true)
+        internal static void LogMessage(String sMessage, bool isToBeLogged=true)
         {
             // Pass false to log without a dialog, for example from code that must not block.
-            if (bDisplayError)
+            if (isToBeLogged)
             {
                 MessageBox.Show(sMessage, Resources.STR_JOURNAL_ERROR_MESSAGE_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }

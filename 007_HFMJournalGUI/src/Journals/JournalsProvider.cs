@@ -192,7 +192,7 @@ namespace Journals
         }
 
 
-        internal ISVConnection2 GetSVConn2(string ConnectionContextURL, bool forceConnect = true)
+        internal ISVConnection2 GetSVConn2(string ConnectionContextURL = "", bool forceConnect = true)
         {
             ISVConnOffice8 objSVCOnnOffice = (ISVConnOffice8)new SVConnOfficeClass();
 
@@ -221,6 +221,7 @@ namespace Journals
                     // only when forceConnect is false and it is an HFM connection.
                     return oC;
                 }
+                mSVConn2 = oC;
             }
 
             return mSVConn2;

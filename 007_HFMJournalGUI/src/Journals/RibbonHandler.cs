@@ -18,7 +18,7 @@ using CheckBox = System.Windows.Forms.CheckBox;
 
 namespace Journals
 {
-    public class RibbonHandler : ISVRibbonHandler
+    public class RibbonHandler : ISVRibbonHandler, ISVRibbonHandler2
     {
         #region CONSTANTS
 
@@ -1521,7 +1521,7 @@ namespace Journals
                     return false;
                 }
             }
-            return true;
+            return XMLParser.ResponseOK(strResponse);
         }
 
         public bool SaveJournal(bool bRefresh)

@@ -11,7 +11,9 @@ namespace SetOperations
     public enum SetOperation
     {
         Intersection,
-        Complement
+        Complement,
+        [System.Xml.Serialization.XmlIgnore]
+        Union = Intersection
     }
 }
 
@@ -52,7 +54,9 @@ namespace SmartQuery
         DATA,
         MEMBERS,
         ATTRIBUTE,
-        UDA
+        UDA,
+        [System.Xml.Serialization.XmlIgnore]
+        NUMBER = DATA
     }
 
     /// <summary>

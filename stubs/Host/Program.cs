@@ -1,0 +1,249 @@
+// Stand-in host: the start of the extensions. It does what the spreadsheet and the add-in core do to load them, and no
+// more: it creates the stand-in Excel application and the stand-in core (stubs/Office, stubs/SVRC) with the stand-in
+// servers, registers the extensions the way the core's extension list keeps them, starts them through 002's own
+// extension activator (SVExtActivator), carries out the commands on its command line the way the core dispatches
+// them, and prints what the workbook then holds.
+//
+//   Host.exe [--ext FILE[:TYPE]]... [--press BUTTON]... [--fill NAME=VALUE]... [COMMAND ARGS]...
+//   commands: connect PROVIDER SERVER APP CUBE [URL] | click CONTROL_ID | hook ACTION_ID | submit DATA
+//             | request PROVIDER_ID XML | vba PROGID METHOD [ARG]... | pane CONTROL_ID | cell A1 VALUE
+//             | event activate|refresh|dblclick [A1] | wait SECONDS
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F;
+using Microsoft.Win32;
+using Oracle.SmartView.Interop.SVRC;
+using Excel = Microsoft.Office.Interop.Excel;
+
+namespace Host
+{
+    public static class Program
+    {
+        private const string ExtensionsKey = "Software\\Oracle\\SmartView\\extensions";
+        private static readonly List<string> press = new List<string>();
+        private static readonly Dictionary<string, string> fill = new Dictionary<string, string>();
+
+        [STAThread]
+        public static int Main(string[] args)
+        {
+            var extensions = new List<string>();
+            var commands = new List<string>();
+            for (int i = 0; i < args.Length; i++)
+            {
+                if (args[i] == "--ext") extensions.Add(args[++i]);
+                else if (args[i] == "--press") press.Add(args[++i]);
+                else if (args[i] == "--fill")
+                {
+                    string[] kv = args[++i].Split(new[] { '=' }, 2);
+                    fill[kv[0]] = kv.Length > 1 ? kv[1] : "";
+                }
+                else commands.Add(args[i]);
+            }
+
+            Excel.Application excel = Excel.ApplicationClass.Current;
+            SVConnOffice core = new SVConnOfficeClass();
+            Servers.Start();
+
+            Registry.CurrentUser.DeleteSubKeyTree(ExtensionsKey, false);
+            foreach (string ext in extensions)
+                Register(ext);
+            var activator = new SVExtActivator();
+            string[] ids = activator.FindExtensions() ?? new string[0];
+            activator.StartExtensions(core, new Connection[0]);
+            foreach (SVExtensionInfo info in activator.GetExtensions(false).Values.Where(e => e.obj != null))
+                StandInCore.AddExtension((ISVConnExtension)info.obj);
+            Console.WriteLine("extensions: " + string.Join(", ", ids));
+
+            var timer = new System.Windows.Forms.Timer { Interval = 300 };
+            timer.Tick += (s, e) => AnswerDialogs();
+            timer.Start();
+            int failures = 0;
+            for (int i = 0; i < commands.Count;)
+            {
+                string command = commands[i++];
+                var operands = new List<string>();
+                while (i < commands.Count && !IsCommand(commands[i])) operands.Add(commands[i++]);
+                try
+                {
+                    Console.WriteLine("> " + command + " " + string.Join(" ", operands));
+                    Run(activator, core, command, operands.ToArray());
+                }
+                catch (Exception e)
+                {
+                    failures++;
+                    Console.WriteLine("! " + command + ": " + (e.InnerException ?? e).Message);
+                }
+            }
+            timer.Stop();
+            Print(excel);
+            activator.ShutDownExtensions();
+            return failures == 0 ? 0 : 1;
+        }
+
+        private static readonly string[] Commands =
+            { "connect", "click", "hook", "submit", "request", "vba", "pane", "cell", "event", "wait" };
+
+        private static bool IsCommand(string word)
+        {
+            return Commands.Contains(word);
+        }
+
+        // The extension list the core reads: HKCU\Software\Oracle\SmartView\extensions\<id> with Path, Type, Enabled,
+        // made anew each run from the --ext arguments.
+        // An extension that installs itself (ISVConnExtension7.Install) is asked to, as the package installer does.
+        private static void Register(string ext)
+        {
+            string[] parts = ext.Split(new[] { ':' }, 2);
+            string path = Path.GetFullPath(File.Exists(parts[0]) ? parts[0] :
+                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, parts[0]));
+            Assembly assembly = Assembly.LoadFrom(path);
+            Type type = parts.Length > 1 ? assembly.GetType(parts[1], true) : assembly.GetTypes().First(t =>
+                t.IsPublic && t.IsClass && !t.IsAbstract && typeof(ISVConnExtension).IsAssignableFrom(t));
+            var extension = (ISVConnExtension)Activator.CreateInstance(type);
+            string id = extension.descriptor.GUID;
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(ExtensionsKey + "\\" + id))
+            {
+                key.SetValue("Path", path);
+                key.SetValue("Type", type.FullName);
+                key.SetValue("Enabled", 1, RegistryValueKind.DWord);
+            }
+            var installable = extension as ISVConnExtension7;
+            if (installable != null)
+                Console.WriteLine("install " + type.FullName + ": " + installable.Install(Path.GetDirectoryName(path)));
+        }
+
+        private static void Run(SVExtActivator activator, SVConnOffice core, string command, string[] a)
+        {
+            switch (command)
+            {
+                case "connect":
+                    SVConnection connection = StandInCore.CreateConnection(a[1], a[2], a[3], a[0], a.Length > 4 ? a[4] : Servers.UrlFor(a[0]));
+                    Console.WriteLine("connected: " + ((ISVConnection2)connection).Connect());
+                    var opened = new Connection { Server = a[1], application = a[2], Cube = a[3], URL = ((ISVConnection2)connection).URL };
+                    foreach (ISVConnExtension extension in StandInCore.Extensions)
+                        extension.OnDataSourceConnection(opened, true);
+                    break;
+                case "click":
+                    string id = a[0];
+                    ISVRibbonHandler handler = activator.GetRibbonHandler(ref id);
+                    if (handler == null) throw new ArgumentException("no ribbon control " + a[0]);
+                    handler.OnClick(id, true);
+                    break;
+                case "hook":
+                    SVConnection active = StandInCore.ActiveConnection;
+                    foreach (ISVConnExtension extension in StandInCore.Extensions)
+                        if ((extension.GetConnectionActionHooks(active) ?? new ActionHookDescriptor[0]).Any(h => h.sActionID == a[0]))
+                            extension.OnConnectionActionHook(active, a[0]);
+                    break;
+                case "submit":
+                    foreach (ISVConnExtension extension in StandInCore.Extensions)
+                        Console.WriteLine(extension.SubmitData(a[0]));
+                    break;
+                case "request":
+                    ISVDataProvider provider = StandInCore.DataProviders[a[0]];
+                    string session, response;
+                    provider.Connect(provider.CreateNewConnectionContext(), out session);
+                    provider.ExecuteRequest(session, a[1], out response);
+                    Console.WriteLine(response);
+                    break;
+                case "vba":
+                    Type type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(x => SafeTypes(x)).First(t =>
+                        t.FullName == a[0] || t.GetCustomAttributes(typeof(System.Runtime.InteropServices.ProgIdAttribute), false)
+                            .Cast<System.Runtime.InteropServices.ProgIdAttribute>().Any(p => p.Value == a[0]));
+                    object target = Activator.CreateInstance(type);
+                    object result = type.InvokeMember(a[1], BindingFlags.InvokeMethod | BindingFlags.GetProperty, null, target,
+                        a.Skip(2).Cast<object>().ToArray());
+                    Console.WriteLine("= " + Describe(result));
+                    break;
+                case "pane":
+                    Console.WriteLine("shown: " + activator.ShowUserControl(true, a[0]));
+                    break;
+                case "cell":
+                    ((Excel._Worksheet)Excel.ApplicationClass.Current.ActiveSheet).get_Range(a[0]).Value2 = a[1];
+                    break;
+                case "event":
+                    Excel.Range cell = ((Excel._Worksheet)Excel.ApplicationClass.Current.ActiveSheet).get_Range(a.Length > 1 ? a[1] : "A1");
+                    if (a[0] == "activate") ((Excel._Worksheet)Excel.ApplicationClass.Current.ActiveSheet).Activate();
+                    else if (a[0] == "refresh") ((ISVConnOffice2)core).Refresh(false);
+                    else if (a[0] == "dblclick") ((Excel.ApplicationClass)Excel.ApplicationClass.Current).DoubleClick(cell);
+                    break;
+                case "wait":
+                    DateTime until = DateTime.Now.AddSeconds(double.Parse(a[0], System.Globalization.CultureInfo.InvariantCulture));
+                    while (DateTime.Now < until) { Application.DoEvents(); Thread.Sleep(50); }
+                    break;
+            }
+        }
+
+        private static IEnumerable<Type> SafeTypes(Assembly assembly)
+        {
+            try { return assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
+        }
+
+        private static string Describe(object value)
+        {
+            var list = value as System.Collections.IEnumerable;
+            return value == null ? "null" : value is string || list == null ? value.ToString()
+                : "[" + string.Join(", ", list.Cast<object>().Select(Describe)) + "]";
+        }
+
+        // A dialog that opens gets its fields filled and the first named button that it has pressed, so a run ends by itself.
+        private static void AnswerDialogs()
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+            {
+                if (!form.Visible || !form.Modal && form.Owner == null && !(form.GetType().Name.Contains("MessageBox"))) continue;
+                var controls = All(form).ToList();
+                Console.WriteLine("dialog: " + form.Text + " [" + string.Join(" | ", controls.OfType<Button>().Select(b => b.Text)) + "]");
+                foreach (var pair in fill)
+                    foreach (Control c in controls.Where(c => c.Name == pair.Key)) c.Text = pair.Value;
+                foreach (string name in press)
+                {
+                    Button button = controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == name || b.Name == name);
+                    if (button == null) continue;
+                    Console.WriteLine("press: " + name);
+                    form.BeginInvoke((Action)button.PerformClick);
+                    break;
+                }
+            }
+        }
+
+        private static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control child in All(c)) yield return child;
+            }
+        }
+
+        private static void Print(Excel.Application excel)
+        {
+            foreach (Excel.Workbook book in excel.Workbooks)
+            {
+                Console.WriteLine("workbook " + book.Name);
+                foreach (Excel._Worksheet sheet in book.Worksheets)
+                {
+                    Console.WriteLine("sheet " + sheet.Name);
+                    Excel.Range used = sheet.UsedRange;
+                    for (int r = 1; r <= used.Rows.Count; r++)
+                    {
+                        var row = new List<string>();
+                        for (int c = 1; c <= used.Columns.Count; c++)
+                            row.Add(Convert.ToString(((Excel.Range)used.Cells[r, c]).Value2));
+                        if (row.Any(v => v != "")) Console.WriteLine("  " + ((Excel.Range)used.Cells[r, 1]).Row + ": " + string.Join(" | ", row));
+                    }
+                    foreach (Excel.Shape shape in sheet.Shapes)
+                        Console.WriteLine("  shape " + shape.Name);
+                }
+            }
+            foreach (string line in StandInCore.TraceLog)
+                Console.WriteLine("trace " + line);
+        }
+    }
+}
