@@ -155,10 +155,15 @@ namespace Host
                     Type type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(x => SafeTypes(x)).First(t =>
                         t.FullName == a[0] || t.GetCustomAttributes(typeof(System.Runtime.InteropServices.ProgIdAttribute), false)
                             .Cast<System.Runtime.InteropServices.ProgIdAttribute>().Any(p => p.Value == a[0]));
-                    object target = Activator.CreateInstance(type);
-                    object result = type.InvokeMember(a[1], BindingFlags.InvokeMethod | BindingFlags.GetProperty, null, target,
-                        a.Skip(2).Cast<object>().ToArray());
-                    Console.WriteLine("= " + Describe(result));
+                    // Arguments as VBA passes them: strings, or comma-separated lists for array parameters; out parameters
+                    // are left empty and printed after the call.
+                    MethodInfo method = type.GetMethods().First(m => m.Name == a[1] && m.GetParameters().Length >= a.Length - 2);
+                    ParameterInfo[] parameters = method.GetParameters();
+                    object[] values = parameters.Select((p, n) => n + 2 >= a.Length ? null : p.ParameterType.GetElementType() == typeof(string[])
+                        || p.ParameterType == typeof(string[]) ? (object)a[n + 2].Split(',') : a[n + 2]).ToArray();
+                    Console.WriteLine("= " + Describe(method.Invoke(Activator.CreateInstance(type), values)));
+                    for (int n = 0; n < parameters.Length; n++)
+                        if (parameters[n].ParameterType.IsByRef) Console.WriteLine("  " + parameters[n].Name + " = " + Describe(values[n]));
                     break;
                 case "pane":
                     Console.WriteLine("shown: " + activator.ShowUserControl(true, a[0]));
@@ -193,13 +198,17 @@ namespace Host
         }
 
         // A dialog that opens gets its fields filled and the first named button that it has pressed, so a run ends by itself.
+        private static readonly HashSet<Form> seen = new HashSet<Form>();
+
         private static void AnswerDialogs()
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
             {
                 if (!form.Visible || !form.Modal && form.Owner == null && !(form.GetType().Name.Contains("MessageBox"))) continue;
                 var controls = All(form).ToList();
-                Console.WriteLine("dialog: " + form.Text + " [" + string.Join(" | ", controls.OfType<Button>().Select(b => b.Text)) + "]");
+                if (seen.Add(form))
+                    Console.WriteLine("dialog: " + form.Text + " [" + string.Join(" | ", controls.OfType<Button>().Select(b => b.Text)) + "] "
+                        + string.Join(" ", controls.OfType<Label>().Select(l => l.Text)));
                 foreach (var pair in fill)
                     foreach (Control c in controls.Where(c => c.Name == pair.Key)) c.Text = pair.Value;
                 foreach (string name in press)
