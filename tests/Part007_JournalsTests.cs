@@ -142,7 +142,7 @@ namespace Tests
                 Assert.Equal(new[] { "Manage Journals", "Create Journal", "Journal Reports" },
                     s.Ext.GetConnectionActionHooks(s.Conn).Select(h => h.sActionID).ToArray());
                 // A connection of another provider offers no journal actions.
-                SVConnection other = StandInCore.CreateConnection("ESS", "Sample", "Basic", "Essbase", "http://127.0.0.1:9/essbase");
+                SVConnection other = StandInCore.CreateConnection("OLAP", "Sample", "Basic", "olap", "http://127.0.0.1:9/olap");
                 Assert.Empty(s.Ext.GetConnectionActionHooks(other));
             });
         }

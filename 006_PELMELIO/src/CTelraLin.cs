@@ -161,7 +161,10 @@ namespace PELMELIO
                     // A successful logon still fails unless the user holds the Office privilege;
                     // in that case the services are released so that no half-open session remains.
                     if (svcMgrInst.CheckOfficePrivilege())
+                    {
+                        BIPlusObjects.OACCatalogHelper.setBaseURL(connectionContext);
                         return true;
+                    }
                     svcMgrInst.UnInitializeAllServices();
                     Utility.ShowMessage(Properties.Resources.ERR_LOGIN + " " + Properties.Resources.ERR_LOGIN_OFFICE_PRIV, null);
                     return false;
@@ -476,6 +479,8 @@ namespace PELMELIO
             }
             iFound = iFound + stringKey.Length;
             var endslash = connectionContext.IndexOf('/', iFound);
+            if (endslash < 0)
+                endslash = connectionContext.Length;
             return connectionContext.Substring(iFound, endslash - iFound).Replace(':', '_');
         }
 

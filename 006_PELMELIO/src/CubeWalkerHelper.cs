@@ -116,20 +116,20 @@ namespace PELMELIO
             cubewalkerOption = option;
 
             _descr = descr;
-            iNumRowLayers = descr.GetLayerCount(EdgeType.RowsType);
-            iNumColLayers = descr.GetLayerCount(EdgeType.ColumnsType);
-            iNumSectionLayers = descr.GetLayerCount(EdgeType.SlidersType);
-            iNumPageLayers = descr.GetLayerCount(EdgeType.PagesType);
+            iNumRowLayers = descr.GetLayerCount(EdgeType.ROW_EDGE);
+            iNumColLayers = descr.GetLayerCount(EdgeType.COLUMN_EDGE);
+            iNumSectionLayers = descr.GetLayerCount(EdgeType.SECTION_EDGE);
+            iNumPageLayers = descr.GetLayerCount(EdgeType.PAGE_EDGE);
 
-            iNumColSlices = descr.GetEdgeExtent(EdgeType.ColumnsType);
+            iNumColSlices = descr.GetEdgeExtent(EdgeType.COLUMN_EDGE);
             // Pivot and chart output always need at least one data column. With no column edge,
             // the width is forced to 1 so that colEnd = colStart instead of colStart - 1.
             if (isPivot && iNumColSlices == 0)
             {
                 iNumColSlices = 1;
             }
-            iNumSectionSlices = descr.GetEdgeExtent(EdgeType.SlidersType);
-            iNumPageSlices = descr.GetEdgeExtent(EdgeType.PagesType);
+            iNumSectionSlices = descr.GetEdgeExtent(EdgeType.SECTION_EDGE);
+            iNumPageSlices = descr.GetEdgeExtent(EdgeType.PAGE_EDGE);
             if (iNumSectionLayers > 0)
             {
                 bHasSections = true;
@@ -165,19 +165,19 @@ namespace PELMELIO
             // Hard cast: the descriptor's model must be the concrete DataModel, otherwise
             // construction throws InvalidCastException.
             _dataModel = (DataModel)descr.GetDataModel();
-            iNumRowLayers = descr.GetLayerCount(EdgeType.RowsType);
-            iNumColLayers = descr.GetLayerCount(EdgeType.ColumnsType);
-            iNumSectionLayers = descr.GetLayerCount(EdgeType.SlidersType);
-            iNumPageLayers = descr.GetLayerCount(EdgeType.PagesType);
+            iNumRowLayers = descr.GetLayerCount(EdgeType.ROW_EDGE);
+            iNumColLayers = descr.GetLayerCount(EdgeType.COLUMN_EDGE);
+            iNumSectionLayers = descr.GetLayerCount(EdgeType.SECTION_EDGE);
+            iNumPageLayers = descr.GetLayerCount(EdgeType.PAGE_EDGE);
 
-            iNumColSlices = descr.GetEdgeExtent(EdgeType.ColumnsType);
+            iNumColSlices = descr.GetEdgeExtent(EdgeType.COLUMN_EDGE);
             if (isPivot && iNumColSlices == 0)
             {
                 iNumColSlices = 1;
             }
 
-            iNumSectionSlices = descr.GetEdgeExtent(EdgeType.SlidersType);
-            iNumPageSlices = descr.GetEdgeExtent(EdgeType.PagesType);
+            iNumSectionSlices = descr.GetEdgeExtent(EdgeType.SECTION_EDGE);
+            iNumPageSlices = descr.GetEdgeExtent(EdgeType.PAGE_EDGE);
             if (iNumSectionLayers > 0)
             {
                 bHasSections = true;
@@ -200,7 +200,7 @@ namespace PELMELIO
         /// <returns></returns>
         private void DetermineMsrLabelIndex(ora.ICubeDataModelDescriptor descr, out EdgeType measureLabelEdge, out int iMsrLabelIndex)
         {
-            measureLabelEdge = EdgeType.ColumnsType;
+            measureLabelEdge = EdgeType.COLUMN_EDGE;
             iMsrLabelIndex = 0;
         }
         #endregion Constructors
@@ -261,9 +261,9 @@ namespace PELMELIO
             if (bHasSections)
             {
                 CheckIfSectionIsValid(section);
-                _descr.SetEdgeCurrentSlice(EdgeType.SlidersType, section);
+                _descr.SetEdgeCurrentSlice(EdgeType.SECTION_EDGE, section);
             }
-            return _descr.GetEdgeExtent(EdgeType.RowsType);
+            return _descr.GetEdgeExtent(EdgeType.ROW_EDGE);
         }
 
         /// <summary>
@@ -296,7 +296,7 @@ namespace PELMELIO
             if (bHasSections)
             {
                 CheckIfSectionIsValid(section);
-                _descr.SetEdgeCurrentSlice(EdgeType.SlidersType, section);
+                _descr.SetEdgeCurrentSlice(EdgeType.SECTION_EDGE, section);
             }
         }
 
@@ -309,7 +309,7 @@ namespace PELMELIO
         public int GetNumColumnSlices(bool isBubbleOrScatter, int section = -1)
         {
             SetSection(section);
-            int extCount = _descr.GetEdgeExtent(EdgeType.ColumnsType);
+            int extCount = _descr.GetEdgeExtent(EdgeType.COLUMN_EDGE);
             if (0 >= extCount)
             {
                 if (isBubbleOrScatter)
@@ -356,7 +356,7 @@ namespace PELMELIO
                 ArrayList innerPageLOV = new ArrayList();
                 for (int s = 0; s < iNumPageSlices; s++)
                 {
-                   String val = _descr.GetValue(EdgeType.PagesType, l, s, CellProperty.DisplayValue).ToString();
+                   String val = _descr.GetValue(EdgeType.PAGE_EDGE, l, s, CellProperty.FORMATTED_VALUE).ToString();
                     if (val != null && !val.Equals(String.Empty) && innerPageLOV.Contains(val) == false)
                     {
                         innerPageLOV.Add(val);
@@ -390,8 +390,8 @@ namespace PELMELIO
                 {
                     try
                     {
-                        object val = _descr.GetValue(EdgeType.PagesType, l, s, CellProperty.Value);
-                        string dispVal = _descr.GetValue(EdgeType.PagesType, l, s, CellProperty.DisplayValue).ToString();
+                        object val = _descr.GetValue(EdgeType.PAGE_EDGE, l, s, CellProperty.DEFAULT_VALUE);
+                        string dispVal = _descr.GetValue(EdgeType.PAGE_EDGE, l, s, CellProperty.FORMATTED_VALUE).ToString();
                         SVPagePrompt.PagePromptValuePair objectPair = new SVPagePrompt.PagePromptValuePair();
                         objectPair.KeyValue = val;
                         objectPair.DisplayValue = dispVal;
@@ -1789,20 +1789,20 @@ namespace PELMELIO
         {
             try
             {
-                int iNumCol = _descr.GetEdgeExtent(EdgeType.ColumnsType);
+                int iNumCol = _descr.GetEdgeExtent(EdgeType.COLUMN_EDGE);
                 if (iNumCol == 0)
                 {
                     // No columns means nothing is recorded, and the lists stay as they were.
                     return;
                 }
-                Dictionary<Layer__LayerProperty, object> props = _descr.GetValuesLayerPropEnum(EdgeType.ColumnsType, (int)0);
+                Dictionary<Layer__LayerProperty, object> props = _descr.GetValuesLayerPropEnum(EdgeType.COLUMN_EDGE, (int)0);
                 if (props.ContainsKey(Layer__LayerProperty.HideMemberName) == true)
                 {
                     int hideMemberName = (int)props[Layer__LayerProperty.HideMemberName];
                 }
                 for (int i = 0; i < iNumCol; ++i)
                 {
-                    int parent = GetParentSlice(_descr, EdgeType.ColumnsType, (int)0, i);
+                    int parent = GetParentSlice(_descr, EdgeType.COLUMN_EDGE, (int)0, i);
                     int col = i + iNumRowLayers;
                     if (parent >= 0)
                     {
@@ -1810,7 +1810,7 @@ namespace PELMELIO
                         string parentInfo = System.Convert.ToString(col) + "=" + System.Convert.ToString(parentId);
                         parentInfoList.Add(parentInfo);
                     }
-                    int level = GetSliceLevel(_descr, EdgeType.ColumnsType, (int)0, i);
+                    int level = GetSliceLevel(_descr, EdgeType.COLUMN_EDGE, (int)0, i);
                     if (level >= 0)
                     {
                         int generation = level;
@@ -1833,9 +1833,9 @@ namespace PELMELIO
         {
             try
             {
-                int iNumRow = cubeDescriptor.GetEdgeExtent(EdgeType.RowsType);
+                int iNumRow = cubeDescriptor.GetEdgeExtent(EdgeType.ROW_EDGE);
 
-                Dictionary<Layer__LayerProperty, object> props = cubeDescriptor.GetValuesLayerPropEnum(EdgeType.RowsType, (int)0);
+                Dictionary<Layer__LayerProperty, object> props = cubeDescriptor.GetValuesLayerPropEnum(EdgeType.ROW_EDGE, (int)0);
                 if (props.ContainsKey(Layer__LayerProperty.HideMemberName) == true && props[Layer__LayerProperty.HideMemberName] != null)
                 {
                     int hideMemberName = (int)props[Layer__LayerProperty.HideMemberName];
@@ -1843,7 +1843,7 @@ namespace PELMELIO
 
                 for (int i = 0; i < iNumRow; ++i)
                 {
-                    int parent = GetParentSlice(cubeDescriptor, EdgeType.RowsType, (int)0, i);
+                    int parent = GetParentSlice(cubeDescriptor, EdgeType.ROW_EDGE, (int)0, i);
 
                     int row = (i + RowStart) * iNumCol;
                     if (parent >= 0)
@@ -1852,7 +1852,7 @@ namespace PELMELIO
                         string parentInfo = System.Convert.ToString(row) + "=" + System.Convert.ToString(parentRow);
                         parentInfoList.Add(parentInfo);
                     }
-                    int level = GetSliceLevel(cubeDescriptor, EdgeType.RowsType, (int)0, i);
+                    int level = GetSliceLevel(cubeDescriptor, EdgeType.ROW_EDGE, (int)0, i);
                     if (level >= 0)
                     {
                         int generation = level;
@@ -1925,7 +1925,7 @@ namespace PELMELIO
         /// <param name="columnName"></param>
         private void RetriveColumnHeaders(int iRowLayer, ref string folderName, ref string columnName)
         {
-            string columnID = (string)_descr.GetValueLayer(EdgeType.RowsType, iRowLayer, Layer__LayerProperty.ColIdIndex);
+            string columnID = (string)_descr.GetValueLayer(EdgeType.ROW_EDGE, iRowLayer, Layer__LayerProperty.LAYER_ID);
             // Dictionary indexer: a layer whose column id is not in CriteriaColumns throws
             // KeyNotFoundException here.
             ColumnDefn columndefn = CriteriaColumns[columnID];
@@ -1945,7 +1945,7 @@ namespace PELMELIO
                     }
                 }
             }
-            columnName = (string)_descr.GetValueLayer(EdgeType.RowsType, iRowLayer, Layer__LayerProperty.NameIndex);
+            columnName = (string)_descr.GetValueLayer(EdgeType.ROW_EDGE, iRowLayer, Layer__LayerProperty.LAYER_DISPLAYNAME);
         }
 
         /// <summary>
@@ -1966,7 +1966,7 @@ namespace PELMELIO
                 string folderName = null, colName = null;
                 RetriveColumnHeaders(j, ref folderName, ref colName);
                 string format = null;
-                String tmpFormat = (string) (_descr.GetValueLayer(EdgeType.RowsType, j, Layer__LayerProperty.ColIdIndex));
+                String tmpFormat = (string) (_descr.GetValueLayer(EdgeType.ROW_EDGE, j, Layer__LayerProperty.LAYER_ID));
                 
                 String txtToAdd = null;
                 switch (option)
@@ -2021,8 +2021,8 @@ namespace PELMELIO
             {
                 for (int iRowLayer = 0; iRowLayer < iNumRowLayers; iRowLayer++)
                 {
-                    string header = (string)_descr.GetValueLayer(EdgeType.RowsType, iRowLayer, Layer__LayerProperty.NameIndex);
-                    string formatSpecID = (string)_descr.GetValueLayer(EdgeType.RowsType, iRowLayer, Layer__LayerProperty.ColIdIndex);
+                    string header = (string)_descr.GetValueLayer(EdgeType.ROW_EDGE, iRowLayer, Layer__LayerProperty.LAYER_DISPLAYNAME);
+                    string formatSpecID = (string)_descr.GetValueLayer(EdgeType.ROW_EDGE, iRowLayer, Layer__LayerProperty.LAYER_ID);
                     AddRowHeaderCell(ref dataRangeBuilder, iRowLayer, header, "SV_ROW_HEADER_ID" + formatSpecID);
                 }
             }
@@ -2103,7 +2103,7 @@ namespace PELMELIO
                 strCellStatus.Append('|');
             }
 
-            Object val = this._descr.GetValueLayer((EdgeType)edgeType, iLayer, Layer__LayerProperty.NameIndex);
+            Object val = this._descr.GetValueLayer((EdgeType)edgeType, iLayer, Layer__LayerProperty.LAYER_DISPLAYNAME);
             if (val is String)
             {
                 strCellValues.Append((String)val);
@@ -2129,11 +2129,11 @@ namespace PELMELIO
             {
                 if (cubewalkerOption.UseUnFormattedValue)
                 {
-                    val = descr.GetValue(EdgeType.DataType, row, col, ora.CellProperty.Value);
+                    val = descr.GetValue(EdgeType.DATA_EDGE, row, col, ora.CellProperty.DEFAULT_VALUE);
                 }
                 else
                 {
-                    val = descr.GetValue(EdgeType.DataType, row, col, ora.CellProperty.DisplayValue);
+                    val = descr.GetValue(EdgeType.DATA_EDGE, row, col, ora.CellProperty.FORMATTED_VALUE);
                 }
                 if (val == null)
                 {
@@ -2142,17 +2142,17 @@ namespace PELMELIO
             }
             else if(cubewalkerOption.IsPPt)
             {
-                val = descr.GetValue(EdgeType.DataType, row, col, ora.CellProperty.DisplayValue);
+                val = descr.GetValue(EdgeType.DATA_EDGE, row, col, ora.CellProperty.FORMATTED_VALUE);
             }
             else
             {
-                val = descr.GetValue(EdgeType.DataType, row, col, ora.CellProperty.Value);
+                val = descr.GetValue(EdgeType.DATA_EDGE, row, col, ora.CellProperty.DEFAULT_VALUE);
                 if (val is DateTime)
                 {
-                    strVal = descr.GetValue(EdgeType.DataType, row, col, ora.CellProperty.DisplayValue).ToString();
+                    strVal = descr.GetValue(EdgeType.DATA_EDGE, row, col, ora.CellProperty.FORMATTED_VALUE).ToString();
                 }
             }
-            dataRangeBuilder.AddCellValue(val, strVal, GRID_DATA_TYPE.DATA, GetFormatRef(descr,EdgeType.DataType, row, col));
+            dataRangeBuilder.AddCellValue(val, strVal, GRID_DATA_TYPE.DATA, GetFormatRef(descr,EdgeType.DATA_EDGE, row, col));
         }
 
         public void GetSliceCellValues(DataRangeBuilder dataRangeBuilder, EdgeType edgeType, int slice, GRID_DATA_TYPE dataType)
@@ -2170,7 +2170,7 @@ namespace PELMELIO
                 int nLayers = _descr.GetLayerCount(edgeType);
                 for (int i = 0; i < nLayers; i++)
                 {
-                    dataRangeBuilder.AddCellValue(descr.GetValue(edgeType, i, slice, ora.CellProperty.DisplayValue),"",dataType,CubeWalkerHelper.DEFAULTFORMATCELL);
+                    dataRangeBuilder.AddCellValue(descr.GetValue(edgeType, i, slice, ora.CellProperty.FORMATTED_VALUE),"",dataType,CubeWalkerHelper.DEFAULTFORMATCELL);
                     descr.GetValuesPropStr(edgeType, i, slice);
                 }
             }
@@ -2205,10 +2205,10 @@ namespace PELMELIO
             Dictionary<CellProperty, object> props = descr.GetValuesPropEnum(edge, iLayer, slice);
             try
             {
-                if (props.Keys.Contains(CellProperty.PromptValue))
+                if (props.Keys.Contains(CellProperty.ITEM_PARENT_START_SLICE))
                 {
-                    if (props[CellProperty.PromptValue] != null)
-                        return (int)props[CellProperty.PromptValue];
+                    if (props[CellProperty.ITEM_PARENT_START_SLICE] != null)
+                        return (int)props[CellProperty.ITEM_PARENT_START_SLICE];
                     else return -1;
                 }
             }
@@ -2225,10 +2225,10 @@ namespace PELMELIO
             Dictionary<CellProperty, object> props = descr.GetValuesPropEnum(edge, iLayer, slice);
             try
             {
-                if (props.Keys.Contains(CellProperty.Depth))
+                if (props.Keys.Contains(CellProperty.ITEM_LEVEL))
                 {
-                    if(props[CellProperty.Depth]!=null)
-                        return (int)props[CellProperty.Depth];
+                    if(props[CellProperty.ITEM_LEVEL]!=null)
+                        return (int)props[CellProperty.ITEM_LEVEL];
                     else return -1;
                 }
             }
@@ -2268,8 +2268,8 @@ namespace PELMELIO
         /// </summary>
         protected object GetLayerVal(EdgeType edge, int iSlice, int ilayer, ora.ICubeDataModelDescriptor descr, out GRID_DATA_TYPE dataType, out string displayVal)
         {
-            object displayValue = descr.GetValue(edge, ilayer, iSlice, ora.CellProperty.DisplayValue);
-            object value = descr.GetValue(edge, ilayer, iSlice, ora.CellProperty.Value);
+            object displayValue = descr.GetValue(edge, ilayer, iSlice, ora.CellProperty.FORMATTED_VALUE);
+            object value = descr.GetValue(edge, ilayer, iSlice, ora.CellProperty.DEFAULT_VALUE);
             displayVal = displayValue != null ? displayValue.ToString() : "";
             dataType = GRID_DATA_TYPE.DATA;
             if (cubewalkerOption.IsPPt || value is string)
@@ -2287,7 +2287,7 @@ namespace PELMELIO
         /// shifts slice positions into grid rows.
         /// </summary>
         public void GetRowSliceCellValues(DataRangeBuilder dataRangeBuilder, int slice, ora.ICubeDataModelDescriptor descr, ref int[] lastSliceExtend, int StartRow, int EndRow, ref CellMergeInfo[] SavecellMergeInfo, CellMergeInfoOp op, bool lastPage)
-        // Note: startRow is a slice relative to EdgeType.RowsType.
+        // Note: startRow is a slice relative to EdgeType.ROW_EDGE.
         {
             
             if (slice != -1)
@@ -2296,7 +2296,7 @@ namespace PELMELIO
                 // Suppress value of 2 on the cell's format also turns it off for the remaining
                 // layers of this slice.
                 bool addRowHeaderCells = !cubewalkerOption.RepeatCellVals;
-                int nLayers = _descr.GetLayerCount(EdgeType.RowsType);
+                int nLayers = _descr.GetLayerCount(EdgeType.ROW_EDGE);
                 bool center = true;
                 bool bIgnoreCells = false;
                 GridRangeArea centRange = new GridRangeArea();
@@ -2305,12 +2305,12 @@ namespace PELMELIO
                     /* this cell could have modifier that's hyperlink    */
                     GRID_DATA_TYPE val_DataType;
                     string displayVal;
-                    object displayValue = GetLayerVal(EdgeType.RowsType, slice, i, descr, out val_DataType, out displayVal);
+                    object displayValue = GetLayerVal(EdgeType.ROW_EDGE, slice, i, descr, out val_DataType, out displayVal);
                     bool isURL = false;
                     String strHtmlValue = "";
                     
-                    Dictionary<CellProperty, object> locStyleProp = descr.GetValuesPropEnum(EdgeType.RowsType, i, slice);
-                    Dictionary<string, object> styleDefnProps = descr.GetValuesPropStr(EdgeType.RowsType, i, slice);
+                    Dictionary<CellProperty, object> locStyleProp = descr.GetValuesPropEnum(EdgeType.ROW_EDGE, i, slice);
+                    Dictionary<string, object> styleDefnProps = descr.GetValuesPropStr(EdgeType.ROW_EDGE, i, slice);
                     object rightAligned = null;
                     object FormatURL = null;
                     int formatRef = -1;
@@ -2393,11 +2393,11 @@ namespace PELMELIO
                         bIgnoreCells = true;
                     }
                     //If the current cell is the same as the previous cell then we extend the merge range, if not we need to end the merge and reset it
-                    if (CellMergeInfoOp.COMPARE == op && SavecellMergeInfo[i].data == descr.GetValue(EdgeType.RowsType, i, slice, ora.CellProperty.DisplayValue).ToString())
+                    if (CellMergeInfoOp.COMPARE == op && SavecellMergeInfo[i].data == descr.GetValue(EdgeType.ROW_EDGE, i, slice, ora.CellProperty.FORMATTED_VALUE).ToString())
                     {
                         if (addRowHeaderCells == true) {
                             // populate the range here
-                            GridRangeArea tmpMergeRange = GetMergeExtendRange(EdgeType.RowsType, slice, i, descr, StartRow);
+                            GridRangeArea tmpMergeRange = GetMergeExtendRange(EdgeType.ROW_EDGE, slice, i, descr, StartRow);
                             tmpMergeRange.rowStart = SavecellMergeInfo[i].range.rowStart;
                             // now add this range to merge
                             mergeList.Add(tmpMergeRange);
@@ -2421,10 +2421,10 @@ namespace PELMELIO
                                 }
 
                             }
-                            if (descr.GetItemExtent(EdgeType.RowsType, i, slice) > 1)
+                            if (descr.GetItemExtent(EdgeType.ROW_EDGE, i, slice) > 1)
                             {
                                 //populate the range here
-                                GridRangeArea tmpMergeRange = GetMergeExtendRange(EdgeType.RowsType, slice, i, descr, StartRow);
+                                GridRangeArea tmpMergeRange = GetMergeExtendRange(EdgeType.ROW_EDGE, slice, i, descr, StartRow);
 
                                 //now add this range to merge
                                 //but only add if its not full page, if so disregard
@@ -2443,7 +2443,7 @@ namespace PELMELIO
                                 // item deeper than 1 spans itemDepth columns from its layer.
                                 if (center == true)
                                 {
-                                    int itemDepth = descr.GetItemDepth(EdgeType.RowsType, i, slice);
+                                    int itemDepth = descr.GetItemDepth(EdgeType.ROW_EDGE, i, slice);
                                     if (itemDepth > 1)
                                     {
                                         centRange.rowEnd = centRange.rowStart = StartRow + slice;
@@ -2461,11 +2461,11 @@ namespace PELMELIO
                     {
                         // Note: startRow passed to merge is slice relative to edgeType.
                         CellMergeInfo newInfo;
-                        newInfo.range = GetMergeExtendRange(EdgeType.RowsType, slice, i, descr, StartRow);
+                        newInfo.range = GetMergeExtendRange(EdgeType.ROW_EDGE, slice, i, descr, StartRow);
                         // Re-reads the value because the branches above may have replaced
                         // displayValue with link text. The saved text must match what COMPARE
                         // reads from the descriptor.
-                        displayValue = GetLayerVal(EdgeType.RowsType, slice, i, descr, out val_DataType, out displayVal);
+                        displayValue = GetLayerVal(EdgeType.ROW_EDGE, slice, i, descr, out val_DataType, out displayVal);
                         newInfo.data = displayValue != null ? displayValue.ToString() : "";
                         SavecellMergeInfo[i] = newInfo;
                     }
@@ -2481,12 +2481,12 @@ namespace PELMELIO
         public void AddColumnEdgeMergeArea(int nTotalRows)
         {
 
-            int nEdgeSlices = _descr.GetEdgeExtent(EdgeType.ColumnsType);
+            int nEdgeSlices = _descr.GetEdgeExtent(EdgeType.COLUMN_EDGE);
             for (int i = 0; i < nEdgeSlices; i++)
             {
                 GridRangeArea range = new GridRangeArea();
                 int lastLayer = iNumColLayers - 1;
-                int itemDepth = _descr.GetItemDepth(EdgeType.ColumnsType, lastLayer, i);
+                int itemDepth = _descr.GetItemDepth(EdgeType.COLUMN_EDGE, lastLayer, i);
                 if (itemDepth > 1)
                 {
                     range.colStart = i + iNumRowLayers;
@@ -2529,7 +2529,7 @@ namespace PELMELIO
                         else
                         {
                             nSlice = _descr.GetItemExtent(edgeType, Layer, i);
-                            if (nSlice > 1 && EdgeType.ColumnsType == edgeType)
+                            if (nSlice > 1 && EdgeType.COLUMN_EDGE == edgeType)
                             {
                                 range.colStart = i + iNumRowLayers;
                                 range.colEnd = range.colStart + nSlice - 1;
@@ -2557,7 +2557,7 @@ namespace PELMELIO
             // value throws.
             if (layer != -1)
             {
-                string val = (string)_descr.GetValue(edgeType, layer, slice, ora.CellProperty.DisplayValue);
+                string val = (string)_descr.GetValue(edgeType, layer, slice, ora.CellProperty.FORMATTED_VALUE);
                 dataRangeBuilder.AddCellValue(val, "", dataType,DEFAULTFORMATCELL);
 
             }
@@ -2573,7 +2573,7 @@ namespace PELMELIO
             {
                 if (!HiddenView)
                 {
-                    sectionHeader = sectionHeader + (string)_descr.GetValue(EdgeType.SlidersType, j, slice, ora.CellProperty.DisplayValue);
+                    sectionHeader = sectionHeader + (string)_descr.GetValue(EdgeType.SECTION_EDGE, j, slice, ora.CellProperty.FORMATTED_VALUE);
                     if ((j + 1) < layerCount)
                     {
                         sectionHeader = sectionHeader + " - ";
@@ -2581,9 +2581,9 @@ namespace PELMELIO
                 }
                 else
                 {
-                    sectionHeader = sectionHeader + (string)_descr.GetValueLayer(EdgeType.SlidersType, j, ora.Layer__LayerProperty.NameIndex);
+                    sectionHeader = sectionHeader + (string)_descr.GetValueLayer(EdgeType.SECTION_EDGE, j, ora.Layer__LayerProperty.LAYER_DISPLAYNAME);
                     sectionHeader = sectionHeader + "   ";
-                    sectionHeader = sectionHeader + (string)_descr.GetValue(EdgeType.SlidersType, j, slice, ora.CellProperty.DisplayValue);
+                    sectionHeader = sectionHeader + (string)_descr.GetValue(EdgeType.SECTION_EDGE, j, slice, ora.CellProperty.FORMATTED_VALUE);
                     if ((j + 1) < layerCount)
                     {
                         sectionHeader = sectionHeader + "  ";
@@ -2611,11 +2611,11 @@ namespace PELMELIO
             {
                 return sectionHeader;
             }
-            _descr.SetEdgeCurrentSlice(EdgeType.SlidersType, section);
+            _descr.SetEdgeCurrentSlice(EdgeType.SECTION_EDGE, section);
             int numSectionLayers = GetNumSectionLayers();
             for (int i = 0; i < numSectionLayers; i++)
             {
-                sectionHeader = sectionHeader + (string)_descr.GetValue(EdgeType.SlidersType, i, section, ora.CellProperty.DisplayValue);
+                sectionHeader = sectionHeader + (string)_descr.GetValue(EdgeType.SECTION_EDGE, i, section, ora.CellProperty.FORMATTED_VALUE);
                 if ((i + 1) < numSectionLayers)
                 {
                     sectionHeader = sectionHeader + " - ";
@@ -2668,24 +2668,24 @@ namespace PELMELIO
                     string dim_val = PageSelection;
                     if (dim_val == null)
                     {
-                        dim_val = _descr.GetValue(EdgeType.PagesType, 0, 0, ora.CellProperty.DisplayValue).ToString();
+                        dim_val = _descr.GetValue(EdgeType.PAGE_EDGE, 0, 0, ora.CellProperty.FORMATTED_VALUE).ToString();
                     }
-                    xmlDims.AppendChild(CreateDimElement(xmlDoc, _dimIdCounter++, (string)_descr.GetValueLayer(EdgeType.PagesType, 0, Layer__LayerProperty.ColIdIndex), DIM_TYPE.PAGE, System.Convert.ToString(0), dim_val));
+                    xmlDims.AppendChild(CreateDimElement(xmlDoc, _dimIdCounter++, (string)_descr.GetValueLayer(EdgeType.PAGE_EDGE, 0, Layer__LayerProperty.LAYER_ID), DIM_TYPE.PAGE, System.Convert.ToString(0), dim_val));
                 }
                 for (int i = 0; i < iNumSectionLayers; ++i)
                 {
-                    xmlDims.AppendChild(CreateDimElement(xmlDoc, _dimIdCounter++, (string)_descr.GetValueLayer(EdgeType.SlidersType, i, Layer__LayerProperty.ColIdIndex), DIM_TYPE.SECTION,
-                            System.Convert.ToString(i), (string)_descr.GetValueLayer(EdgeType.SlidersType, i, Layer__LayerProperty.NameIndex)));
+                    xmlDims.AppendChild(CreateDimElement(xmlDoc, _dimIdCounter++, (string)_descr.GetValueLayer(EdgeType.SECTION_EDGE, i, Layer__LayerProperty.LAYER_ID), DIM_TYPE.SECTION,
+                            System.Convert.ToString(i), (string)_descr.GetValueLayer(EdgeType.SECTION_EDGE, i, Layer__LayerProperty.LAYER_DISPLAYNAME)));
                 }
                 for (int i = 0; i < iNumColLayers; ++i)
                 {
-                    xmlDims.AppendChild(CreateDimElement(xmlDoc, _dimIdCounter++, (string)_descr.GetValueLayer(EdgeType.ColumnsType, i, Layer__LayerProperty.ColIdIndex), DIM_TYPE.COL,
-                            System.Convert.ToString(i), (string)_descr.GetValueLayer(EdgeType.ColumnsType, i, Layer__LayerProperty.NameIndex)));
+                    xmlDims.AppendChild(CreateDimElement(xmlDoc, _dimIdCounter++, (string)_descr.GetValueLayer(EdgeType.COLUMN_EDGE, i, Layer__LayerProperty.LAYER_ID), DIM_TYPE.COL,
+                            System.Convert.ToString(i), (string)_descr.GetValueLayer(EdgeType.COLUMN_EDGE, i, Layer__LayerProperty.LAYER_DISPLAYNAME)));
                 }
                 for (int i = 0; i < iNumRowLayers; ++i)
                 {
-                    xmlDims.AppendChild(CreateDimElement(xmlDoc, _dimIdCounter++, (string)_descr.GetValueLayer(EdgeType.RowsType, i, Layer__LayerProperty.ColIdIndex), DIM_TYPE.ROW,
-                            System.Convert.ToString(i), (string)_descr.GetValueLayer(EdgeType.RowsType, i, Layer__LayerProperty.NameIndex)));
+                    xmlDims.AppendChild(CreateDimElement(xmlDoc, _dimIdCounter++, (string)_descr.GetValueLayer(EdgeType.ROW_EDGE, i, Layer__LayerProperty.LAYER_ID), DIM_TYPE.ROW,
+                            System.Convert.ToString(i), (string)_descr.GetValueLayer(EdgeType.ROW_EDGE, i, Layer__LayerProperty.LAYER_DISPLAYNAME)));
                 }
                 XmlElement xmlSlices = xmlDoc.CreateElement("slices");
                 xmlGrid.AppendChild(xmlSlices);
@@ -2706,7 +2706,7 @@ namespace PELMELIO
                         for (int j = 0; j < iNumPageLayers; ++j)
                         {
                             if (j > 0) { page += "-"; }
-                            page += _descr.GetValue(EdgeType.PagesType, j, i, ora.CellProperty.DisplayValue).ToString();
+                            page += _descr.GetValue(EdgeType.PAGE_EDGE, j, i, ora.CellProperty.FORMATTED_VALUE).ToString();
                         }
                         // Page names are the layer values joined with "-". The selection must
                         // equal such a joined name, otherwise page 0 is used.
@@ -2729,7 +2729,7 @@ namespace PELMELIO
                 {
                     // Moves the descriptor to the chosen page, so every value read below comes
                     // from that page.
-                    _descr.SetEdgeCurrentSlice(EdgeType.PagesType, pageSlice);
+                    _descr.SetEdgeCurrentSlice(EdgeType.PAGE_EDGE, pageSlice);
                 }
 
                 XmlElement xmlProperpref = xmlDoc.CreateElement("providerPreferences");
@@ -2774,12 +2774,12 @@ namespace PELMELIO
 
                     for (int i = 0; i < iNumSectionLayers; i++)
                     {
-                        dataRangeBuilder.AddCellValue((object)_descr.GetValueLayer(EdgeType.SlidersType, i, Layer__LayerProperty.NameIndex), "", GRID_DATA_TYPE.DATA,DEFAULTFORMATCELL);
+                        dataRangeBuilder.AddCellValue((object)_descr.GetValueLayer(EdgeType.SECTION_EDGE, i, Layer__LayerProperty.LAYER_DISPLAYNAME), "", GRID_DATA_TYPE.DATA,DEFAULTFORMATCELL);
                     }
 
                     for (int i = 0; i < iNumRowLayers; i++)
                     {
-                        dataRangeBuilder.AddCellValue((object)_descr.GetValueLayer(EdgeType.RowsType, i, Layer__LayerProperty.NameIndex), "", GRID_DATA_TYPE.MEMBER, DEFAULTFORMATCELL);
+                        dataRangeBuilder.AddCellValue((object)_descr.GetValueLayer(EdgeType.ROW_EDGE, i, Layer__LayerProperty.LAYER_DISPLAYNAME), "", GRID_DATA_TYPE.MEMBER, DEFAULTFORMATCELL);
                     }
 
                     for (int i = 0; i < iNumColLayers; i++)
@@ -2789,12 +2789,12 @@ namespace PELMELIO
                         {
                             for (int j = 0; j < 2; j++)
                             {
-                                GetSliceCellValues(dataRangeBuilder, EdgeType.ColumnsType, j, GRID_DATA_TYPE.MEMBER);
+                                GetSliceCellValues(dataRangeBuilder, EdgeType.COLUMN_EDGE, j, GRID_DATA_TYPE.MEMBER);
                             }
                         }
                         else
                         {
-                            dataRangeBuilder.AddCellValue((object)_descr.GetValueLayer(EdgeType.ColumnsType, i, Layer__LayerProperty.NameIndex), "", GRID_DATA_TYPE.MEMBER, DEFAULTFORMATCELL);
+                            dataRangeBuilder.AddCellValue((object)_descr.GetValueLayer(EdgeType.COLUMN_EDGE, i, Layer__LayerProperty.LAYER_DISPLAYNAME), "", GRID_DATA_TYPE.MEMBER, DEFAULTFORMATCELL);
                         }
                     }
                     data_start++;
@@ -2815,15 +2815,15 @@ namespace PELMELIO
                     {
                         if (bHasSections)
                         {
-                            GetSliceLayerCellValues(dataRangeBuilder, EdgeType.SlidersType, section, l, GRID_DATA_TYPE.MEMBER);
+                            GetSliceLayerCellValues(dataRangeBuilder, EdgeType.SECTION_EDGE, section, l, GRID_DATA_TYPE.MEMBER);
                         }
 
-                        int iNumRowSlices = _descr.GetEdgeExtent(EdgeType.RowsType);
-                        iNumColSlices = _descr.GetEdgeExtent(EdgeType.ColumnsType);
+                        int iNumRowSlices = _descr.GetEdgeExtent(EdgeType.ROW_EDGE);
+                        iNumColSlices = _descr.GetEdgeExtent(EdgeType.COLUMN_EDGE);
                         for (int i = 0; i < iNumRowSlices; ++i)
                         {
                             GRID_DATA_TYPE headerType = (iNumColLayers > 0) ? GRID_DATA_TYPE.MEMBER : GRID_DATA_TYPE.DATA;
-                            GetSliceCellValues(dataRangeBuilder, EdgeType.RowsType, i, headerType);
+                            GetSliceCellValues(dataRangeBuilder, EdgeType.ROW_EDGE, i, headerType);
 
                             // Forces a single pass: together with the double increment, j only
                             // takes the value 0, and every row writes iNumDataLayers data cells
@@ -2860,6 +2860,102 @@ namespace PELMELIO
                 return xmlDoc.OuterXml;
             }
             return string.Empty;
+        }
+
+        /// <summary>
+        /// Walks one section of the cube as a crosstab grid (the core's res_GetFormSlice XML): one
+        /// header row per column layer, the last one carrying the row layer names when
+        /// showRowHeader is set, then one row per row slice with its row edge values and a data
+        /// cell per column slice. A view without column layers gets a single header row.
+        /// </summary>
+        public string WalkCubeModel(String PageSelection, int section, bool showRowHeader)
+        {
+            if (_descr.GetDataModel() == null)
+                return string.Empty;
+            SetSection(bHasSections ? section : -1);
+            if (bHasPages)
+            {
+                for (int i = 0; PageSelection != null && i < iNumPageSlices; ++i)
+                {
+                    if (PageSelection == _descr.GetValue(EdgeType.PAGE_EDGE, 0, i, ora.CellProperty.FORMATTED_VALUE).ToString())
+                        _descr.SetEdgeCurrentSlice(EdgeType.PAGE_EDGE, i);
+                }
+            }
+            int numRowSlices = _descr.GetEdgeExtent(EdgeType.ROW_EDGE);
+            int numColSlices = GetNumColumnSlices(bHasSections ? section : -1);
+            int headerRows = Math.Max(iNumColLayers, 1);
+            int numCols = iNumRowLayers + numColSlices;
+            int numRows = headerRows + numRowSlices;
+
+            XmlDocument xmlDoc = new XmlDocument();
+            XmlElement rootElement = xmlDoc.CreateElement("res_GetFormSlice");
+            xmlDoc.AppendChild(rootElement);
+            rootElement.AppendChild(xmlDoc.CreateElement("properties"));
+            XmlElement xmlName = xmlDoc.CreateElement("name");
+            xmlName.SetAttribute("id", _descr.GetModelId());
+            xmlName.SetAttribute("displayName", _name);
+            rootElement.AppendChild(xmlName);
+            XmlElement xmlGrid = xmlDoc.CreateElement("grid");
+            rootElement.AppendChild(xmlGrid);
+            XmlElement xmlCube = xmlDoc.CreateElement("cube");
+            xmlCube.InnerText = "PELMELIO";
+            xmlGrid.AppendChild(xmlCube);
+            XmlElement xmlDims = xmlDoc.CreateElement("dims");
+            xmlGrid.AppendChild(xmlDims);
+            int dimId = 0;
+            for (int i = 0; i < iNumColLayers; ++i)
+            {
+                xmlDims.AppendChild(CreateDimElement(xmlDoc, dimId++, (string)_descr.GetValueLayer(EdgeType.COLUMN_EDGE, i, Layer__LayerProperty.LAYER_ID), DIM_TYPE.COL,
+                        System.Convert.ToString(i), (string)_descr.GetValueLayer(EdgeType.COLUMN_EDGE, i, Layer__LayerProperty.LAYER_DISPLAYNAME)));
+            }
+            for (int i = 0; i < iNumRowLayers; ++i)
+            {
+                xmlDims.AppendChild(CreateDimElement(xmlDoc, dimId++, (string)_descr.GetValueLayer(EdgeType.ROW_EDGE, i, Layer__LayerProperty.LAYER_ID), DIM_TYPE.ROW,
+                        System.Convert.ToString(i), (string)_descr.GetValueLayer(EdgeType.ROW_EDGE, i, Layer__LayerProperty.LAYER_DISPLAYNAME)));
+            }
+            XmlElement xmlSlices = xmlDoc.CreateElement("slices");
+            xmlGrid.AppendChild(xmlSlices);
+            XmlElement xmlDisplay = xmlDoc.CreateElement("display");
+            xmlDisplay.SetAttribute("protect", "0");
+            xmlDisplay.SetAttribute("merge", "1");
+            xmlDisplay.SetAttribute("applyStyles", "1");
+            XmlElement xmlPref = xmlDoc.CreateElement("providerPreferences");
+            xmlPref.AppendChild(xmlDisplay);
+            xmlGrid.AppendChild(xmlPref);
+            XmlElement xmlSlice = xmlDoc.CreateElement("slice");
+            xmlSlice.SetAttribute("rows", System.Convert.ToString(numRows));
+            xmlSlice.SetAttribute("cols", System.Convert.ToString(numCols));
+            xmlSlices.AppendChild(xmlSlice);
+            XmlElement xmlData = xmlDoc.CreateElement("data");
+            xmlSlice.AppendChild(xmlData);
+            XmlElement xmlRange = xmlDoc.CreateElement("range");
+            xmlRange.SetAttribute("start", "0");
+            xmlRange.SetAttribute("end", System.Convert.ToString(numRows * numCols - 1));
+            xmlData.AppendChild(xmlRange);
+
+            DataRangeBuilder dataRangeBuilder = new DataRangeBuilder(_mapCellRefIDFormatCollection, true, cubewalkerOption.IsPPt);
+            for (int layer = 0; layer < headerRows; layer++)
+            {
+                for (int i = 0; i < iNumRowLayers; i++)
+                {
+                    object header = showRowHeader && layer == headerRows - 1 ? _descr.GetValueLayer(EdgeType.ROW_EDGE, i, Layer__LayerProperty.LAYER_DISPLAYNAME) : "";
+                    dataRangeBuilder.AddCellValue(header, "", GRID_DATA_TYPE.MEMBER, DEFAULTFORMATCELL);
+                }
+                if (iNumColLayers > 0)
+                    GetLayerCellValues(dataRangeBuilder, EdgeType.COLUMN_EDGE, layer, 0, true);
+                else
+                    dataRangeBuilder.AddEmptyCellValues(numColSlices);
+            }
+            for (int r = 0; r < numRowSlices; r++)
+            {
+                GetSliceCellValues(dataRangeBuilder, EdgeType.ROW_EDGE, r, GRID_DATA_TYPE.MEMBER);
+                for (int c = 0; c < numColSlices; c++)
+                {
+                    GetDataValues(dataRangeBuilder, r, c);
+                }
+            }
+            xmlRange.InnerXml = dataRangeBuilder.GetXML();
+            return xmlDoc.OuterXml;
         }
 
         /// <summary>

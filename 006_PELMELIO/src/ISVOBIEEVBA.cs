@@ -4,12 +4,10 @@ using Excel = Microsoft.Office.Interop.Excel;
 using Office=Microsoft.Office.Core;
 using Microsoft.Office.Interop.Excel;
 using System.Runtime.InteropServices;
-using DocumentFormat.OpenXml.Presentation;
 using Microsoft.Office.Interop.Word;
 using Window = Microsoft.Office.Interop.Excel.Window;
 using PELMELIO.BIPlusObjects;
 
-using DocumentFormat.OpenXml.Drawing;
 
 #pragma warning disable 618
 

@@ -1,7 +1,5 @@
 using System;
 using System.Reflection;
-using PELMELIO.JSON;
-using OfficeInfo = PELMELIOExtension.OfficeInfo;
 
 namespace PELMELIO
 {
@@ -24,7 +22,7 @@ namespace PELMELIO
             {
                 if(PELMELIO.Common.UnitTestCreator.bVBASupportForUT)
                 {
-                    if (OfficeInfo.OfficeApplicationType == PELMELIOExtension.OfficeApplicationType.Excel)
+                    if (PELMELIOExtension.OfficeInfo.OfficeApplicationType == OfficeApplications.Excel)
                     {
                         // Inside an Excel host, the running application is reused through Smart
                         // View rather than starting a second one.
@@ -102,13 +100,13 @@ namespace PELMELIO
                 if (_instance != null)
                 {
                     if (_instance.oRange != null)
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(_instance.oRange);
+                        Utils.Utility.SafeComRelease(_instance.oRange);
                     if (_instance.oSheet != null)
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(_instance.oSheet);
+                        Utils.Utility.SafeComRelease(_instance.oSheet);
                     if (_instance.oBook != null)
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(_instance.oBook);
+                        Utils.Utility.SafeComRelease(_instance.oBook);
                     if (_instance.oExcel != null)
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(_instance.oExcel);
+                        Utils.Utility.SafeComRelease(_instance.oExcel);
                 }
             }
             catch (Exception) { }

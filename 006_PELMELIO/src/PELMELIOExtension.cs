@@ -194,6 +194,24 @@ namespace PELMELIO
 
 
         /// <summary>
+        /// Keeps the core's office object and advises the event sink on it; ShutDown unadvises
+        /// with the cookie kept here.
+        /// </summary>
+        public override void StartUp(SVConnOffice svOffice)
+        {
+            _svcOffice = svOffice;
+            System.Runtime.InteropServices.ComTypes.IConnectionPointContainer cpContainer =
+                _svcOffice as System.Runtime.InteropServices.ComTypes.IConnectionPointContainer;
+            if (cpContainer != null)
+            {
+                System.Runtime.InteropServices.ComTypes.IConnectionPoint cPoint;
+                Guid g = typeof(_ISVConnOfficeEvents2).GUID;
+                cpContainer.FindConnectionPoint(ref g, out cPoint);
+                cPoint.Advise(new ISVConnOfficeEvents2_Sink(this), out _SVEventcookie);
+            }
+        }
+
+        /// <summary>
         /// Detaches the event sink using the cookie from when it was advised, finding the
         /// connection point again by the event interface's GUID. Logging is cleaned up last,
         /// whether or not a sink was attached.
@@ -1024,7 +1042,7 @@ namespace PELMELIO
                                 // rebuilds the pivot from the masked source.
                                 bitable.SecureForExcelPivot();
                                 pivTable.RefreshTable();
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject((object)obiObject);
+                                Utility.SafeComRelease((object)obiObject);
                             }
                         }
                         else
@@ -2702,20 +2720,20 @@ namespace PELMELIO
                 _jExtension._svcOffice_ExcelWorkbookActivate(workbook);
                 // The event argument is released once the handler returns, so handlers must not
                 // keep it.
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(workbook);
+                Utility.SafeComRelease(workbook);
             }
 
             public void ExcelWorksheetActivate(object worksheet)
             {
                 _jExtension._svcOffice_ExcelWorksheetActivate(worksheet);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(worksheet);
+                Utility.SafeComRelease(worksheet);
 
             }
 
             public void NewGridOperation(object worksheet, object NewGrid)
             {
                 // Only the worksheet is released; the handler does nothing else.
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(worksheet);
+                Utility.SafeComRelease(worksheet);
             }
 
             public void SecureOperation(bool SecureAll)
@@ -2829,7 +2847,7 @@ namespace PELMELIO
                                 progressReprot.UpdateProgressMap(qc.ID, false, ex.Message);
                                 connector.Trace("refresh failed for chart image " + qc.ID, TraceLevel.TRACE_INFO);
                             }
-                            Marshal.ReleaseComObject(image);
+                            Utility.SafeComRelease(image);
                         }
                     }
                     #region charts
@@ -2922,7 +2940,7 @@ namespace PELMELIO
                         // same wrappers.
                         foreach (ISVChart chart in charts)
                         {
-                            Marshal.ReleaseComObject(chart);
+                            Utility.SafeComRelease(chart);
                         }
                     }
                     #endregion
@@ -3031,7 +3049,7 @@ namespace PELMELIO
                     // GetDocumentsToRefresh is released here exactly once.
                     if (oPageDoc != null)
                     {
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(oPageDoc);
+                        Utility.SafeComRelease(oPageDoc);
                     }
                 }
             }
@@ -3057,7 +3075,7 @@ namespace PELMELIO
                 messageBox.AdjustHeight();
                 messageBox.ShowDialog();
             }
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(svObj);
+            Utility.SafeComRelease(svObj);
             return progressReprot;
         }
 
@@ -3073,7 +3091,7 @@ namespace PELMELIO
             // the sink releases the workbook.
             object svObj = ((Microsoft.Office.Interop.Excel.Workbook)(workbook)).ActiveSheet;
             _svcOffice_ExcelWorksheetActivate(svObj);
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(svObj);
+            Utility.SafeComRelease(svObj);
         }
 
         internal void _svcOffice_ExcelWorksheetActivate(object worksheet )
@@ -3087,8 +3105,8 @@ namespace PELMELIO
             int sheetCnt = oSheets.Count;
             // The collection and workbook wrappers are released as soon as the count has been
             // read.
-            Marshal.ReleaseComObject(oSheets);
-            Marshal.ReleaseComObject(book);
+            Utility.SafeComRelease(oSheets);
+            Utility.SafeComRelease(book);
             // Fewer sheets than recorded means one was removed, and that flag is passed on to the
             // ribbon and contents update.
             if (sheetCnt < _currentPageCount)
@@ -3117,7 +3135,7 @@ namespace PELMELIO
                         QueryConnection qc = new QueryConnection(obiObject.CustomData);
                         if (obiObject != null && qc != null)
                         {
-                            Marshal.ReleaseComObject(obiObject);
+                            Utility.SafeComRelease(obiObject);
                             /*Toggle OBIEE ribbon tab and toc button based on the view*/
                             Utility.ActivateOBIEERibbonAndTOC(incrsheet);
                         }
@@ -3130,7 +3148,7 @@ namespace PELMELIO
                     Utility.ActivateOBIEERibbonAndTOC(incrsheet);
                     foreach (ISVObject svObj1 in svArr)
                     {
-                        Marshal.ReleaseComObject(svObj1);
+                        Utility.SafeComRelease(svObj1);
                     }
                 }
             }
@@ -3264,7 +3282,7 @@ namespace PELMELIO
                 finally
                 {
                     // Also runs after the early return above.
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(oDoc);
+                    Utility.SafeComRelease(oDoc);
                 }
             }
         }
@@ -3299,8 +3317,8 @@ namespace PELMELIO
                                     pageArr.Add(pSheet);
                                 }
                             }
-                            Marshal.ReleaseComObject(pSheets);
-                            Marshal.ReleaseComObject(pEX2);
+                            Utility.SafeComRelease(pSheets);
+                            Utility.SafeComRelease(pEX2);
                             break;
                         }
                     case OfficeApplications.Powerpoint:
@@ -3312,8 +3330,8 @@ namespace PELMELIO
                             {
                                 pageArr.Add(pSlides[i]);
                             }
-                            Marshal.ReleaseComObject(pSlides);
-                            Marshal.ReleaseComObject(oPPoint);
+                            Utility.SafeComRelease(pSlides);
+                            Utility.SafeComRelease(oPPoint);
                             break;
                         }
                     case OfficeApplications.Word:
@@ -3329,7 +3347,7 @@ namespace PELMELIO
             {
                 pageArr.Add(null);
             }
-            Marshal.ReleaseComObject(svObj1);
+            Utility.SafeComRelease(svObj1);
             return pageArr;
         }
 

@@ -13,7 +13,6 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Xml;
-using DataColumn = oracle.bi.ui.cs.svs.datamodel.DataColumn;
 using TableView = PELMELIO.BIPlusObjects.BITableView;
 using Utility = PELMELIO.Utils.Utility;
 
@@ -28,7 +27,7 @@ namespace PELMELIO
     /// implementation of inplace design
     /// methods are placed as a new ribbon Group adjacent to the Ribbon Tab.
     /// </summary>
-    public class RibbonHandler : DefaultRibbonHandlerImpl
+    public class RibbonHandler : SmartQuery.DefaultRibbonHandlerImpl
     {
         #region Private ribbon menu control names
         private const string TAB_ID = "PELMELIO_OBI_ExtRibbon";
@@ -408,6 +407,7 @@ namespace PELMELIO
                         // refreshes its own objects. The Smart View refresh is limited to the
                         // current sheet, slide or document.
                         RefreshOACObjectsInExcelWorksheet(oExcel.ActiveSheet, oExcel);
+                        Utility.SafeComRelease(oExcel);
                     }
                     else if(PELMELIOExtension.OfficeInfo.OfficeApplicationType == OfficeApplications.Word)
                     {
@@ -512,7 +512,7 @@ namespace PELMELIO
 
             // The application reference is released only after every content control has been
             // regenerated, so oWord must not be used after this call.
-            Marshal.ReleaseComObject(oWord);
+            Utility.SafeComRelease(oWord);
         }
         private void RefreshOACObjectsInPPT(Microsoft.Office.Interop.PowerPoint._Application oPPT)
         {
@@ -520,6 +520,7 @@ namespace PELMELIO
             {
                 RefreshOACObjectsInPPTSlide(sld, oPPT);
             }
+            Utility.SafeComRelease(oPPT);
         }
 
         private void RefreshOACObjectsInPPTSlide(Slide slide, Microsoft.Office.Interop.PowerPoint._Application oPPT)
@@ -534,8 +535,6 @@ namespace PELMELIO
                 obj.Delete();
                 Utility.GenerateImagesInPPT(question,slide, oPPT, oPPT.ActivePresentation);
             }
-
-            Marshal.ReleaseComObject(oPPT);
         }
         private void RefreshOACObjectsInExcelWorkBook()
         {
@@ -546,6 +545,7 @@ namespace PELMELIO
             {
                 RefreshOACObjectsInExcelWorksheet(sheet,oExcel);
             }
+            Utility.SafeComRelease(oExcel);
         }
         private void RefreshOACObjectsInExcelWorksheet(Worksheet ActiveSheet, Microsoft.Office.Interop.Excel._Application oExcel)
         {
@@ -569,9 +569,6 @@ namespace PELMELIO
                 Utility.ShowStatus("Refresh complete...", oExcel);
 
             }
-            // This releases the Excel application reference that was passed in. When this runs
-            // inside the workbook loop, it happens once per sheet.
-            Marshal.ReleaseComObject(oExcel);
         }
 
         #region View Commands
@@ -1373,7 +1370,7 @@ namespace PELMELIO
 
                 // The view's CustomData supplies the connection context.
                 qcSelected = new QueryConnection(theObjects[0].CustomData);
-                Utility.DoEditPrompt(_Provider.GetPELMELIOServiceManager(qcSelected.ConnectionContext, true), theObjects[0]);
+                Utility.DoEditPrompt(_Provider.GetPELMELIOServiceManager(qcSelected.ConnectionContext, true), theObjects[0], null);
             }
 
             /// <summary>
@@ -1464,7 +1461,7 @@ namespace PELMELIO
                 svcObj = theObjects[0];
                 // The view's CustomData identifies the connection.
                 qcSelected = new QueryConnection(svcObj.CustomData);
-                Utility.DoEditPagePrompt(_Provider.GetPELMELIOServiceManager(qcSelected.ConnectionContext, true), svcObj);
+                Utility.DoEditPagePrompt(_Provider.GetPELMELIOServiceManager(qcSelected.ConnectionContext, true), svcObj, null);
             }
             #endregion
             #endregion

@@ -104,7 +104,7 @@ namespace PELMELIO
             list.Add(new SVReportProperty()
             {
                 Name = Properties.Resources.STR_PELMELIO_LASTMOD_TIME_PROP,
-                value = properties.CreatedTime.ToString()
+                value = properties.LastModifiedTime.ToString()
             });
 
             // Last Access Time Time property
@@ -480,15 +480,15 @@ namespace PELMELIO
                     = (oracle.bi.ui.cs.svs.datamodel.ICubeDataModelDescriptor)
                         oracle.bi.ui.cs.svs.datamodel.DataModelDescriptor.create((oracle.bi.ui.cs.svs.datamodel.IDataModel)serviceMgr.GetViewModel(QConn));
 
-                int count = dataModelDesc.GetLayerCount(oracle.bi.ui.cs.svs.model.EdgeType.PAGE);
+                int count = dataModelDesc.GetLayerCount(oracle.bi.ui.cs.svs.model.EdgeType.PAGE_EDGE);
                 if (0 < count)
                 {
                     pageSelections = new string[count];
 
                     for (int i = 0; i < count; i++)
                     {
-                        pageSelections[i] = dataModelDesc.GetValue(oracle.bi.ui.cs.svs.model.EdgeType.PAGE, i, 0, 
-                            oracle.bi.ui.cs.svs.datamodel.CellProperty.MEMBER_CAPTION).ToString();
+                        pageSelections[i] = dataModelDesc.GetValue(oracle.bi.ui.cs.svs.model.EdgeType.PAGE_EDGE, i, 0, 
+                            oracle.bi.ui.cs.svs.datamodel.CellProperty.FORMATTED_VALUE).ToString();
                     }
                 }
                 else

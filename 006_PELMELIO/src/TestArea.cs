@@ -57,7 +57,7 @@ namespace PELMELIO
             // was secured.
             try
             {
-                SVConn svConn = new SVConn();
+                SVConnection svConn = new SVConnection();
                 ISVConnOffice2 svConnOffice = new SVConnOffice();
                 object objAppIntegrator = svConnOffice.GetOfficeApplication();
                 object ActiveDocument = null;

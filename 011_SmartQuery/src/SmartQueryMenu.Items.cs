@@ -5,7 +5,7 @@ namespace SmartQuery
     internal partial class SmartQueryMenu
     {
         /// <summary>
-        /// Builds the SmartQuery popup in the Smart View main menu with one button per command and
+        /// Builds the SmartQuery popup in the add-in's main menu with one button per command and
         /// the alias table submenu.
         /// </summary>
         protected void AddMenuItems()

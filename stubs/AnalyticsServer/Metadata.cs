@@ -139,7 +139,8 @@ namespace AnalyticsServer
         /// <summary>A bar chart: the attribute columns as categories, the measures as bars.</summary>
         private static void Chart(ChartViewDefn view, XElement analysis)
         {
-            view.ChartDisplay = new ChartDisplay { Type = ChartDisplay__ChartType.BAR };
+            view.ChartDisplay = new ChartDisplay { Type = ChartDisplay__ChartType.BAR, Style = new ChartStyle() };
+            view.FormatSpec = new ChartFormatSpec { CanvasFormat = new ChartFormatSpec__CanvasFormat(), LegendFormat = new ChartFormatSpec__LegendFormat(), AxesFormat = new ChartFormatSpec__AxesFormat() };
             view.ChartSelections = new ChartSelections
             {
                 Categories = analysis.Elements("column").Where(c => !((bool?)c.Attribute("measure") ?? false))

@@ -24,7 +24,7 @@ namespace Host
 {
     public static class Program
     {
-        private const string ExtensionsKey = "Software\\Oracle\\SmartView\\extensions";
+        private const string ExtensionsKey = ExtensionConfig.REG_KEY_STRING;
         private static readonly List<string> press = new List<string>();
         private static readonly Dictionary<string, string> fill = new Dictionary<string, string>();
 
@@ -93,7 +93,7 @@ namespace Host
             return Commands.Contains(word);
         }
 
-        // The extension list the core reads: HKCU\Software\Oracle\SmartView\extensions\<id> with Path, Type, Enabled,
+        // The extension list the core reads: HKCU\<ExtensionConfig.REG_KEY_STRING>\<id> with Path, Type, Enabled,
         // made anew each run from the --ext arguments.
         // An extension that installs itself (ISVConnExtension7.Install) is asked to, as the package installer does.
         private static void Register(string ext)

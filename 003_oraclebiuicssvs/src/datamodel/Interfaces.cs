@@ -9,7 +9,7 @@ namespace oracle.bi.ui.cs.svs.datamodel
     {
     }
 
-    public interface IDataModelElement
+    public interface IDataModelElement : oracle.bi.ui.cs.fwk.util.IExternalizable
     {
     }
 

@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using BIPlusCommon;
 
 using Oracle.SmartView.Interop.SVRC;
 using oracle.bi.ui.cs.svs.editor;
-using oracle.bi.ui.cs.svs.editor.chart;
 using oracle.bi.ui.cs.svs.editor.report;
 using oracle.bi.ui.cs.svs.metadata.rpd;
 using oracle.bi.ui.cs.svs.editor.view.chart;
@@ -1172,7 +1170,7 @@ namespace PELMELIO.BIPlusObjects
                     break;
                 case ViewType.Pivot:
                     {
-                        svs.setSelectedTabularViewType(TabularViewType.PIVOTTABLE);
+                        svs.setSelectedTabularViewType(TabularViewType.PIVOT);
                         CreatePivotTabel(svs, svsOpts);
                     }
                     break;
@@ -1203,10 +1201,10 @@ namespace PELMELIO.BIPlusObjects
 
             DataModelList dataModelList = mSvsMgr.GetDataModelList(reportRef, viewNames, RenderFormat.Default);
 
-            AsyncInvocResult result = dataModelList.InvocResult;
+            IAsyncInvocResult result = dataModelList.InvocResult;
             // An empty asynchronous result or an EMPTY data model type is reported as an exception
             // carrying a resource message, rather than giving back a usable model.
-            if (AsyncInvocResult__Status.EMPTY_RESULT == result.Status)
+            if (AsyncInvocResultStatus.NO_RESULTS == result.Status)
                 throw new Exception(Properties.Resources.STR_JBPS_EMPTY_RESULT);
             mDatamodel = PELMELIOServiceManager.SearchModel(dataModelList, mViewName);
 
@@ -1215,7 +1213,7 @@ namespace PELMELIO.BIPlusObjects
             if (null != mDatamodel.Type)
             {
                 // Filtered chart
-                if ( mDatamodel.Type == DataModelType.EMPTY ) 
+                if ( mDatamodel.Type == DataModelType.NOROWS ) 
                     throw new Exception(Properties.Resources.STR_JBPS_EMPTY_RESULT);
             }
 

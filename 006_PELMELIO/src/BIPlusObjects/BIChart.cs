@@ -320,7 +320,7 @@ namespace PELMELIO.BIPlusObjects
 
         }
 
-        public PELMELIO.Utils.ViewLocation Insert(PELMELIO.Utils.ViewLocation vwLocation)
+        public override PELMELIO.Utils.ViewLocation Insert(PELMELIO.Utils.ViewLocation vwLocation)
         {
             try
             {
@@ -411,7 +411,7 @@ namespace PELMELIO.BIPlusObjects
             string type = chartPros.Type;
 
             // Marks the connection as a chart before the view structure takes the chart type.
-            this.PELMELIOQueryConnection.VwType = ViewType.Chart;
+            this.PELMELIOQueryConnection.VwType = PELMELIO.Common.ViewType.Chart;
 
             BIChartViewStructure chartStruct = PELMELIOQueryConnection.ViewStructure as BIChartViewStructure;
             if (chartStruct != null)
@@ -630,7 +630,7 @@ namespace PELMELIO.BIPlusObjects
                 foreach (WINSVSMMCHARTFORMATSPEC.ChartSelections__MeasureColumn column in chartDefn.ChartSelections.MeasureColumns)
                 {
                     string colID = column.ColumnId;
-                    WINSVSMD.ReportCriteriaDefn criteriaDefn = chartDefn.ReportCriteria;
+                    WINSVSMD.ICriteria criteriaDefn = chartDefn.ReportCriteria;
                     if (((WINSVSMD.ColumnDefn)repDescr.GetCriteriaDescriptor().GetColumnByID(colID)).IsMeasureColumn)
                     {
                         numOfValidMeasureColumns++;
@@ -667,7 +667,7 @@ namespace PELMELIO.BIPlusObjects
                     foreach (WINSVSMMCHARTFORMATSPEC.ChartSelections__Category cat in categories)
                     {
                         string colID = cat.ColumnId;
-                        WINSVSMD.ReportCriteriaDefn criteriaDefn = chartDefn.ReportCriteria;
+                        WINSVSMD.ICriteria criteriaDefn = chartDefn.ReportCriteria;
                         if (((WINSVSMD.ColumnDefn)repDescr.GetCriteriaDescriptor().GetColumnByID(colID)).IsMeasureColumn)
                         {
                             continue;
@@ -844,14 +844,14 @@ namespace PELMELIO.BIPlusObjects
                             WINSVSMMFORMATSPEC.Color fcolor = textFormat.Color;
 
                             string color = font.Color.Value;
-                            string effect = ((WINSVSMMFORMATSPEC.Font__FontEffects)font.Effects).ToString();
+                            string fontEffect = ((WINSVSMMFORMATSPEC.Font__FontEffects)font.Effects).ToString();
                             string style = ((WINSVSMMFORMATSPEC.Font__FontStyle)font.Style).ToString();
                             string size = font.Size;
                             string family = font.Family;
 
                             ChartViewFormatProperty.LabelFormat labelFormat = new ChartViewFormatProperty.LabelFormat();
                             labelFormat.Color = color;
-                            labelFormat.Effect = effect;
+                            labelFormat.Effect = fontEffect;
                             labelFormat.Family = family;
                             labelFormat.Size = size;
                             labelFormat.Style = style;
@@ -1175,7 +1175,7 @@ namespace PELMELIO.BIPlusObjects
                 foreach (WINSVSMMCHARTFORMATSPEC.ChartSelections__MeasureColumn column in chartDefn.ChartSelections.MeasureColumns)
                 {
                     string colID = column.ColumnId;
-                    WINSVSMD.ReportCriteriaDefn criteriaDefn = chartDefn.ReportCriteria;
+                    WINSVSMD.ICriteria criteriaDefn = chartDefn.ReportCriteria;
                     if (((WINSVSMD.ColumnDefn)repDescr.GetCriteriaDescriptor().GetColumnByID(colID)).IsMeasureColumn)
                     {
                         numOfValidMeasureColumns++;
@@ -1217,7 +1217,7 @@ namespace PELMELIO.BIPlusObjects
                     foreach (WINSVSMMCHARTFORMATSPEC.ChartSelections__Category cat in categories)
                     {
                         string colID = cat.ColumnId;
-                        WINSVSMD.ReportCriteriaDefn criteriaDefn = chartDefn.ReportCriteria;
+                        WINSVSMD.ICriteria criteriaDefn = chartDefn.ReportCriteria;
                         if (((WINSVSMD.ColumnDefn)repDescr.GetCriteriaDescriptor().GetColumnByID(colID)).IsMeasureColumn)
                         {
                             continue;
@@ -2063,7 +2063,7 @@ namespace PELMELIO.BIPlusObjects
                 // Collects the formatted column header of every column layer for this pie; for 2
                 // layers, "East" and "Q1" give the title "East,Q1" before the trailing comma is
                 // cut.
-                string data = Convert.ToString(cubHelper.GetValue(WINSVS.model.EdgeType.COLUMNS_TYP, i, pieIdx, WINSVS.datamodel.CellProperty.FORMATTED, sectionIdx));
+                string data = Convert.ToString(cubHelper.GetValue(WINSVS.model.EdgeType.COLUMN_EDGE, i, pieIdx, WINSVS.datamodel.CellProperty.FORMATTED_VALUE, sectionIdx));
                 title += data;
                 title += ",";
             }

@@ -19,13 +19,13 @@ namespace PELMELIO.BIPlusObjects
             : base(pelmelioServiceManager, qc)
         { }
         public BIChartBase(PELMELIOServiceManager pelmelioServiceManager, String reportpath, String viewname, RenderFormat format)
-            : base(pelmelioServiceManager, reportpath, viewname, ViewType.Chart, format)
+            : base(pelmelioServiceManager, reportpath, viewname, PELMELIO.Common.ViewType.Chart, format)
         { }
         public BIChartBase(PELMELIOServiceManager pelmelioServiceManager, String xml, String viewname, ViewType type)
             : base(pelmelioServiceManager, xml, viewname, type)
         { }
         public BIChartBase(PELMELIOServiceManager pelmelioServiceManager, String xml, String viewname)
-            : base(pelmelioServiceManager, xml, viewname, ViewType.Chart)
+            : base(pelmelioServiceManager, xml, viewname, PELMELIO.Common.ViewType.Chart)
         { }
         public BIChartBase(PELMELIOServiceManager pelmelioServiceManager, BIAdHocViewDefn adhocDefn)
             : base(pelmelioServiceManager, adhocDefn)

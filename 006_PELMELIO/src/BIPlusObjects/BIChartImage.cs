@@ -128,7 +128,7 @@ namespace PELMELIO.BIPlusObjects
         public BIChartImage(PELMELIOServiceManager pelmelioServiceManager, string xml, string viewname, ViewType type) :
             base(pelmelioServiceManager, xml, viewname, type) { }
 
-        public ViewLocation Insert(ViewLocation vwLocation)
+        public override ViewLocation Insert(ViewLocation vwLocation)
         {
             ExportSvsOpts opts = null;
             ExportSvs svc = PELMELIOSvsMgr.ExportSvs;
@@ -201,7 +201,7 @@ namespace PELMELIO.BIPlusObjects
             // copied definitions are rendered from the parsed report object.
             if (PELMELIOQueryConnection.ReportPath != null && PELMELIOQueryConnection.ReportPath != "")
             {   // Insert Action
-                viewXmlData = svc.exportReportView(PELMELIOQueryConnection.ReportPath, PELMELIOQueryConnection.ViewName, OutputForm.OUTPUTFORMAT_SVG, opts);
+                viewXmlData = svc.exportReportView(PELMELIOQueryConnection.ReportPath, PELMELIOQueryConnection.ViewName, OutputForm.SVG, opts);
             }
             else
             {   // Copy-Paste Action
@@ -249,7 +249,7 @@ namespace PELMELIO.BIPlusObjects
             {
                 if (PELMELIOQueryConnection.ReportPath != null && PELMELIOQueryConnection.ReportPath != "")
                 {   // Insert Action
-                    viewXmlData = svc.exportReportView(PELMELIOQueryConnection.ReportPath, PELMELIOQueryConnection.ViewName, OutputForm.OUTPUTFORMAT_SVG, opts);
+                    viewXmlData = svc.exportReportView(PELMELIOQueryConnection.ReportPath, PELMELIOQueryConnection.ViewName, OutputForm.SVG, opts);
                 }
                 else
                 {   // Copy-Paste Action
@@ -293,7 +293,7 @@ namespace PELMELIO.BIPlusObjects
             string viewstr = "dvtchart!1";
             ExportSvsOpts params1 = null;
             // The chart is exported from the ad-hoc definition XML, not from a catalog path.
-            ViewExportResult viewXmlData = PELMELIOSvsMgr.ExportSvs.exportReportViewXML(adhoc.ReportDefnXML, viewstr, OutputForm.OUTPUTFORMAT_SVG, params1);
+            ViewExportResult viewXmlData = PELMELIOSvsMgr.ExportSvs.exportReportViewXML(adhoc.ReportDefnXML, viewstr, OutputForm.SVG, params1);
             string imageDataXml = "";
             if (viewXmlData != null && viewXmlData.Data != null)
             {
@@ -375,8 +375,8 @@ namespace PELMELIO.BIPlusObjects
                     if (viewLocationIn != null)
                     {
                         locCol = viewLocationIn.ColumnIndex;
-                        plLeft = viewLocationIn.Left;
-                        plTop = viewLocationIn.Top;
+                        plLeft = (int)viewLocationIn.Left;
+                        plTop = (int)viewLocationIn.Top;
                     }
 
                     ISVImage chart = null;
@@ -558,11 +558,11 @@ namespace PELMELIO.BIPlusObjects
         {
 
             ExportSvsOpts opts = null;
-            ViewExportResult viewResult = PELMELIOSvsMgr.ExportSvs.exportReportView(PELMELIOQueryConnection.ReportPath, PELMELIOQueryConnection.ViewName, OutputForm.OUTPUTFORMAT_SVG, opts);
+            ViewExportResult viewResult = PELMELIOSvsMgr.ExportSvs.exportReportView(PELMELIOQueryConnection.ReportPath, PELMELIOQueryConnection.ViewName, OutputForm.SVG, opts);
 
             // Written to a fixed path and removed after insertion. The folder must exist for
             // FileStream to create the file.
-            string pngChartFilePath = @"c:\temp\exportTest.png";
+            string pngChartFilePath = Path.Combine(Path.GetTempPath(), "exportTest.png");
             if (viewResult != null && viewResult.Data != null)
             {
                 BinaryWriter writer = new BinaryWriter(new FileStream(pngChartFilePath, FileMode.Create, FileAccess.Write), System.Text.Encoding.UTF8);

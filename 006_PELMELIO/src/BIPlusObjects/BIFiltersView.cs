@@ -1,5 +1,3 @@
-using bifwk;
-using bisvs;
 
 namespace PELMELIO.BIPlusObjects
 {

@@ -302,6 +302,11 @@ namespace PELMELIO.BIPlusObjects
             return viewLocation;
         }
 
+        public override ViewLocation Insert(ViewLocation viewLocationIn)
+        {
+            return Insert(viewLocationIn, null);
+        }
+
         public ViewLocation Insert(ViewLocation viewLocationIn, string[] data = null)
         {
             string[] stringTable = null;
@@ -625,7 +630,7 @@ namespace PELMELIO.BIPlusObjects
             // can be released right away.
             foreach (ISVTable sVTable in sVTables)
             {
-                Marshal.ReleaseComObject(sVTable);
+                Utility.SafeComRelease(sVTable);
             }
         }
 
@@ -925,28 +930,28 @@ namespace PELMELIO.BIPlusObjects
                 {
                     switch (et)
                     {
-                        case EdgeType.ROW:
+                        case EdgeType.ROW_EDGE:
                             foreach (ILayerBase lb in edgeProps.Layers)
                             {
                                 var layerProps = (LayerDefn)lb;
                                 if (layerProps.ColumnID != null) xlPvtInfo.RowColumnIDList.Add((String)layerProps.ColumnID);
                             }
                             break;
-                        case EdgeType.COLUMN:
+                        case EdgeType.COLUMN_EDGE:
                             foreach (ILayerBase lb in edgeProps.Layers)
                             {
                                 var layerProps = (LayerDefn)lb;
                                 if (layerProps.ColumnID != null) xlPvtInfo.ColumnColumnIDList.Add((String)layerProps.ColumnID);
                             }
                             break;
-                        case EdgeType.PAGE:
+                        case EdgeType.PAGE_EDGE:
                             foreach (ILayerBase lb in edgeProps.Layers)
                             {
                                 var layerProps = (LayerDefn)lb;
                                 if (layerProps.ColumnID != null) xlPvtInfo.PageColumnIDList.Add((String)layerProps.ColumnID);
                             }
                             break;
-                        case EdgeType.SECTION:
+                        case EdgeType.SECTION_EDGE:
                             foreach (ILayerBase lb in edgeProps.Layers)
                             {
                                 var layerProps = (LayerDefn)lb;
@@ -1437,7 +1442,7 @@ namespace PELMELIO.BIPlusObjects
                         wk = new CubeWalkerHelper(PELMELIOSvsMgr, metaObjRef, viewIdentifier, ((CubeDataModelDescriptor)cs), option);
                         
                         var numSections = wk.GetNumSectoinSlices();
-                        int rowCount = ((CubeDataModelDescriptor) cs).GetEdgeExtent(EdgeType.ROW);
+                        int rowCount = ((CubeDataModelDescriptor) cs).GetEdgeExtent(EdgeType.ROW_EDGE);
                         // At least one entry is always allocated, so a view with no sections still
                         // yields one table.
                         stringTable = (numSections > 0) ? new String[numSections] : new String[1];
@@ -2613,10 +2618,10 @@ namespace PELMELIO.BIPlusObjects
                 var vcColumns = cvs.Columns;
                 var vcMeasures = cvs.Measures;
 
-                EdgeDefn  vdPages = viewDesc.GetEdge(EdgeType.PAGE);
-                EdgeDefn  vdSections = viewDesc.GetEdge(EdgeType.SECTION);
-                EdgeDefn  vdRows = viewDesc.GetEdge(EdgeType.ROW);
-                EdgeDefn  vdColumns = viewDesc.GetEdge(EdgeType.COLUMN);
+                EdgeDefn  vdPages = viewDesc.GetEdge(EdgeType.PAGE_EDGE);
+                EdgeDefn  vdSections = viewDesc.GetEdge(EdgeType.SECTION_EDGE);
+                EdgeDefn  vdRows = viewDesc.GetEdge(EdgeType.ROW_EDGE);
+                EdgeDefn  vdColumns = viewDesc.GetEdge(EdgeType.COLUMN_EDGE);
                 List<MeasureDefn> vdMeasures = viewDesc.GetMeasures();
 
                 // The view counts as changed when the server's header setting on the row edge
@@ -2662,7 +2667,7 @@ namespace PELMELIO.BIPlusObjects
 
             // For Table views, stored measures that are absent are accepted even when the server
             // view now has measures.
-            if (oldMeasureCols == null && ViewType.Table == PELMELIOQueryConnection.VwType) //application=concepts -adding new measure is OK
+            if (oldMeasureCols == null && PELMELIO.Common.ViewType.Table == PELMELIOQueryConnection.VwType) //application=concepts -adding new measure is OK
                 return ViewChangeStatus.NOTCHANGED;
 
             if (oldMeasureCols.Count != currMeasureCols.Count)

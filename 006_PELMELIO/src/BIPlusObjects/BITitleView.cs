@@ -1,7 +1,4 @@
 using PELMELIO.Common;
-using PELMELIO.Controls;
-using PELMELIO.DashboardDesigner;
-using PELMELIO.TaskPaneMgr.ANView;
 using PELMELIO.Utils;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Excel;
@@ -14,15 +11,11 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Windows.Forms;
-using oracle.bi.bifoundation.olapviewobj.access;
 using oracle.bi.ui.cs.svs.datamodel;
 using oracle.bi.ui.cs.svs.metadata;
 using oracle.bi.ui.cs.svs.metadata.format;
-using oracle.bi.ui.cs.svs.metadata.grid;
 using oracle.bi.ui.cs.svs.metadata.text;
 using oracle.bi.ui.cs.svs.model;
-using oracle.bi.ui.cs.svs.request;
-using oracle.bi.ui.cs.svs.result;
 
 namespace PELMELIO.BIPlusObjects;
 
@@ -55,7 +48,7 @@ internal class BITitleView : BIViewBase
 	private IMetadataObjDefn mdDefn;
 
 	public BITitleView(PELMELIOServiceManager oProvider, string reportpath, string viewname)
-		: base(oProvider, reportpath, viewname, ViewType.Title, RenderFormat.Default)
+		: base(oProvider, reportpath, viewname, PELMELIO.Common.ViewType.Title, RenderFormat.Default)
 	{
 		// Metadata is loaded only when the connection has a report path. Otherwise mdDefn stays
 		// null and no formats or help URL are applied.
@@ -105,7 +98,7 @@ internal class BITitleView : BIViewBase
 	/// </summary>
 	public object Insert()
 	{
-		ISVConn2 sVConn = PELMELIOExtension.Provider.GetSVConn2(PELMELIOQueryConnection.ConnectionContext);
+		ISVConnection2 sVConn = PELMELIOExtension.Provider.GetSVConn2(PELMELIOQueryConnection.ConnectionContext);
 		ISVConnOffice2 sVConnOffice = new SVConnOfficeClass();
 		sVConnOffice.GetOfficeApplication();
 		object obj = null;
@@ -154,9 +147,9 @@ internal class BITitleView : BIViewBase
 	/// Renders the title into the active Office document and returns where it landed. The
 	/// location's position is used as the starting point for PowerPoint and Word.
 	/// </summary>
-	public ViewLocation Insert(ViewLocation ViewLocationObj)
+	public override ViewLocation Insert(ViewLocation ViewLocationObj)
 	{
-		ISVConn2 sVConn = PELMELIOExtension.Provider.GetSVConn2(PELMELIOQueryConnection.ConnectionContext);
+		ISVConnection2 sVConn = PELMELIOExtension.Provider.GetSVConn2(PELMELIOQueryConnection.ConnectionContext);
 		ISVConnOffice2 sVConnOffice = new SVConnOfficeClass();
 		object officeApplication = sVConnOffice.GetOfficeApplication();
 		if (PELMELIOQueryConnection.ReportPath != null && PELMELIOQueryConnection.ReportPath != string.Empty)
@@ -488,6 +481,28 @@ internal class BITitleView : BIViewBase
 			}
 		}
 		return shape;
+	}
+
+	/// <summary>
+	/// Groups the Excel title shapes by name. It returns null when fewer than two shapes resolve or
+	/// when grouping throws.
+	/// </summary>
+	private Microsoft.Office.Interop.Excel.Shape groupObjects(List<object> shapeList, Worksheet oSheet)
+	{
+		Microsoft.Office.Interop.Excel.ShapeRange shapeRange = oSheet.Shapes.Range[shapeList.ToArray()];
+		Microsoft.Office.Interop.Excel.Shape result = null;
+		if (shapeRange.Count >= 2)
+		{
+			try
+			{
+				result = shapeRange.Group();
+				ApplyFormat(result, mTitleViewFormat);
+			}
+			catch
+			{
+			}
+		}
+		return result;
 	}
 
 	/// <summary>

@@ -297,14 +297,14 @@ namespace PELMELIO.BIPlusObjects
                         IViewDescriptor viewDescr = report.GetViewDescriptorByName(mQueryConnection.ViewName);
                         ViewDescriptor viewDescriptor = (ViewDescriptor)viewDescr;
                         MetadataObjDefn__Type? viewType = viewDescr.GetMetadataType();
-                        if ( viewType == MetadataObjDefn__Type.MetadataObjDefn__Type__CHART)
+                        if ( viewType == MetadataObjDefn__Type.DVT_CHART_VIEW)
                         {
                             BIChartViewStructure chartViewStruct = new BIChartViewStructure();
                             chartViewStruct.UpdateChartViewStructure(viewDescriptor);
                             mQueryConnection.ViewStructure = chartViewStruct;
                         }
-                        else if(viewType == MetadataObjDefn__Type.MetadataObjDefn__Type__TABLE ||
-                            viewType == MetadataObjDefn__Type.MetadataObjDefn__Type__PIVOT)
+                        else if(viewType == MetadataObjDefn__Type.TABLE_VIEW ||
+                            viewType == MetadataObjDefn__Type.PIVOT_TABLE_VIEW)
                         {
                             BITabularViewStructure viewStruct = new BITabularViewStructure();
                             viewStruct.UpdateTabularViewStructure(viewDescriptor);
@@ -359,7 +359,7 @@ namespace PELMELIO.BIPlusObjects
                 {
                     MetadataSvs metadataSvs = (MetadataSvs)PELMELIOSvsMgr.MetadataSvs;
                     MetadataSvsOpts metadataSvsOpts = new MetadataSvsOpts();
-                    IReport report = (IReport)metadataSvs.getMetadataObjDefnXML(MetadataObjDefn__Type.MetadataObjDefn__Type__REPORT, mQueryConnection.DefnXML, metadataSvsOpts);
+                    IReport report = (IReport)metadataSvs.getMetadataObjDefnXML(MetadataObjDefn__Type.REPORT, mQueryConnection.DefnXML, metadataSvsOpts);
                     if (mQueryConnection.VwType == PELMELIO.Common.ViewType.Table || mQueryConnection.VwType == PELMELIO.Common.ViewType.Pivot)
                     {
                         BITabularViewStructure viewStruct = new BITabularViewStructure();
@@ -481,7 +481,7 @@ namespace PELMELIO.BIPlusObjects
                                                         PELMELIOQueryConnection.ReportPath,
                                                         PELMELIOQueryConnection.DefnXML,
                                                         null,
-                                                        MetadataObjDefn__Type.MetadataObjDefn__Type__REPORT);
+                                                        MetadataObjDefn__Type.REPORT);
                         DataModelList dmList = mPelmelioSvsMgr.ApplyPrompts(
                             metaObjRef,
                             PELMELIOQueryConnection.PromptsSelection,
@@ -509,8 +509,8 @@ namespace PELMELIO.BIPlusObjects
                                 ViewDescriptor viewDesc = (ViewDescriptor)viewDescriptor;
                                 MetadataObjDefn__Type? definedViewType = viewDescriptor.GetMetadataType();
 
-                                if (definedViewType == MetadataObjDefn__Type.MetadataObjDefn__Type__PIVOT
-                                    || definedViewType == MetadataObjDefn__Type.MetadataObjDefn__Type__TABLE)
+                                if (definedViewType == MetadataObjDefn__Type.PIVOT_TABLE_VIEW
+                                    || definedViewType == MetadataObjDefn__Type.TABLE_VIEW)
                                 {
                                     TableViewDefn tvd = (TableViewDefn)(viewDesc.GetViewDefn());
                                     foreach (IEdgeBase edgeDefn in tvd.Edges)
@@ -519,7 +519,7 @@ namespace PELMELIO.BIPlusObjects
                                         // Each layer adds an entry of the form
                                         // "columnId:displayName" together with a matching column
                                         // reference, so the two lists stay index-aligned.
-                                        if (((EdgeDefn)edgeDefn).Type.Value.Equals(EdgeType.EdgeType__PAGE)
+                                        if (((EdgeDefn)edgeDefn).Type.Value.Equals(EdgeType.PAGE_EDGE)
                                             && ((EdgeDefn)edgeDefn).Layers.Count > 0)
                                         {
                                             // These lists are recreated for each qualifying page
@@ -540,7 +540,7 @@ namespace PELMELIO.BIPlusObjects
                                     }//foreach ( IEdgeBase
 
                                 }//if ( definedViewType
-                                else if (definedViewType == MetadataObjDefn__Type.MetadataObjDefn__Type__CHART)
+                                else if (definedViewType == MetadataObjDefn__Type.DVT_CHART_VIEW)
                                 {
                                     ChartViewDescriptor cvd = (ChartViewDescriptor)viewDescriptor;
                                     ChartSelections chartSel = cvd.GetChartViewDefn().ChartSelections;
@@ -571,7 +571,7 @@ namespace PELMELIO.BIPlusObjects
                                                         PELMELIOQueryConnection.ReportPath,
                                                         null,
                                                         reportDefn,
-                                                        MetadataObjDefn__Type.MetadataObjDefn__Type__REPORT);
+                                                        MetadataObjDefn__Type.REPORT);
 
                         InteractionSvsOpts is1 = new InteractionSvsOpts();
                         DataModelList dmList = mPelmelioSvsMgr.ApplyPages( PELMELIOQueryConnection.ViewName, metaObjRef,PELMELIOQueryConnection.PagesSelection, pageLayerDimColIds, is1);
@@ -613,6 +613,21 @@ namespace PELMELIO.BIPlusObjects
         /// Secure the view
         /// </summary>
         public virtual void Secure()
+        {
+        }
+
+        /// <summary>
+        /// Insert the view at the location; returns the location for the next view
+        /// </summary>
+        public virtual ViewLocation Insert(ViewLocation vwLocation)
+        {
+            return vwLocation;
+        }
+
+        /// <summary>
+        /// Render the view again from a data model fetched with new prompt or page selections
+        /// </summary>
+        public virtual void RefreshDataWithNewPrompts(DataModel dataModel, ViewDescriptor viewDesc, GFPSelections gfp, ArrayList pageSelections, IReportDescriptor repDescr)
         {
         }
 
@@ -727,7 +742,7 @@ namespace PELMELIO.BIPlusObjects
                             }
                             else if (expression is ColumnExpression)
                             {
-                                formSql = ((ColumnExpression)expression).ColumnFormulaList;
+                                formSql = string.Join(" ", ((ColumnExpression)expression).ColumnFormulaList.ConvertAll(cf => cf.Expr is SQLExpression ? ((SQLExpression)cf.Expr).Sql : ""));
                             }
                         }
                         else if (colFilterPromptDesc.GetConstrainPrompt().Type.Value == ConstrainPromptDefn__ConstrainType.ConstrainPromptDefn__ConstrainType__LIMITONPREVIOUS)
@@ -1032,7 +1047,7 @@ namespace PELMELIO.BIPlusObjects
                         if ((null != PELMELIOQueryConnection.ReportPath) && (PELMELIOQueryConnection.ReportPath != string.Empty) )
                         {
                             // Don't use resolver for charts
-                            if ( MetadataObjDefn__Type.MetadataObjDefn__Type__CHART == type )
+                            if ( MetadataObjDefn__Type.DVT_CHART_VIEW == type )
                                 useResolver = false;
                             resolvedReport = PELMELIOSvsMgr.GetMetadataObjDefn(PELMELIOQueryConnection.ReportPath, metaVwOpts, useResolver);
                         }
@@ -1042,9 +1057,9 @@ namespace PELMELIO.BIPlusObjects
                         if ((null != PELMELIOQueryConnection.DefnXML) && (PELMELIOQueryConnection.DefnXML!=string.Empty))
                         {
                             // Don't use resolver for charts
-                            if ( MetadataObjDefn__Type.MetadataObjDefn__Type__CHART == type )
+                            if ( MetadataObjDefn__Type.DVT_CHART_VIEW == type )
                                 useResolver = false;
-                            resolvedReport = PELMELIOSvsMgr.GetMetadataObjDefn(MetadataObjDefn__Type.MetadataObjDefn__Type__REPORT, PELMELIOQueryConnection.DefnXML, metaVwOpts, useResolver);
+                            resolvedReport = PELMELIOSvsMgr.GetMetadataObjDefn(MetadataObjDefn__Type.REPORT, PELMELIOQueryConnection.DefnXML, metaVwOpts, useResolver);
                         }
                         if (null != resolvedReport)
                         {
@@ -1058,9 +1073,9 @@ namespace PELMELIO.BIPlusObjects
                          if ((null != PELMELIOQueryConnection.DefnXML) && (PELMELIOQueryConnection.DefnXML!=string.Empty))
                         {
                             // Don't use resolver for charts
-                            if ( MetadataObjDefn__Type.MetadataObjDefn__Type__CHART == type )
+                            if ( MetadataObjDefn__Type.DVT_CHART_VIEW == type )
                                 useResolver = false;
-                            resolvedReport = PELMELIOSvsMgr.GetMetadataObjDefn(MetadataObjDefn__Type.MetadataObjDefn__Type__REPORT, PELMELIOQueryConnection.DefnXML, metaVwOpts, useResolver);
+                            resolvedReport = PELMELIOSvsMgr.GetMetadataObjDefn(MetadataObjDefn__Type.REPORT, PELMELIOQueryConnection.DefnXML, metaVwOpts, useResolver);
                         }
                         if (null != resolvedReport)
                         {
@@ -1138,7 +1153,7 @@ namespace PELMELIO.BIPlusObjects
             {
                 //retrieve object defn from XML string if catalog path is not available
                 resolvedObjDefn = PELMELIOSvsMgr.GetMetadataObjDefn(
-                    MetadataObjDefn__Type.MetadataObjDefn__Type__REPORT,
+                    MetadataObjDefn__Type.REPORT,
                     PELMELIOQueryConnection.DefnXML, metaVwOpts, useResolver);
             }
 
@@ -1236,7 +1251,7 @@ namespace PELMELIO.BIPlusObjects
                 {
 
                     ReportDefn oReportDefn = (ReportDefn)metaObjDefn;
-                    MetadataObjRef metaObjRef = CreateMetaDataObjRef(reportPath, null, oReportDefn, MetadataObjDefn__Type.MetadataObjDefn__Type__REPORT, useresolver);
+                    MetadataObjRef metaObjRef = CreateMetaDataObjRef(reportPath, null, oReportDefn, MetadataObjDefn__Type.REPORT, useresolver);
                     DataModelList oList = null;
 
                     // A report with prompts opens the prompt dialog, and cancelling it returns
@@ -1291,7 +1306,7 @@ namespace PELMELIO.BIPlusObjects
             }
 
             oracle.bi.ui.cs.svs.common.MetadataObjRef metaobjRef = new oracle.bi.ui.cs.svs.common.MetadataObjRef();
-            metaobjRef.ObjType=     oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.MetadataObjDefn__Type__REPORT;
+            metaobjRef.ObjType=     oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.REPORT;
             metaobjRef.ObjXml = xml;
 
             oracle.bi.ui.cs.svs.datamodel.DataModelSvsOpts datamodelOps =
@@ -1324,7 +1339,7 @@ namespace PELMELIO.BIPlusObjects
                 report = new MetadataObjRef();
                 report.ObjPath = reportpath;
 
-                report.ObjType = MetadataObjDefn__Type.MetadataObjDefn__Type__REPORT;
+                report.ObjType = MetadataObjDefn__Type.REPORT;
                 MetadataSvsOpts bqsOpts = new MetadataSvsOpts();
                 bqsOpts.PopulatePresentationMetadata = true;
                 IMetadataObjDefn oObjDefn = PELMELIOSvsMgr.GetMetadataObjDefn(reportpath, bqsOpts, false);
@@ -1341,12 +1356,12 @@ namespace PELMELIO.BIPlusObjects
             {
                 report = new MetadataObjRef();
                 report.ObjXml = PELMELIOQueryConnection.DefnXML;
-                report.ObjType = MetadataObjDefn__Type.MetadataObjDefn__Type__REPORT;
+                report.ObjType = MetadataObjDefn__Type.REPORT;
 
                 MetadataSvsOpts bqsOpts = new MetadataSvsOpts();
                 bqsOpts.PopulatePresentationMetadata = true;
                 IMetadataObjDefn oObjDefn = PELMELIOSvsMgr.GetMetadataObjDefn(
-                    MetadataObjDefn__Type.MetadataObjDefn__Type__REPORT,
+                    MetadataObjDefn__Type.REPORT,
                     PELMELIOQueryConnection.DefnXML, bqsOpts,false);
                 reportDefn = (ReportDefn)oObjDefn;
                 report.ObjDefn = reportDefn;
@@ -1368,7 +1383,7 @@ namespace PELMELIO.BIPlusObjects
                     
 
                     report = PELMELIOSvsMgr.GetCopiedXMLMetadataObj(PELMELIOQueryConnection.DefnXML);
-                    report.ObjType = MetadataObjDefn__Type.MetadataObjDefn__Type__REPORT;
+                    report.ObjType = MetadataObjDefn__Type.REPORT;
                     report.ObjDefn = reportDefn;
                 }
             }
@@ -1501,7 +1516,7 @@ namespace PELMELIO.BIPlusObjects
                 else if (PELMELIOQueryConnection.ImportSource == ViewImportSource.AdHocDesigner)
                 {
                     mObjDefn = mPelmelioSvsMgr.GetMetadataObjDefn(
-                        MetadataObjDefn__Type.MetadataObjDefn__Type__REPORT,
+                        MetadataObjDefn__Type.REPORT,
                         PELMELIOQueryConnection.DefnXML, metaVwOpts, false);
                 }
 
@@ -1525,7 +1540,7 @@ namespace PELMELIO.BIPlusObjects
                            origMetaObjRef.ObjDefn = reportDefn;
                         }
 
-                        origMetaObjRef.ObjType = MetadataObjDefn__Type.MetadataObjDefn__Type__REPORT;
+                        origMetaObjRef.ObjType = MetadataObjDefn__Type.REPORT;
                     }
                 }
                 else if (PELMELIOQueryConnection.ImportSource == ViewImportSource.CopyFromAnswers)
@@ -1533,7 +1548,7 @@ namespace PELMELIO.BIPlusObjects
                     origMetaObjRef = mPelmelioSvsMgr.GetCopiedXMLMetadataObj(PELMELIOQueryConnection.DefnXML);
                     if (null != origMetaObjRef)
                     {
-                        origMetaObjRef.ObjType = MetadataObjDefn__Type.MetadataObjDefn__Type__REPORT;
+                        origMetaObjRef.ObjType = MetadataObjDefn__Type.REPORT;
                         reportDesc = (IReportDescriptor)MetadataDescriptor.create(origMetaObjRef.ObjDefn);
                         mObjDefn = origMetaObjRef.ObjDefn;
                         if (null != mObjDefn)
@@ -1552,7 +1567,7 @@ namespace PELMELIO.BIPlusObjects
                     IViewDescriptor defn = reportDesc.GetViewDescriptorByName(PELMELIOQueryConnection.ViewName);
                     ViewDescriptor viewDesc = (ViewDescriptor)defn;
                     MetadataObjDefn__Type? definedViewType = defn.GetMetadataType();
-                    if (definedViewType == MetadataObjDefn__Type.MetadataObjDefn__Type__PIVOT || definedViewType == MetadataObjDefn__Type.MetadataObjDefn__Type__TABLE)
+                    if (definedViewType == MetadataObjDefn__Type.PIVOT_TABLE_VIEW || definedViewType == MetadataObjDefn__Type.TABLE_VIEW)
                     {
                         TableViewDefn tvd = (TableViewDefn)(viewDesc.GetViewDefn());
                         bool hasPageLayers = false;
@@ -1560,7 +1575,7 @@ namespace PELMELIO.BIPlusObjects
                         {
                             // Only the first page edge is checked. If that edge has no layers, the
                             // method stops even if a later page edge has some.
-                            if (((EdgeDefn)edgeDefn).Type.Value.Equals(EdgeType.EdgeType__PAGE))
+                            if (((EdgeDefn)edgeDefn).Type.Value.Equals(EdgeType.PAGE_EDGE))
                             {
                                 if (((EdgeDefn)edgeDefn).Layers.Count <= 0)
                                 {
@@ -1595,7 +1610,7 @@ namespace PELMELIO.BIPlusObjects
 
                         foreach (IEdgeBase edgeDefn in tvd.Edges)
                         {
-                            if (((EdgeDefn)edgeDefn).Type.Value.Equals(EdgeType.EdgeType__PAGE)
+                            if (((EdgeDefn)edgeDefn).Type.Value.Equals(EdgeType.PAGE_EDGE)
                                 && ((EdgeDefn)edgeDefn).Layers.Count > 0)
                             {
                                 pageSelections = new ArrayList();
@@ -1607,7 +1622,7 @@ namespace PELMELIO.BIPlusObjects
                                     LayerDefn defn1 = (LayerDefn)layerDefn;
                                     // A measures layer maps to MEASURE_LB_PAGE_ID and an empty
                                     // column reference, in the same position as its layer.
-                                    if (defn1.Type == LayerDefn__LayerDefnType.LayerDefn__LayerDefnType__MEASURES)
+                                    if (defn1.Type == LayerDefn__LayerDefnType.MEASURE)
                                     {
                                         pageSelections.Add(MEASURE_LB_PAGE_ID);
                                         pageColIds.Add(colues);
@@ -1626,7 +1641,7 @@ namespace PELMELIO.BIPlusObjects
                         }
 
                     }//if ( definedViewType
-                    else if (definedViewType == MetadataObjDefn__Type.MetadataObjDefn__Type__CHART)
+                    else if (definedViewType == MetadataObjDefn__Type.DVT_CHART_VIEW)
                     {
                         ChartViewDescriptor cvd = (ChartViewDescriptor)viewDesc;
                         ChartViewDefn cvDefn = (ChartViewDefn)cvd.GetViewDefn();
@@ -1765,7 +1780,7 @@ namespace PELMELIO.BIPlusObjects
                                                     PELMELIOQueryConnection.ReportPath,
                                                     null,
                                                     reportDefn,
-                                                    MetadataObjDefn__Type.MetadataObjDefn__Type__REPORT);
+                                                    MetadataObjDefn__Type.REPORT);
 
                     DataModelList refreshedDMList = PELMELIOSvsMgr.ApplyPages(PELMELIOQueryConnection.ViewName, metaObjRef,
                         array, pageColIds, interaOpts); 
@@ -1836,7 +1851,7 @@ namespace PELMELIO.BIPlusObjects
                 SVPagePrompt.PagePromptValuePair valuePair = new SVPagePrompt.PagePromptValuePair();
                 // A single value pair is reused, so only the last member of each group is kept,
                 // with an empty display value.
-                foreach (MemberValue memVals in qdr.Members.MemberValues)
+                foreach (MemberValue memVals in ((Members)qdr.Members).MemberValues)
                 {
                     valuePair.KeyValue = memVals.Value.ToString();
                     valuePair.DisplayValue = string.Empty;
@@ -1978,7 +1993,7 @@ namespace PELMELIO.BIPlusObjects
             ArrayList list = new ArrayList();
             Oracle.SmartView.Interop.SVRC.ISVObject[]
                 lstTemp = (new SVConnOfficeClass() as ISVConnOffice2).get_SVObjects(
-                null, Constants.PLUGIN_ID);
+                null, PELMELIOExtension.ID);
             if (lstTemp == null || lstTemp.Length == 0)
             {
                 return list;

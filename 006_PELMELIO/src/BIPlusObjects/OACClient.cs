@@ -21,7 +21,6 @@ namespace PELMELIO.BIPlusObjects
             httpClient.BaseAddress = new Uri(baseUrl);
 
             httpClient.DefaultRequestHeaders.Add("Accept", "application/json");
-            httpClient.DefaultRequestHeaders.Add("Authorization", "Basic <BASIC_AUTH_CREDENTIALS>");
         }
 
         public async Task<string> GetAsync(string endpoint)

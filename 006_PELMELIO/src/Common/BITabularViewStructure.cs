@@ -345,7 +345,7 @@ namespace PELMELIO.Common
         /// </summary>
         public void UpdateTabularViewStructure(ViewDescriptor viewDescr)
         {
-            MetadataType viewtype = viewDescr.GetMetadataType();
+            MetadataObjDefn__Type? viewtype = viewDescr.GetMetadataType();
 
             ViewDisplayName = viewDescr.GetDisplayName();
 
@@ -385,19 +385,19 @@ namespace PELMELIO.Common
             {
                 switch (((EdgeDefn)ieb).Type)
                 {
-                    case EdgeType.page:
+                    case EdgeType.PAGE_EDGE:
                         {
                             Pages = new ArrayList();
                             UpdateEdgeInfo((EdgeDefn)ieb, ref bShowPageHeader, new AddColumnToEdge(AddColumnToPageEdge));
                         }
                         break;
-                    case EdgeType.section:
+                    case EdgeType.SECTION_EDGE:
                         {
                             Sections = new ArrayList();
                             UpdateEdgeInfo((EdgeDefn)ieb, ref bShowSectionHeader, new AddColumnToEdge(AddColumnToSectionEdge));
                         }
                         break;
-                    case EdgeType.rows:
+                    case EdgeType.ROW_EDGE:
                         {
                             Rows = new ArrayList();
                             UpdateEdgeInfo((EdgeDefn)ieb, ref bShowRowHeader, new AddColumnToEdge(AddColumnToRowEdge));
@@ -409,7 +409,7 @@ namespace PELMELIO.Common
                             }
                             break;
                         }
-                    case EdgeType.columns:
+                    case EdgeType.COLUMN_EDGE:
                         {
 
                             /* Get Column Format*/

@@ -4,19 +4,7 @@ using System.Runtime.InteropServices;
 using System.Web;
 using System.Xml.XPath;
 using PELMELIO.Common;
-using oracle.bi.ui.analyticsbase.application;
-using oracle.bi.ui.cs.svs.model.common;
-using oracle.bi.ui.cs.svs.model.controls;
 using oracle.bi.ui.cs.svs.model.expression;
-using oracle.bi.ui.cs.svs.model.query;
-using oracle.bi.ui.cs.svs.model.visualization;
-using oracle.bi.ui.cs.svs.model.visualization.compound;
-using oracle.bi.ui.cs.svs.renderer.common;
-using A = DocumentFormat.OpenXml.Drawing;
-using P = DocumentFormat.OpenXml.Presentation;
-using DocumentFormat.OpenXml;
-using DocumentFormat.OpenXml.Packaging;
-using DocumentFormat.OpenXml.Presentation;
 using Picture = Microsoft.Office.Interop.Excel.Picture;
 
 namespace PELMELIO.Common

@@ -1,20 +1,13 @@
 using System;
 using System.Windows.Forms;
 using oracle.bi.ui.cs.svs;
-using oracle.bi.ui.cs.svs.web;
 using System.Xml;
 using System.Xml.XPath;
 using Oracle.SmartView.Interop.SVRC;
-using oracle.apps.epm.framework.pelmelio.loggingframework;
-using pelmelio.ui.cs.svs.csutil.web;
 using System.Collections;
 using System.Collections.Generic;
-using pelmelio.ui.cs.svs.csconstants;
-using pelmelio.ui.cs.svs.dataaccessdictionary.dataaccess.metadata.webconstants;
 using oracle.bi.ui.cs.svs.metadata;
-using oracle.bi.ui.cs.svs.session;
 using System.Text;
-using pelmelio.ui.cs.svs.dataaccessdictionary.dataaccess.metadata;
 using PELMELIO.Utils;
 using groupKeyValue = System.Collections.Generic.SortedDictionary<System.String, System.Collections.Generic.KeyValuePair<System.Int32, System.Collections.Generic.Queue<System.Object>>>;
 

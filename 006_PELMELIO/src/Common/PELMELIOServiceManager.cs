@@ -24,7 +24,6 @@ using oracle.bi.ui.cs.svs.editor.view;
 using oracle.bi.ui.cs.svs.editor.view.table;
 using oracle.bi.ui.cs.svs.editor;
 using PELMELIO.Common;
-using oracle.bi.ui.cs.svs.metadata.request;
 using oracle.bi.ui.cs.fwk.common;
 using PritaLor;
 using oracle.bi.ui.cs.fwk.security;
@@ -288,7 +287,7 @@ namespace PELMELIO.Common
             try
             {
                 m_svc.Trace("Entering OBIEE:PELMELIOServiceManager:Logon", TraceLevel.traceInfo);
-                LoginResult loginRes = m_SecuritySvs.logon(username, pwd, localeProperty);
+                LoginResult loginRes = m_SecuritySvs.logon(username, pwd, localeProperty, null);
                 m_svc.Trace("Leaving OBIEE:PELMELIOServiceManager:Logon", TraceLevel.traceInfo);
                 this.mAnalyticsURL = loginRes.AnalyticsURL;
                 this.mServerVersion = loginRes.ServerVersion;
@@ -529,14 +528,14 @@ namespace PELMELIO.Common
 
         public List<string> GetColumnValidValues(PresentationColumn PresentationCol)
         {
-            return GetColumnValidValues((ListDataModel)DataModelSvs.getColumnValidValues(PresentationCol));
+            return GetColumnValidValues((ListDataModel)DataModelSvs.getColumnValidValues(PresentationCol, new DataModelSvsOpts()));
         }
 
         public List<string> GetColumnValidValues(RegularColumnDefn regularCol)
         {
             SQLExpression sql = (SQLExpression)regularCol.Formula;
             String subject = MetadataDescriptor.GetName(ReportEditorSvs.getSubjectArea());
-            return GetColumnValidValues((ListDataModel)DataModelSvs.getColumnValidValues(sql.Sql, subject));
+            return GetColumnValidValues((ListDataModel)DataModelSvs.getColumnValidValues(sql.Sql, subject, null, new DataModelSvsOpts()));
 
         }
         #endregion
@@ -690,7 +689,7 @@ namespace PELMELIO.Common
         {
             m_svc.Trace("Processing OBIEE:PELMELIOServiceManager:GetViewModel(With Pre-fetched DataModelList)", TraceLevel.traceInfo);
             DataModel mdl = SearchModel(modellist, viewName);
-            if (mdl != null  && (mdl.Type != DataModelType._EMPTY_RESULT_))
+            if (mdl != null  && (mdl.Type != DataModelType.NOROWS))
             {
                 return mdl;
             }
@@ -2130,7 +2129,7 @@ namespace PELMELIO.Common
             private ListDataModel mFirstDataModel;
 
             public RegularColumnValidValueDB(String subject, SQLExpression sql, DataModelSvs DMSvs)
-                : base((ListDataModel)DMSvs.getColumnValidValues(sql.Sql, subject), DMSvs)
+                : base((ListDataModel)DMSvs.getColumnValidValues(sql.Sql, subject, null, new DataModelSvsOpts()), DMSvs)
             {
                 // The first unfiltered window is kept as loaded by the base constructor.
                 this.mFirstDataModel = this.mdatamodelList;
@@ -2145,7 +2144,7 @@ namespace PELMELIO.Common
                 {
                     // An empty search, or one made only of percent signs, reloads the unfiltered
                     // values and restarts from the first window.
-                    this.mdatamodelList = (ListDataModel)this.mDataModelSvs.getColumnValidValues(this.mSql.Sql, this.mSubject);
+                    this.mdatamodelList = (ListDataModel)this.mDataModelSvs.getColumnValidValues(this.mSql.Sql, this.mSubject, null, new DataModelSvsOpts());
                     return;
                 }
                 // The filter expression carries the column SQL first and the search term after it,
@@ -2287,7 +2286,7 @@ namespace PELMELIO.Common
                 // the server cannot process a null default.
                 if (arrLFinal.Count <= 0)
                 {
-                    promptID.DataType = TypeUtil__DataType.VARCHAR; //Default
+                    promptID.DataType = TypeUtil__DataType.STRING; //Default
                     // Use KEY_EMPTYVALUE instead of null since a null default can't be processed by the server.
                     arrL = new ArrayList();
                     arrL.Add(KEY_EMPTYVALUE);
@@ -2368,7 +2367,7 @@ namespace PELMELIO.Common
                         {
                             if (v != null && v.ToString().Equals(KEY_ALLCOLUMNSVALUE))
                             {
-                                promptID.DataType = TypeUtil__DataType.VARCHAR;
+                                promptID.DataType = TypeUtil__DataType.STRING;
                                 promptVar.Operator = PromptOperatorDefn__Operator.PROMPT_USER;
                                 promptVar.KeyValues.Add(KEY_ALLCOLUMNSVALUE);
                                 AllValueIsSet = true;
@@ -2464,13 +2463,13 @@ namespace PELMELIO.Common
                     promptID.DataType = TypeUtil__DataType.INT;
                     break;
                 case DataType.Integer:
-                    promptID.DataType = TypeUtil__DataType.INTEGER;
+                    promptID.DataType = TypeUtil__DataType.INT;
                     break;
                 case DataType.Number:
-                    promptID.DataType = TypeUtil__DataType.NUMERIC;
+                    promptID.DataType = TypeUtil__DataType.DECIMAL;
                     break;
                 case DataType.Real:
-                    promptID.DataType = TypeUtil__DataType.REAL;
+                    promptID.DataType = TypeUtil__DataType.DOUBLE;
                     break;
                 case DataType.Smallint:
                     promptID.DataType = TypeUtil__DataType.SHORT;
@@ -2635,7 +2634,7 @@ namespace PELMELIO.Common
             if (objRef != null && objRef.ObjDefn != null)
             {
                 ReportDefn reportDefn = ((ReportDefn)objRef.ObjDefn);
-                IReportDescriptor reportDescriptor = MetadataDescriptor.create(objRef.ObjDefn);
+                IReportDescriptor reportDescriptor = (IReportDescriptor)MetadataDescriptor.create(objRef.ObjDefn);
                 bool doubleType = false;
                 for (int i = 0; i < colRefExpressionList.Count; i++)
                 {

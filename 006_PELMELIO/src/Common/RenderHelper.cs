@@ -270,6 +270,17 @@ namespace PELMELIO.Common
     }
 
     /// <summary>
+    /// Inserts the views of an analysis' compound layout: grouped on the current sheet, or each on
+    /// a sheet of its own when insertSubViews is set.
+    /// </summary>
+    internal static void InsertCompoundView(PELMELIOServiceManager _PELMELIOSvsManager, string reportPath, string viewName,
+      BIReportPrompt[] prompts, bool insertSubViews)
+    {
+      Utility.InsertCompoundView(_PELMELIOSvsManager, Utility.GetViewsPositionInCompoundView(_PELMELIOSvsManager, reportPath), prompts,
+        insertSubViews ? OptionSelector.SelectedOption.NewSheet : OptionSelector.SelectedOption.SameSheet, null);
+    }
+
+    /// <summary>
     /// Inserts every view of a dashboard page into one layout. Prompts are asked once per report
     /// and reused for that report's other views.
     /// </summary>
@@ -809,14 +820,14 @@ namespace PELMELIO.Common
           {
             BITableView tableView = (BITableView)view;
             string[] inlineTables = (string[])arrayList[1];
-            object[] tables = tableView.InsertTablesInExcel(inlineTables, false);
+            object[] tables = tableView.InsertTablesInExcel(inlineTables, false).ToArray();
             // The table ranges are COM objects and are released once inserted; release errors are
             // ignored.
             foreach (object range in tables)
             {
               try
               {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(range);
+                Utility.SafeComRelease(range);
               }
               catch (Exception)
               {
@@ -938,10 +949,10 @@ namespace PELMELIO.Common
         {
           switch (viewDefn.Type)
           {
-            case MetadataObjDefn__Type.TitleView:
-            case MetadataObjDefn__Type.TableView:
+            case MetadataObjDefn__Type.TITLE_VIEW:
+            case MetadataObjDefn__Type.TABLE_VIEW:
             case MetadataObjDefn__Type.CrossTab:
-            case MetadataObjDefn__Type.ChartView:
+            case MetadataObjDefn__Type.DVT_CHART_VIEW:
             case MetadataObjDefn__Type.HeatMapView:
             case MetadataObjDefn__Type.GanttChart:
               string viewName;
@@ -986,7 +997,7 @@ namespace PELMELIO.Common
               {
                 case MetadataObjDefn__Type.Narrative:
                   continue;
-                case MetadataObjDefn__Type.TitleView:
+                case MetadataObjDefn__Type.TITLE_VIEW:
                   BITitleView titleView = new BITitleView(_PELMELIOSvsManager, reportPath, viewName);
                   ArrayList titleViewList = new ArrayList();
                   titleViewList.Add(titleView);
@@ -995,7 +1006,7 @@ namespace PELMELIO.Common
                   // A title takes one full layout row.
                   layoutTableRows += 1;
                   break;
-                case MetadataObjDefn__Type.TableView:
+                case MetadataObjDefn__Type.TABLE_VIEW:
                 case MetadataObjDefn__Type.CrossTab:
                   BITableView tableView = new BITableView(_PELMELIOSvsManager, reportPath, viewName, ViewType.Table, RenderFormat.Table);
                   string[] inlineTables = null;
@@ -1020,7 +1031,7 @@ namespace PELMELIO.Common
                     layoutTableRows += inlineTables.Length;
                   }
                   break;
-                case MetadataObjDefn__Type.ChartView:
+                case MetadataObjDefn__Type.DVT_CHART_VIEW:
                 case MetadataObjDefn__Type.HeatMapView:
                 case MetadataObjDefn__Type.GanttChart:
                   RenderFormat chartFileType = RenderFormat.ExcelChart;

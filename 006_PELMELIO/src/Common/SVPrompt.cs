@@ -16,9 +16,7 @@ using oracle.bi.ui.cs.svs.metadata.prompt;
 using oracle.bi.ui.cs.svs;  
 using oracle.bi.ui.cs.svs.datamodel; 
 using oracle.bi.ui.cs.svs.model; 
-using oracle.bi.ui.cs.svs.model.base_; 
 using oracle.bi.ui.cs.svs.model.expression; 
-using oracle.bi.ui.cs.webmodel; 
 
 
 
@@ -33,8 +31,8 @@ namespace PELMELIO.Common
         /// <summary>
         /// FORMULAUSE_CODE
         /// </summary>
-        public static readonly string FORMULAUSE_CODE = ColumnFormula__FormulaUse.Code.ToString();
-        public static readonly string FORMULAUSE_DISPLAY = ColumnFormula__FormulaUse.Display.ToString();
+        public static readonly string FORMULAUSE_CODE = ColumnFormula__FormulaUse.CODE.ToString();
+        public static readonly string FORMULAUSE_DISPLAY = ColumnFormula__FormulaUse.DISPLAY.ToString();
 
         /// <summary>
         /// The value pair object
@@ -200,7 +198,7 @@ namespace PELMELIO.Common
             if(promptdefn.Formula.Expr is SQLExpression){
                 this.formula = ((SQLExpression)promptdefn.Formula.Expr).Sql;
                 this.codeformula = null;
-                this.formulause = ColumnFormula__FormulaUse.Regular;
+                this.formulause = ColumnFormula__FormulaUse.DEFAULT;
 
                 
 
@@ -211,7 +209,7 @@ namespace PELMELIO.Common
                 foreach(ColumnFormula cf in ((ColumnExpression)this.promptdefn.Formula.Expr).ColumnFormulaList){
                    ColumnFormula__FormulaUse? formulause   =  cf.FormulaUse;
                    // If several formulas share the same use, the last one in the list wins.
-                   if (formulause.Value == ColumnFormula__FormulaUse.Code)
+                   if (formulause.Value == ColumnFormula__FormulaUse.CODE)
                    {
                        this.codeformula = ((SQLExpression)cf.Expr).Sql;
 
@@ -230,22 +228,22 @@ namespace PELMELIO.Common
                            // type is treated as UnKnown.
                            if (s == "string")
                            {
-                               this.formulauseCodeType = TypeUtil__DataType.String;
+                               this.formulauseCodeType = TypeUtil__DataType.STRING;
 
                            }
                            else
                            {
 
-                               this.formulauseCodeType = TypeUtil__DataType.UnKnown;
+                               this.formulauseCodeType = TypeUtil__DataType.UNKNOWN;
                            }
                        }
                        catch (Exception)
                        {
-                           formulauseCodeType = TypeUtil__DataType.UnKnown;
+                           formulauseCodeType = TypeUtil__DataType.UNKNOWN;
                        }
 
                    }
-                   else if(ColumnFormula__FormulaUse.Display == formulause.Value)
+                   else if(ColumnFormula__FormulaUse.DISPLAY == formulause.Value)
                    {
                         this.formula = ((SQLExpression)cf.Expr).Sql;
 
@@ -266,7 +264,7 @@ namespace PELMELIO.Common
         {
             get
             {
-                return this.formulause == ColumnFormula__FormulaUse.Regular;
+                return this.formulause == ColumnFormula__FormulaUse.DEFAULT;
             }
         }
         public bool IsCodeUse
@@ -275,7 +273,7 @@ namespace PELMELIO.Common
             {   bool iscode = false;
                 // Unlike IsRegularColumn this goes through the public property, but both read the
                 // same formulause field.
-                if (this.PersistedFormulaUse == ColumnFormula__FormulaUse.Code)
+                if (this.PersistedFormulaUse == ColumnFormula__FormulaUse.CODE)
                 {
                     iscode = true;
                 }
@@ -364,7 +362,7 @@ namespace PELMELIO.Common
                             {
                                 // Only the Display formula of a column expression is recorded as a
                                 // limiting column.
-                                if (cfst.FormulaUse.Value == ColumnFormula__FormulaUse.Display)
+                                if (cfst.FormulaUse.Value == ColumnFormula__FormulaUse.DISPLAY)
                                 {
                                     limitedby.Add(((SQLExpression)cfst.Expr).Sql);
                                 }
@@ -482,7 +480,7 @@ namespace PELMELIO.Common
             sbxml.Append("<FormulaUse>");
             // Regular is written as an empty element; the reader maps any text other than the Code
             // or Display names back to Regular.
-            if (this.PersistedFormulaUse != ColumnFormula__FormulaUse.Regular)
+            if (this.PersistedFormulaUse != ColumnFormula__FormulaUse.DEFAULT)
             {
                 sbxml.Append(this.PersistedFormulaUse.ToString());
             }
@@ -510,11 +508,11 @@ namespace PELMELIO.Common
             this.subjectArea = svPromptNode.SelectSingleNode("SubjectArea").InnerText.Trim();
             string fu = svPromptNode.SelectSingleNode("FormulaUse").InnerText.Trim();
             if(FORMULAUSE_CODE == fu){
-                this.formulause = ColumnFormula__FormulaUse.Code;
+                this.formulause = ColumnFormula__FormulaUse.CODE;
             }else if(FORMULAUSE_DISPLAY == fu){
-                this.formulause = ColumnFormula__FormulaUse.Display;
+                this.formulause = ColumnFormula__FormulaUse.DISPLAY;
             }else{
-                this.formulause = ColumnFormula__FormulaUse.Regular;
+                this.formulause = ColumnFormula__FormulaUse.DEFAULT;
             }
             XmlNodeList values = svPromptNode.SelectSingleNode("Values").ChildNodes;
             

@@ -12,7 +12,6 @@ using PELMELIO.Common;
 using PELMELIO.BIPlusObjects;
 
 
-using oracle.bi.javax.cd.api;
 using oracle.bi.ui.cs.svs.editor.filter;
 using oracle.bi.ui.cs.svs.model;
 using oracle.bi.ui.cs.svs.model.expression;

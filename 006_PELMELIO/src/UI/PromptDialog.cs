@@ -13,25 +13,18 @@ using System.ComponentModel;
 
 using Oracle.SmartView.Interop.SVRC;
 
-using oracle.bi.ui.cs.ContentBuilder;
 using oracle.bi.ui.cs.fwk.exception;
 using oracle.bi.ui.cs.fwk.util;
 using oracle.bi.ui.cs.svs;
 using oracle.bi.ui.cs.svs.common;
 using oracle.bi.ui.cs.svs.datamodel;
-using oracle.bi.ui.cs.svs.interfaces;
 using oracle.bi.ui.cs.svs.metadata;
 using oracle.bi.ui.cs.svs.metadata.rpd;
 using oracle.bi.ui.cs.svs.metadata.prompt;
 using oracle.bi.ui.cs.svs.model;
 using oracle.bi.ui.cs.svs.model.expression;
-using oracle.bi.ui.cs.svsUICommon;
-using oracle.bi.ui.cs.svs.exception;
 
-using oracle.bi.ui.cs.svs.model.constants;
-using PELMELIOConnector.Common;
 using PELMELIO.Common;
-using PELMELIO.Utilities;
 using System.Xml.Serialization;
 using Microsoft.Win32;
 using System.Runtime.InteropServices;
@@ -141,10 +134,10 @@ namespace PELMELIO.UI
             DoubleBuffered = true;
 
 
-            this.Text = Properties.Resources.STR_WELRANOR_DLG_PROMPT;
+            this.Text = PELMELIO.Properties.Resources.STR_JBPS_DLG_PROMPT;
 
-            btnOK.Text = Properties.Resources.STR_PELMELIO_OK;
-            btnCancel.Text = Properties.Resources.STR_PELMELIO_CANCEL;
+            btnOK.Text = PELMELIO.Properties.Resources.STR_PELMELIO_OK;
+            btnCancel.Text = PELMELIO.Properties.Resources.STR_PELMELIO_CANCEL;
 
             mPELMELIOServericeMgr = pelmelioServericeMgr;
             mReportRef = reportRef;
@@ -173,32 +166,32 @@ namespace PELMELIO.UI
             // shown in the operator column. PROMPTED maps to empty text.
             return new Hashtable
             {
-                { "IN", Properties.Resources.STR_WELRANOR_IS_EQUAL_TO },
-                { "NOT_IN", Properties.Resources.STR_WELRANOR_IS_NOT_EQUAL_TO },
-                { "LESS", Properties.Resources.STR_WELRANOR_IS_LESS_THAN },
-                { "GREATER", Properties.Resources.STR_WELRANOR_IS_GREATER_THAN },
-                { "BETWEEN", Properties.Resources.STR_WELRANOR_IS_BETWEEN },
-                { "LESS_OR_EQ", Properties.Resources.STR_WELRANOR_IS_LESS_THAN_OR_EQUAL_TO },
-                { "GREATER_OR_EQ", Properties.Resources.STR_WELRANOR_IS_GREATER_THAN_OR_EQUAL_TO },
-                { "LESSOREQUAL", Properties.Resources.STR_WELRANOR_IS_LESS_THAN_OR_EQUAL_TO },
-                { "GREATEROREQUAL", Properties.Resources.STR_WELRANOR_IS_GREATER_THAN_OR_EQUAL_TO },
-                { "TOPMEASURE", Properties.Resources.STR_WELRANOR_IS_IN_TOP },
-                { "BOTTOMMEASURE", Properties.Resources.STR_WELRANOR_IS_IN_BOTTOM },
-                { "TOP", Properties.Resources.STR_WELRANOR_IS_RANKED_LAST },
-                { "BOTTOM", Properties.Resources.STR_WELRANOR_IS_RANKED_FIRST },
-                { "CONTAINS_ANY", Properties.Resources.STR_PELMELIO_CONTAINS_ANY },
-                { "CONTAINS_ALL", Properties.Resources.STR_PELMELIO_CONTAINS_ALL },
-                { "BEGINSWITH", Properties.Resources.STR_WELRANOR_BEGINS_WITH },
-                { "BEGIN_WITH", Properties.Resources.STR_WELRANOR_BEGINS_WITH },
-                { "ENDS_WITH", Properties.Resources.STR_WELRANOR_ENDS_WITH },
-                { "ENDSWITH", Properties.Resources.STR_WELRANOR_ENDS_WITH },
-                { "LIKE", Properties.Resources.STR_WELRANOR_IS_LIKE },
-                { "ISLIKE", Properties.Resources.STR_WELRANOR_IS_LIKE },
-                { "ISNOTLIKE", Properties.Resources.STR_WELRANOR_IS_NOT_LIKE },
-                { "NOT_LIKE", Properties.Resources.STR_WELRANOR_IS_NOT_LIKE },
-                { "ISNULL", Properties.Resources.STR_WELRANOR_IS_NULL },
-                { "ISNOTNULL", Properties.Resources.STR_WELRANOR_IS_NOT_NULL },
-                { "NOT_CONTAINS", Properties.Resources.STR_PELMELIO_NOT_CONTAINS },
+                { "IN", PELMELIO.Properties.Resources.STR_JBPS_IS_EQUAL_TO },
+                { "NOT_IN", PELMELIO.Properties.Resources.STR_JBPS_IS_NOT_EQUAL_TO },
+                { "LESS", PELMELIO.Properties.Resources.STR_JBPS_IS_LESS_THAN },
+                { "GREATER", PELMELIO.Properties.Resources.STR_JBPS_IS_GREATER_THAN },
+                { "BETWEEN", PELMELIO.Properties.Resources.STR_JBPS_IS_BETWEEN },
+                { "LESS_OR_EQ", PELMELIO.Properties.Resources.STR_JBPS_IS_LESS_THAN_OR_EQUAL_TO },
+                { "GREATER_OR_EQ", PELMELIO.Properties.Resources.STR_JBPS_IS_GREATER_THAN_OR_EQUAL_TO },
+                { "LESSOREQUAL", PELMELIO.Properties.Resources.STR_JBPS_IS_LESS_THAN_OR_EQUAL_TO },
+                { "GREATEROREQUAL", PELMELIO.Properties.Resources.STR_JBPS_IS_GREATER_THAN_OR_EQUAL_TO },
+                { "TOPMEASURE", PELMELIO.Properties.Resources.STR_JBPS_IS_IN_TOP },
+                { "BOTTOMMEASURE", PELMELIO.Properties.Resources.STR_JBPS_IS_IN_BOTTOM },
+                { "TOP", PELMELIO.Properties.Resources.STR_JBPS_IS_RANKED_LAST },
+                { "BOTTOM", PELMELIO.Properties.Resources.STR_JBPS_IS_RANKED_FIRST },
+                { "CONTAINS_ANY", PELMELIO.Properties.Resources.STR_PELMELIO_CONTAINS_ANY },
+                { "CONTAINS_ALL", PELMELIO.Properties.Resources.STR_PELMELIO_CONTAINS_ALL },
+                { "BEGINSWITH", PELMELIO.Properties.Resources.STR_JBPS_BEGINS_WITH },
+                { "BEGIN_WITH", PELMELIO.Properties.Resources.STR_JBPS_BEGINS_WITH },
+                { "ENDS_WITH", PELMELIO.Properties.Resources.STR_JBPS_ENDS_WITH },
+                { "ENDSWITH", PELMELIO.Properties.Resources.STR_JBPS_ENDS_WITH },
+                { "LIKE", PELMELIO.Properties.Resources.STR_JBPS_IS_LIKE },
+                { "ISLIKE", PELMELIO.Properties.Resources.STR_JBPS_IS_LIKE },
+                { "ISNOTLIKE", PELMELIO.Properties.Resources.STR_JBPS_IS_NOT_LIKE },
+                { "NOT_LIKE", PELMELIO.Properties.Resources.STR_JBPS_IS_NOT_LIKE },
+                { "ISNULL", PELMELIO.Properties.Resources.STR_JBPS_IS_NULL },
+                { "ISNOTNULL", PELMELIO.Properties.Resources.STR_JBPS_IS_NOT_NULL },
+                { "NOT_CONTAINS", PELMELIO.Properties.Resources.STR_PELMELIO_NOT_CONTAINS },
                 { "PROMPTED", "" }
             };
         }
@@ -207,25 +200,25 @@ namespace PELMELIO.UI
         {
             return new Hashtable
             {
-                { Properties.Resources.STR_WELRANOR_IS_EQUAL_TO, "IN" },
-                { Properties.Resources.STR_WELRANOR_IS_NOT_EQUAL_TO, "NOT_IN" },
-                { Properties.Resources.STR_WELRANOR_IS_LESS_THAN, "LESS" },
-                { Properties.Resources.STR_WELRANOR_IS_GREATER_THAN, "GREATER" },
-                { Properties.Resources.STR_WELRANOR_IS_BETWEEN, "BETWEEN" },
-                { Properties.Resources.STR_WELRANOR_IS_LESS_THAN_OR_EQUAL_TO, "LESS_OR_EQ" },
-                { Properties.Resources.STR_WELRANOR_IS_GREATER_THAN_OR_EQUAL_TO, "GREATER_OR_EQ" },
-                { Properties.Resources.STR_WELRANOR_IS_IN_TOP, "TOP" },
-                { Properties.Resources.STR_WELRANOR_IS_IN_BOTTOM, "BOTTOM" },
-                { Properties.Resources.STR_WELRANOR_IS_RANKED_FIRST, "BOTTOM" },
-                { Properties.Resources.STR_WELRANOR_IS_RANKED_LAST, "TOP" },
-                { Properties.Resources.STR_PELMELIO_CONTAINS_ANY, "CONTAINS_ANY" },
-                { Properties.Resources.STR_WELRANOR_BEGINS_WITH, "BEGIN_WITH" },
-                { Properties.Resources.STR_WELRANOR_ENDS_WITH, "ENDS_WITH" },
-                { Properties.Resources.STR_WELRANOR_IS_LIKE, "LIKE" },
-                { Properties.Resources.STR_WELRANOR_IS_NOT_LIKE, "NOT_LIKE" },
-                { Properties.Resources.STR_WELRANOR_IS_NULL, "ISNULL" },
-                { Properties.Resources.STR_WELRANOR_IS_NOT_NULL, "ISNOTNULL" },
-                { Properties.Resources.STR_PELMELIO_CONTAINS_ALL, "CONTAINS_ALL" }
+                { PELMELIO.Properties.Resources.STR_JBPS_IS_EQUAL_TO, "IN" },
+                { PELMELIO.Properties.Resources.STR_JBPS_IS_NOT_EQUAL_TO, "NOT_IN" },
+                { PELMELIO.Properties.Resources.STR_JBPS_IS_LESS_THAN, "LESS" },
+                { PELMELIO.Properties.Resources.STR_JBPS_IS_GREATER_THAN, "GREATER" },
+                { PELMELIO.Properties.Resources.STR_JBPS_IS_BETWEEN, "BETWEEN" },
+                { PELMELIO.Properties.Resources.STR_JBPS_IS_LESS_THAN_OR_EQUAL_TO, "LESS_OR_EQ" },
+                { PELMELIO.Properties.Resources.STR_JBPS_IS_GREATER_THAN_OR_EQUAL_TO, "GREATER_OR_EQ" },
+                { PELMELIO.Properties.Resources.STR_JBPS_IS_IN_TOP, "TOP" },
+                { PELMELIO.Properties.Resources.STR_JBPS_IS_IN_BOTTOM, "BOTTOM" },
+                { PELMELIO.Properties.Resources.STR_JBPS_IS_RANKED_FIRST, "BOTTOM" },
+                { PELMELIO.Properties.Resources.STR_JBPS_IS_RANKED_LAST, "TOP" },
+                { PELMELIO.Properties.Resources.STR_PELMELIO_CONTAINS_ANY, "CONTAINS_ANY" },
+                { PELMELIO.Properties.Resources.STR_JBPS_BEGINS_WITH, "BEGIN_WITH" },
+                { PELMELIO.Properties.Resources.STR_JBPS_ENDS_WITH, "ENDS_WITH" },
+                { PELMELIO.Properties.Resources.STR_JBPS_IS_LIKE, "LIKE" },
+                { PELMELIO.Properties.Resources.STR_JBPS_IS_NOT_LIKE, "NOT_LIKE" },
+                { PELMELIO.Properties.Resources.STR_JBPS_IS_NULL, "ISNULL" },
+                { PELMELIO.Properties.Resources.STR_JBPS_IS_NOT_NULL, "ISNOTNULL" },
+                { PELMELIO.Properties.Resources.STR_PELMELIO_CONTAINS_ALL, "CONTAINS_ALL" }
             };
         }
 
@@ -247,8 +240,8 @@ namespace PELMELIO.UI
 
         private void UpdateUI()
         {
-            this.Text = Properties.Resources.STR_WELRANOR_DLG_PROMPT;
-            showfilterLBL.Text = Properties.Resources.STR_PELMELIO_SHOW_FILTERS;
+            this.Text = PELMELIO.Properties.Resources.STR_JBPS_DLG_PROMPT;
+            showfilterLBL.Text = PELMELIO.Properties.Resources.STR_PELMELIO_SHOW_FILTERS;
         }
 
         #region label&layout
@@ -803,7 +796,7 @@ namespace PELMELIO.UI
                         }
                         resultStr.Append(label.Text);
                         resultStr.Append(" ");
-                        resultStr.Append(Properties.Resources.STR_WELRANOR_IS_BETWEEN);
+                        resultStr.Append(PELMELIO.Properties.Resources.STR_JBPS_IS_BETWEEN);
                         resultStr.Append(" ");
 
                         if (cb1 != null && !cb1.Text.Equals(string.Empty))
@@ -879,7 +872,7 @@ namespace PELMELIO.UI
                         }
                         resultStr.Append(label.Text);
                         resultStr.Append(" ");
-                        resultStr.Append(Properties.Resources.STR_WELRANOR_IS_BETWEEN);
+                        resultStr.Append(PELMELIO.Properties.Resources.STR_JBPS_IS_BETWEEN);
                         resultStr.Append(" ");
 
                         resultStr.Append(dtp1.Value);
@@ -945,7 +938,7 @@ namespace PELMELIO.UI
                         }
                         resultStr.Append(label.Text);
                         resultStr.Append(" ");
-                        resultStr.Append(Properties.Resources.STR_WELRANOR_IS_BETWEEN);
+                        resultStr.Append(PELMELIO.Properties.Resources.STR_JBPS_IS_BETWEEN);
                         resultStr.Append(" ");
 
                         if (tb1 != null && !tb1.Text.Equals(string.Empty))
@@ -1135,7 +1128,7 @@ namespace PELMELIO.UI
                                             // The typed value is not in the prompt's list of
                                             // values. The exception aborts the whole selection,
                                             // and btnOK_Click shows its message.
-                                            throw new Exception(String.Format(Properties.Resources.STR_PELMELIO_INVALID_LOV_WARN, s, promptLabel));
+                                            throw new Exception(String.Format(PELMELIO.Properties.Resources.STR_PELMELIO_INVALID_LOV_WARN, s, promptLabel));
                                         }
                                         allPairs.AddRange(SVPrompt.GetValuePairFromDMList(pldm, svp.AllChoicesIncluded, s));
                                     }
@@ -1187,7 +1180,7 @@ namespace PELMELIO.UI
                     // A blank at either end fails a required BETWEEN prompt.
                     if (combo.Text.Equals(string.Empty) || combo2.Text.Equals(string.Empty))
                     {
-                        throw new Exception(Properties.Resources.STR_PELMELIO_PROMPT_REQUIRED + svPrompt.PersistedFormula);
+                        throw new Exception(PELMELIO.Properties.Resources.STR_PELMELIO_PROMPT_REQUIRED + svPrompt.PersistedFormula);
                     }
                 }
             }
@@ -1257,7 +1250,7 @@ namespace PELMELIO.UI
                                 // block loading another prompt's values.
                                 if (checkReqdFlag && svp.PersistedIsRequired && query.Equals(string.Empty))
                                 {
-                                    throw new Exception(Properties.Resources.STR_PELMELIO_PROMPT_REQUIRED + svp.PersistedFormula);
+                                    throw new Exception(PELMELIO.Properties.Resources.STR_PELMELIO_PROMPT_REQUIRED + svp.PersistedFormula);
                                 }
 
                                 // Values in the text box are joined by '|'. Empty text splits into
@@ -1281,7 +1274,7 @@ namespace PELMELIO.UI
                                 selectionarr = new string[] { cont2.Text };
                                 if (checkReqdFlag && svp.PersistedIsRequired && cont2.Text.Equals(string.Empty))
                                 {
-                                    throw new Exception(Properties.Resources.STR_PELMELIO_PROMPT_REQUIRED + svp.PersistedFormula);
+                                    throw new Exception(PELMELIO.Properties.Resources.STR_PELMELIO_PROMPT_REQUIRED + svp.PersistedFormula);
                                 }
                             }
                             InsertSelectedValuesToSVPrompt(selectionarr, i);
@@ -1345,14 +1338,14 @@ namespace PELMELIO.UI
                     if (selectionarr.Length == 0
                         || selectionarr[0].Length == 0)
                     {
-                        throw new Exception(Properties.Resources.STR_PELMELIO_PROMPT_REQUIRED + svp.PersistedFormula);
+                        throw new Exception(PELMELIO.Properties.Resources.STR_PELMELIO_PROMPT_REQUIRED + svp.PersistedFormula);
                     }
                     else if (PromptOperatorDefn__Operator.BETWEEN == op)
                     {
                         if (selectionarr.Length < 2
                             || selectionarr[1].Length == 0)
                         {
-                            throw new Exception(Properties.Resources.STR_PELMELIO_PROMPT_REQUIRED + svp.PersistedFormula);
+                            throw new Exception(PELMELIO.Properties.Resources.STR_PELMELIO_PROMPT_REQUIRED + svp.PersistedFormula);
                         }
                     }
                 }
@@ -1620,12 +1613,12 @@ namespace PELMELIO.UI
             }
             catch (PELMELIOException jbe)
             {
-                CommonUtils.MessageBoxCultured.Show(jbe.Message, Properties.Resources.STR_PELMELIO_ERROR_CAPTION,
+                CommonUtils.MessageBoxCultured.Show(jbe.Message, PELMELIO.Properties.Resources.STR_PELMELIO_ERROR_CAPTION,
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             catch (Exception ex)
             {
-                CommonUtils.MessageBoxCultured.Show(ex.Message, Properties.Resources.STR_PELMELIO_ERROR_CAPTION);
+                CommonUtils.MessageBoxCultured.Show(ex.Message, PELMELIO.Properties.Resources.STR_PELMELIO_ERROR_CAPTION);
             }
         }
 
@@ -1867,12 +1860,12 @@ namespace PELMELIO.UI
             }
             catch (PELMELIOException jbe)
             {
-                CommonUtils.MessageBoxCultured.Show(jbe.Message, Properties.Resources.STR_PELMELIO_ERROR_CAPTION,
+                CommonUtils.MessageBoxCultured.Show(jbe.Message, PELMELIO.Properties.Resources.STR_PELMELIO_ERROR_CAPTION,
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             catch (Exception ex)
             {
-                CommonUtils.MessageBoxCultured.Show(ex.Message, Properties.Resources.STR_PELMELIO_ERROR_CAPTION);
+                CommonUtils.MessageBoxCultured.Show(ex.Message, PELMELIO.Properties.Resources.STR_PELMELIO_ERROR_CAPTION);
             }
         }
 
@@ -1928,7 +1921,7 @@ namespace PELMELIO.UI
                 // are shown to the user. Returning keeps the dialog open with the input intact.
                 ISVConnector connector = new SVConnectorClass();
                 connector.Trace(ex.Message, Oracle.SmartView.Interop.SVRC.TraceLevel.TRACE_ERROR);
-                CommonUtils.MessageBoxCultured.Show(ex.Message, Properties.Resources.STR_PELMELIO_ERROR_CAPTION,
+                CommonUtils.MessageBoxCultured.Show(ex.Message, PELMELIO.Properties.Resources.STR_PELMELIO_ERROR_CAPTION,
                             MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
@@ -2064,7 +2057,7 @@ namespace PELMELIO.UI
             // 
             this.AcceptButton = this.btnOK;
             resources.ApplyResources(this, "$this");
-            this.AccessibleName = Properties.Resources.STR_WELRANOR_DLG_PROMPT;
+            this.AccessibleName = PELMELIO.Properties.Resources.STR_JBPS_DLG_PROMPT;
             this.AccessibleRole = System.Windows.Forms.AccessibleRole.Dialog;
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.btnCancel;

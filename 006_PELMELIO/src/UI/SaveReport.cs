@@ -12,8 +12,6 @@ using PELMELIO.Utils;
 
 using Microsoft.Office.Interop.Excel;
 using System.Runtime;
-using DocumentFormat.OpenXml.Bibliography;
-using DocumentFormat.OpenXml.Office2010.ExcelAc;
 using SVUtilities;
 using PELMELIO.Properties;
 
@@ -61,7 +59,7 @@ namespace PELMELIO.UI
             {
                 if (_SelObjs.Length > 1)
                 {
-                    CommonUtils.MessageBoxCultured.Show(Properties.Resources.STR_PELMELIO_ERROR_MULTIPLE_SELECT, Properties.Resources.STR_PELMELIO_ERROR_CAPTION, 
+                    CommonUtils.MessageBoxCultured.Show(PELMELIO.Properties.Resources.STR_PELMELIO_ERROR_MULTIPLE_SELECT, PELMELIO.Properties.Resources.STR_PELMELIO_ERROR_CAPTION, 
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 _SelObj = _SelObjs[0];
@@ -144,9 +142,9 @@ namespace PELMELIO.UI
                     // The controls exist only from here on. Every path that does not reach this
                     // line leaves the form empty and unshown.
                     InitializeComponent();
-                    this.Text = Properties.Resources.STR_VW_DESIGNER_SAVE_REPORT; // Use Text for the display name
+                    this.Text = PELMELIO.Properties.Resources.STR_VW_DESIGNER_SAVE_REPORT; // Use Text for the display name
                     ToolTip t = new ToolTip();
-                    t.SetToolTip(upOneFolderBtn, Properties.Resources.STR_PUBLISH_UP_TOOLTIP);
+                    t.SetToolTip(upOneFolderBtn, PELMELIO.Properties.Resources.STR_PUBLISH_UP_TOOLTIP);
                     DoLanguageUpdate();
                     InitializeImageList();
                     directoryList.Items.Clear();
@@ -154,9 +152,9 @@ namespace PELMELIO.UI
                     // Three columns sharing the list width; at 600 pixels they are 200, 190 and
                     // 190.
                     int columnWidth = directoryList.Width / 3;
-                    directoryList.Columns.Add(Properties.Resources.STR_PELMELIO_PROPERTIES_NAME, columnWidth);
-                    directoryList.Columns.Add(Properties.Resources.STR_PELMELIO_CREATED_BY_PROP, columnWidth - 10);
-                    directoryList.Columns.Add(Properties.Resources.STR_PELMELIO_CREATED_TIME_PROP, columnWidth - 10);
+                    directoryList.Columns.Add(PELMELIO.Properties.Resources.STR_PELMELIO_PROPERTIES_NAME, columnWidth);
+                    directoryList.Columns.Add(PELMELIO.Properties.Resources.STR_PELMELIO_CREATED_BY_PROP, columnWidth - 10);
+                    directoryList.Columns.Add(PELMELIO.Properties.Resources.STR_PELMELIO_CREATED_TIME_PROP, columnWidth - 10);
                     catTree = _svsMgr.GetCatalogTreeModel(mdSvsOpt);
                     IMetadataObjDefn qRoot = catTree.Root;
                     oRootFolder = (FolderDefn)qRoot;
@@ -178,26 +176,26 @@ namespace PELMELIO.UI
                 }
                 catch (PELMELIOException bi)
                 {
-                    CommonUtils.MessageBoxCultured.Show(bi.ExceptionMessage(), Properties.Resources.STR_PELMELIO_ERROR_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    CommonUtils.MessageBoxCultured.Show(bi.ExceptionMessage(), PELMELIO.Properties.Resources.STR_PELMELIO_ERROR_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 catch (Exception ex)
                 {
-                    CommonUtils.MessageBoxCultured.Show(ex.Message, Properties.Resources.STR_PELMELIO_ERROR_CAPTION);
+                    CommonUtils.MessageBoxCultured.Show(ex.Message, PELMELIO.Properties.Resources.STR_PELMELIO_ERROR_CAPTION);
                 }
             }
             else
             {
-                CommonUtils.MessageBoxCultured.Show(Properties.Resources.STR_PELMELIO_PUBLISH_CANNOTSAVE_NONADHOC, Properties.Resources.STR_PELMELIO_WARNING_CAPTION, 
+                CommonUtils.MessageBoxCultured.Show(PELMELIO.Properties.Resources.STR_PELMELIO_PUBLISH_CANNOTSAVE_NONADHOC, PELMELIO.Properties.Resources.STR_PELMELIO_WARNING_CAPTION, 
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
         private void DoLanguageUpdate()
         {
-            label2.Text = Properties.Resources.STR_VW_DESIGNER_PUBLISH_CATALOGPATH;
-            label1.Text = Properties.Resources.STR_VW_DESIGNER_PUBLISH_ANALYSISNAME;
-            CancelBtn.Text = Properties.Resources.STR_PELMELIO_CANCEL;
-            SaveBtn.Text = Properties.Resources.STR_VW_DESIGNER_PUBLISH_SAVE;
+            label2.Text = PELMELIO.Properties.Resources.STR_VW_DESIGNER_PUBLISH_CATALOGPATH;
+            label1.Text = PELMELIO.Properties.Resources.STR_VW_DESIGNER_PUBLISH_ANALYSISNAME;
+            CancelBtn.Text = PELMELIO.Properties.Resources.STR_PELMELIO_CANCEL;
+            SaveBtn.Text = PELMELIO.Properties.Resources.STR_VW_DESIGNER_PUBLISH_SAVE;
         }
 
         /// <summary>
@@ -258,8 +256,8 @@ namespace PELMELIO.UI
         {
             ImageList myImageList = new ImageList();
 
-            myImageList.Images.Add(Properties.Resources.folderclosed);
-            myImageList.Images.Add(Properties.Resources.TreeAnalysis);
+            myImageList.Images.Add(PELMELIO.Properties.Resources.folderclosed);
+            myImageList.Images.Add(PELMELIO.Properties.Resources.TreeAnalysis);
 
             directoryList.LargeImageList = myImageList;
             directoryList.SmallImageList = myImageList;
@@ -364,7 +362,7 @@ namespace PELMELIO.UI
             // Only an exactly empty name is rejected; blanks pass.
             if (FileName.Text == string.Empty)
             {
-                CommonUtils.MessageBoxCultured.Show(Properties.Resources.STR_PELMELIO_PUBLISH_ENTERNAME, Properties.Resources.STR_PELMELIO_ERROR_CAPTION, 
+                CommonUtils.MessageBoxCultured.Show(PELMELIO.Properties.Resources.STR_PELMELIO_PUBLISH_ENTERNAME, PELMELIO.Properties.Resources.STR_PELMELIO_ERROR_CAPTION, 
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
@@ -381,7 +379,7 @@ namespace PELMELIO.UI
                 mdSvsOpt.Override = true;
                 svs.saveReport(mdSvsOpt);
 
-                CommonUtils.MessageBoxCultured.Show(Properties.Resources.STR_PELMELIO_PUBLISH_SAVED, Properties.Resources.STR_PELMELIO_SUCCES_CAPTION, 
+                CommonUtils.MessageBoxCultured.Show(PELMELIO.Properties.Resources.STR_PELMELIO_PUBLISH_SAVED, PELMELIO.Properties.Resources.STR_PELMELIO_SUCCES_CAPTION, 
                     MessageBoxButtons.OK, MessageBoxIcon.Information);
                 // The dialog closes only on success. On failure it stays open and the exception is
                 // traced.
@@ -389,7 +387,7 @@ namespace PELMELIO.UI
             }
             catch (Exception ex)
             {
-                CommonUtils.MessageBoxCultured.Show(Properties.Resources.STR_PELMELIO_PUBLISH_ERROR, Properties.Resources.STR_PELMELIO_ERROR_CAPTION, 
+                CommonUtils.MessageBoxCultured.Show(PELMELIO.Properties.Resources.STR_PELMELIO_PUBLISH_ERROR, PELMELIO.Properties.Resources.STR_PELMELIO_ERROR_CAPTION, 
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
                 PELMELIO.Utils.Utility.TraceException(ex);
             }

@@ -11,10 +11,8 @@ using PELMELIO.BIPlusObjects;
 using PELMELIO.Common;
 
 using oracle.bi.ui.cs.svs.metadata.rpd;
-using oracle.bi.ui.cs.svs.symbol;
 using oracle.bi.ui.cs.svs.editor.report;
 using oracle.bi.ui.cs.svs.editor.view;
-using PELMELIOExtension;
 
 using System.Collections.Concurrent;
 using PritaLor;
@@ -71,7 +69,7 @@ namespace PELMELIO.UI
             SATreeimgList.Images.Add(PELMELIO.Properties.Resources.PColumn);
             SATreeimgList.Images.Add(PELMELIO.Properties.Resources.HPColumn);
             mIsExcel = false;
-            if (OfficeInfo.OfficeApplicationType == OfficeApplicationType.EXCEL)
+            if (PELMELIOExtension.OfficeInfo.OfficeApplicationType == OfficeApplications.Excel)
             {
                 mIsExcel = true;
             }

@@ -139,7 +139,7 @@ namespace PELMELIO.Utils
 		public const int HSV_EXCEL_FORMATTING = 30;
 
 		[DllImport("HsAddin.dll")]
-		internal static extern long HypGetOption(object option, out object value, object sheetName);
+		internal static extern long HypGetOption([MarshalAs(UnmanagedType.Struct)] object option, [MarshalAs(UnmanagedType.Struct)] out object value, [MarshalAs(UnmanagedType.Struct)] object sheetName);
 		/// <summary>
 		/// Encodes the image as GIF and wraps it in a CDATA element. Any failure is written to the
 		/// console and an empty string is returned.
@@ -1423,19 +1423,19 @@ namespace PELMELIO.Utils
 								// directly with the report path.
 								case MetadataObjDefn__Type.GuidedNavigationView:
 									break;
-								case MetadataObjDefn__Type.TitleView:
+								case MetadataObjDefn__Type.TITLE_VIEW:
 									text = "LV";
 									break;
-								case MetadataObjDefn__Type.FilterView:
+								case MetadataObjDefn__Type.FILTERS_VIEW:
 									text = "FV";
 									break;
-								case MetadataObjDefn__Type.TableView:
+								case MetadataObjDefn__Type.TABLE_VIEW:
 									text = "TV";
 									break;
-								case MetadataObjDefn__Type.PivotView:
+								case MetadataObjDefn__Type.PIVOT_TABLE_VIEW:
 									text = "PV";
 									break;
-								case MetadataObjDefn__Type.ChartView:
+								case MetadataObjDefn__Type.DVT_CHART_VIEW:
 								{
 									ChartViewDescriptor chartViewDescriptor = new ChartViewDescriptor((ChartViewDefn)(ViewDefn)child.RefView);
 									text = CConnectionTree.getChartViewTag(chartViewDescriptor.GetChartType(), chartViewDescriptor.GetChartSubtype(), chartViewDescriptor.GetEffect());
@@ -1730,6 +1730,20 @@ namespace PELMELIO.Utils
 			}
 			return list.ToArray();
 		}
+		/// <summary>
+		/// The dashboard page's views as [report path, view name] lists, in page order. A report
+		/// shown whole gives one entry per view of its compound layout.
+		/// </summary>
+		internal static ArrayList GetViewReportListInDashoardPage(PELMELIOServiceManager PELMELIOSvsManager, DashboardPageDefn dashDefn)
+		{
+			ArrayList list = new ArrayList();
+			foreach (string entry in GetViewsInDashoardPage(PELMELIOSvsManager, dashDefn))
+			{
+				int num = entry.LastIndexOf('\\');
+				list.Add(new List<string> { entry.Substring(2, num - 2), entry.Substring(num + 1) });
+			}
+			return list;
+		}
 		internal static DataModelList GetDataModelListOfCompoundView(PELMELIOServiceManager PELMELIOSvsManager, string reportPath, BIReportPrompt[] PredefinedPrompts, out List<SVPrompt> svPrompts)
 		{
 			DataModelList lmd = null;
@@ -1803,7 +1817,7 @@ namespace PELMELIO.Utils
 							{
 								throw new Exception("Invalid report path");
 							}
-							metadataObjDefn__Type = MetadataObjDefn__Type.DashboardPageView;
+							metadataObjDefn__Type = MetadataObjDefn__Type.DASHBOARD_PAGE;
 						}
 					}
 					else
@@ -1841,7 +1855,7 @@ namespace PELMELIO.Utils
 					case RenderFormat.Default:
 						switch (metadataObjDefn__Type)
 						{
-						case MetadataObjDefn__Type.ChartView:
+						case MetadataObjDefn__Type.DVT_CHART_VIEW:
 							// Inside the Default case renderFormat can only be Default, so the
 							// chart always goes in as a native Excel chart.
 							if (renderFormat == RenderFormat.Image)
@@ -1857,27 +1871,27 @@ namespace PELMELIO.Utils
 								bIViewBase6.Insert(vwLocation);
 							}
 							break;
-						case MetadataObjDefn__Type.TitleView:
+						case MetadataObjDefn__Type.TITLE_VIEW:
 						{
 							BITitleView bITitleView = new BITitleView(PELMELIOSvsManager, reportPath, viewName);
 							bITitleView.Insert(vwLocation);
 							break;
 						}
-						case MetadataObjDefn__Type.TableView:
+						case MetadataObjDefn__Type.TABLE_VIEW:
 						{
 							BITableView bITableView2 = new BITableView(PELMELIOSvsManager, reportPath, viewName, ViewType.Table, RenderFormat.Table);
 							bITableView2.SetPredefinedPrompts(PredefinedPrompts);
 							bITableView2.Insert(vwLocation, null);
 							break;
 						}
-						case MetadataObjDefn__Type.PivotView:
+						case MetadataObjDefn__Type.PIVOT_TABLE_VIEW:
 						{
 							BITableView bITableView = new BITableView(PELMELIOSvsManager, reportPath, viewName, ViewType.Pivot, RenderFormat.Pivot);
 							bITableView.SetPredefinedPrompts(PredefinedPrompts);
 							bITableView.Insert(vwLocation, null);
 							break;
 						}
-						case MetadataObjDefn__Type.CompoundView:
+						case MetadataObjDefn__Type.COMPOUND_VIEW:
 						{
 							SortedDictionary<int, string> viewsPositionInCompoundView = GetViewsPositionInCompoundView(PELMELIOSvsManager, reportPath);
 							if (((ISVConnOffice2)new SVConnOfficeClass()).GetOfficeApplication() is Microsoft.Office.Interop.Word.Application)
@@ -1897,7 +1911,7 @@ namespace PELMELIO.Utils
 							InsertCompoundView(PELMELIOSvsManager, viewsPositionInCompoundView, dataModelListOfCompoundView, selectedOpt, PredefinedPrompts, svPrompts);
 							break;
 						}
-						case MetadataObjDefn__Type.DashboardPageView:
+						case MetadataObjDefn__Type.DASHBOARD_PAGE:
 						{
 							if (!(metadataObjDefn is DashboardPageDefn dashboardPageDefn))
 							{
@@ -2015,9 +2029,9 @@ namespace PELMELIO.Utils
 				MetadataObjDefn__Type? metadataType = viewDescriptorByName.GetMetadataType();
 				// Table and pivot views take the else branch. A chart reads its page columns from
 				// ChartSelections, and any other view type leaves the result null.
-				if (!(metadataType == MetadataObjDefn__Type.TableView) && !(metadataType == MetadataObjDefn__Type.PivotView))
+				if (!(metadataType == MetadataObjDefn__Type.TABLE_VIEW) && !(metadataType == MetadataObjDefn__Type.PIVOT_TABLE_VIEW))
 				{
-					if (metadataType == MetadataObjDefn__Type.ChartView)
+					if (metadataType == MetadataObjDefn__Type.DVT_CHART_VIEW)
 					{
 						ChartViewDescriptor chartViewDescriptor = (ChartViewDescriptor)viewDescriptor;
 						if (chartViewDescriptor.GetChartViewDefn().ChartSelections.PageColumns == null || chartViewDescriptor.GetChartViewDefn().ChartSelections.PageColumns.Count <= 0)
@@ -2054,7 +2068,7 @@ namespace PELMELIO.Utils
 					List<IEdgeBase> edges = tableViewDefn.Edges;
 					foreach (EdgeDefn item in edges)
 					{
-						if (item.Type.Value == EdgeType.PAGE)
+						if (item.Type.Value == EdgeType.PAGE_EDGE)
 						{
 							// A page edge with no layers means no page prompts, so the method
 							// returns at once.
@@ -2080,7 +2094,7 @@ namespace PELMELIO.Utils
 					}
 					foreach (EdgeDefn item2 in edges)
 					{
-						if (item2.Type.Value != EdgeType.PAGE || item2.Layers.Count <= 0)
+						if (item2.Type.Value != EdgeType.PAGE_EDGE || item2.Layers.Count <= 0)
 						{
 							continue;
 						}
@@ -2689,7 +2703,7 @@ namespace PELMELIO.Utils
 			string path = CreateDirectory(empty);
 			// The export is created with this base path and no extension. The downloaded image is
 			// then written to the same base path plus "." and the output format, for example
-			// c:\temp\{workbookId}/{canvasId}.png.
+			// {temp folder}\{workbookId}/{canvasId}.png.
 			string text = path + "/" + canvasId;
 			string outputFormat = "png";
 			string workRequestId = JsonConvert.DeserializeObject<OACExportResponse>(OACCatalogHelper.CreateExport(empty, canvasId, text, outputFormat).Result).getWorkRequestId();
@@ -2697,14 +2711,14 @@ namespace PELMELIO.Utils
 			// blocks this thread until then, and its boolean result is not checked here.
 			PollForStatus(workRequestId);
 			string imagePath = text + "." + outputFormat;
-			OACCatalogHelper.GetImage(empty, workRequestId, imagePath);
+			OACCatalogHelper.GetImage(empty, workRequestId, imagePath).Wait();
 			return imagePath;
 		}
 		internal static string CreateDirectory(string workbookId)
 		{
-			// The folder is fixed under c:\temp, one per workbook id. Creation errors are
+			// The folder is under the temp folder, one per workbook id. Creation errors are
 			// swallowed and the path is returned anyway.
-			string text = "c:\\temp\\" + workbookId;
+			string text = Path.Combine(Path.GetTempPath(), workbookId);
 			try
 			{
 				if (!Directory.Exists(text))
