@@ -4,9 +4,10 @@
 // extension activator (SVExtActivator), carries out the commands on its command line the way the core dispatches
 // them, and prints what the workbook then holds.
 //
-//   Host.exe [--ext FILE[:TYPE]]... [--press BUTTON]... [--fill NAME=VALUE]... [COMMAND ARGS]...
+//   Host.exe [--ext FILE[:TYPE]]... [--login USER PASSWORD] [--press BUTTON]... [--fill NAME=VALUE]... [COMMAND ARGS]...
 //   commands: connect PROVIDER SERVER APP CUBE [URL] | click CONTROL_ID | hook ACTION_ID | submit DATA
-//             | request PROVIDER_ID XML | vba PROGID METHOD [ARG]... | pane CONTROL_ID | cell A1 VALUE
+//             | request PROVIDER_ID XML | vba PROGID METHOD [ARG]... | browse | action NODE_ID ACTION_ID
+//             | pane CONTROL_ID | cell A1 VALUE
 //             | event activate|refresh|dblclick [A1] | wait SECONDS
 using System;
 using System.Collections.Generic;
@@ -37,6 +38,11 @@ namespace Host
             {
                 if (args[i] == "--ext") extensions.Add(args[++i]);
                 else if (args[i] == "--press") press.Add(args[++i]);
+                else if (args[i] == "--login")
+                {
+                    StandInCore.LoginUser = args[++i];
+                    StandInCore.LoginPassword = args[++i];
+                }
                 else if (args[i] == "--fill")
                 {
                     string[] kv = args[++i].Split(new[] { '=' }, 2);
@@ -86,7 +92,7 @@ namespace Host
         }
 
         private static readonly string[] Commands =
-            { "connect", "click", "hook", "submit", "request", "vba", "pane", "cell", "event", "wait" };
+            { "connect", "click", "hook", "submit", "request", "vba", "browse", "action", "pane", "cell", "event", "wait" };
 
         private static bool IsCommand(string word)
         {
@@ -122,7 +128,15 @@ namespace Host
             switch (command)
             {
                 case "connect":
-                    SVConnection connection = StandInCore.CreateConnection(a[1], a[2], a[3], a[0], a.Length > 4 ? a[4] : Servers.UrlFor(a[0]));
+                    // An extension's data provider is named by its id; its connection context is the URL.
+                    bool extensionProvider = StandInCore.DataProviders.ContainsKey(a[0]);
+                    string url = a.Length > 4 ? a[4] : Servers.UrlFor(a[0]) ?? Servers.UrlFor(a[1]) ?? "";
+                    SVConnection connection = StandInCore.CreateConnection(a[1], a[2], a[3], extensionProvider ? "" : a[0], url);
+                    if (extensionProvider)
+                    {
+                        ((ISVConnection2)connection).ExtensionProviderID = a[0];
+                        ((ISVConnection2)connection).ExtensionProviderConnContext = url;
+                    }
                     Console.WriteLine("connected: " + ((ISVConnection2)connection).Connect());
                     var opened = new Connection { Server = a[1], application = a[2], Cube = a[3], URL = ((ISVConnection2)connection).URL };
                     foreach (ISVConnExtension extension in StandInCore.Extensions)
@@ -165,6 +179,12 @@ namespace Host
                     for (int n = 0; n < parameters.Length; n++)
                         if (parameters[n].ParameterType.IsByRef) Console.WriteLine("  " + parameters[n].Name + " = " + Describe(values[n]));
                     break;
+                case "browse":
+                    Browse(Subtree(), "", "");
+                    break;
+                case "action":
+                    Subtree().OnAction(a[0], a[1]);
+                    break;
                 case "pane":
                     Console.WriteLine("shown: " + activator.ShowUserControl(true, a[0]));
                     break;
@@ -181,6 +201,28 @@ namespace Host
                     DateTime until = DateTime.Now.AddSeconds(double.Parse(a[0], System.Globalization.CultureInfo.InvariantCulture));
                     while (DateTime.Now < until) { Application.DoEvents(); Thread.Sleep(50); }
                     break;
+            }
+        }
+
+        // The catalog the core's panel shows for the active connection: its extension data provider's subtree, else the
+        // subtree of the extension that serves the connection.
+        private static ISVConnectionSubtree Subtree()
+        {
+            var connection = (ISVConnection2)StandInCore.ActiveConnection;
+            ISVDataProvider provider;
+            if (StandInCore.DataProviders.TryGetValue(connection.ExtensionProviderID, out provider))
+                return provider.GetConnectionSubtree(connection.ExtensionProviderConnContext);
+            return StandInCore.Extensions.Select(e => e.GetConnectionSubtree(StandInCore.ActiveConnection)).First(t => t != null);
+        }
+
+        private static void Browse(ISVConnectionSubtree tree, string node, string indent)
+        {
+            bool sort;
+            foreach (string child in tree.GetNodeChildren(node, out sort) ?? new string[0])
+            {
+                Console.WriteLine(indent + tree.GetNodeName(child) + "  [" + child + "] " + string.Join(" ",
+                    (tree.GetActions(child) ?? new ActionHookDescriptor[0]).Select(h => h.sActionID)));
+                if (!tree.IsLeafNode(child)) Browse(tree, child, indent + "  ");
             }
         }
 

@@ -13,16 +13,22 @@ namespace Host
         {
             JournalServer.JournalService.Register();
             OlapServer.OlapStandIn.Register();
-            urls["analytics"] = new AnalyticsServer.Server(AnalyticsServer.Server.DefaultDataFile).Start(0).Url;
+            urls["analytics"] = new AnalyticsServer.Server(AnalyticsServer.Server.DefaultDataFile).Start(Port("ANALYTICSSERVER_PORT", 18403)).Url;
             urls["cloud"] = new CloudServer.CloudServer(CloudServer.CloudServer.PortFromSettings()).Start().BaseUrl;
             foreach (var pair in urls)
                 Console.WriteLine("server " + pair.Key + ": " + pair.Value);
         }
 
+        private static int Port(string setting, int fallback)
+        {
+            int port;
+            return int.TryParse(Environment.GetEnvironmentVariable(setting), out port) ? port : fallback;
+        }
+
         internal static string UrlFor(string provider)
         {
             string url;
-            return urls.TryGetValue(provider, out url) ? url : "";
+            return urls.TryGetValue(provider, out url) ? url : null;
         }
     }
 }

@@ -106,7 +106,10 @@ namespace JournalServer
         public static void Register(params string[] urls)
         {
             foreach (string name in new[] { Provider, "hfm" }.Concat(urls))
+            {
                 Oracle.SmartView.Interop.SVRC.StandInServers.Register(name, Process);
+                Oracle.SmartView.Interop.SVRC.StandInCore.ProviderServices[name] = new[] { "EntityDetails" };
+            }
         }
 
         /// <summary>Back to the seeded state: two journals and three templates.</summary>

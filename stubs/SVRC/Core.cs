@@ -34,11 +34,8 @@ namespace Oracle.SmartView.Interop.SVRC
         public static readonly List<UIProviderDescriptor> UIControls = new List<UIProviderDescriptor>();
         public static readonly List<ISVObject> Objects = new List<ISVObject>();
         public static readonly Dictionary<string, object> TableDoubleClickHandlers = new Dictionary<string, object>();
-        /// <summary>The services each provider offers on its grids (ISVConnection4.GetAvailableServicesEx), by provider name or type.</summary>
-        public static readonly Dictionary<string, string[]> ProviderServices = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase)
-        {
-            { "Hyperion Financial Management", new[] { "EntityDetails" } }, { "hfm", new[] { "EntityDetails" } }
-        };
+        /// <summary>The services each provider offers on its grids (ISVConnection4.GetAvailableServicesEx), by provider name; a stand-in server enters its own.</summary>
+        public static readonly Dictionary<string, string[]> ProviderServices = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>The Office application the core runs in (default: the Excel stand-in's current application).</summary>
         public static object OfficeApplication

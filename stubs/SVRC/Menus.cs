@@ -1,6 +1,6 @@
-// Stand-in for the add-in core's Office menus: the core's "Smart View" popup in the worksheet menu
-// bar and in the cell context menu of the stand-in Excel application, and the menu items the
-// extensions insert into them (InsertMenu).
+// Stand-in for the add-in core's Office menus: the core's main popup in the worksheet menu bar and
+// in the cell context menu of the stand-in Excel application, and the menu items the extensions
+// insert into them (InsertMenu).
 namespace Oracle.SmartView.Interop.SVRC
 {
     using System;
@@ -9,10 +9,10 @@ namespace Oracle.SmartView.Interop.SVRC
 
     public partial class SVConnOfficeClass
     {
-        private const string MenuCaption = "Smart View";
+        private const string MenuCaption = "Add-in";
 
         /// <summary>The core's popup in the named command bar of the Office application (added on first use); null without command bars.</summary>
-        private static CommandBarPopup SmartViewMenu(string bar)
+        private static CommandBarPopup MainMenu(string bar)
         {
             CommandBars bars;
             try { bars = (CommandBars)((dynamic)StandInCore.OfficeApplication).CommandBars; }
@@ -28,8 +28,8 @@ namespace Oracle.SmartView.Interop.SVRC
             return menu;
         }
 
-        public object GetMainSmartViewMenu() { return SmartViewMenu("Worksheet Menu Bar"); }
-        public object GetMainSmartViewContextMenu() { return SmartViewMenu("Cell"); }
+        public object GetMainSmartViewMenu() { return MainMenu("Worksheet Menu Bar"); }
+        public object GetMainSmartViewContextMenu() { return MainMenu("Cell"); }
 
         /// <summary>
         /// Adds a menu item (a button, else a popup) with the menu's caption and tag under the parent:

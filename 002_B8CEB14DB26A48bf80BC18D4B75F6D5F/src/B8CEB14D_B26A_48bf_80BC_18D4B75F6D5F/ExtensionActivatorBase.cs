@@ -333,6 +333,8 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                             {
                                 sb.AppendFormat("<{0} id=\"{1}\" getLabel=\"GetLabel\" getEnabled=\"GetEnabled\" onAction=\"OnAction\"/>", RibbonElement(i.type), i.ID);
                                 _ribbonHandlers[i.ID] = handler;
+                                foreach (RibbonMenuItem child in SubItems(handler as ISVRibbonHandler2, i))
+                                    _ribbonHandlers[child.ID] = handler;
                             }
                             sb.Append("</group>");
                         }
@@ -341,6 +343,20 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                 }
                 return sb.ToString();
             }
+        }
+
+        /// <summary>
+        /// The items of a split or menu button, whose clicks go to the same handler as the button.
+        /// </summary>
+        private static RibbonMenuItem[] SubItems(ISVRibbonHandler2 handler, RibbonItem item)
+        {
+            RibbonElement element;
+            RibbonMenuItem[] items = null;
+            if (handler != null && item.type == RIBBON_ITEM_TYPE.ITEM_TYPE_SPLIT_BUTTON)
+                handler.GetSplitButton(item.ID, out element, out items);
+            else if (handler != null && item.type == RIBBON_ITEM_TYPE.ITEM_TYPE_MENU_BUTTON)
+                handler.GetMenuButton(item.ID, out element, out items);
+            return items ?? new RibbonMenuItem[0];
         }
 
         public virtual ISVRibbonHandler GetRibbonHandler(ref string sEventID)
