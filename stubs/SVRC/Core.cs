@@ -438,7 +438,15 @@ namespace Oracle.SmartView.Interop.SVRC
             StandInCore.RenderGrid(worksheet, StandInCore.ConnectionFor(schema, connection), schema);
         }
 
-        public ISVObject[] SelectedSVObjects { get { return StandInCore.Objects.Where(o => o is SVObjectBase && ((SVObjectBase)o).Selected).ToArray(); } }
+        /// <summary>The selected objects; null (an empty VARIANT) when none is selected.</summary>
+        public ISVObject[] SelectedSVObjects
+        {
+            get
+            {
+                var selected = StandInCore.Objects.Where(o => o is SVObjectBase && ((SVObjectBase)o).Selected).ToArray();
+                return selected.Length > 0 ? selected : null;
+            }
+        }
 
         public ISVObject[] get_SVObjects(object document, string extID)
         {
