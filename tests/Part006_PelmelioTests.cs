@@ -5,6 +5,8 @@ using Microsoft.Office.Core;
 using Excel = Microsoft.Office.Interop.Excel;
 using Oracle.SmartView.Interop.SVRC;
 using PELMELIO;
+using System.Windows.Forms;
+using PELMELIO.Common;
 using Xunit;
 
 namespace Tests
@@ -83,7 +85,7 @@ namespace Tests
             Assert.Equal(new[] { "FD/shared/Sales", "DB/shared/SalesDash" }, tree.GetNodeChildren("FD/shared", out sort));
             Assert.Equal(new[] { "DP/shared/SalesDash/Overview" }, tree.GetNodeChildren("DB/shared/SalesDash", out sort));
             string[] analyses = tree.GetNodeChildren("FD/shared/Sales", out sort);
-            Assert.Equal(new[] { "RP/shared/Sales/Revenue" }, analyses);
+            Assert.Equal(new[] { "RP/shared/Sales/Revenue", "RP/shared/Sales/Prompted" }, analyses);
             Assert.Equal("Revenue by Region", tree.GetNodeName(analyses[0]));
             Assert.False(tree.IsLeafNode(analyses[0]));
 
@@ -200,7 +202,7 @@ namespace Tests
             Assert.Equal(new[] { "West", "250" }, Row((Excel.Worksheet)app.ActiveSheet, 3));
             tree.OnAction("RP/shared/Sales/Revenue", tree.GetActions("RP/shared/Sales/Revenue")[0].sActionID);
             Assert.Equal(sheets + 5, app.ActiveWorkbook.Worksheets.Count);
-            Assert.Equal(objects + 3, StandInCore.Objects.Count);
+            Assert.Equal(objects + 4, StandInCore.Objects.Count); // the page's table; the compound view's table, pivot and native chart
         }
 
         [Fact]
@@ -248,6 +250,511 @@ namespace Tests
 
             Assert.IsAssignableFrom<ISVImage>(StandInCore.Objects.Last());
             Assert.Equal(1, sheet.Shapes.Count);
+        }
+    }
+}
+
+namespace Tests
+{
+    // 006's prompts, view designer and publish against the analytics server stand-in; the modal
+    // dialogs these jobs open are answered from a timer on the test thread.
+    [Collection("Part006")]
+    public class Part006_PromptsDesignerTests : IDisposable
+    {
+        private readonly AnalyticsServer.Server server;
+        private readonly CTelraLin provider = PELMELIOExtension.Provider;
+        private readonly int objects;
+
+        public Part006_PromptsDesignerTests()
+        {
+            PELMELIOExtension.Interactive = false;
+            foreach (SVObjectBase o in StandInCore.Objects.OfType<SVObjectBase>())
+                o.Selected = false;
+            objects = StandInCore.Objects.Count;
+            server = new AnalyticsServer.Server(AnalyticsServer.Server.DefaultDataFile).Start();
+        }
+
+        public void Dispose()
+        {
+            // The views inserted here name this server's catalog and drafts: later tests' refreshes
+            // must not reach them.
+            StandInCore.Objects.RemoveRange(objects, StandInCore.Objects.Count - objects);
+            NewSheet();
+            server.Stop();
+            PELMELIOExtension.Interactive = true;
+        }
+
+        private ISVConnectionSubtree Browse()
+        {
+            string sid;
+            Assert.True(provider.Connect2(server.Url, "weblogic", "welcome1", out sid));
+            return provider.GetConnectionSubtree(server.Url + "/");
+        }
+
+        private static Excel.Worksheet NewSheet()
+        {
+            var sheet = (Excel.Worksheet)((Excel.Application)StandInCore.OfficeApplication).ActiveWorkbook.Worksheets.Add();
+            sheet.Activate();
+            return sheet;
+        }
+
+        private static string[] Column(Excel.Worksheet sheet, int col)
+        {
+            return Enumerable.Range(1, 5).Select(r => Convert.ToString(((Excel.Range)sheet.Cells[r, col]).Value2)).ToArray();
+        }
+
+        /// <summary>
+        /// Runs action; the first form of type T that opens is handed to answer, and any other
+        /// dialog shown meanwhile (a message box) is closed and its text returned.
+        /// </summary>
+        private static string Answer<T>(Action<T> answer, Action action) where T : Form
+        {
+            bool answered = false;
+            string others = "";
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Visible && x.Modal).ToList())
+                    {
+                        if (f is T && !answered)
+                        {
+                            answered = true;
+                            // Answered after the tick returns, so dialogs the answer opens are seen by later ticks.
+                            f.BeginInvoke((Action)(() => answer((T)f)));
+                        }
+                        else if (!(f is T))
+                        {
+                            others += f.Text + ": " + f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(f) + "\n";
+                            f.Close();
+                        }
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            Assert.True(answered, typeof(T).Name + " was not shown. " + others);
+            return others;
+        }
+
+        private static TControl Find<TControl>(Control parent, Func<TControl, bool> match) where TControl : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is TControl && match((TControl)c))
+                    return (TControl)c;
+                TControl inner = Find(c, match);
+                if (inner != null)
+                    return inner;
+            }
+            return null;
+        }
+
+        private static Action<PELMELIO.UI.PromptDialog> EnterPrompt(string value)
+        {
+            return d =>
+            {
+                Find<TextBox>(d, t => t.Name == "0").Text = value;
+                Find<Button>(d, b => b.Text == PELMELIO.Properties.Resources.STR_PELMELIO_OK).PerformClick();
+            };
+        }
+
+        [Fact]
+        public void EditPromptsAppliesTheEnteredValueToTheViewsData()
+        {
+            ISVConnectionSubtree tree = Browse();
+            Excel.Worksheet sheet = NewSheet();
+            string node = "PV/shared/Sales/Prompted\\pivotTableView!1";
+
+            // Inserting a prompted view asks for its prompt first; the data is the prompted rows.
+            Answer(EnterPrompt("West"), () => tree.OnAction(node, tree.GetActions(node)[0].sActionID));
+            Assert.Equal(new[] { "Region", "West", "", "", "" }, Column(sheet, 1));
+            Assert.Equal("250", Column(sheet, 2)[1]);
+
+            // Edit Prompts on the selected view asks again and rewrites the view with the new rows.
+            ((SVObjectBase)StandInCore.Objects.Last()).Selected = true;
+            Answer(EnterPrompt("North"), () => PELMELIOExtension.PELMELIORibbonHandler.OnClick("EditPrompts", false));
+            Assert.Equal(new[] { "Region", "North", "", "", "" }, Column(sheet, 1));
+            Assert.Equal("75", Column(sheet, 2)[1]);
+        }
+
+        [Fact]
+        public void PromptApplicationKeepsTheRowsOfEveryChosenValueAndAllRowsWithoutAValue()
+        {
+            ISVConnectionSubtree tree = Browse();
+            Excel.Worksheet sheet = NewSheet();
+            string node = "PV/shared/Sales/Prompted\\pivotTableView!1";
+            Answer(EnterPrompt("West"), () => tree.OnAction(node, tree.GetActions(node)[0].sActionID));
+            ISVObject view = (ISVObject)StandInCore.Objects.Last();
+            var svsMgr = provider.GetPELMELIOServiceManager(new PELMELIO.Common.QueryConnection(view.CustomData).ConnectionContext, true);
+
+            // Values given up front (as macros give them) are applied without the dialog: each
+            // chosen value keeps its rows ...
+            PELMELIO.Utils.Utility.DoEditPrompt(svsMgr, view, new[] { new BIReportPrompt { values = new[] { "East", "North" } } });
+            Assert.Equal(new[] { "Region", "East", "North", "", "" }, Column(sheet, 1));
+            // ... and a prompt left empty is sent as the empty marker, which filters nothing.
+            PELMELIO.Utils.Utility.DoEditPrompt(svsMgr, view, new[] { new BIReportPrompt { values = new string[0] } });
+            Assert.Equal(new[] { "Region", "East", "West", "North", "" }, Column(sheet, 1));
+        }
+
+        private static TreeNode Expand(TreeNode node, string child)
+        {
+            node.Expand();
+            return node.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == child) ?? throw new Exception(node.Text + ": " + string.Join(",", node.Nodes.Cast<TreeNode>().Select(n => n.Text)));
+        }
+
+        /// <summary>Designs a view of Region by Revenue in the designer the ribbon opens.</summary>
+        private static void DesignRegionByRevenue(PELMELIO.UI.ViewDesignerTabbed d)
+        {
+            TreeNode sales = Expand(Find<TreeView>(d, t => t.Name == "SATree").Nodes[0], "Sales");
+            PELMELIO.UI.ViewLayoutControlFull layout = d.GetViewLayoutControl();
+            layout.ViewType = PELMELIO.Common.ViewType.Pivot;
+            d.AddPColToEdge(Expand(Expand(sales, "Markets"), "Region"), layout.GetRowBoxControl());
+            d.AddPColToEdge(Expand(Expand(sales, "Measures"), "Revenue"), layout.GetMeasuresBoxControl());
+            Find<Button>(d, b => b.Name == "FinishBtn").PerformClick();
+        }
+
+        [Fact]
+        public void ViewDesignerInsertsTheDesignedView()
+        {
+            Browse();
+            Excel.Worksheet sheet = NewSheet();
+
+            Answer<PELMELIO.UI.ViewDesignerTabbed>(DesignRegionByRevenue, () => PELMELIOExtension.PELMELIORibbonHandler.OnClick("ViewDesigner", false));
+
+            Assert.Equal(new[] { "Region", "East", "West", "North", "" }, Column(sheet, 1));
+            Assert.Equal(new[] { "Revenue", "100", "250", "75", "" }, Column(sheet, 2));
+
+            // Ad hoc: the designer reopens on the selected designed view, in edit mode with its layout.
+            ((SVObjectBase)StandInCore.Objects.Last()).Selected = true;
+            string[] rows = null;
+            string shown = Answer<PELMELIO.UI.ViewDesignerTabbed>(d =>
+            {
+                Assert.True(d.IsEditMode);
+                rows = d.GetViewLayoutControl().GetRowBoxControl().Controls.Cast<Control>().Select(c => c.Text).ToArray();
+                Find<Button>(d, b => b.Name == "FinishBtn").PerformClick();
+            }, () => PELMELIOExtension.PELMELIORibbonHandler.OnClick("ViewDesigner", false));
+            Assert.Single(rows);
+            Assert.Equal("", shown);
+        }
+
+        [Fact]
+        public void PublishSavesTheDesignedViewIntoTheCatalog()
+        {
+            ISVConnectionSubtree tree = Browse();
+            Excel.Worksheet sheet = NewSheet();
+            // Placed apart from the views other tests left, as the save dialog takes the first
+            // view holding the selection.
+            ((Excel.Range)sheet.Cells[10, 6]).Select();
+            Answer<PELMELIO.UI.ViewDesignerTabbed>(DesignRegionByRevenue, () => PELMELIOExtension.PELMELIORibbonHandler.OnClick("ViewDesigner", false));
+            ((Excel.Range)sheet.Cells[11, 6]).Select();
+
+            // Publish: open Shared Folders in the save dialog, name the view, save.
+            Answer<PELMELIO.UI.SaveReport>(d =>
+            {
+                ListView list = Find<ListView>(d, l => l.Name == "directoryList");
+                list.Items.Cast<ListViewItem>().Single(i => Convert.ToString(i.Tag).StartsWith("shared|")).Selected = true;
+                typeof(PELMELIO.UI.SaveReport).GetMethod("directoryList_DoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(d, new object[] { list, EventArgs.Empty });
+                Find<TextBox>(d, t => t.Name == "FileName").Text = "RegionRevenue";
+                Find<Button>(d, b => b.Name == "SaveBtn").PerformClick();
+            }, () => PELMELIOExtension.PELMELIORibbonHandler.OnClick("PublishView", false));
+
+            bool sort;
+            Assert.Contains("RP/shared/RegionRevenue", tree.GetNodeChildren("FD/shared", out sort));
+            // The published analysis is listed with its view and inserts the designed data.
+            Excel.Worksheet other = NewSheet();
+            string view = tree.GetNodeChildren("RP/shared/RegionRevenue", out sort).Single();
+            tree.OnAction(view, tree.GetActions(view)[0].sActionID);
+            Assert.Equal(new[] { "Region", "East", "West", "North", "" }, Column(other, 1));
+        }
+    }
+}
+
+namespace Tests
+{
+    // 006's view actions (properties, copy, paste, delete, native chart) and its automation class
+    // against the analytics server stand-in; modal dialogs are answered from a timer on the test thread.
+    [Collection("Part006")]
+    public class Part006_ViewActionsTests : IDisposable
+    {
+        private readonly AnalyticsServer.Server server;
+        private readonly CTelraLin provider = PELMELIOExtension.Provider;
+        private const string TableNode = "TV/shared/Sales/Revenue\\tableView!1";
+
+        public Part006_ViewActionsTests()
+        {
+            PELMELIOExtension.Interactive = false;
+            server = new AnalyticsServer.Server(AnalyticsServer.Server.DefaultDataFile).Start();
+        }
+
+        public void Dispose()
+        {
+            server.Stop();
+            PELMELIOExtension.Interactive = true;
+        }
+
+        private ISVConnectionSubtree Browse()
+        {
+            string sid;
+            Assert.True(provider.Connect2(server.Url, "weblogic", "welcome1", out sid));
+            return provider.GetConnectionSubtree(server.Url + "/");
+        }
+
+        private static Excel.Worksheet NewSheet()
+        {
+            var sheet = (Excel.Worksheet)((Excel.Application)StandInCore.OfficeApplication).ActiveWorkbook.Worksheets.Add();
+            sheet.Activate();
+            return sheet;
+        }
+
+        /// <summary>Inserts the table view on a new sheet and selects it, as a click on it does.</summary>
+        private SVObjectBase InsertSelectedTable()
+        {
+            ISVConnectionSubtree tree = Browse();
+            NewSheet();
+            tree.OnAction(TableNode, tree.GetActions(TableNode)[0].sActionID);
+            var table = (SVObjectBase)StandInCore.Objects.Last();
+            table.Select(false);
+            return table;
+        }
+
+        private static string Cell(int row, int col)
+        {
+            return Convert.ToString(((Excel.Range)((Excel.Worksheet)((Excel.Application)StandInCore.OfficeApplication).ActiveSheet).Cells[row, col]).Value2);
+        }
+
+        /// <summary>Runs action; each modal form that opens is handed to answer (once).</summary>
+        private static int Answer(Action<Form> answer, Action action)
+        {
+            var seen = new System.Collections.Generic.HashSet<Form>();
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && seen.Add(f)).ToList())
+                        answer(f);
+                };
+                timer.Start();
+                action();
+            }
+            return seen.Count;
+        }
+
+        private static T Find<T>(Control parent, Func<T, bool> match) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is T && match((T)c))
+                    return (T)c;
+                T inner = Find(c, match);
+                if (inner != null)
+                    return inner;
+            }
+            return null;
+        }
+
+        private static void Press(Form f, string text)
+        {
+            Find<Button>(f, b => b.Text.Replace("&", "") == text || b.Name == text).PerformClick();
+        }
+
+        [Fact]
+        public void PropertiesShowTheViewAndStoreTheChangedRefreshPreference()
+        {
+            SVObjectBase table = InsertSelectedTable();
+            Assert.Equal(RefreshOption.AllowDataRefresh, new QueryConnection(table.CustomData).RefreshPreference);
+            string[] general = null;
+            int shown = Answer(f =>
+            {
+                general = Find<ListView>(f, l => true).Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
+                // A catalog view offers no refresh, refresh data and replace; "no refresh" is chosen.
+                ComboBox combo = Find<ComboBox>(f, c => c.Name == "refreshCombo");
+                Assert.Equal(3, combo.Items.Count);
+                combo.SelectedIndex = 0;
+                Press(f, "btnOK");
+            }, () => PELMELIOExtension.PELMELIORibbonHandler.OnClick("Properties", false));
+
+            Assert.Equal(1, shown);
+            Assert.Contains(server.Url, general);
+            Assert.Contains("\u202A/shared/Sales/Revenue", general);
+            Assert.Equal(RefreshOption.Locked, new QueryConnection(table.CustomData).RefreshPreference);
+
+            // A locked view keeps what the sheet shows when it is refreshed.
+            ((Excel.Range)((Excel.Worksheet)((Excel.Application)StandInCore.OfficeApplication).ActiveSheet).Cells[2, 1]).Value2 = "x";
+            PELMELIOExtension._svcOffice_Refresh(false, "", "");
+            Assert.Equal("x", Cell(2, 1));
+        }
+
+        [Fact]
+        public void PropertiesAreShownForExactlyOneSelectedView()
+        {
+            SVObjectBase first = InsertSelectedTable();
+            InsertSelectedTable();
+            first.Select(true);
+            var shown = new System.Collections.Generic.List<Form>();
+
+            Answer(f => { shown.Add(f); f.Close(); }, () => PELMELIOExtension.PELMELIORibbonHandler.OnClick("Properties", false));
+
+            // Two selected views give the one-view notice instead of the dialog.
+            Assert.IsNotType<PELMELIO.UI.OBIeeContentProperties>(shown.Single());
+        }
+
+        [Fact]
+        public void DeleteRemovesTheSelectedViewOnceConfirmed()
+        {
+            SVObjectBase table = InsertSelectedTable();
+            int before = StandInCore.Objects.Count;
+
+            // Answering No keeps the view; Yes deletes it and updates the document contents.
+            Answer(f => Press(f, "No"), () => PELMELIOExtension.PELMELIORibbonHandler.OnClick("DeleteView", false));
+            Assert.Contains(table, StandInCore.Objects);
+            Answer(f => Press(f, "Yes"), () => PELMELIOExtension.PELMELIORibbonHandler.OnClick("DeleteView", false));
+
+            Assert.DoesNotContain(table, StandInCore.Objects);
+            Assert.Equal(before - 1, StandInCore.Objects.Count);
+            Assert.Equal("UpdateDocumentContents Oracle.SmartView.OBIEE.TelraLin", StandInCore.Messages.Last());
+        }
+
+        [Fact]
+        public void CopyPutsTheSelectedViewsOnTheClipboard()
+        {
+            SVObjectBase table = InsertSelectedTable();
+            Clipboard.SetText("before");
+
+            // The core's copy reaches the sink 006 advises at its start.
+            var extension = new PELMELIOExtension();
+            extension.StartUp(new SVConnOfficeClass());
+            try { PELMELIOExtension.PELMELIORibbonHandler.OnClick("CopyView", false); }
+            finally { extension.ShutDown(); }
+
+            // Each selected view's stored connection, inside <SmartViewCopy><Objects><Object><customData>.
+            var copied = System.Xml.Linq.XDocument.Parse(Clipboard.GetText());
+            Assert.Equal("SmartViewCopy", copied.Root.Name.LocalName);
+            var custom = copied.Root.Element("Objects").Elements("Object").Single().Element("customData");
+            QueryConnection copiedView = new QueryConnection(custom.Elements().Single().ToString());
+            Assert.Equal(new QueryConnection(table.CustomData).ID, copiedView.ID);
+            Assert.Equal("tableView!1", copiedView.ViewName);
+        }
+
+        [Fact]
+        public void PasteInsertsTheViewCopiedFromTheWebCatalog()
+        {
+            Browse();
+            Excel.Worksheet sheet = NewSheet();
+            int objects = StandInCore.Objects.Count;
+            // The web catalog's copy of an analysis' view; other clipboard text is not pasted.
+            Clipboard.SetText("<SmartViewCopy/>");
+            var extension = new PELMELIOExtension();
+            extension.StartUp(new SVConnOfficeClass());
+            try
+            {
+                Assert.Equal(0, Answer(f => f.Close(), () => PELMELIOExtension.PELMELIORibbonHandler.OnClick("PasteView", false)));
+                Assert.Equal(objects, StandInCore.Objects.Count);
+                Clipboard.SetText("<sawcl:clipboard xmlns:sawcl=\"urn:x-clipboard\"><sawcl:item path=\"/shared/Sales/Revenue\" view=\"tableView!1\"/></sawcl:clipboard>");
+                Assert.Equal(0, Answer(f => f.Close(),
+                    () => PELMELIOExtension.PELMELIORibbonHandler.OnClick("PasteView", false)));
+            }
+            finally { extension.ShutDown(); }
+
+            Assert.Equal(objects + 1, StandInCore.Objects.Count);
+            Assert.Equal("West", Cell(3, 1));
+            Assert.Equal(ViewImportSource.CopyFromAnswers, new QueryConnection(StandInCore.Objects.Last().CustomData).ImportSource);
+            // A pasted view refreshes from the copied definition.
+            ((Excel.Range)sheet.Cells[3, 1]).Value2 = null;
+            PELMELIOExtension._svcOffice_Refresh(false, "", "");
+            Assert.Equal("West", Cell(3, 1));
+        }
+
+        [Fact]
+        public void ChartInsertsANativeExcelChartOfTheViewsData()
+        {
+            ISVConnectionSubtree tree = Browse();
+            NewSheet();
+            string node = "CB/shared/Sales/Revenue\\chart!1";
+            tree.OnAction(node, tree.GetActions(node)[0].sActionID);
+
+            var chart = (ISVChart)StandInCore.Objects.Last();
+            QueryConnection qc = new QueryConnection(((ISVObject)chart).CustomData);
+            Assert.Equal(RenderFormat.ExcelChart, qc.RenderFormat);
+            Assert.Equal("chart!1", qc.ViewName);
+            // The chart's grid carries the chart definition: a default bar chart is Excel's clustered
+            // column (51) with one series per row of data.
+            var slice = System.Xml.Linq.XElement.Parse(((SVObjectBase)chart).Data).Descendants("slice").Single();
+            Assert.Equal("Region|Revenue|East|100|West|250|North|75", (string)slice.Descendants("vals").Single());
+            Assert.Equal("51", (string)slice.Element("chart").Attribute("chartType"));
+            Assert.Equal(3, slice.Element("chart").Element("seriesCollection").Elements("series").Count());
+        }
+
+        [Fact]
+        public void AutomationInsertsRefreshesDescribesAndDeletesViews()
+        {
+            InsertSelectedTable();
+            var vba = new SmartViewOBIEEAutomation();
+            ((Excel.Range)((Excel.Worksheet)((Excel.Application)StandInCore.OfficeApplication).ActiveSheet).Cells[3, 1]).Value2 = null;
+            BIRefreshStatus[] status = vba.Retrieve(false);
+            Assert.Equal("West", Cell(3, 1));
+            Assert.Contains(status, st => st.viewName == "tableView!1" && st.isSuccess == -1);
+
+            BIReportPrompt[] prompts = null;
+            Assert.True(vba.InsertView(server.Url, "/shared/Sales/Revenue", "chart!1", ref prompts,
+                SVREPORT_RENDER_FORMAT.SV_RF_PDF, SVREPORT_COMPOUND_VIEW_INSERT_OPTION.SV_CVIO_ITERATE_OVER_SUBVIEWS));
+            string id = StandInCore.Objects.OfType<ISVImage>().Cast<ISVObject>().Last().ID;
+            string[] dims = null, pages = null;
+            Assert.True(vba.GetPagePrompts(id, ref dims, ref pages));
+            Assert.Equal(new[] { PELMELIO.Properties.Resources.STR_PELMELIO_NO_PAGE_PROMPTS_DEFINED }, pages);
+
+            SVReportProperty[] folder = vba.DirProperties(server.Url, "/shared/Sales");
+            Assert.Equal("Sales", folder.Single(p => p.Name == PELMELIO.Properties.Resources.STR_PELMELIO_PROPERTIES_NAME).value);
+            Assert.Null(vba.DirProperties(server.Url, "/shared/Sales/Revenue"));
+
+            Assert.True(vba.DeleteView(id));
+            Assert.DoesNotContain(StandInCore.Objects, o => o.ID == id);
+            Assert.False(vba.DeleteView(id));
+        }
+
+        /// <summary>An .xlsx of one sheet whose cells hold the given shared strings, as Excel writes them.</summary>
+        private static string Workbook(params string[] cells)
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+            using (var doc = DocumentFormat.OpenXml.Packaging.SpreadsheetDocument.Create(path, DocumentFormat.OpenXml.SpreadsheetDocumentType.Workbook))
+            {
+                var book = doc.AddWorkbookPart();
+                book.Workbook = new DocumentFormat.OpenXml.Spreadsheet.Workbook();
+                var strings = book.AddNewPart<DocumentFormat.OpenXml.Packaging.SharedStringTablePart>();
+                strings.SharedStringTable = new DocumentFormat.OpenXml.Spreadsheet.SharedStringTable(
+                    cells.Select(c => new DocumentFormat.OpenXml.Spreadsheet.SharedStringItem(new DocumentFormat.OpenXml.Spreadsheet.Text(c))));
+                var sheet = book.AddNewPart<DocumentFormat.OpenXml.Packaging.WorksheetPart>();
+                var row = new DocumentFormat.OpenXml.Spreadsheet.Row();
+                for (int i = 0; i < cells.Length; i++)
+                    row.Append(new DocumentFormat.OpenXml.Spreadsheet.Cell { DataType = DocumentFormat.OpenXml.Spreadsheet.CellValues.SharedString, CellValue = new DocumentFormat.OpenXml.Spreadsheet.CellValue(i.ToString()) });
+                sheet.Worksheet = new DocumentFormat.OpenXml.Spreadsheet.Worksheet(new DocumentFormat.OpenXml.Spreadsheet.SheetData(row));
+                book.Workbook.AppendChild(new DocumentFormat.OpenXml.Spreadsheet.Sheets(new DocumentFormat.OpenXml.Spreadsheet.Sheet { Id = book.GetIdOfPart(sheet), SheetId = 1, Name = "Sheet1" }));
+            }
+            return path;
+        }
+
+        [Fact]
+        public void VbaAutoInsertRebuildsTheViewsAndCompareOutputMatchesWorkbooks()
+        {
+            InsertSelectedTable();
+            var app = (Excel.Application)StandInCore.OfficeApplication;
+            int books = app.Workbooks.Cast<Excel.Workbook>().Count();
+            ISVOBIEEVBA vba = new SmartViewOBIEEAutomation();
+            string expected = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "expected.xlsx");
+
+            // The expected workbook is opened, its views are inserted again into a new workbook that is
+            // saved as the actual one, and both are closed.
+            // (A view stored as a table goes in as an Excel list, whose notices are answered.)
+            bool rebuilt = false;
+            Answer(f => f.Close(), () => rebuilt = vba.AutoInsertViews(server.Url, "weblogic", "welcome1", "", expected, expected.Replace("expected", "actual")));
+            Assert.True(rebuilt);
+            Assert.Equal(books, app.Workbooks.Cast<Excel.Workbook>().Count());
+
+            // Two saved outputs match when their strings, sheets and cell values do.
+            string a = Workbook("Region", "East"), b = Workbook("Region", "East"), c = Workbook("Region", "West");
+            Assert.True(vba.CompareOutput(a, b, ""));
+            Assert.False(vba.CompareOutput(a, c, ""));
+            Assert.False(vba.CompareOutput(a, a + ".missing", ""));
         }
     }
 }

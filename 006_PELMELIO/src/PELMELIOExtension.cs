@@ -44,6 +44,7 @@ namespace PELMELIO
         /// ShutDown passes this to Unadvise; it must be the cookie from when the sink was attached.
         /// </summary>
         private int _SVEventcookie;
+        private int _SVEvent4cookie;
         private static cOfficeInformation _officeInfo = null;
         /// <summary>
         /// Recorded by DocumentContainOBIEEVIew and the activation handlers. Comparing against it
@@ -208,6 +209,10 @@ namespace PELMELIO
                 Guid g = typeof(_ISVConnOfficeEvents2).GUID;
                 cpContainer.FindConnectionPoint(ref g, out cPoint);
                 cPoint.Advise(new ISVConnOfficeEvents2_Sink(this), out _SVEventcookie);
+                // The same sink hears the core's copy and paste (_ISVConnOfficeEvents4).
+                g = typeof(_ISVConnOfficeEvents4).GUID;
+                cpContainer.FindConnectionPoint(ref g, out cPoint);
+                cPoint.Advise(new ISVConnOfficeEvents2_Sink(this), out _SVEvent4cookie);
             }
         }
 
@@ -231,6 +236,9 @@ namespace PELMELIO
                 Guid g = typeof(_ISVConnOfficeEvents2).GUID;
                 cpContainer.FindConnectionPoint(ref g, out cPoint);
                 cPoint.Unadvise(_SVEventcookie);
+                g = typeof(_ISVConnOfficeEvents4).GUID;
+                cpContainer.FindConnectionPoint(ref g, out cPoint);
+                cPoint.Unadvise(_SVEvent4cookie);
             }
             LogFile.CleanUp();
         }
@@ -2700,7 +2708,7 @@ namespace PELMELIO
 
         #region office events
         [ComVisibleAttribute(true)]
-        internal class ISVConnOfficeEvents2_Sink : _ISVConnOfficeEvents2
+        internal class ISVConnOfficeEvents2_Sink : _ISVConnOfficeEvents2, _ISVConnOfficeEvents4
         {
             #region Constructors
 
@@ -2739,6 +2747,16 @@ namespace PELMELIO
             public void SecureOperation(bool SecureAll)
             {
                 PELMELIOExtension._svcOffice_SecureOperation(SecureAll);
+            }
+
+            public void PasteOperation()
+            {
+                _jExtension.OfficeEvent3_PasteOperation();
+            }
+
+            public void CopyOperation()
+            {
+                PELMELIORibbonHandler.DoCopyView();
             }
 
             #endregion

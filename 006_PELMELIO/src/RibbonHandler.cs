@@ -1062,7 +1062,7 @@ namespace PELMELIO
 
                     // Titles fetch a data model only to size the layout. If none is found, the
                     // title is built with a null model.
-                    if (viewType == oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.MDOT_TITLE)
+                    if (viewType == oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.TITLE_VIEW)
                     {
                         //TITLE Case
                         Common.QueryConnection qconnTitle = new Common.QueryConnection(activeSvsMgr);
@@ -1095,8 +1095,8 @@ namespace PELMELIO
                         // A title always takes exactly one layout row.
                         layoutTableRows++;
                     }
-                    else if (viewType == oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.MDOT_TABLE /*D_TABLE*/
-                             || viewType == oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.MDOT_PIVOTTABLE /*D_PIVOT*/)
+                    else if (viewType == oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.TABLE_VIEW /*D_TABLE*/
+                             || viewType == oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.PIVOT_TABLE_VIEW /*D_PIVOT*/)
                     {
                         //TABLE Case
                         Common.QueryConnection qconn = new Common.QueryConnection(activeSvsMgr);
@@ -1104,7 +1104,7 @@ namespace PELMELIO
                         // The copied XML becomes the definition for every view built from it.
                         qconn.DefnXML = copiedXML;
 
-                        if (viewType.Equals(oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.MDOT_PIVOTTABLE /*D_PIVOT*/))
+                        if (viewType.Equals(oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.PIVOT_TABLE_VIEW /*D_PIVOT*/))
                         {
                             qconn.VwType = PELMELIO.Common.ViewType.Pivot;
                         }
@@ -1154,9 +1154,9 @@ namespace PELMELIO
                         // row) followed by a table producing 3 strings gives layoutTableRows = 4.
                         layoutTableRows = layoutTableRows + xmlStrings.Length;
                     }
-                    else if (viewType == oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.MDOT_CHARTVIEW /*D_CHART*/
-                             || viewType == oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.MDOT_FUNNELVIEW /*D_FUNNEL*/
-                             || viewType == oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.MDOT_GAUGEVIEW /*D_GAUGE*/)
+                    else if (viewType == oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.DVT_CHART_VIEW /*D_CHART*/
+                             || viewType == oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.DVT_FUNNEL_VIEW /*D_FUNNEL*/
+                             || viewType == oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.DVT_GAUGE_VIEW /*D_GAUGE*/)
                     {
                         Common.QueryConnection qconnChart = new Common.QueryConnection(activeSvsMgr);
                         qconnChart.ImportSource = Common.ViewImportSource.CopyFromAnswers;
@@ -1171,12 +1171,12 @@ namespace PELMELIO
                         PELMELIO.Common.ViewType vwType = PELMELIO.Common.ViewType.Chart;
                         // Funnels and gauges are always rendered as images. Plain charts take
                         // their render format from the chart definition.
-                        if (viewType == oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.MDOT_FUNNELVIEW)
+                        if (viewType == oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.DVT_FUNNEL_VIEW)
                         {
                             rf = RenderFormat.Image;
                             vwType = PELMELIO.Common.ViewType.Funnel;
                         }
-                        else if (viewType == oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.MDOT_GAUGEVIEW)
+                        else if (viewType == oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.DVT_GAUGE_VIEW)
                         {
                             rf = RenderFormat.Image;
                             vwType = PELMELIO.Common.ViewType.Gauge;
@@ -1265,21 +1265,21 @@ namespace PELMELIO
                 {
                     switch (viewType)
                     {
-                        case oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.MDOT_CHARTVIEW /*D_CHART*/:
+                        case oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.DVT_CHART_VIEW /*D_CHART*/:
                             return PELMELIO.Common.ViewType.Chart;
 
-                        case oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.MDOT_TABLE /*D_TABLE*/:
+                        case oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.TABLE_VIEW /*D_TABLE*/:
                             return PELMELIO.Common.ViewType.Table;
 
-                        case oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.MDOT_PIVOTTABLE /*D_PIVOT*/:
+                        case oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.PIVOT_TABLE_VIEW /*D_PIVOT*/:
                             return PELMELIO.Common.ViewType.Pivot;
 
-                        case oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.MDOT_TITLE /*D_TITLE*/:
+                        case oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.TITLE_VIEW /*D_TITLE*/:
                             return PELMELIO.Common.ViewType.Title;
 
-                        case oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.MDOT_FUNNELVIEW /*D_FUNNEL*/:
+                        case oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.DVT_FUNNEL_VIEW /*D_FUNNEL*/:
                             return PELMELIO.Common.ViewType.Funnel;
-                        case oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.MDOT_GAUGEVIEW /*D_GAUGE*/:
+                        case oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.DVT_GAUGE_VIEW /*D_GAUGE*/:
                             return PELMELIO.Common.ViewType.Gauge;
                         default: return PELMELIO.Common.ViewType.None;
                     }
@@ -1290,7 +1290,7 @@ namespace PELMELIO
             /// <summary>
             /// Called  when a view is selected. This routine is meant for copying a view to the clipboard.
             /// </summary>
-            private void DoCopyView()
+            internal void DoCopyView()
             {
                 // One CustomData string is collected for each object.
                 ArrayList copyClipObject = new ArrayList();

@@ -64,21 +64,22 @@ namespace AnalyticsServer
         /// <summary>getReportDataModels(report reference, view names): the cube of each named view.</summary>
         private DataModelList ReportDataModels(oracle.bi.ui.cs.svs.common.MetadataObjRef report, List<string> viewNames)
         {
-            XElement analysis = Item(report.ObjPath);
+            XElement analysis = Analysis(report);
             return new DataModelList
             {
+                InvocResult = new oracle.bi.ui.cs.fwk.service.AsyncInvocResult { Status = oracle.bi.ui.cs.fwk.service.AsyncInvocResultStatus.COMPLETE },
                 ModelId = report.ObjPath,
                 DmList = analysis.Elements("view").Select(v => (string)v.Attribute("name"))
                     .Where(v => viewNames == null || viewNames.Contains(v)).Select(v => (IDataModel)Cube(analysis, v)).ToList()
             };
         }
 
-        public static CubeDataModelSparse Cube(XElement analysis, string viewName)
+        public CubeDataModelSparse Cube(XElement analysis, string viewName, System.Func<string[], bool> keep = null)
         {
             List<XElement> cols = analysis.Elements("column").ToList();
             List<int> attrs = Enumerable.Range(0, cols.Count).Where(i => !((bool?)cols[i].Attribute("measure") ?? false)).ToList();
             List<int> measures = Enumerable.Range(0, cols.Count).Except(attrs).ToList();
-            List<string[]> rows = analysis.Elements("row").Select(r => r.Value.Split(';')).ToList();
+            List<string[]> rows = Rows(analysis).Where(r => keep == null || keep(r)).ToList();
 
             Edge rowEdge = NewEdge(EdgeType.ROW_EDGE), colEdge = NewEdge(EdgeType.COLUMN_EDGE);
             foreach (int a in attrs)

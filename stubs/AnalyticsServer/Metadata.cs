@@ -42,7 +42,7 @@ namespace AnalyticsServer
         {
             switch (e.Name.LocalName)
             {
-                case "folder": return new FolderDefn { NameDescr = Name(e) };
+                case "folder": return new FolderDefn { NameDescr = Name(e), Properties = Properties(e) };
                 case "dashboard": return new DashboardDefn { NameDescr = Name(e), Type = MetadataObjDefn__Type.DASHBOARD };
                 case "page": return Page(e);
                 case "analysis": return Report(e, path);
@@ -88,7 +88,7 @@ namespace AnalyticsServer
             SimpleCriteriaDefn criteria = Criteria(e);
             foreach (ViewDefn view in views)
                 view.ReportCriteria = criteria;
-            return new ReportDefn { NameDescr = Name(e), Type = MetadataObjDefn__Type.REPORT, Views = views, Criteria = criteria, Properties = Properties(e) };
+            return new ReportDefn { NameDescr = Name(e), Type = MetadataObjDefn__Type.REPORT, Views = views, Criteria = criteria, Properties = Properties(e), PromptCollection = PromptCollection(e) };
         }
 
         /// <summary>Owner and times of a catalog item, from its owner/created/modified attributes.</summary>
@@ -139,8 +139,8 @@ namespace AnalyticsServer
         /// <summary>A bar chart: the attribute columns as categories, the measures as bars.</summary>
         private static void Chart(ChartViewDefn view, XElement analysis)
         {
-            view.ChartDisplay = new ChartDisplay { Type = ChartDisplay__ChartType.BAR, Style = new ChartStyle() };
-            view.FormatSpec = new ChartFormatSpec { CanvasFormat = new ChartFormatSpec__CanvasFormat(), LegendFormat = new ChartFormatSpec__LegendFormat(), AxesFormat = new ChartFormatSpec__AxesFormat() };
+            view.ChartDisplay = new ChartDisplay { Type = ChartDisplay__ChartType.BAR, SubType = ChartDisplay__ChartSubType.DEFAULT, Style = new ChartStyle() };
+            view.FormatSpec = new ChartFormatSpec { CanvasFormat = new ChartFormatSpec__CanvasFormat(), LegendFormat = new ChartFormatSpec__LegendFormat(), AxesFormat = new ChartFormatSpec__AxesFormat { AxisFormats = new List<ChartFormatSpec__AxisFormat>() } };
             view.ChartSelections = new ChartSelections
             {
                 Categories = analysis.Elements("column").Where(c => !((bool?)c.Attribute("measure") ?? false))
@@ -177,6 +177,12 @@ namespace AnalyticsServer
         {
             switch (method)
             {
+                case "getMetadataObjDefnXML":
+                    return ((string)args[1]).StartsWith("<sawcl:clipboard") ? Clipboard((string)args[1]).ReportQuery.Report : FromXml((string)args[1]);
+                case "getClipboardDefn":
+                    return Clipboard((string)args[0]);
+                case "getCatalogTreeModel":
+                    return Tree();
                 case "getChildren":
                     return Children((string)args[0]);
                 case "getMetadataObjDefn":
@@ -187,6 +193,24 @@ namespace AnalyticsServer
                     return defn;
             }
             return null;
+        }
+
+        /// <summary>
+        /// getClipboardDefn of the stand-in copy format
+        /// &lt;sawcl:clipboard xmlns:sawcl="urn:x-clipboard"&gt;&lt;sawcl:item path="/shared/Sales/Revenue" view="tableView!1"/&gt;&lt;/sawcl:clipboard&gt;:
+        /// the analysis with only that view (all without a view attribute), named by its path so
+        /// later data requests for the definition find it.
+        /// </summary>
+        private oracle.bi.ui.cs.svs.metadata.clipboard.ClipboardDefn Clipboard(string xml)
+        {
+            XElement item = XElement.Parse(xml).Elements().First();
+            string path = (string)item.Attribute("path"), view = (string)item.Attribute("view");
+            ReportDefn report = Report(Item(path), path);
+            drafts[path] = Item(path);
+            report.NameDescr = new NameDescr { Name = path, DisplayName = report.NameDescr.DisplayName };
+            if (view != null)
+                report.Views = report.Views.Where(v => ((ViewDefn)v).NameDescr.Name == view).ToList();
+            return new oracle.bi.ui.cs.svs.metadata.clipboard.ClipboardDefn { ReportQuery = new oracle.bi.ui.cs.svs.metadata.clipboard.ClipboardReportQueryDefn { Report = report } };
         }
     }
 }

@@ -70,6 +70,14 @@ namespace AnalyticsServer
                 return ReportDataModels((oracle.bi.ui.cs.svs.common.MetadataObjRef)args[0], args[1] as List<string>);
             if (svs == "DataModelSvs" && method == "getDataModels")
                 return DataModels((oracle.bi.ui.cs.svs.model.ObjectIdTreeNode)args[0]);
+            if (svs == "DataModelSvs" && method == "getReportPromptDataModels")
+                return PromptModels(args[0]);
+            if (svs == "InteractionSvs" && method == "applyPrompt")
+                return ApplyPrompt(args[0], args.Length > 3 ? args[1] as List<string> : null, (oracle.bi.ui.cs.svs.datamodel.GFPSelections)args[args.Length - 2]);
+            if (svs == "RPDMetadataSvs")
+                return Rpd(method, args);
+            if (svs.EndsWith("EditorSvs"))
+                return Editor(svs, method, args);
             throw new ServiceException("Server.Unsupported", svs + "." + method + " is not served by the stand-in");
         }
 

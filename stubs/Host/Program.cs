@@ -6,7 +6,7 @@
 //
 //   Host.exe [--ext FILE[:TYPE]]... [--login USER PASSWORD] [--press BUTTON]... [--fill NAME=VALUE]... [COMMAND ARGS]...
 //   commands: connect PROVIDER SERVER APP CUBE [URL] | click CONTROL_ID | hook ACTION_ID | submit DATA
-//             | request PROVIDER_ID XML | vba PROGID METHOD [ARG]... | browse | action NODE_ID ACTION_ID
+//             | request PROVIDER_ID XML | vba PROGID METHOD [ARG]... | browse | action NODE_ID ACTION_ID | select | clip TEXT
 //             | pane CONTROL_ID | cell A1 VALUE
 //             | event activate|refresh|dblclick [A1] | wait SECONDS
 using System;
@@ -92,7 +92,7 @@ namespace Host
         }
 
         private static readonly string[] Commands =
-            { "connect", "click", "hook", "submit", "request", "vba", "browse", "action", "pane", "cell", "event", "wait" };
+            { "connect", "click", "hook", "submit", "request", "vba", "browse", "action", "select", "clip", "pane", "cell", "event", "wait" };
 
         private static bool IsCommand(string word)
         {
@@ -173,8 +173,7 @@ namespace Host
                     // are left empty and printed after the call.
                     MethodInfo method = type.GetMethods().First(m => m.Name == a[1] && m.GetParameters().Length >= a.Length - 2);
                     ParameterInfo[] parameters = method.GetParameters();
-                    object[] values = parameters.Select((p, n) => n + 2 >= a.Length ? null : p.ParameterType.GetElementType() == typeof(string[])
-                        || p.ParameterType == typeof(string[]) ? (object)a[n + 2].Split(',') : a[n + 2]).ToArray();
+                    object[] values = parameters.Select((p, n) => n + 2 >= a.Length ? null : Argument(p.ParameterType, a[n + 2])).ToArray();
                     Console.WriteLine("= " + Describe(method.Invoke(Activator.CreateInstance(type), values)));
                     for (int n = 0; n < parameters.Length; n++)
                         if (parameters[n].ParameterType.IsByRef) Console.WriteLine("  " + parameters[n].Name + " = " + Describe(values[n]));
@@ -184,6 +183,13 @@ namespace Host
                     break;
                 case "action":
                     Subtree().OnAction(a[0], a[1]);
+                    break;
+                case "select":
+                    // A click on the last view the core placed, as the user selects it.
+                    ((SVObjectBase)StandInCore.Objects.Last()).Select(false);
+                    break;
+                case "clip":
+                    Clipboard.SetText(a[0]);
                     break;
                 case "pane":
                     Console.WriteLine("shown: " + activator.ShowUserControl(true, a[0]));
@@ -226,6 +232,15 @@ namespace Host
             }
         }
 
+        private static object Argument(Type type, string text)
+        {
+            type = type.IsByRef ? type.GetElementType() : type;
+            if (type == typeof(string[])) return text.Split(',');
+            if (type.IsEnum) return Enum.Parse(type, text, true);
+            return type == typeof(string) || type == typeof(object) ? text
+                : Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
         private static IEnumerable<Type> SafeTypes(Assembly assembly)
         {
             try { return assembly.GetTypes(); }
@@ -255,7 +270,7 @@ namespace Host
                     foreach (Control c in controls.Where(c => c.Name == pair.Key)) c.Text = pair.Value;
                 foreach (string name in press)
                 {
-                    Button button = controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == name || b.Name == name);
+                    Button button = controls.OfType<Button>().FirstOrDefault(b => string.Equals(b.Text.Replace("&", ""), name, StringComparison.OrdinalIgnoreCase) || b.Name == name);
                     if (button == null) continue;
                     Console.WriteLine("press: " + name);
                     form.BeginInvoke((Action)button.PerformClick);
