@@ -250,6 +250,8 @@ namespace Host
         private static string Describe(object value)
         {
             var list = value as System.Collections.IEnumerable;
+            if (value != null && value.GetType().IsValueType && !value.GetType().IsPrimitive && !value.GetType().IsEnum)
+                return "{" + string.Join(" ", value.GetType().GetFields().Select(f => f.Name + "=" + f.GetValue(value))) + "}";
             return value == null ? "null" : value is string || list == null ? value.ToString()
                 : "[" + string.Join(", ", list.Cast<object>().Select(Describe)) + "]";
         }
