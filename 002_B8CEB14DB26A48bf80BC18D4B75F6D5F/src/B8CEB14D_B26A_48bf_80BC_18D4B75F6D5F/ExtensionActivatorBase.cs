@@ -12,7 +12,7 @@ using Oracle.SmartView.Interop.SVRC;
 namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
 {
     /// <summary>
-    /// Keeps the registered extensions (HKCU\Software\Oracle\SmartView\extensions\&lt;id&gt; with the
+    /// Keeps the registered extensions (HKCU\&lt;ExtensionConfig.REG_KEY_STRING&gt;\&lt;id&gt; with the
     /// values Path, Type and Enabled, plus the installed packages), loads their assemblies, starts
     /// and stops them, and hands their ribbon markup, ribbon handlers and windows to the core.
     /// </summary>

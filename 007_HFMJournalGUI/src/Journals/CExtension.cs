@@ -77,7 +77,7 @@ namespace Journals
 
         /// <summary>
         /// Called by the core when the extension starts: keeps the core objects, creates the data
-        /// provider and the ribbon handler, and hooks the sheet and Smart View events.
+        /// provider and the ribbon handler, and hooks the sheet and core events.
         /// </summary>
         public override void StartUp(SVConnOffice svOffice)
         {
