@@ -397,6 +397,42 @@ namespace Tests
             Assert.Equal(new[] { "Region", "East", "West", "North", "" }, Column(sheet, 1));
         }
 
+        [Fact]
+        public void EditPageShowsTheChosenPagesData()
+        {
+            // The table's pivot view with Region on its page edge, served from a copy of the catalog.
+            string file = Path.GetTempFileName();
+            var doc = System.Xml.Linq.XDocument.Load(AnalyticsServer.Server.DefaultDataFile);
+            doc.Descendants("view").First(v => (string)v.Attribute("name") == "pivotTableView!1").SetAttributeValue("page", "c0");
+            doc.Save(file);
+            AnalyticsServer.Server paged = new AnalyticsServer.Server(file).Start();
+            try
+            {
+                string sid;
+                Assert.True(provider.Connect2(paged.Url, "weblogic", "welcome1", out sid));
+                ISVConnectionSubtree tree = provider.GetConnectionSubtree(paged.Url + "/");
+                Excel.Worksheet sheet = NewSheet();
+                string node = "PV/shared/Sales/Revenue\\pivotTableView!1";
+                tree.OnAction(node, tree.GetActions(node)[0].sActionID);
+                // The first page's (East's) revenue is shown.
+                Assert.Equal(new[] { "Revenue", "100", "", "", "" }, Column(sheet, 1));
+
+                // Edit Page lists the page's values; the chosen one's (West's) data replaces the view's.
+                ((SVObjectBase)StandInCore.Objects.Last()).Selected = true;
+                Answer<PELMELIO.UI.PageDialog>(d =>
+                {
+                    Find<ComboBox>(d, c => c.Name == "0").SelectedIndex = 1;
+                    Find<Button>(d, b => b.Name == "btnOK").PerformClick();
+                }, () => PELMELIOExtension.PELMELIORibbonHandler.OnClick("EditPage", false));
+                Assert.Equal(new[] { "Revenue", "250", "", "", "" }, Column(sheet, 1));
+            }
+            finally
+            {
+                paged.Stop();
+                File.Delete(file);
+            }
+        }
+
         private static TreeNode Expand(TreeNode node, string child)
         {
             node.Expand();

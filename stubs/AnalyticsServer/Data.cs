@@ -74,24 +74,41 @@ namespace AnalyticsServer
             };
         }
 
-        public CubeDataModelSparse Cube(XElement analysis, string viewName, System.Func<string[], bool> keep = null)
+        /// <summary>
+        /// A view naming a page column (attribute page) gets that column on the page edge, one slice
+        /// per value; the current slice is pageValue (else the first) and only its rows are returned. The
+        /// data keys hold the page slice first and no row index when the row edge has no layers.
+        /// </summary>
+        public CubeDataModelSparse Cube(XElement analysis, string viewName, System.Func<string[], bool> keep = null, string pageValue = null)
         {
             List<XElement> cols = analysis.Elements("column").ToList();
-            List<int> attrs = Enumerable.Range(0, cols.Count).Where(i => !((bool?)cols[i].Attribute("measure") ?? false)).ToList();
-            List<int> measures = Enumerable.Range(0, cols.Count).Except(attrs).ToList();
+            string pageId = (string)analysis.Elements("view").FirstOrDefault(v => (string)v.Attribute("name") == viewName)?.Attribute("page");
+            int p = cols.FindIndex(c => (string)c.Attribute("id") == pageId);
+            List<int> attrs = Enumerable.Range(0, cols.Count).Where(i => !((bool?)cols[i].Attribute("measure") ?? false) && i != p).ToList();
+            List<int> measures = Enumerable.Range(0, cols.Count).Where(i => (bool?)cols[i].Attribute("measure") ?? false).ToList();
             List<string[]> rows = Rows(analysis).Where(r => keep == null || keep(r)).ToList();
 
-            Edge rowEdge = NewEdge(EdgeType.ROW_EDGE), colEdge = NewEdge(EdgeType.COLUMN_EDGE);
+            Edge pageEdge = NewEdge(EdgeType.PAGE_EDGE), rowEdge = NewEdge(EdgeType.ROW_EDGE), colEdge = NewEdge(EdgeType.COLUMN_EDGE);
+            CompositeKey pin = NoPin;
+            if (p >= 0)
+            {
+                List<string> pages = rows.Select(r => r[p]).Distinct().ToList();
+                pageEdge.Layers.Add(NewLayer(pageId, (string)cols[p].Attribute("label")));
+                pageEdge.Slices[NoPin] = Slices(pages.Select(v => new object[] { v }).ToList());
+                pageEdge.CurrentSlice = System.Math.Max(0, pages.IndexOf(pageValue));
+                pin = new CompositeKey(pageEdge.CurrentSlice);
+                rows = rows.Where(r => pages.Count == 0 || r[p] == pages[pageEdge.CurrentSlice]).ToList();
+            }
             foreach (int a in attrs)
                 rowEdge.Layers.Add(NewLayer((string)cols[a].Attribute("id"), (string)cols[a].Attribute("label")));
-            rowEdge.Slices[NoPin] = Slices(rows.Select(r => attrs.Select(a => (object)r[a]).ToArray()).ToList());
+            rowEdge.Slices[pin] = Slices(rows.Select(r => attrs.Select(a => (object)r[a]).ToArray()).ToList());
             colEdge.Layers.Add(NewLayer("", "Measures"));
-            colEdge.Slices[NoPin] = Slices(measures.Select(m => new object[] { (string)cols[m].Attribute("label") }).ToList());
+            colEdge.Slices[pin] = Slices(measures.Select(m => new object[] { (string)cols[m].Attribute("label") }).ToList());
 
             Dictionary<CompositeKey, Dictionary<CellProperty, object>> data = new Dictionary<CompositeKey, Dictionary<CellProperty, object>>();
             for (int r = 0; r < rows.Count; r++)
                 for (int m = 0; m < measures.Count; m++)
-                    data[new CompositeKey(r, m)] = Cell(double.Parse(rows[r][measures[m]], System.Globalization.CultureInfo.InvariantCulture));
+                    data[new CompositeKey((p >= 0 ? new object[] { pageEdge.CurrentSlice } : new object[0]).Concat(p < 0 || attrs.Count > 0 ? new object[] { r, m } : new object[] { m }).ToArray())] = Cell(double.Parse(rows[r][measures[m]], System.Globalization.CultureInfo.InvariantCulture));
             return new CubeDataModelSparse
             {
                 ModelId = viewName,
@@ -99,7 +116,7 @@ namespace AnalyticsServer
                 Type = DataModelType.DEFAULT,
                 EdgesMap = new Dictionary<EdgeType, Edge>
                 {
-                    { EdgeType.PAGE_EDGE, NewEdge(EdgeType.PAGE_EDGE) }, { EdgeType.SECTION_EDGE, NewEdge(EdgeType.SECTION_EDGE) },
+                    { EdgeType.PAGE_EDGE, pageEdge }, { EdgeType.SECTION_EDGE, NewEdge(EdgeType.SECTION_EDGE) },
                     { EdgeType.ROW_EDGE, rowEdge }, { EdgeType.COLUMN_EDGE, colEdge }, { EdgeType.DATA_EDGE, NewEdge(EdgeType.DATA_EDGE) }
                 },
                 MeasureList = measures.Select(m => (string)cols[m].Attribute("id")).ToList(),

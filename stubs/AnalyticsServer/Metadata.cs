@@ -115,7 +115,8 @@ namespace AnalyticsServer
                     Id = (string)c.Attribute("id"),
                     NameDescr = new NameDescr { Name = (string)c.Attribute("id"), DisplayName = (string)c.Attribute("label") },
                     Formula = new SQLExpression { Sql = (string)c.Attribute("formula") },
-                    IsMeasureColumn = (bool?)c.Attribute("measure") ?? false
+                    IsMeasureColumn = (bool?)c.Attribute("measure") ?? false,
+                    RpdDataType = ((bool?)c.Attribute("measure") ?? false) ? oracle.bi.ui.cs.svs.metadata.rpd.DataType.Double : oracle.bi.ui.cs.svs.metadata.rpd.DataType.Char
                 }).ToList()
             };
         }
@@ -124,14 +125,16 @@ namespace AnalyticsServer
         /// Table and pivot layout: the attribute columns on the row edge, the measure labels on the
         /// column edge, the measure columns as measures.
         /// </summary>
-        private static void Layout(TableViewDefn view, XElement analysis)
+        private static void Layout(TableViewDefn view, XElement analysis, string page)
         {
             view.Edges = new List<IEdgeBase>
             {
-                new EdgeDefn { Type = EdgeType.ROW_EDGE, Layers = analysis.Elements("column").Where(c => !((bool?)c.Attribute("measure") ?? false))
+                new EdgeDefn { Type = EdgeType.ROW_EDGE, Layers = analysis.Elements("column").Where(c => !((bool?)c.Attribute("measure") ?? false) && (string)c.Attribute("id") != page)
                     .Select(c => (ILayerBase)new LayerDefn { ColumnID = (string)c.Attribute("id") }).ToList() },
                 new EdgeDefn { Type = EdgeType.COLUMN_EDGE, Layers = new List<ILayerBase> { new LayerDefn { Type = LayerDefn__LayerDefnType.MEASURE } } }
             };
+            if (page != null)
+                view.Edges.Insert(0, new EdgeDefn { Type = EdgeType.PAGE_EDGE, Layers = new List<ILayerBase> { new LayerDefn { ColumnID = page } } });
             view.Measures = analysis.Elements("column").Where(c => (bool?)c.Attribute("measure") ?? false)
                 .Select(c => new MeasureDefn { ColumnID = (string)c.Attribute("id") }).ToList();
         }
@@ -167,7 +170,7 @@ namespace AnalyticsServer
             view.NameDescr = Name(v);
             view.Type = type;
             if (view is TableViewDefn)
-                Layout((TableViewDefn)view, analysis);
+                Layout((TableViewDefn)view, analysis, (string)v.Attribute("page"));
             if (view is ChartViewDefn)
                 Chart((ChartViewDefn)view, analysis);
             return view;

@@ -95,5 +95,13 @@ namespace AnalyticsServer
                     .Where(v => viewNames == null || viewNames.Contains(v)).Select(v => (IDataModel)Cube(analysis, v, row => tests.All(t => t(row)))).ToList()
             };
         }
+
+        /// <summary>pageSelect(report, view, page members): the view's cube at the chosen page value.</summary>
+        private DataModelList PageSelect(object report, string viewName, QDR pages)
+        {
+            StaticMemberGroup page = (pages.MemberGroupList ?? new List<StaticMemberGroup>()).FirstOrDefault(g => g.GroupType is ColumnRefExpression);
+            string value = page == null ? null : Convert.ToString(((Members)page.Members).MemberValues[0].Value);
+            return new DataModelList { DmList = new List<IDataModel> { Cube(Analysis(report), viewName, null, value) } };
+        }
     }
 }

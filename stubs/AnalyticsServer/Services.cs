@@ -74,6 +74,8 @@ namespace AnalyticsServer
                 return PromptModels(args[0]);
             if (svs == "InteractionSvs" && method == "applyPrompt")
                 return ApplyPrompt(args[0], args.Length > 3 ? args[1] as List<string> : null, (oracle.bi.ui.cs.svs.datamodel.GFPSelections)args[args.Length - 2]);
+            if (svs == "InteractionSvs" && method == "pageSelect")
+                return PageSelect(args[0], (string)args[1], (QDR)args[2]);
             if (svs == "RPDMetadataSvs")
                 return Rpd(method, args);
             if (svs.EndsWith("EditorSvs"))
