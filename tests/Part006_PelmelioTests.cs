@@ -463,6 +463,7 @@ namespace Tests
 
             // Ad hoc: the designer reopens on the selected designed view, in edit mode with its layout.
             ((SVObjectBase)StandInCore.Objects.Last()).Selected = true;
+            ((Excel.Range)sheet.Cells[2, 1]).Value2 = "";
             string[] rows = null;
             string shown = Answer<PELMELIO.UI.ViewDesignerTabbed>(d =>
             {
@@ -472,6 +473,8 @@ namespace Tests
             }, () => PELMELIOExtension.PELMELIORibbonHandler.OnClick("ViewDesigner", false));
             Assert.Single(rows);
             Assert.Equal("", shown);
+            // Finish writes the view to the sheet again.
+            Assert.Equal(new[] { "Region", "East", "West", "North", "" }, Column(sheet, 1));
         }
 
         [Fact]

@@ -68,6 +68,8 @@ namespace AnalyticsServer
                 return args[0];
             if (svs == "DataModelSvs" && method == "getReportDataModels")
                 return ReportDataModels((oracle.bi.ui.cs.svs.common.MetadataObjRef)args[0], args[1] as List<string>);
+            if (svs == "DataModelSvs" && method == "getDataModelsForReportXML")
+                return ReportDataModels(new oracle.bi.ui.cs.svs.common.MetadataObjRef { ObjXml = (string)args[0] }, null);
             if (svs == "DataModelSvs" && method == "getDataModels")
                 return DataModels((oracle.bi.ui.cs.svs.model.ObjectIdTreeNode)args[0]);
             if (svs == "DataModelSvs" && method == "getReportPromptDataModels")
