@@ -30,7 +30,7 @@ namespace Tests
     public class Part001_FwkTests
     {
         // One remoting packet holding one message, made by 001's own writer.
-        private static byte[] Pack(object body)
+        internal static byte[] Pack(object body)
         {
             var packet = new AMF3Packet();
             var msg = new AMF3Message();
@@ -42,13 +42,13 @@ namespace Tests
             return mem.ToArray();
         }
 
-        private static object Unpack(Stream s)
+        internal static object Unpack(Stream s)
         {
             return BISvsManagerBase.GetRemotingSvs().DeserializePacket(new BinaryReader(s), 1.0).GetMessages()[0].GetDataValue();
         }
 
         // Answers one POST on a free loopback port with the given reply; returns the base URL.
-        private static string Serve(object reply, Action<RemotingMessage> seen)
+        internal static string Serve(object reply, Action<RemotingMessage> seen)
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();

@@ -25,52 +25,15 @@ namespace Tests
 {
     public class Part003_SvsTests
     {
-        // One remoting packet holding one message, made by 001's own writer.
-        private static byte[] Pack(object body)
-        {
-            var packet = new AMF3Packet();
-            var msg = new AMF3Message();
-            msg.SetResponseURI("/0");
-            msg.SetData(body);
-            packet.AddMessage(msg, true);
-            var mem = new MemoryStream();
-            BISvsManagerBase.GetRemotingSvs().SerializePacket(packet, new BinaryWriter(mem), 1.0);
-            return mem.ToArray();
-        }
-
-        private static object Unpack(byte[] bytes)
-        {
-            return BISvsManagerBase.GetRemotingSvs().DeserializePacket(new BinaryReader(new MemoryStream(bytes)), 1.0).GetMessages()[0].GetDataValue();
-        }
-
         private static T RoundTrip<T>(T obj)
         {
-            return (T)((AcknowledgeMessage)Unpack(Pack(new AcknowledgeMessage { body = obj }))).body;
+            return (T)((AcknowledgeMessage)Part001_FwkTests.Unpack(new MemoryStream(Part001_FwkTests.Pack(new AcknowledgeMessage { body = obj })))).body;
         }
 
-        // Answers one POST on a free loopback port with the reply; returns the connection id.
+        // Answers one POST on a free loopback port with the reply (001's test server); returns the connection id.
         private static string Serve(object reply, Action<object[]> seen)
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            var listener = new HttpListener();
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            listener.Start();
-            new Thread(() =>
-            {
-                HttpListenerContext ctx = listener.GetContext();
-                var body = new MemoryStream();
-                ctx.Request.InputStream.CopyTo(body);
-                seen((object[])((RemotingMessage)Unpack(body.ToArray())).body);
-                byte[] bytes = Pack(new AcknowledgeMessage { body = reply });
-                ctx.Response.ContentLength64 = bytes.Length;
-                ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                ctx.Response.Close();
-                listener.Stop();
-            }) { IsBackground = true }.Start();
-            return BIController.GetInstance().InitConnectionSync(null, "http://127.0.0.1:" + port + "/bi");
+            return Part001_FwkTests.Serve(new AcknowledgeMessage { body = reply }, m => seen((object[])m.body));
         }
 
         private static NameDescr Nd(string name)
@@ -123,7 +86,7 @@ namespace Tests
         public void ViewDefinitionWritesOwnFieldsInOrderThenBaseAndEnumsByName()
         {
             var view = new TableViewDefn { Duid = "D1x", RptViewVers = "R2x", Type = MetadataObjDefn__Type.TABLE_VIEW, Xml = "X3x", NameDescr = Nd("N4x") };
-            string text = Encoding.UTF8.GetString(Pack(new AcknowledgeMessage { body = view }));
+            string text = Encoding.UTF8.GetString(Part001_FwkTests.Pack(new AcknowledgeMessage { body = view }));
             int d = text.IndexOf("D1x"), r = text.IndexOf("R2x"), t = text.IndexOf("TABLE_VIEW"), x = text.IndexOf("X3x"), n = text.IndexOf("N4x");
             Assert.True(d > 0 && d < r && r < t && t < x && x < n, text);
             Assert.Contains("oracle.bi.nanserver.svs.metadata.table.TableViewDefn", text);
