@@ -25,6 +25,14 @@ namespace Tests
                 slider.RaiseChange(6);
                 Assert.Equal(new[] { "scroll 3", "change 4", "change 6" }, seen);
                 Assert.Equal(1, slider.AdvisedSinks);
+
+                // The last handler: the connection point is let go, and a new handler fetches it again.
+                slider.Change -= onChange;
+                slider.RaiseChange(7);
+                Assert.Equal(0, slider.AdvisedSinks);
+                slider.Scroll += onScroll;
+                slider.RaiseScroll(8);
+                Assert.Equal(new[] { "scroll 3", "change 4", "change 6", "scroll 8" }, seen);
             }
         }
 

@@ -142,10 +142,10 @@ namespace Tests
         }
 
         // The core's side of one exchange: request metadata and body, then the response.
-        private static void Exchange(ProfilerImpl profiler, string client, int traceId, string url, string requestHeaders, string request, string responseHeaders, string response)
+        private static void Exchange(ProfilerImpl profiler, string client, int traceId, string url, string requestHeaders, string request, string responseHeaders, string response, string method = "POST")
         {
             profiler.ProfileRequest(client, "ext", traceId,
-                "{\"url\":\"" + url + "\",\"method\":\"POST\",\"requestHeaders\":\"" + requestHeaders + "\"}", request);
+                "{\"url\":\"" + url + "\",\"method\":\"" + method + "\",\"requestHeaders\":\"" + requestHeaders + "\"}", request);
             profiler.ProfileResponse(client, "ext", traceId, 200, "{\"responseHeaders\":\"" + responseHeaders + "\"}", response, null);
         }
 
@@ -263,6 +263,22 @@ namespace Tests
                 Assert.Equal("6", Convert.ToString(grid.SelectedRows[0].Cells["colSequence"].Value));
                 Field<Button>(tool, "btnClear").PerformClick();
                 Assert.Equal(0, grid.Rows.Count);
+            });
+        }
+
+        [Fact]
+        public void RequestTypeColumnKeepsRestAndGet()
+        {
+            NewProfileDir();
+            var profiler = new ProfilerImpl();
+            WithTraceTool(tool =>
+            {
+                Field<Button>(tool, "btnStartStop").PerformClick();
+                Exchange(profiler, "type", 1, "http://127.0.0.1/api/rest/v1/items", "", "", "", "{}", "GET");
+                Exchange(profiler, "type", 2, "http://127.0.0.1/page", "", "", "", "<html/>", "GET");
+                Exchange(profiler, "type", 3, "http://127.0.0.1/other", "", "<a/>", "", "<b/>");
+                Pump();
+                Assert.Equal(new[] { "Rest", "Get", "Other" }, Column(tool, "colRequestType"));
             });
         }
 

@@ -15,8 +15,9 @@ namespace Tests
             get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SVHost.exe"); }
         }
 
-        // Starts the built program as the browser does: a 4-byte length, then the message, on standard input.
-        private static byte[] Run(string argument, byte[] input, bool slowly = false)
+        // Starts the built program as the browser does: a 4-byte length, then the message, on standard input
+        // (the first bytes, a pause, then the rest, when a first piece is given).
+        private static byte[] Run(string argument, byte[] input, int firstPiece = 0)
         {
             var start = new ProcessStartInfo("mono", "\"" + ExePath + "\" " + argument)
             {
@@ -26,13 +27,13 @@ namespace Tests
             using (Process process = Process.Start(start))
             {
                 Stream stdin = process.StandardInput.BaseStream;
-                int half = slowly ? input.Length / 2 : input.Length;
-                stdin.Write(input, 0, half);
+                int first = firstPiece > 0 ? firstPiece : input.Length;
+                stdin.Write(input, 0, first);
                 stdin.Flush();
-                if (slowly)
+                if (first < input.Length)
                 {
                     System.Threading.Thread.Sleep(300);
-                    stdin.Write(input, half, input.Length - half);
+                    stdin.Write(input, first, input.Length - first);
                 }
                 stdin.Close();
                 var output = new MemoryStream();
@@ -86,9 +87,10 @@ namespace Tests
         public void MessageArrivingInTwoPiecesIsReadWhole()
         {
             string padding = new string('x', 70000);
-            string reply = Unframe(Run(Marker,
-                Frame("{\"context\":{\"pad\":\"" + padding + "\"},\"data\":{\"req\":\"info\"}}"), slowly: true));
-            Assert.Contains("\"ver\":\"11.1.2.5.720\"", reply);
+            byte[] framed = Frame("{\"context\":{\"pad\":\"" + padding + "\"},\"data\":{\"req\":\"info\"}}");
+            Assert.Contains("\"ver\":\"11.1.2.5.720\"", Unframe(Run(Marker, framed, framed.Length / 2)));
+            // The length header itself split in two.
+            Assert.Contains("\"ver\":\"11.1.2.5.720\"", Unframe(Run(Marker, framed, 2)));
         }
 
         [Fact]

@@ -220,7 +220,8 @@ namespace SpreadingLib {
 							// connection point, so the point is released only once neither kind
 							// has a helper left.
 							if (numEventSinkHelpers <= 1){
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint))
+									System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null;
 								// Clearing both fields makes the next add run Init again and fetch
 								// a fresh connection point.
@@ -261,7 +262,8 @@ namespace SpreadingLib {
 							// Count from before removal; 1 or less means no Scroll or Change
 							// helper remains.
 							if (numEventSinkHelpers <= 1){
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint))
+									System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null;
 								m_aEventSinkHelpers = null;
 							}
@@ -344,7 +346,8 @@ namespace SpreadingLib {
 							// Count from before removal; 1 or less means no ClickIn or ClickOut
 							// helper remains.
 							if (numEventSinkHelpers <= 1){
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint))
+									System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null;
 								m_aEventSinkHelpers = null;
 							}
@@ -379,7 +382,8 @@ namespace SpreadingLib {
 							// Count from before removal; 1 or less means no ClickIn or ClickOut
 							// helper remains.
 							if (numEventSinkHelpers <= 1){
-								System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+								if (System.Runtime.InteropServices.Marshal.IsComObject(m_ConnectionPoint))
+									System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null;
 								m_aEventSinkHelpers = null;
 							}

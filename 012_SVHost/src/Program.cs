@@ -139,7 +139,7 @@ namespace SVHost
                 using (Stream stdin = Console.OpenStandardInput())
                 {
                     byte[] bytes = new byte[SIZE_OF_CHROME_LENGHT_FIELD];
-                    stdin.Read(bytes, 0, SIZE_OF_CHROME_LENGHT_FIELD);
+                    for (int read = 0, n; read < SIZE_OF_CHROME_LENGHT_FIELD && (n = stdin.Read(bytes, read, SIZE_OF_CHROME_LENGHT_FIELD - read)) > 0; read += n) { }
                     // The length prefix is in native byte order, which is little-endian on
                     // Windows. For example, bytes 0C 00 00 00 give a 12-byte message.
                     int length = BitConverter.ToInt32(bytes, 0);

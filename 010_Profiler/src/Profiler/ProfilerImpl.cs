@@ -1229,7 +1229,10 @@ namespace Profiler
 
                     }
                 }
-                m_requestType = "Other";
+                if (m_requestType == null)
+                {
+                    m_requestType = "Other";
+                }
             }
             return m_requestType;
         }
