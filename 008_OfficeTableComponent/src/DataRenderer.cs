@@ -174,7 +174,8 @@ namespace OfficeTableComponent
 			if ((mRenderFlags & RENDER_FORMATTING) == RENDER_FORMATTING)
 				optimizeCellStyles();
 
-            // Set text in cells and styles
+            // Set text in cells (formatting alone keeps the table's values) and styles
+            if ((mRenderFlags & RENDER_DATA) == RENDER_DATA)
             for (int rowIndex = 1; rowIndex <= mSlice.Cells.GetLength(0); rowIndex++)
 			{
                 for (int colIndex = 1; colIndex <= mSlice.Cells.GetLength(1); colIndex++)

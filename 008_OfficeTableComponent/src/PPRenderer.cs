@@ -624,8 +624,10 @@ namespace OfficeTableComponent
                   for (int colIndex = mergeData.mColStart; colIndex <= mergeData.mColEnd; colIndex++)
                   {
                      // Every cell except the top-left one is emptied, so the merged cell shows
-                     // only the first cell's text.
-                     if ((rowIndex != mergeData.mRowStart) || (colIndex != mergeData.mColStart))
+                     // only the first cell's text. Formatting alone leaves the table merged, where
+                     // these cells show the merged cell's text, so they are emptied only with data.
+                     if (((rowIndex != mergeData.mRowStart) || (colIndex != mergeData.mColStart))
+                        && (mRenderFlags & RENDER_DATA) == RENDER_DATA)
                      {
                         mTable.Cell(rowIndex + 1, colIndex + 1).Shape.TextFrame.TextRange.Text = string.Empty;
                      }

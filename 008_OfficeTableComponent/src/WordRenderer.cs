@@ -1411,6 +1411,17 @@ namespace OfficeTableComponent
 
     protected override void setCellStyles()
     {
+      // Formatting alone leaves the table merged, and a merged Word row holds fewer cells than the
+      // grid the style ranges address: the merges are split here, as doUnMerge does, and
+      // mergeCells joins them again.
+      if ((mRenderFlags & RENDER_DATA) != RENDER_DATA && mPrevMergeDataList != null)
+        foreach (CellRange merge in mPrevMergeDataList)
+          try
+          {
+            mTable.Cell(merge.mRowStart + 1, merge.mColStart + 1).Split(Math.Abs(merge.mRowEnd - merge.mRowStart) + 1, Math.Abs(merge.mColEnd - merge.mColStart) + 1);
+          }
+          catch { }
+
       // Set cell bg color
       applyParcialStyle2Range(m_bgRanges, delegate(int numRows, int numCols, ref Microsoft.Office.Interop.Word.Selection sel,
         CellStyles styles)

@@ -33,6 +33,10 @@ namespace OfficeTableComponent
 					{
 						Cell wordCell = wordCells[ords.Key];
 						string text = wordCell.Range.Text.TrimEnd('\r', '\a');
+						// The table's id field (first cell) is no data: its result is left out.
+						foreach (Field field in wordCell.Range.Fields)
+							if (SVTable.CheckSVPrefix(field.Code.Text.Split('|')) && text.StartsWith(field.Result.Text))
+								text = text.Substring(field.Result.Text.Length);
 						string value = text;
 						int type = (int)Slice.cellTypes.String;
 						foreach (Hyperlink link in wordCell.Range.Hyperlinks)

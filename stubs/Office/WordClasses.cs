@@ -831,14 +831,15 @@ namespace Microsoft.Office.Interop.Word
             }
         }
 
-        /// <summary>Merges the block from this cell to MergeTo into this cell: the other cells go (their text is appended as paragraphs) and are kept for a later Split.</summary>
+        /// <summary>Merges the block from this cell to MergeTo into this cell: the other cells go (their text is appended as paragraphs, this cell's text and fields stay) and are kept for a later Split.</summary>
         public void Merge(Cell MergeTo)
         {
             CellClass other = (CellClass)MergeTo;
             int top = Math.Min(RowIndex, other.RowIndex), bottom = Math.Max(RowIndex, other.RowIndex);
             int left = Math.Min(ColumnIndex, other.ColumnIndex), right = Math.Max(ColumnIndex, other.ColumnIndex);
             List<KeyValuePair<RowClass, CellClass>> removed = new List<KeyValuePair<RowClass, CellClass>>();
-            StringBuilder merged = new StringBuilder(RangeText(this));
+            int own = RangeText(this).Length;
+            StringBuilder merged = new StringBuilder();
             for (int r = top; r <= bottom; r++)
             {
                 RowClass targetRow = table.rows[r - 1];
@@ -848,7 +849,7 @@ namespace Microsoft.Office.Interop.Word
                     if (cell == this)
                         continue;
                     if (RangeText(cell).Length > 0)
-                        merged.Append(merged.Length > 0 ? "\r" : "").Append(RangeText(cell));
+                        merged.Append(own + merged.Length > 0 ? "\r" : "").Append(RangeText(cell));
                     removed.Insert(0, new KeyValuePair<RowClass, CellClass>(targetRow, cell));
                 }
             }
@@ -865,7 +866,8 @@ namespace Microsoft.Office.Interop.Word
                 }
             });
             mergedCells = (mergedCells ?? new List<KeyValuePair<RowClass, CellClass>>()).Concat(removed).ToList();
-            ((RangeClass)Range).Text = merged.ToString();
+            int mark = table.Span(this)[1];
+            table.document.Edit(mark, mark, merged.ToString());
         }
 
         private static string RangeText(CellClass cell)
