@@ -230,13 +230,33 @@ namespace Tests
                     + "<slices><slice rows=\"3\" cols=\"3\"><data><range start=\"0\" end=\"8\"><vals>||January|Boston|Cash|40|Chicago|Sales|-15</vals><types>0|0|0|0|0|1|0|0|1</types></range></data></slice></slices></grid>";
                 new SVConnectorClass().Render(ref adhoc);
                 s.Sheet.Range["C2:C3"].Select();
-                s.Ribbon.OnClick("CreateJournalAdhoc", false);
+                // The button the extension adds to the core's ad hoc group, clicked as the core routes it.
+                Assert.True(StandInCore.ClickContextRibbonItem("CreateJournalAdhoc"));
                 Assert.Equal("Debit", s.Cell(1, 4));
                 Assert.Equal("Boston", s.Cell(2, 1));
                 Assert.Equal("40", Convert.ToString(s.Cell(2, 4)));
                 Assert.Equal("15", Convert.ToString(s.Cell(3, 5)));
             });
             Assert.Contains(JournalService.Requests, r => r.Contains("<selectedCells>5|8</selectedCells>"));
+        }
+
+        [Fact]
+        public void Analyze_opens_the_posted_data_of_the_selected_lines_on_a_new_sheet()
+        {
+            Run(s =>
+            {
+                OpenFromVba("2");
+                s.Ribbon.OnClick("Post", false);
+                Excel.Worksheet journal = s.Sheet;
+                journal.Range["A2:A3"].Select();
+                s.Ribbon.OnClick("Analyze", false);
+                Assert.NotEqual(journal.Name, s.Sheet.Name);
+                Assert.Equal("Sales", s.Cell(2, 2));
+                Assert.Equal("250", Convert.ToString(s.Cell(2, 4)));
+                Assert.Equal("Receivables", s.Cell(3, 2));
+                Assert.Equal("-250", Convert.ToString(s.Cell(3, 4)));
+                Assert.Equal("Entity", ((Excel.Range)journal.Cells[1, 1]).Value2);
+            });
         }
 
         [Fact]
@@ -281,11 +301,8 @@ namespace Tests
                     + "<dim id=\"3\" name=\"Scenario\" pov=\"Actual\" display=\"Actual\"/><dim id=\"4\" name=\"Year\" pov=\"2025\" display=\"2025\"/></dims>"
                     + "<slices><slice rows=\"2\" cols=\"3\"><data><range start=\"0\" end=\"5\"><vals>||January|Boston|Cash|100</vals><types>0|0|0|0|0|1</types></range></data></slice></slices></grid>";
                 new SVConnectorClass().Render(ref adhoc);
-                s.Sheet.Range["C2"].Select();
                 // The cell menu the core builds gets the extension's items; a click reaches the dialog.
-                StandInCore.Raise<_ISVConnOfficeEvents7>(x => x.CreateContextMenus());
-                Microsoft.Office.Core.CommandBarControl item = s.App.CommandBars["Cell"].Controls.Cast<Microsoft.Office.Core.CommandBarControl>().Single(c => c.Caption == "Entity Details");
-                ((Microsoft.Office.Core.CommandBarControlClass)item).Execute();
+                StandInCore.ClickCellMenuItem(s.Sheet.Range["C2"], "Entity Details");
             }, (f, s) =>
             {
                 if (f.GetType().Name != "EntityDetails")

@@ -4,11 +4,11 @@
 // extension activator (SVExtActivator), carries out the commands on its command line the way the core dispatches
 // them, and prints what the workbook then holds.
 //
-//   Host.exe [--ext FILE[:TYPE]]... [--login USER PASSWORD] [--press BUTTON]... [--fill NAME=VALUE]... [COMMAND ARGS]...
+//   Host.exe [--ext FILE[:TYPE]]... [--login USER PASSWORD] [--press NAME]... [--fill NAME=VALUE]... [COMMAND ARGS]...
 //   commands: connect PROVIDER SERVER APP CUBE [URL] | click CONTROL_ID | hook ACTION_ID | submit DATA
-//             | request PROVIDER_ID XML | vba PROGID METHOD [ARG]... | browse | action NODE_ID ACTION_ID | select | clip TEXT
-//             | pane CONTROL_ID | cell A1 VALUE
-//             | event activate|refresh|dblclick [A1] | wait SECONDS
+//             | request PROVIDER_ID XML | vba PROGID METHOD [ARG]... | browse | action NODE_ID ACTION_ID | select [A1] | clip TEXT
+//             | pane CONTROL_ID | cell A1 VALUE | menu A1 CAPTION
+//             | event activate [SHEET] | event refresh | event dblclick [A1] | wait SECONDS
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,7 +27,7 @@ namespace Host
     {
         private const string ExtensionsKey = ExtensionConfig.REG_KEY_STRING;
         private static readonly List<string> press = new List<string>();
-        private static readonly Dictionary<string, string> fill = new Dictionary<string, string>();
+        private static readonly List<KeyValuePair<string, string>> fill = new List<KeyValuePair<string, string>>();
 
         [STAThread]
         public static int Main(string[] args)
@@ -46,7 +46,7 @@ namespace Host
                 else if (args[i] == "--fill")
                 {
                     string[] kv = args[++i].Split(new[] { '=' }, 2);
-                    fill[kv[0]] = kv.Length > 1 ? kv[1] : "";
+                    fill.Add(new KeyValuePair<string, string>(kv[0], kv.Length > 1 ? kv[1] : ""));
                 }
                 else commands.Add(args[i]);
             }
@@ -56,8 +56,17 @@ namespace Host
             Servers.Start();
 
             Registry.CurrentUser.DeleteSubKeyTree(ExtensionsKey, false);
+            int failures = 0;
             foreach (string ext in extensions)
-                Register(ext);
+            {
+                // A file that is missing or does not load is left out, as the core's activator drops such an entry.
+                try { Register(ext); }
+                catch (Exception e)
+                {
+                    failures++;
+                    Console.WriteLine("! --ext " + ext + ": " + (e.InnerException ?? e).Message);
+                }
+            }
             var activator = new SVExtActivator();
             string[] ids = activator.FindExtensions() ?? new string[0];
             activator.StartExtensions(core, new Connection[0]);
@@ -68,12 +77,12 @@ namespace Host
             var timer = new System.Windows.Forms.Timer { Interval = 300 };
             timer.Tick += (s, e) => AnswerDialogs();
             timer.Start();
-            int failures = 0;
             for (int i = 0; i < commands.Count;)
             {
                 string command = commands[i++];
                 var operands = new List<string>();
-                while (i < commands.Count && !IsCommand(commands[i])) operands.Add(commands[i++]);
+                while (i < commands.Count && (!IsCommand(commands[i]) || command == "vba" && operands.Count >= 2 && operands.Count - 2 < VbaArguments(operands[0], operands[1])))
+                    operands.Add(commands[i++]);
                 try
                 {
                     Console.WriteLine("> " + command + " " + string.Join(" ", operands));
@@ -92,11 +101,25 @@ namespace Host
         }
 
         private static readonly string[] Commands =
-            { "connect", "click", "hook", "submit", "request", "vba", "browse", "action", "select", "clip", "pane", "cell", "event", "wait" };
+            { "connect", "click", "hook", "submit", "request", "vba", "browse", "action", "select", "clip", "pane", "cell", "menu", "event", "wait" };
 
         private static bool IsCommand(string word)
         {
             return Commands.Contains(word);
+        }
+
+        // The automation class a vba command names (its type name or ProgId), and how many arguments its method needs
+        // from the command line (its out parameters are printed, not given; optional ones may be left out).
+        private static Type VbaType(string progId)
+        {
+            return AppDomain.CurrentDomain.GetAssemblies().SelectMany(x => SafeTypes(x)).First(t =>
+                t.FullName == progId || t.GetCustomAttributes(typeof(System.Runtime.InteropServices.ProgIdAttribute), false)
+                    .Cast<System.Runtime.InteropServices.ProgIdAttribute>().Any(p => p.Value == progId));
+        }
+
+        private static int VbaArguments(string progId, string method)
+        {
+            return VbaType(progId).GetMethods().Where(m => m.Name == method).Select(m => m.GetParameters().Count(p => !p.IsOut && !p.IsOptional)).DefaultIfEmpty(0).Max();
         }
 
         // The extension list the core reads: HKCU\<ExtensionConfig.REG_KEY_STRING>\<id> with Path, Type, Enabled,
@@ -145,8 +168,8 @@ namespace Host
                 case "click":
                     string id = a[0];
                     ISVRibbonHandler handler = activator.GetRibbonHandler(ref id);
-                    if (handler == null) throw new ArgumentException("no ribbon control " + a[0]);
-                    handler.OnClick(id, true);
+                    if (handler != null) handler.OnClick(id, true);
+                    else if (!StandInCore.ClickContextRibbonItem(a[0])) throw new ArgumentException("no ribbon control " + a[0]);
                     break;
                 case "hook":
                     SVConnection active = StandInCore.ActiveConnection;
@@ -166,9 +189,7 @@ namespace Host
                     Console.WriteLine(response);
                     break;
                 case "vba":
-                    Type type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(x => SafeTypes(x)).First(t =>
-                        t.FullName == a[0] || t.GetCustomAttributes(typeof(System.Runtime.InteropServices.ProgIdAttribute), false)
-                            .Cast<System.Runtime.InteropServices.ProgIdAttribute>().Any(p => p.Value == a[0]));
+                    Type type = VbaType(a[0]);
                     // Arguments as VBA passes them: strings, or comma-separated lists for array parameters; out parameters
                     // are left empty and printed after the call.
                     MethodInfo method = type.GetMethods().First(m => m.Name == a[1] && m.GetParameters().Length >= a.Length - 2);
@@ -185,8 +206,9 @@ namespace Host
                     Subtree().OnAction(a[0], a[1]);
                     break;
                 case "select":
-                    // A click on the last view the core placed, as the user selects it.
-                    ((SVObjectBase)StandInCore.Objects.Last()).Select(false);
+                    // The cells given, else a click on the last view the core placed, as the user selects it.
+                    if (a.Length > 0) ((Excel._Worksheet)Excel.ApplicationClass.Current.ActiveSheet).get_Range(a[0]).Select();
+                    else ((SVObjectBase)StandInCore.Objects.Last()).Select(false);
                     break;
                 case "clip":
                     Clipboard.SetText(a[0]);
@@ -197,11 +219,15 @@ namespace Host
                 case "cell":
                     ((Excel._Worksheet)Excel.ApplicationClass.Current.ActiveSheet).get_Range(a[0]).Value2 = a[1];
                     break;
+                case "menu":
+                    // A right-click on the cells, then a click on the cell menu's item with that caption.
+                    StandInCore.ClickCellMenuItem(((Excel._Worksheet)Excel.ApplicationClass.Current.ActiveSheet).get_Range(a[0]), a[1]);
+                    break;
                 case "event":
-                    Excel.Range cell = ((Excel._Worksheet)Excel.ApplicationClass.Current.ActiveSheet).get_Range(a.Length > 1 ? a[1] : "A1");
-                    if (a[0] == "activate") ((Excel._Worksheet)Excel.ApplicationClass.Current.ActiveSheet).Activate();
+                    var sheet = (Excel._Worksheet)Excel.ApplicationClass.Current.ActiveSheet;
+                    if (a[0] == "activate") (a.Length > 1 ? (Excel._Worksheet)Excel.ApplicationClass.Current.ActiveWorkbook.Worksheets[a[1]] : sheet).Activate();
                     else if (a[0] == "refresh") ((ISVConnOffice2)core).Refresh(false);
-                    else if (a[0] == "dblclick") ((Excel.ApplicationClass)Excel.ApplicationClass.Current).DoubleClick(cell);
+                    else if (a[0] == "dblclick") ((Excel.ApplicationClass)Excel.ApplicationClass.Current).DoubleClick(sheet.get_Range(a.Length > 1 ? a[1] : "A1"));
                     break;
                 case "wait":
                     DateTime until = DateTime.Now.AddSeconds(double.Parse(a[0], System.Globalization.CultureInfo.InvariantCulture));
@@ -256,28 +282,88 @@ namespace Host
                 : "[" + string.Join(", ", list.Cast<object>().Select(Describe)) + "]";
         }
 
-        // A dialog that opens gets its fields filled and the first named button that it has pressed, so a run ends by itself.
-        private static readonly HashSet<Form> seen = new HashSet<Form>();
+        // The dialog on top gets its fields filled and the next control of the --press list that it has pressed (each
+        // dialog goes through the list in order, one press a tick), so a run ends by itself.
+        private static readonly Dictionary<Form, int> pressed = new Dictionary<Form, int>();
 
         private static void AnswerDialogs()
         {
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+            Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && (f.Modal || f.Owner != null || f.GetType().Name.Contains("MessageBox")));
+            if (form == null) return;
+            var controls = All(form).ToList();
+            if (!pressed.ContainsKey(form))
             {
-                if (!form.Visible || !form.Modal && form.Owner == null && !(form.GetType().Name.Contains("MessageBox"))) continue;
-                var controls = All(form).ToList();
-                if (seen.Add(form))
-                    Console.WriteLine("dialog: " + form.Text + " [" + string.Join(" | ", controls.OfType<Button>().Select(b => b.Text)) + "] "
-                        + string.Join(" ", controls.OfType<Label>().Select(l => l.Text)));
-                foreach (var pair in fill)
-                    foreach (Control c in controls.Where(c => c.Name == pair.Key)) c.Text = pair.Value;
-                foreach (string name in press)
-                {
-                    Button button = controls.OfType<Button>().FirstOrDefault(b => string.Equals(b.Text.Replace("&", ""), name, StringComparison.OrdinalIgnoreCase) || b.Name == name);
-                    if (button == null) continue;
-                    Console.WriteLine("press: " + name);
-                    form.BeginInvoke((Action)button.PerformClick);
-                    break;
-                }
+                pressed[form] = 0;
+                Console.WriteLine("dialog: " + form.Text + " [" + string.Join(" | ", controls.OfType<ButtonBase>().Select(b => b.Text)) + "] "
+                    + string.Join(" ", controls.OfType<Label>().Select(l => l.Text)));
+                foreach (ListView list in controls.OfType<ListView>())
+                    foreach (ListViewItem item in list.Items)
+                        Console.WriteLine("  " + list.Name + ": " + string.Join(" | ", item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(i => i.Text)));
+                foreach (DataGridView grid in controls.OfType<DataGridView>())
+                    foreach (DataGridViewRow row in grid.Rows)
+                        Console.WriteLine("  " + grid.Name + ": " + string.Join(" | ", row.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value))));
+            }
+            foreach (Control c in controls)
+            {
+                var values = fill.Where(f => f.Key == c.Name).Select(f => f.Value).ToList();
+                if (values.Count > 0) Fill(c, values);
+            }
+            for (int n = pressed[form]; n < press.Count; n++)
+            {
+                Action click = Pressable(controls, press[n]);
+                if (click == null) continue;
+                Console.WriteLine("press: " + press[n]);
+                pressed[form] = n + 1;
+                form.BeginInvoke(click);
+                break;
+            }
+        }
+
+        // A list, combo box, list view or tree view gets the items with those texts selected; another control the text.
+        private static void Fill(Control c, List<string> values)
+        {
+            if (c is ListView)
+                foreach (ListViewItem item in ((ListView)c).Items)
+                    item.Selected = item.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(s => values.Contains(s.Text));
+            else if (c is TreeView)
+                ((TreeView)c).SelectedNode = Nodes(((TreeView)c).Nodes).FirstOrDefault(n => values.Contains(n.Text)) ?? ((TreeView)c).SelectedNode;
+            else if (c is ListBox)
+                foreach (string value in values.Where(v => ((ListBox)c).FindStringExact(v) >= 0))
+                    ((ListBox)c).SetSelected(((ListBox)c).FindStringExact(value), true);
+            else if (c is ComboBox && ((ComboBox)c).FindStringExact(values.Last()) >= 0)
+                ((ComboBox)c).SelectedIndex = ((ComboBox)c).FindStringExact(values.Last());
+            else if (c.Text != values.Last())
+                c.Text = values.Last();
+        }
+
+        // A button, radio button, check box or tool strip item (drop-down items too) named so or showing that text.
+        private static Action Pressable(List<Control> controls, string name)
+        {
+            Func<string, string, bool> named = (text, id) => string.Equals((text ?? "").Replace("&", ""), name, StringComparison.OrdinalIgnoreCase) || id == name;
+            ButtonBase button = controls.OfType<ButtonBase>().FirstOrDefault(b => b.Enabled && named(b.Text, b.Name));
+            if (button is Button) return ((Button)button).PerformClick;
+            if (button is RadioButton) return ((RadioButton)button).PerformClick;
+            if (button is CheckBox) return () => ((CheckBox)button).Checked = !((CheckBox)button).Checked;
+            ToolStripItem item = controls.OfType<ToolStrip>().SelectMany(t => Items(t.Items)).FirstOrDefault(i => i.Enabled && named(i.Text, i.Name));
+            return item == null ? null : (Action)item.PerformClick;
+        }
+
+        private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                yield return item;
+                if (item is ToolStripDropDownItem)
+                    foreach (ToolStripItem child in Items(((ToolStripDropDownItem)item).DropDownItems)) yield return child;
+            }
+        }
+
+        private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                yield return node;
+                foreach (TreeNode child in Nodes(node.Nodes)) yield return child;
             }
         }
 

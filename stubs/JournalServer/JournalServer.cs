@@ -672,7 +672,7 @@ namespace JournalServer
         static XElement JournalToGrid(XElement req)
         {
             Journal j = FromRequest(req);
-            string selection = req.Element("row_selection") == null ? "-1" : req.Element("row_selection").Value;
+            string selection = req.Element("row_id") == null ? "-1" : req.Element("row_id").Value;
             List<JournalLine> lines = selection == "-1" || selection == "" ? j.Lines :
                 selection.Split('|').Select(s => int.Parse(s) - 2).Where(i => i >= 0 && i < j.Lines.Count).Select(i => j.Lines[i]).ToList();
             List<string> vals = new List<string> { "", "", "", j.Period };

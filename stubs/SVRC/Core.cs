@@ -422,8 +422,9 @@ namespace Oracle.SmartView.Interop.SVRC
         }
 
         /// <summary>
-        /// Opens the link's grid on the sheet (on a new sheet after the active one when the link says
-        /// OpenInNewSheet 1), as a grid of the connection its data source names (served like the one passed).
+        /// Opens the link's grid on the active sheet (on a new sheet after it when the link says
+        /// OpenInNewSheet 1), as a grid of the connection its data source names (served like the one passed);
+        /// the worksheet passed is the one the grid was asked from, which the caller may have left for a new sheet.
         /// </summary>
         public void OpenJournalAdhoc(object worksheet, SVConnection connection, string label, string schema, object a, bool f1, bool f2)
         {
@@ -432,10 +433,9 @@ namespace Oracle.SmartView.Interop.SVRC
             if (newSheet != null && newSheet.InnerText.Trim() == "1")
             {
                 dynamic app = StandInCore.OfficeApplication;
-                worksheet = app.ActiveWorkbook.Worksheets.Add(After: app.ActiveSheet);
-                ((dynamic)worksheet).Activate();
+                ((dynamic)app.ActiveWorkbook.Worksheets.Add(After: app.ActiveSheet)).Activate();
             }
-            StandInCore.RenderGrid(worksheet, StandInCore.ConnectionFor(schema, connection), schema);
+            StandInCore.RenderGrid(null, StandInCore.ConnectionFor(schema, connection), schema);
         }
 
         /// <summary>The selected objects; null (an empty VARIANT) when none is selected.</summary>

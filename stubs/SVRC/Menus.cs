@@ -1,11 +1,44 @@
 // Stand-in for the add-in core's Office menus: the core's main popup in the worksheet menu bar and
-// in the cell context menu of the stand-in Excel application, and the menu items the extensions
-// insert into them (InsertMenu).
+// in the cell context menu of the stand-in Excel application, the menu items the extensions
+// insert into them (InsertMenu), a click on an item of the cell menu, and a click on a button the
+// extensions add to the core's ad hoc and form ribbon groups (ContextUI).
 namespace Oracle.SmartView.Interop.SVRC
 {
     using System;
     using System.Linq;
     using Microsoft.Office.Core;
+
+    public static partial class StandInCore
+    {
+        /// <summary>
+        /// A click on a button of the core's ad hoc or form ribbon group: it goes to the ribbon handler of the
+        /// extension whose ContextUI lists the id. False when no extension lists it.
+        /// </summary>
+        public static bool ClickContextRibbonItem(string id)
+        {
+            var extension = Extensions.OfType<ISVConnExtension2>().FirstOrDefault(e => e.RibbonHandler != null
+                && (e.ContextUI ?? new object[0]).OfType<ContextRibbonItem>().Any(i => i.ID == id));
+            if (extension == null)
+                return false;
+            extension.RibbonHandler.OnClick(id, true);
+            return true;
+        }
+
+        /// <summary>
+        /// A right-click on the range (it becomes the selection), then a click on the cell menu's item with the
+        /// caption: the core lets the extensions add their items (CreateContextMenus) and the item raises its Click.
+        /// </summary>
+        public static void ClickCellMenuItem(Microsoft.Office.Interop.Excel.Range range, string caption)
+        {
+            range.Select();
+            Raise<_ISVConnOfficeEvents7>(s => s.CreateContextMenus());
+            var bars = (CommandBars)((dynamic)OfficeApplication).CommandBars;
+            var item = bars["Cell"].Controls.OfType<CommandBarControlClass>().FirstOrDefault(c => c.Caption == caption);
+            if (item == null)
+                throw new ArgumentException("no cell menu item " + caption);
+            item.Execute();
+        }
+    }
 
     public partial class SVConnOfficeClass
     {

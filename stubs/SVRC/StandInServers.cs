@@ -17,6 +17,8 @@
 //   StandInCore.AddExtension(extension)  records an extension's descriptor, data providers, ribbon
 //       handler and UI controls (Extensions, DataProviders, RibbonHandlers, UIControls); the
 //       extension's data providers then serve connections whose ExtensionProviderID names them.
+//   StandInCore.ClickContextRibbonItem(id), ClickCellMenuItem(range, caption)   a click on a button an
+//       extension adds to the core's ad hoc/form group (its ContextUI), on an item of the cell menu.
 //   StandInCore.LoginUser/LoginPassword, TaskDialogChoice, MemberSelector   answers of the core's login,
 //       task and member selection dialogs.
 //   StandInCore.TraceLog / Messages / Panels / Diagnostics   what the core was asked to record or show.
