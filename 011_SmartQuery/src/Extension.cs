@@ -225,6 +225,9 @@ namespace SmartQuery
             if (_cp == null)
             {
                 _cp = new CmdProcessor(svOffice);
+                // The core's Copy and Paste (ribbon B3, B5) come back as these events.
+                ((_ISVConnOfficeEvents4_Event)svOffice).CopyOperation += OnCopy;
+                ((_ISVConnOfficeEvents4_Event)svOffice).PasteOperation += OnPaste;
             }
         }
 
@@ -242,6 +245,8 @@ namespace SmartQuery
             if (_cp != null)
             {
                 _cp.UnplugOfficeEvents();
+                ((_ISVConnOfficeEvents4_Event)_cp.SmartViewOffice).CopyOperation -= OnCopy;
+                ((_ISVConnOfficeEvents4_Event)_cp.SmartViewOffice).PasteOperation -= OnPaste;
                 _cp = null;
 
                 // Config is saved only when a processor existed, so a shutdown before any

@@ -571,6 +571,18 @@ namespace Oracle.SmartView.Interop.SVRC
             remove { Remove(value); }
         }
 
+        public event _ISVConnOfficeEvents4_PasteOperationEventHandler PasteOperation
+        {
+            add { Add(value, typeof(_ISVConnOfficeEvents4).GUID, new _ISVConnOfficeEvents4_SinkHelper { m_PasteOperationDelegate = value }); }
+            remove { Remove(value); }
+        }
+
+        public event _ISVConnOfficeEvents4_CopyOperationEventHandler CopyOperation
+        {
+            add { Add(value, typeof(_ISVConnOfficeEvents4).GUID, new _ISVConnOfficeEvents4_SinkHelper { m_CopyOperationDelegate = value }); }
+            remove { Remove(value); }
+        }
+
         public event _ISVConnOfficeEvents5_AfterSaveAdhocAsFormEventHandler AfterSaveAdhocAsForm
         {
             add { Add(value, typeof(_ISVConnOfficeEvents5).GUID, new _ISVConnOfficeEvents5_SinkHelper { m_AfterSaveAdhocAsFormDelegate = value }); }

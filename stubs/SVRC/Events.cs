@@ -83,6 +83,12 @@ namespace Oracle.SmartView.Interop.SVRC
         event _ISVConnOfficeEvents_DoubleClickEventHandler DoubleClick;
     }
 
+    public partial interface _ISVConnOfficeEvents4_Event
+    {
+        event _ISVConnOfficeEvents4_PasteOperationEventHandler PasteOperation;
+        event _ISVConnOfficeEvents4_CopyOperationEventHandler CopyOperation;
+    }
+
     public partial interface _ISVConnOfficeEvents5_Event
     {
         event _ISVConnOfficeEvents5_AfterSaveAdhocAsFormEventHandler AfterSaveAdhocAsForm;

@@ -411,7 +411,7 @@ namespace Oracle.SmartView.Interop.SVRC
         void ShowPanelEx(bool bShow, UIProviderDescriptor panel);
     }
     [ComImport, Guid("0B7E3C55-52D4-4C8B-9E21-6A1C2F3D4E06"), CoClass(typeof(SVConnOfficeClass))]
-    public partial interface SVConnOffice : ISVConnOffice16, _ISVConnOfficeEvents2_Event, _ISVConnOfficeEvents_Event, _ISVConnOfficeEvents5_Event, _ISVConnOfficeEvents7_Event { }
+    public partial interface SVConnOffice : ISVConnOffice16, _ISVConnOfficeEvents2_Event, _ISVConnOfficeEvents_Event, _ISVConnOfficeEvents4_Event, _ISVConnOfficeEvents5_Event, _ISVConnOfficeEvents7_Event { }
 }
 
 namespace SVRCLib
