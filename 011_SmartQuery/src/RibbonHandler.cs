@@ -273,8 +273,8 @@ namespace SmartQuery
         {
             // Read before the switch. Display-option changes refresh the current query only when
             // auto refresh is on (ManualRefresh false). The data refresh button overrides this
-            // below.
-            bool fRefreshCurrent = !Extension.Processor.CurrentQuery.ManualRefresh;
+            // below. A sheet without a query yet (Open, Paste) counts as auto refresh.
+            bool fRefreshCurrent = Extension.Processor.CurrentQuery == null || !Extension.Processor.CurrentQuery.ManualRefresh;
             // Set by the cases that need a refresh, so that at most one TriggerRefreshOperation
             // runs after the switch.
             bool retTriggerRefreshOperation = false;
