@@ -228,8 +228,8 @@ namespace SmartQuery {
 
         private static void CheckItemUpdates(long index)
         {
-            //avoid recursion
-            if (index > _nLastOwnerDrawnItemIndex)
+            //avoid recursion; a load is queued only while items remain to be added
+            if (index > _nLastOwnerDrawnItemIndex && _nLastOwnerDrawnItemIndex < _items.Length - 2)
             {
                 try 
                 {
