@@ -48,7 +48,11 @@ namespace SmartQuery
             set { _name = value; }
         }
 
-        private ISVConnection2 _conn;
+        /// <summary>
+        /// One connection per data source. The model reads its queries anew from the workbook on
+        /// each use, so every copy of a query gets the connection the core connected for it.
+        /// </summary>
+        private static readonly Dictionary<Connection, ISVConnection2> _conns = new Dictionary<Connection, ISVConnection2>();
 
         /// <summary>
         /// Connection to the query's data source, made from Connection on first use.
@@ -58,15 +62,17 @@ namespace SmartQuery
         {
             get
             {
-                if (_conn == null)
+                ISVConnection2 conn;
+                if (!_conns.TryGetValue(Connection, out conn))
                 {
-                    _conn = (ISVConnection2)new SVConnectionClass();
-                    _conn.Server = Connection.Server;
-                    _conn.App = Connection.application;
-                    _conn.Cube = Connection.Cube;
-                    _conn.URL = Connection.URL;
+                    conn = (ISVConnection2)new SVConnectionClass();
+                    conn.Server = Connection.Server;
+                    conn.App = Connection.application;
+                    conn.Cube = Connection.Cube;
+                    conn.URL = Connection.URL;
+                    _conns[Connection] = conn;
                 }
-                return _conn;
+                return conn;
             }
         }
 
