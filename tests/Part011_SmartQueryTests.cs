@@ -41,6 +41,8 @@ namespace Tests
 
         private static CmdProcessor Cp { get { return Extension.Processor; } }
 
+        private static RibbonHandler Ribbon { get { return (RibbonHandler)Ext.RibbonHandler; } }
+
         public Part011_SmartQueryTests()
         {
             // 011 runs in Excel only; another part's tests may have left the core in Word or PowerPoint.
@@ -115,6 +117,25 @@ namespace Tests
             try { action(); }
             finally { timer.Stop(); timer.Dispose(); }
             Assert.Equal(answers.Length, n);
+        }
+
+        // Lets the pane handle its queued messages for a while, as the message loop does.
+        private static void Pump(int milliseconds)
+        {
+            DateTime until = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < until)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        // A new workbook, activated as the core reports it: no query on its sheet yet.
+        private static void NewWorkbook()
+        {
+            App.Workbooks.Add();
+            StandInCore.Raise<_ISVConnOfficeEvents2>(s => s.ExcelWorkbookActivate(App.ActiveWorkbook));
+            Assert.Null(Cp.CurrentQuery);
         }
 
         private static Query NewQuery()
@@ -338,18 +359,90 @@ namespace Tests
         }
 
         [Fact]
-        public void CopiedQueryPastesIntoAnotherWorkbook()
+        public void OpenFromTheRibbonPutsASavedQueryOnANewSheet()
+        {
+            foreach (string file in new GenericStorage(null, typeof(string)).GetFiles(null))
+                new GenericStorage(file, typeof(string)).Delete();
+            Query q = StartQuery();
+            Cp.SetBaseMembers_Level0(q.CurrentGrid.Rows[0].TopSets[0], "Product");
+            Cp.Model.Save();
+            AnswerDialogs(() => Ribbon.OnClick("B6", true), f => f.Controls.Find("textBox_Name", true)[0].Text = "Level 0 products");
+
+            NewWorkbook();
+            AnswerDialogs(() => Ribbon.OnClick("B7", true), f => { });
+            Assert.Equal("Level 0 products", Cp.CurrentQuery.Name);
+            Assert.Contains("400-10", SheetText());
+        }
+
+        [Fact]
+        public void CopyAndPasteFromTheRibbonPutTheQueryOnAnotherWorkbook()
         {
             Query q = StartQuery();
-            q.CopyToClipboard();
+            Ribbon.OnClick("B3", true);
             Assert.True(BasicModel.IsObjectPresentOnClipboard(typeof(Query)));
 
-            App.Workbooks.Add();
-            Query.PasteFromClipboard();
+            NewWorkbook();
+            Ribbon.OnClick("B5", true);
             Query pasted = Cp.CurrentQuery;
             Assert.NotEqual(q.ID, pasted.ID);
             Assert.Equal(q.CurrentGrid.Table, pasted.CurrentGrid.Table);
             Assert.Contains("160134.38", SheetText());
+        }
+
+        [Fact]
+        public void PovMemberListOpensFromThePaneSettlesAndSetsThePov()
+        {
+            Query q = StartQuery();
+            Cp.SetBaseMembers_Level0(q.CurrentGrid.POV[0].TopSets[0], "Market");
+            Cp.Model.Save();
+            // The pane as the core shows it: the control its ProgID names, in a window.
+            var pane = new UserControlMain { Dock = DockStyle.Fill };
+            var form = new Form { Width = 360, Height = 600 };
+            form.Controls.Add(pane);
+            form.Show();
+            try
+            {
+                Pump(300);
+                TreeView tree = pane.Controls.Find("treeView1", true).Cast<TreeView>().First(t => t.Nodes.OfType<TreeNodePainterAxis.TreeNodePOV>().Any());
+                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => ((GridItem)n.Tag).Dimension == "Market");
+                // Enter on a POV node opens its member list, as the pane's key handler does.
+                typeof(Control).GetMethod("OnKeyUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(tree, new object[] { new KeyEventArgs(Keys.Return) });
+                ComboBox list = tree.Controls.OfType<ComboBox>().Single();
+                // Once all members are in the list, drawing it loads nothing more and the list
+                // settles; a list still drawing after 100 times is closed to end the test.
+                int drawn = 0;
+                list.DrawItem += (s, e) => { if (++drawn > 100) list.DroppedDown = false; };
+                Pump(1500);
+                Assert.InRange(drawn, 1, 20);
+
+                // Choosing a member sets the POV and reruns the query: Oregon is 1.5 of 9.5.
+                Assert.Equal(new[] { "New York", "Boston", "California", "Oregon" }, list.Items.Cast<MemberEssb>().Select(m => m.Name));
+                list.SelectedItem = list.Items.Cast<MemberEssb>().First(m => m.Name == "Oregon");
+                typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(list, new object[] { EventArgs.Empty });
+                Assert.Equal("Oregon", Cp.CurrentQuery.CurrentGrid.POV[0].PointOfViewMember.Name);
+                Assert.Contains("25284.38", SheetText());
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void AliasTableSubmenuListsTheCubesTablesAndSetsOne()
+        {
+            Query q = StartQuery();
+            Cp.SetBaseMembers_Level0(q.CurrentGrid.Rows[0].TopSets[0], "Product");
+            Cp.Model.Save();
+
+            RibbonMenuItem[] items;
+            Ribbon.GetSubContent("ALSTBLMORE", out items);
+            Assert.Equal(new[] { "Default", "Long Names" }, items.Select(i => i.Label));
+            Ribbon.OnClick(items[0].ID, true);
+            Assert.Equal("Default", Cp.CurrentQuery.AliasTable);
+            Assert.Contains("Diet Cola", SheetText());
         }
 
         [Fact]
@@ -428,7 +521,7 @@ namespace Tests
             Assert.Contains("TOPPERCENT({SQSET0},50,([Sales]))", q.GetExecutable(true));
 
             // An included link narrows from the parent's result; an excluded one is taken out of it.
-            var link = new SetLink { Operation = SetOperation.Union };
+            var link = new SetLink { Operation = SetOperation.Intersection };
             parent.ChildLinks.Add(link);
             var child = new SelectionModule();
             link.Child.Add(child);
@@ -488,7 +581,7 @@ namespace Tests
             set.FilterDefinitions.Add(sel);
             sel.DataFilter.Condition.Base.Add(Mbr("Measures", "Sales"));
             sel.DataFilter.Condition.ValueForDataFilter = "5";
-            sel.ChildLinks.Add(new SetLink { Operation = SetOperation.Union });
+            sel.ChildLinks.Add(new SetLink { Operation = SetOperation.Complement });
             sel.ChildLinks[0].Child.Add(new SelectionModule { Name = "g" });
             set.CustMembers.Add(new PctToParent { Name = "pct", ValueDimension = "Measures", ValueMember = "Sales" });
             set.MemberDescriptors = new MemberDescriptorBase[] { Mbr("Product", "100") };
@@ -500,7 +593,7 @@ namespace Tests
             Assert.Equal("Sample", b.Connection.application);
             Assert.Single(b.CurrentGrid.Rows[0].TopSets);
             SelectionModule s = b.CurrentGrid.Rows[0].TopSets[0].FilterDefinitions.Single();
-            Assert.Equal(SetOperation.Intersection, s.ChildLinks.Single().Operation);
+            Assert.Equal(SetOperation.Complement, s.ChildLinks.Single().Operation);
             Assert.Equal("g", s.ChildLinks[0].Child.Single().Name);
             Assert.IsType<PctToParent>(b.CurrentGrid.Rows[0].TopSets[0].CustMembers.Single());
             Assert.Equal(before, b.GetExecutable(true));
