@@ -2059,7 +2059,7 @@ namespace PELMELIO
                 }
                 else if (_reportRef.ObjXml != null)
                 {
-                    report = _PELMELIOSvsManager.GetMetadataObjDefn(MetadataObjDefn__Type.ANALYSIS, _reportRef.ObjXml, new MetadataSvsOpts(), false);
+                    report = _PELMELIOSvsManager.GetMetadataObjDefn(MetadataObjDefn__Type.REPORT, _reportRef.ObjXml, new MetadataSvsOpts(), false);
                 }
             }
             return report;

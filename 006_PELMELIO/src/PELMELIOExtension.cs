@@ -2792,7 +2792,7 @@ namespace PELMELIO
             {
                 MetadataSvsOpts mo = new MetadataSvsOpts();
                 mo.PopulatePresentationMetadata = true;
-                IReportDescriptor reportDescriptor = (IReportDescriptor)MetadataDescriptor.create(mgr.GetMetadataObjDefn(MetadataObjDefn__Type.OBJ_REPORT, qryConn.DefnXML, mo, false));
+                IReportDescriptor reportDescriptor = (IReportDescriptor)MetadataDescriptor.create(mgr.GetMetadataObjDefn(MetadataObjDefn__Type.REPORT, qryConn.DefnXML, mo, false));
                 viewDefn = (ViewDefn)((IMetadataDescriptor)reportDescriptor.GetViewDescriptorByName(qryConn.ViewName)).GetMetadataObjDefn();
             }
             else

@@ -769,7 +769,7 @@ namespace PELMELIO
                     msvsOpts.PopulatePresentationMetadata = true;
 
                     oracle.bi.ui.cs.svs.metadata.IMetadataObjDefn oIMetadataObjDefn =
-                        metadataSvs.getMetadataObjDefnXML(oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.MDOT_ANALYSIS, adhocRefreshQC.DefnXML, msvsOpts);
+                        metadataSvs.getMetadataObjDefnXML(oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.REPORT, adhocRefreshQC.DefnXML, msvsOpts);
 
                     // This is the <Report xml..>, initialize SVS service instance with this.
                     oPELMELIOSvcMgr.InitializeReportEditor(

@@ -215,7 +215,7 @@ namespace PELMELIO.BIPlusObjects
                 }
                 if (vmdDescr is WINSVSDATASETBIND.CubeDataModelDescriptor)
                 {
-                    WINSVSCOMMON.MetadataObjRef metaobjRef = CreateMetaDataObjRef(this.PELMELIOQueryConnection.ReportPath, this.PELMELIOQueryConnection.DefnXML, null, WINSVSMD.MetadataObjDefn__Type.MTREPORT, false);
+                    WINSVSCOMMON.MetadataObjRef metaobjRef = CreateMetaDataObjRef(this.PELMELIOQueryConnection.ReportPath, this.PELMELIOQueryConnection.DefnXML, null, WINSVSMD.MetadataObjDefn__Type.REPORT, false);
 
                     _cubeHelper = new CubeWalkerHelper(PELMELIOSvsMgr, metaobjRef, this.PELMELIOQueryConnection.ViewName,
                     (WINSVSDATASETBIND.ICubeDataModelDescriptor)vmdDescr, CHART_CUBEWALKDER_OPTION);
@@ -238,7 +238,7 @@ namespace PELMELIO.BIPlusObjects
             WINSVSMD.MetadataSvsOpts metaOpt = new WINSVSMD.MetadataSvsOpts();
             metaOpt.PopulatePresentationMetadata = true;
             WINSVSMD.IReportDescriptor rptDescr = (WINSVSMD.IReportDescriptor)WINSVSMD.MetadataDescriptor.create(
-                PELMELIOSvsMgr.GetMetadataObjDefn(WINSVSMD.MetadataObjDefn__Type.MTREPORT, PELMELIOQueryConnection.DefnXML, metaOpt, false));
+                PELMELIOSvsMgr.GetMetadataObjDefn(WINSVSMD.MetadataObjDefn__Type.REPORT, PELMELIOQueryConnection.DefnXML, metaOpt, false));
 
             WINSVSMD.ChartViewDescriptor viewDesc = rptDescr.GetViewDescriptorByName(adhoc.ViewName) as WINSVSMD.ChartViewDescriptor;
 
@@ -262,7 +262,7 @@ namespace PELMELIO.BIPlusObjects
                     if (vmdDescr is WINSVSDATASETBIND.CubeDataModelDescriptor)
                     {
                         WINSVSCOMMON.MetadataObjRef metaobjRef = CreateMetaDataObjRef(PELMELIOQueryConnection.ReportPath, PELMELIOQueryConnection.DefnXML, null,
-                            WINSVSMD.MetadataObjDefn__Type.MTREPORT, false);
+                            WINSVSMD.MetadataObjDefn__Type.REPORT, false);
                         _cubeHelper = new CubeWalkerHelper(PELMELIOSvsMgr, metaobjRef, this.PELMELIOQueryConnection.ViewName,
                         (WINSVSDATASETBIND.ICubeDataModelDescriptor)vmdDescr, CHART_CUBEWALKDER_OPTION);
                     }
@@ -337,7 +337,7 @@ namespace PELMELIO.BIPlusObjects
                     if (vmdDescr is WINSVSDATASETBIND.CubeDataModelDescriptor)
                     {
                         WINSVSCOMMON.MetadataObjRef metaobjRef = CreateMetaDataObjRef(PELMELIOQueryConnection.ReportPath, PELMELIOQueryConnection.DefnXML, null,
-                            WINSVSMD.MetadataObjDefn__Type.MTREPORT, false);
+                            WINSVSMD.MetadataObjDefn__Type.REPORT, false);
 
                         _cubeHelper = new CubeWalkerHelper(PELMELIOSvsMgr, metaobjRef, this.PELMELIOQueryConnection.ViewName,
                         (WINSVSDATASETBIND.ICubeDataModelDescriptor)vmdDescr, CHART_CUBEWALKDER_OPTION);
@@ -401,7 +401,7 @@ namespace PELMELIO.BIPlusObjects
             if (vmdDescr is WINSVSDATASETBIND.CubeDataModelDescriptor)
             {
                 WINSVSCOMMON.MetadataObjRef metaobjRef = CreateMetaDataObjRef(PELMELIOQueryConnection.ReportPath, PELMELIOQueryConnection.DefnXML, null,
-                    WINSVSMD.MetadataObjDefn__Type.MTREPORT, false);
+                    WINSVSMD.MetadataObjDefn__Type.REPORT, false);
 
                 _cubeHelper = new CubeWalkerHelper(PELMELIOSvsMgr, metaobjRef, this.PELMELIOQueryConnection.ViewName,
                 (WINSVSDATASETBIND.ICubeDataModelDescriptor)vmdDescr, CHART_CUBEWALKDER_OPTION);
@@ -2839,7 +2839,7 @@ namespace PELMELIO.BIPlusObjects
                 WINSVSCOMMON.MetadataObjRef metaobjRef = new WINSVSCOMMON.MetadataObjRef();
                 if (PELMELIOQueryConnection.ImportSource == ViewImportSource.Catalog)
                 {
-                    metaobjRef.ObjType = WINSVSMD.MetadataObjDefn__Type.MTREPORT;
+                    metaobjRef.ObjType = WINSVSMD.MetadataObjDefn__Type.REPORT;
                     metaobjRef.ObjPath = PELMELIOQueryConnection.ReportPath;
                 }
                 else if (PELMELIOQueryConnection.ImportSource == ViewImportSource.CopyFromAnswers)
@@ -2858,7 +2858,7 @@ namespace PELMELIO.BIPlusObjects
                 {
                     if (PELMELIOMetadataObjRef == null)
                     {
-                        metaobjRef.ObjType = WINSVSMD.MetadataObjDefn__Type.MTREPORT;
+                        metaobjRef.ObjType = WINSVSMD.MetadataObjDefn__Type.REPORT;
                         metaobjRef.ObjXml = PELMELIOQueryConnection.DefnXML;
                     }
                     else
@@ -3062,7 +3062,7 @@ namespace PELMELIO.BIPlusObjects
                 {
                     if (PELMELIOMetadataObjRef == null)
                     {
-                        metaobjRef.ObjType = WINSVSMD.MetadataObjDefn__Type.MTREPORT;
+                        metaobjRef.ObjType = WINSVSMD.MetadataObjDefn__Type.REPORT;
                         metaobjRef.ObjXml = PELMELIOQueryConnection.DefnXML;
                     }
                     else
@@ -3666,7 +3666,7 @@ namespace PELMELIO.BIPlusObjects
                 metaOpt.PopulatePresentationMetadata = true;
                 if (PELMELIOQueryConnection.ImportSource == ViewImportSource.CopyFromAnswers || PELMELIOQueryConnection.ImportSource == ViewImportSource.AdHocDesigner)
                 {
-                    WINSVSMD.IMetadataObjDefn temp = PELMELIOSvsMgr.GetMetadataObjDefn(WINSVSMD.MetadataObjDefn__Type.MTREPORT, PELMELIOQueryConnection.DefnXML, metaOpt, false);
+                    WINSVSMD.IMetadataObjDefn temp = PELMELIOSvsMgr.GetMetadataObjDefn(WINSVSMD.MetadataObjDefn__Type.REPORT, PELMELIOQueryConnection.DefnXML, metaOpt, false);
                     metaobjDefn = (WINSVSMD.MetadataObjDefn)temp;
                 }
                 else
@@ -3681,7 +3681,7 @@ namespace PELMELIO.BIPlusObjects
                         if (metaobjDefn is WINSVSMD.ReportDefn)
                         {
                             WINSVSMD.ReportDefn reportDef = (WINSVSMD.ReportDefn)metaobjDefn;
-                            WINSVSCOMMON.MetadataObjRef metaobjdefnRef = CreateMetaDataObjRef(PELMELIOQueryConnection.ReportPath, null, reportDef, WINSVSMD.MetadataObjDefn__Type.MTREPORT, false);
+                            WINSVSCOMMON.MetadataObjRef metaobjdefnRef = CreateMetaDataObjRef(PELMELIOQueryConnection.ReportPath, null, reportDef, WINSVSMD.MetadataObjDefn__Type.REPORT, false);
 
                             WINSVSDATASETBIND.DataModelList dataModelList = null;
 
@@ -3796,7 +3796,7 @@ namespace PELMELIO.BIPlusObjects
                 if (PELMELIOMetadataObjRef == null)
                 {
                     metaobjRef.ObjXml = PELMELIOQueryConnection.DefnXML;
-                    metaobjRef.ObjType = WINSVSMD.MetadataObjDefn__Type.MTREPORT;
+                    metaobjRef.ObjType = WINSVSMD.MetadataObjDefn__Type.REPORT;
                 }
                 else
                 {
@@ -3806,7 +3806,7 @@ namespace PELMELIO.BIPlusObjects
             else if (PELMELIOQueryConnection.ImportSource == ViewImportSource.Catalog)
             {
                 metaobjRef.ObjPath = PELMELIOQueryConnection.ReportPath;
-                metaobjRef.ObjType = WINSVSMD.MetadataObjDefn__Type.MTREPORT;
+                metaobjRef.ObjType = WINSVSMD.MetadataObjDefn__Type.REPORT;
             }
             else if (PELMELIOQueryConnection.ImportSource == ViewImportSource.CopyFromAnswers)
             {

@@ -496,7 +496,7 @@ namespace PELMELIO.BIPlusObjects
 
                         MetadataSvs metadataSvs = PELMELIOSvsMgr.MetadataSvs;
                         MetadataSvsOpts opts = new MetadataSvsOpts();
-                        IReport ireport = (IReport)metadataSvs.getMetadataObjDefnXML(MetadataObjDefn__Type.METAOBJTYPE_REPORT, PELMELIOQueryConnection.DefnXML, opts);
+                        IReport ireport = (IReport)metadataSvs.getMetadataObjDefnXML(MetadataObjDefn__Type.REPORT, PELMELIOQueryConnection.DefnXML, opts);
                         viewResult = PELMELIOSvsMgr.GetChartImage(ireport, PELMELIOQueryConnection.ViewName);
                         break;
 

@@ -1341,7 +1341,7 @@ namespace PELMELIO.BIPlusObjects
                 var metaObjRef = new MetadataObjRef();
                 if (PELMELIOQueryConnection.ImportSource == ViewImportSource.Catalog)
                 {
-                    metaObjRef.ObjType = MetadataObjDefn__Type.TableViewDefn;
+                    metaObjRef.ObjType = MetadataObjDefn__Type.REPORT;
 
                     if (PELMELIOQueryConnection.RenderFormat == RenderFormat.ExcelPivot || PELMELIOQueryConnection.RenderFormat == RenderFormat.ExcelTable)
                     {
@@ -1380,7 +1380,7 @@ namespace PELMELIO.BIPlusObjects
                 {
                     if (PELMELIOMetadataObjRef == null)
                     {
-                        metaObjRef.ObjType = MetadataObjDefn__Type.TableViewDefn;
+                        metaObjRef.ObjType = MetadataObjDefn__Type.REPORT;
                         metaObjRef.ObjXml = PELMELIOQueryConnection.DefnXML;
 
                         //this is the case of we are editing Adhoc workbook- and we need flatten data model for that i.e pivot to table conversion -OAS-1260 , 1263
@@ -1549,7 +1549,7 @@ namespace PELMELIO.BIPlusObjects
                 else if (qc.ImportSource == ViewImportSource.Catalog)
                 {
                     metaObjRef.ObjPath = qc.ReportPath;
-                    metaObjRef.ObjType = MetadataObjDefn__Type.TableViewDefn;
+                    metaObjRef.ObjType = MetadataObjDefn__Type.REPORT;
                 }
 
 
@@ -2433,7 +2433,7 @@ namespace PELMELIO.BIPlusObjects
         {
             var viewIden = new MetadataSvsOpts();
             MetadataSvs mSvs =  PELMELIOSvsMgr.MetadataSvs;
-            var report = (IReport) mSvs.getMetadataObjDefnXML(MetadataObjDefn__Type.TableViewDefn, pivotDefnXML, viewIden);
+            var report = (IReport) mSvs.getMetadataObjDefnXML(MetadataObjDefn__Type.REPORT, pivotDefnXML, viewIden);
 
             ReportEditorSvs repEdtSvs =  PELMELIOSvsMgr.ReportEditorSvs;
             var opts = new ReportEditorSvsOpts();

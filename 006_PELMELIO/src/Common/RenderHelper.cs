@@ -213,7 +213,7 @@ namespace PELMELIO.Common
             return null;
 
           reportDefn = (ReportDefn)iMetadataObjDefn;
-          Utility.CreateMetaDataObjRef(reportPath, null, reportDefn, MetadataObjDefn__Type.Report);
+          Utility.CreateMetaDataObjRef(reportPath, null, reportDefn, MetadataObjDefn__Type.REPORT);
 
           IMetadataObjDefn viewDefn = _PELMELIOSvsManager.GetMetadataObjDefn(reportPath, viewName, null, BIViewBase.UseResolver());
           viewList.Add((IView)(ViewDefn)viewDefn);
@@ -340,7 +340,7 @@ namespace PELMELIO.Common
                 if (tableReport.ContainsKey(reportId))
                 {
                   ReportDefn reportDefn = (ReportDefn)_PELMELIOSvsManager.GetMetadataObjDefn(reportId, null, BIViewBase.UseResolver());
-                  Utility.CreateMetaDataObjRef(reportId, null, reportDefn, MetadataObjDefn__Type.Report);
+                  Utility.CreateMetaDataObjRef(reportId, null, reportDefn, MetadataObjDefn__Type.REPORT);
 
                   ViewDefn viewDefn = (ViewDefn)_PELMELIOSvsManager.GetMetadataObjDefn(reportId, viewId, null, BIViewBase.UseResolver());
                   CreateViewCollection(new List<IView>() { (IView)viewDefn }, _PELMELIOSvsManager, promptList, reportId, isExcel, ref viewCollection,
@@ -934,7 +934,7 @@ namespace PELMELIO.Common
       string reportPath, bool isExcel, ref ArrayList viewCollection, ref int layoutTableRows, ref int layoutTableCols)
     {
       ReportDefn currentReport = (ReportDefn)_PELMELIOSvsManager.GetMetadataObjDefn(reportPath, null, BIViewBase.UseResolver());
-      MetadataObjRef metaDataObjRef = Utility.CreateMetaDataObjRef(reportPath, null, currentReport, MetadataObjDefn__Type.Report);
+      MetadataObjRef metaDataObjRef = Utility.CreateMetaDataObjRef(reportPath, null, currentReport, MetadataObjDefn__Type.REPORT);
 
       foreach (object listView in listViews)
       {
@@ -951,7 +951,7 @@ namespace PELMELIO.Common
           {
             case MetadataObjDefn__Type.TITLE_VIEW:
             case MetadataObjDefn__Type.TABLE_VIEW:
-            case MetadataObjDefn__Type.CrossTab:
+            case MetadataObjDefn__Type.PIVOT_TABLE_VIEW:
             case MetadataObjDefn__Type.DVT_CHART_VIEW:
             case MetadataObjDefn__Type.HeatMapView:
             case MetadataObjDefn__Type.GanttChart:
@@ -995,7 +995,7 @@ namespace PELMELIO.Common
               // skipped with continue.
               switch (viewType)
               {
-                case MetadataObjDefn__Type.Narrative:
+                case MetadataObjDefn__Type.NARRATIVE_VIEW:
                   continue;
                 case MetadataObjDefn__Type.TITLE_VIEW:
                   BITitleView titleView = new BITitleView(_PELMELIOSvsManager, reportPath, viewName);
@@ -1007,7 +1007,7 @@ namespace PELMELIO.Common
                   layoutTableRows += 1;
                   break;
                 case MetadataObjDefn__Type.TABLE_VIEW:
-                case MetadataObjDefn__Type.CrossTab:
+                case MetadataObjDefn__Type.PIVOT_TABLE_VIEW:
                   BITableView tableView = new BITableView(_PELMELIOSvsManager, reportPath, viewName, ViewType.Table, RenderFormat.Table);
                   string[] inlineTables = null;
                   CubeWalkerHelperOption helperOption = new CubeWalkerHelperOption((BITabularViewStructure)tableView.PELMELIOQueryConnection.ViewStructure);

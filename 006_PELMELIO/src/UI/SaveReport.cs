@@ -131,7 +131,7 @@ namespace PELMELIO.UI
                 try
                 {
                     string defXML = PELMELIOQueryConnection.DefnXML;
-                    IReport objArray = (IReport)metadataSvs.getMetadataObjDefnXML(MetadataObjDefn__Type.Report__Type, defXML, mdSvsOpt);
+                    IReport objArray = (IReport)metadataSvs.getMetadataObjDefnXML(MetadataObjDefn__Type.REPORT, defXML, mdSvsOpt);
                     // Stateful must be set before initialize, because the options are passed in
                     // there.
                     svsOpts.Stateful = true;
@@ -495,8 +495,8 @@ namespace PELMELIO.UI
                 // type filter.
                 mdSvsOpt.ObjectTypes = new MetadataObjDefn__Type[]
                 {
-                            MetadataObjDefn__Type.Report__Type,
-                            MetadataObjDefn__Type.Folder__Type
+                            MetadataObjDefn__Type.REPORT,
+                            MetadataObjDefn__Type.FOLDER
                 };
                 chil = metadataSvs.getChildren(path, mdSvsOpt);
             }

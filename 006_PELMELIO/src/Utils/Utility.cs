@@ -1754,7 +1754,7 @@ namespace PELMELIO.Utils
 				{
 					BIViewBase bIViewBase = new BIViewBase(PELMELIOSvsManager, reportPath);
 					bIViewBase.SetPredefinedPrompts(PredefinedPrompts);
-					MetadataObjRef objRef = bIViewBase.CreateMetaDataObjRef(reportPath, null, reportDefn, MetadataObjDefn__Type.GuidedNavigationView, true);
+					MetadataObjRef objRef = bIViewBase.CreateMetaDataObjRef(reportPath, null, reportDefn, MetadataObjDefn__Type.REPORT, true);
 					// The prompt dialog runs only when prompt steps exist. Returning null on
 					// cancel lets the caller stop before inserting anything.
 					if (reportDefn.PromptCollection != null && reportDefn.PromptCollection.PromptSteps.Count > 0)
@@ -1990,7 +1990,7 @@ namespace PELMELIO.Utils
 			}
 			else if (biView.PELMELIOQueryConnection.ImportSource == ViewImportSource.AdHocDesigner)
 			{
-				metadataObjDefn = pelmelioSvsMgr.GetMetadataObjDefn(MetadataObjDefn__Type.GuidedNavigationView, biView.PELMELIOQueryConnection.DefnXML, metadataSvsOpts, false);
+				metadataObjDefn = pelmelioSvsMgr.GetMetadataObjDefn(MetadataObjDefn__Type.REPORT, biView.PELMELIOQueryConnection.DefnXML, metadataSvsOpts, false);
 			}
 			if (metadataObjDefn != null)
 			{
@@ -2001,7 +2001,7 @@ namespace PELMELIO.Utils
 					reportDescriptor = (IReportDescriptor)MetadataDescriptor.create(reportDefn);
 					metadataObjRef = new MetadataObjRef();
 					metadataObjRef.ObjDefn = reportDefn;
-					metadataObjRef.ObjType = MetadataObjDefn__Type.GuidedNavigationView;
+					metadataObjRef.ObjType = MetadataObjDefn__Type.REPORT;
 				}
 			}
 			else if (biView.PELMELIOQueryConnection.ImportSource == ViewImportSource.CopyFromAnswers)
@@ -2009,7 +2009,7 @@ namespace PELMELIO.Utils
 				metadataObjRef = pelmelioSvsMgr.GetCopiedXMLMetadataObj(biView.PELMELIOQueryConnection.DefnXML);
 				if (metadataObjRef != null)
 				{
-					metadataObjRef.ObjType = MetadataObjDefn__Type.GuidedNavigationView;
+					metadataObjRef.ObjType = MetadataObjDefn__Type.REPORT;
 					reportDescriptor = (IReportDescriptor)MetadataDescriptor.create(metadataObjRef.ObjDefn);
 					metadataObjDefn = metadataObjRef.ObjDefn;
 					if (metadataObjDefn != null)
@@ -2242,7 +2242,7 @@ namespace PELMELIO.Utils
 		{
 			List<SVPrompt> result = null;
 			ReportDefn reportDefn = (ReportDefn)objDefn;
-			MetadataObjRef objRef = CreateMetaDataObjRef(reportPath, null, reportDefn, MetadataObjDefn__Type.GuidedNavigationView);
+			MetadataObjRef objRef = CreateMetaDataObjRef(reportPath, null, reportDefn, MetadataObjDefn__Type.REPORT);
 			// A report with no prompt steps returns null with cancel false, meaning there is
 			// nothing to ask.
 			if (reportDefn.PromptCollection != null && reportDefn.PromptCollection.PromptSteps.Count > 0)
