@@ -21,6 +21,11 @@ namespace PELMELIO.BIPlusObjects
             httpClient.BaseAddress = new Uri(baseUrl);
 
             httpClient.DefaultRequestHeaders.Add("Accept", "application/json");
+            // The Basic credentials (base64 of "user:password") come from the environment setting
+            // OAC_BASIC_AUTH_CREDENTIALS; without it no Authorization header is sent.
+            string credentials = Environment.GetEnvironmentVariable("OAC_BASIC_AUTH_CREDENTIALS");
+            if (!string.IsNullOrEmpty(credentials))
+                httpClient.DefaultRequestHeaders.Add("Authorization", "Basic " + credentials);
         }
 
         public async Task<string> GetAsync(string endpoint)
