@@ -39,6 +39,8 @@ namespace Tests
             Assert.True(provider.IsConnected(server.Url));
             Assert.Equal("127.0.0.1_" + new Uri(server.Url).Port, provider.get_ConnectionContextDisplay(server.Url));
             Assert.Equal("127.0.0.1_8080", provider.get_ConnectionContextDisplay("http://127.0.0.1:8080"));
+            // The logon hands out the server's own analytics URL.
+            Assert.Equal(server.Url + "/saw.dll", provider.AnalyticsURL(server.Url));
 
             // A refused password, and a user the server knows but who lacks the Office privilege,
             // both leave the context unconnected.
@@ -130,6 +132,37 @@ namespace Tests
             Assert.NotSame(old, pictures[0]);
             Assert.Equal("OAC|" + exportPath, pictures[0].AlternativeText);
             Assert.True(File.Exists(png));
+        }
+
+        [Fact]
+        public void RefreshSendsTheBasicCredentialsSetForTheRestApi()
+        {
+            Browse();
+            var sheet = (Excel.Worksheet)((Excel.Application)StandInCore.OfficeApplication).ActiveSheet;
+            string tag = "OAC|/api/dv/catalog/workbooks/wb2/exports/canvas1";
+            Func<Excel.Shape> picture = () =>
+            {
+                Excel.Shape p = sheet.Shapes.AddPicture(AnalyticsServer.Server.DefaultDataFile, MsoTriState.msoFalse, MsoTriState.msoCTrue, 1, 1, 10, 10);
+                p.AlternativeText = tag;
+                return p;
+            };
+            Func<string, string> basic = pair => Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(pair));
+            try
+            {
+                // Credentials the server refuses fail the export: no new image comes. A user's own get it.
+                Environment.SetEnvironmentVariable("OAC_BASIC_AUTH_CREDENTIALS", basic("weblogic:wrong"));
+                picture();
+                Assert.ThrowsAny<Exception>(() => PELMELIOExtension.PELMELIORibbonHandler.OnClick("Refresh", false));
+                Assert.DoesNotContain(sheet.Shapes.Cast<Excel.Shape>(), p => p.AlternativeText == tag);
+                Environment.SetEnvironmentVariable("OAC_BASIC_AUTH_CREDENTIALS", basic("weblogic:welcome1"));
+                Excel.Shape old = picture();
+                PELMELIOExtension.PELMELIORibbonHandler.OnClick("Refresh", false);
+                Assert.NotSame(old, sheet.Shapes.Cast<Excel.Shape>().Single(p => p.AlternativeText == tag));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("OAC_BASIC_AUTH_CREDENTIALS", null);
+            }
         }
 
         [Fact]
@@ -488,21 +521,24 @@ namespace Tests
             Answer<PELMELIO.UI.ViewDesignerTabbed>(DesignRegionByRevenue, () => PELMELIOExtension.PELMELIORibbonHandler.OnClick("ViewDesigner", false));
             ((Excel.Range)sheet.Cells[11, 6]).Select();
 
-            // Publish: open Shared Folders in the save dialog, name the view, save.
+            // Publish: open Shared Folders and its Sales subfolder in the save dialog, name the view, save.
             Answer<PELMELIO.UI.SaveReport>(d =>
             {
                 ListView list = Find<ListView>(d, l => l.Name == "directoryList");
-                list.Items.Cast<ListViewItem>().Single(i => Convert.ToString(i.Tag).StartsWith("shared|")).Selected = true;
-                typeof(PELMELIO.UI.SaveReport).GetMethod("directoryList_DoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(d, new object[] { list, EventArgs.Empty });
+                foreach (string folder in new[] { "/shared|", "/shared/Sales|" })
+                {
+                    list.Items.Cast<ListViewItem>().Single(i => Convert.ToString(i.Tag).StartsWith(folder)).Selected = true;
+                    typeof(PELMELIO.UI.SaveReport).GetMethod("directoryList_DoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(d, new object[] { list, EventArgs.Empty });
+                }
                 Find<TextBox>(d, t => t.Name == "FileName").Text = "RegionRevenue";
                 Find<Button>(d, b => b.Name == "SaveBtn").PerformClick();
             }, () => PELMELIOExtension.PELMELIORibbonHandler.OnClick("PublishView", false));
 
             bool sort;
-            Assert.Contains("RP/shared/RegionRevenue", tree.GetNodeChildren("FD/shared", out sort));
+            Assert.Contains("RP/shared/Sales/RegionRevenue", tree.GetNodeChildren("FD/shared/Sales", out sort));
             // The published analysis is listed with its view and inserts the designed data.
             Excel.Worksheet other = NewSheet();
-            string view = tree.GetNodeChildren("RP/shared/RegionRevenue", out sort).Single();
+            string view = tree.GetNodeChildren("RP/shared/Sales/RegionRevenue", out sort).Single();
             tree.OnAction(view, tree.GetActions(view)[0].sActionID);
             Assert.Equal(new[] { "Region", "East", "West", "North", "" }, Column(other, 1));
         }
@@ -722,6 +758,61 @@ namespace Tests
             Assert.Equal("Region|Revenue|East|100|West|250|North|75", (string)slice.Descendants("vals").Single());
             Assert.Equal("51", (string)slice.Element("chart").Attribute("chartType"));
             Assert.Equal(3, slice.Element("chart").Element("seriesCollection").Elements("series").Count());
+        }
+
+        /// <summary>A server on a copy of the catalog changed by change, logged on.</summary>
+        private AnalyticsServer.Server CopyOfCatalog(Action<System.Xml.Linq.XDocument> change)
+        {
+            var doc = System.Xml.Linq.XDocument.Load(AnalyticsServer.Server.DefaultDataFile);
+            change(doc);
+            string file = Path.GetTempFileName();
+            doc.Save(file);
+            AnalyticsServer.Server copy = new AnalyticsServer.Server(file).Start();
+            File.Delete(file);
+            string sid;
+            Assert.True(provider.Connect2(copy.Url, "weblogic", "welcome1", out sid));
+            return copy;
+        }
+
+        [Fact]
+        public void PromptsTakeTheirColumnsDataTypeWithAndWithoutTheReportPath()
+        {
+            // The prompt of a copy of the catalog asks for the measure column.
+            AnalyticsServer.Server copy = CopyOfCatalog(doc => doc.Descendants("prompt").Single().SetAttributeValue("column", "c1"));
+            try
+            {
+                string path = "/shared/Sales/Prompted";
+                PELMELIOServiceManager svsMgr = provider.GetPELMELIOServiceManager(copy.Url, true);
+                var report = (oracle.bi.ui.cs.svs.metadata.ReportDefn)svsMgr.GetMetadataObjDefn(path, new oracle.bi.ui.cs.svs.metadata.MetadataSvsOpts(), false);
+                var objRef = PELMELIO.Utils.Utility.CreateMetaDataObjRef(path, null, report, oracle.bi.ui.cs.svs.metadata.MetadataObjDefn__Type.REPORT);
+                var models = svsMgr.GetReportPromptDataModelList(objRef);
+                // Looked up by the report path, and by subject area and formula where there is none.
+                Assert.Equal(oracle.bi.ui.cs.svs.metadata.rpd.DataType.DOUBLE, PELMELIO.Utils.Utility.PopulateSVPrompts(svsMgr, objRef, path, models).Single().PersistedDataType);
+                Assert.Equal(oracle.bi.ui.cs.svs.metadata.rpd.DataType.DOUBLE, PELMELIO.Utils.Utility.PopulateSVPrompts(svsMgr, objRef, null, models).Single().PersistedDataType);
+            }
+            finally
+            {
+                copy.Stop();
+            }
+        }
+
+        [Fact]
+        public void AutomationInsertsTheDashboardPagesPivotView()
+        {
+            // The dashboard page of a copy of the catalog shows the analysis' pivot view.
+            AnalyticsServer.Server copy = CopyOfCatalog(doc => doc.Descendants("page").Single().Element("view").SetAttributeValue("name", "pivotTableView!1"));
+            try
+            {
+                NewSheet();
+                BIReportPrompt[] prompts = null;
+                Assert.True(new SmartViewOBIEEAutomation().InsertView(copy.Url, "/shared/SalesDash/Overview", null, ref prompts,
+                    SVREPORT_RENDER_FORMAT.SV_RF_EXCEL_TABLE, SVREPORT_COMPOUND_VIEW_INSERT_OPTION.SV_CVIO_GROUP_SUBVIEWS));
+                Assert.Equal(new[] { "West", "250" }, new[] { Cell(3, 1), Cell(3, 2) });
+            }
+            finally
+            {
+                copy.Stop();
+            }
         }
 
         [Fact]

@@ -202,11 +202,6 @@ namespace PELMELIO
             return nodeGUID.Substring(2);
         }
 
-        private static string ChildPath(string parent, IMetadataObjDefn child)
-        {
-            return parent.TrimEnd('/') + "/" + ((MetadataObjDefn)child).NameDescr.Name;
-        }
-
         public string[] GetNodeChildren(string nodeGUID, out bool bSort)
         {
             bSort = false;
@@ -236,8 +231,9 @@ namespace PELMELIO
                         string tag = child is DashboardPageDefn ? "DP" : child is ReportDefn ? "RP" : child is DashboardDefn ? "DB" : child is FolderDefn ? "FD" : null;
                         if (tag == null)
                             continue;
-                        string id = tag + ChildPath(path, child);
+                        // A catalog item is named by its full path.
                         NameDescr name = ((MetadataObjDefn)child).NameDescr;
+                        string id = tag + name.Name;
                         _names[id] = name.DisplayName ?? name.Name;
                         children.Add(id);
                     }

@@ -13,15 +13,19 @@ namespace AnalyticsServer
             return new Catalog { Root = XDocument.Load(file).Root };
         }
 
+        private static readonly string[] Items = { "folder", "analysis", "dashboard", "page" };
+
         /// <summary>
-        /// The catalog item at a path such as "/shared/Sales/Revenue"; "/" is the root.
+        /// The catalog item at a path such as "/shared/Sales/Revenue"; "/" is the root. Only
+        /// folders, analyses, dashboards and their pages are items: subject areas, users and an
+        /// analysis' parts are not found by path.
         /// </summary>
         public XElement Find(string path)
         {
             XElement e = Root;
             foreach (string part in path.Trim('/').Split('/').Where(p => p.Length > 0))
             {
-                e = e.Elements().FirstOrDefault(c => (string)c.Attribute("name") == part);
+                e = e.Elements().FirstOrDefault(c => Items.Contains(c.Name.LocalName) && (string)c.Attribute("name") == part);
                 if (e == null)
                     return null;
             }

@@ -65,10 +65,26 @@ namespace AnalyticsServer
                 case "getPresentationTableChildColumns":
                     return Table((string)args[0], (string)args[1]).Elements("column").Select(PColumn).ToList();
                 case "getPresentationColumn":
+                    if (!(args[2] is string))
+                        return PColumn(ColumnOf((string)args[0], (string)args[1]));
                     return PColumn(Table((string)args[0], (string)args[1]).Elements("column").First(c => (string)c.Attribute("name") == (string)args[2]));
-                case "getColumnDataType": return DataType.VARCHAR;
+                case "getColumnDataType": return PColumn(ColumnOf((string)args[0], (string)args[1])).DataType;
             }
             return null;
+        }
+
+        /// <summary>
+        /// The column of a formula ("Table"."Column", or prefixed with the subject area's name) in
+        /// a subject area, or in the subject area of the analysis at that path.
+        /// </summary>
+        private XElement ColumnOf(string areaOrPath, string formula)
+        {
+            XElement sa = catalog.Root.Elements("subjectArea").FirstOrDefault(s => (string)s.Attribute("name") == areaOrPath)
+                ?? SubjectAreaOf((string)Analysis(areaOrPath).Attribute("subjectArea"));
+            XElement col = sa.Elements("table").SelectMany(t => t.Elements("column").Where(c => formula == Formula(t, c) || formula.EndsWith("." + Formula(t, c)))).FirstOrDefault();
+            if (col == null)
+                throw new ServiceException("Server.Metadata", "No column " + formula + " in " + areaOrPath);
+            return col;
         }
 
         private XElement Table(string sa, string table)
@@ -132,16 +148,25 @@ namespace AnalyticsServer
                     return Report(draft, (string)draft.Attribute("name")).Views.FirstOrDefault();
                 case "getViewColumnIds":
                     return draft.Elements("column").Where(c => (bool?)c.Attribute("measure") != true == args[0].ToString().StartsWith("ROW")).Select(c => (string)c.Attribute("id")).ToList();
+                case "getCriteriaColumns": return Criteria(draft).Columns;
+                case "getExcludedColumns": return new List<oracle.bi.ui.cs.svs.metadata.IColumn>();
                 case "getColumnFilterModel": return new List<oracle.bi.ui.cs.svs.editor.filter.FilterEditorModel__FilterModel>();
                 case "setReportName":
                     draftPath = (string)args[0];
                     return null;
                 case "saveReport":
                     return Publish();
+                case "deinitialize": return null;
+                // The table and pivot editors' layout calls: the stand-in lays a view out from its
+                // columns alone, so they change nothing it answers.
+                case "addColumns":
+                case "moveColumns":
+                case "moveColumnFirst":
+                case "removeAllColumns":
+                case "enableTableEdgeSummary":
+                    return true;
             }
-            // The layout calls (move, remove, enable ...) change nothing the stand-in's data
-            // depends on: they succeed.
-            return method.StartsWith("get") ? null : (object)true;
+            throw new ServiceException("Server.Unsupported", svs + "." + method + " is not served by the stand-in");
         }
 
         /// <summary>saveReport: the draft goes into the catalog folder of the name set, replacing an item of that name.</summary>

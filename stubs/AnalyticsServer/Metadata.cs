@@ -17,10 +17,11 @@ namespace AnalyticsServer
 {
     public partial class Services
     {
-        private static NameDescr Name(XElement e)
+        /// <summary>The name of a catalog element; a catalog item (path given) is named by its full path.</summary>
+        private static NameDescr Name(XElement e, string path = null)
         {
             string name = (string)e.Attribute("name");
-            return new NameDescr { Name = name, DisplayName = (string)e.Attribute("displayName") ?? name };
+            return new NameDescr { Name = path ?? name, DisplayName = (string)e.Attribute("displayName") ?? name };
         }
 
         private XElement Item(string path)
@@ -42,21 +43,21 @@ namespace AnalyticsServer
         {
             switch (e.Name.LocalName)
             {
-                case "folder": return new FolderDefn { NameDescr = Name(e), Properties = Properties(e) };
-                case "dashboard": return new DashboardDefn { NameDescr = Name(e), Type = MetadataObjDefn__Type.DASHBOARD };
-                case "page": return Page(e);
+                case "folder": return new FolderDefn { NameDescr = Name(e, path), Properties = Properties(e) };
+                case "dashboard": return new DashboardDefn { NameDescr = Name(e, path), Type = MetadataObjDefn__Type.DASHBOARD };
+                case "page": return Page(e, path);
                 case "analysis": return Report(e, path);
             }
             return null;
         }
 
         /// <summary>A dashboard page: one section holding a report view per listed view.</summary>
-        private DashboardPageDefn Page(XElement e)
+        private DashboardPageDefn Page(XElement e, string path)
         {
             DashboardSectionDefn section = new DashboardSectionDefn { NameDescr = new NameDescr { Name = "section1" }, Children = new List<IView>() };
             foreach (XElement v in e.Elements("view"))
                 section.Children.Add(new DashboardReportViewDefn { NameDescr = new NameDescr { Name = (string)v.Attribute("name") }, Path = (string)v.Attribute("analysis"), ShowView = (string)v.Attribute("name") });
-            return new DashboardPageDefn { NameDescr = Name(e), Type = MetadataObjDefn__Type.DASHBOARD_PAGE, Children = new List<IView> { section } };
+            return new DashboardPageDefn { NameDescr = Name(e, path), Type = MetadataObjDefn__Type.DASHBOARD_PAGE, Children = new List<IView> { section } };
         }
 
         /// <summary>
@@ -88,7 +89,7 @@ namespace AnalyticsServer
             SimpleCriteriaDefn criteria = Criteria(e);
             foreach (ViewDefn view in views)
                 view.ReportCriteria = criteria;
-            return new ReportDefn { NameDescr = Name(e), Type = MetadataObjDefn__Type.REPORT, Views = views, Criteria = criteria, Properties = Properties(e), PromptCollection = PromptCollection(e) };
+            return new ReportDefn { NameDescr = Name(e, path), Type = MetadataObjDefn__Type.REPORT, Views = views, Criteria = criteria, Properties = Properties(e), PromptCollection = PromptCollection(e) };
         }
 
         /// <summary>Owner and times of a catalog item, from its owner/created/modified attributes.</summary>
@@ -181,6 +182,7 @@ namespace AnalyticsServer
             switch (method)
             {
                 case "getMetadataObjDefnXML":
+                    ReportType(args[0]);
                     return ((string)args[1]).StartsWith("<sawcl:clipboard") ? Clipboard((string)args[1]).ReportQuery.Report : FromXml((string)args[1]);
                 case "getClipboardDefn":
                     return Clipboard((string)args[0]);
@@ -199,6 +201,16 @@ namespace AnalyticsServer
         }
 
         /// <summary>
+        /// The object type a request names for an analysis' definition or reference: the stand-in
+        /// reads analyses only, and refuses any other type.
+        /// </summary>
+        private static void ReportType(object type)
+        {
+            if (type != null && type.ToString() != MetadataObjDefn__Type.REPORT.ToString())
+                throw new ServiceException("Server.Metadata", "Not an analysis' type: " + type);
+        }
+
+        /// <summary>
         /// getClipboardDefn of the stand-in copy format
         /// &lt;sawcl:clipboard xmlns:sawcl="urn:x-clipboard"&gt;&lt;sawcl:item path="/shared/Sales/Revenue" view="tableView!1"/&gt;&lt;/sawcl:clipboard&gt;:
         /// the analysis with only that view (all without a view attribute), named by its path so
@@ -210,7 +222,6 @@ namespace AnalyticsServer
             string path = (string)item.Attribute("path"), view = (string)item.Attribute("view");
             ReportDefn report = Report(Item(path), path);
             drafts[path] = Item(path);
-            report.NameDescr = new NameDescr { Name = path, DisplayName = report.NameDescr.DisplayName };
             if (view != null)
                 report.Views = report.Views.Where(v => ((ViewDefn)v).NameDescr.Name == view).ToList();
             return new oracle.bi.ui.cs.svs.metadata.clipboard.ClipboardDefn { ReportQuery = new oracle.bi.ui.cs.svs.metadata.clipboard.ClipboardReportQueryDefn { Report = report } };

@@ -46,10 +46,12 @@ namespace AnalyticsServer
         private XElement Analysis(object reportOrPath)
         {
             oracle.bi.ui.cs.svs.common.MetadataObjRef r = reportOrPath as oracle.bi.ui.cs.svs.common.MetadataObjRef;
+            if (r != null)
+                ReportType(r.ObjType);
             if (r != null && string.IsNullOrEmpty(r.ObjPath) && r.ObjDefn == null && r.ObjXml != null)
                 return Draft(FromXml(r.ObjXml).NameDescr.Name);
             if (r != null && string.IsNullOrEmpty(r.ObjPath) && r.ObjDefn is ReportDefn)
-                return Draft(((ReportDefn)r.ObjDefn).NameDescr.Name);
+                return Draft(((ReportDefn)r.ObjDefn).NameDescr.Name) ?? Item(((ReportDefn)r.ObjDefn).NameDescr.Name);
             return Item(r != null ? r.ObjPath : (string)reportOrPath);
         }
 

@@ -44,6 +44,7 @@ namespace AnalyticsServer
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
             Url = "http://127.0.0.1:" + port + "/analytics";
+            services.AnalyticsUrl = Url + "/saw.dll";
             new Thread(Loop) { IsBackground = true }.Start();
             return this;
         }
@@ -73,7 +74,7 @@ namespace AnalyticsServer
                 if (path.EndsWith("/messagebroker/cs/amf"))
                     reply = Amf(ctx.Request.InputStream);
                 else if (path.Contains("/api/"))
-                    reply = services.Rest(ctx.Request.HttpMethod, path, ctx.Request.InputStream, ctx.Response);
+                    reply = services.Rest(ctx.Request.HttpMethod, path, ctx.Request.InputStream, ctx.Request.Headers["Authorization"], ctx.Response);
                 else
                     reply = new byte[0];
                 ctx.Response.ContentLength64 = reply.Length;

@@ -17,6 +17,9 @@ namespace AnalyticsServer
         private readonly Catalog catalog;
         private XElement currentUser;
 
+        /// <summary>The server's own analytics URL, handed out at logon.</summary>
+        public string AnalyticsUrl { get; set; }
+
         public Services(Catalog catalog)
         {
             this.catalog = catalog;
@@ -52,7 +55,7 @@ namespace AnalyticsServer
             {
                 Connection = new PELMELIOConnection { SessionId = Guid.NewGuid().ToString("N"), ConnectionId = user },
                 ServerVersion = (string)catalog.Root.Attribute("version"),
-                AnalyticsURL = "http://127.0.0.1/analytics/saw.dll",
+                AnalyticsURL = AnalyticsUrl,
                 HomeDir = new NameDescr { Name = "/users/" + user, DisplayName = "My Folders" }
             };
         }
@@ -90,10 +93,15 @@ namespace AnalyticsServer
         /// <summary>
         /// The REST image export: POST .../workbooks/{id}/exports/ starts an export and names its
         /// work request; GET .../workRequests/{id} reports it done; GET .../exports/{request} gives
-        /// the canvas image as PNG bytes.
+        /// the canvas image as PNG bytes. Basic credentials, where sent, must be a user's and password.
         /// </summary>
-        public byte[] Rest(string httpMethod, string path, Stream body, HttpListenerResponse response)
+        public byte[] Rest(string httpMethod, string path, Stream body, string authorization, HttpListenerResponse response)
         {
+            if (authorization != null && !Authorized(authorization))
+            {
+                response.StatusCode = 401;
+                return new byte[0];
+            }
             string[] parts = path.Trim('/').Split('/');
             string last = parts[parts.Length - 1];
             if (httpMethod == "POST" && path.EndsWith("/exports/"))
@@ -111,6 +119,14 @@ namespace AnalyticsServer
             }
             response.StatusCode = 404;
             return new byte[0];
+        }
+
+        private bool Authorized(string authorization)
+        {
+            string[] pair = authorization.StartsWith("Basic ")
+                ? System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(authorization.Substring(6))).Split(new[] { ':' }, 2) : new string[0];
+            XElement u = pair.Length == 2 ? catalog.User(pair[0]) : null;
+            return u != null && (string)u.Attribute("password") == pair[1];
         }
 
         /// <summary>The image of an exported view or canvas: a small blank PNG.</summary>
