@@ -164,18 +164,66 @@ namespace Tests
             Assert.Equal(new[] { "West", "250" }, Row(sheet, 3));
             Assert.Equal(new[] { "North", "75" }, Row(sheet, 4));
 
-            // Refresh writes the server's data again over cells changed on the sheet.
-            ((Excel.Range)sheet.Cells[3, 2]).Value2 = null;
-            ((Excel.Range)sheet.Cells[2, 1]).Value2 = "x";
-            PELMELIOExtension._svcOffice_Refresh(false, "", "");
-            Assert.Equal(new[] { "East", "100" }, Row(sheet, 2));
-            Assert.Equal(new[] { "West", "250" }, Row(sheet, 3));
+            // The ribbon's Refresh (the core's refresh, heard by the handler 006 joins at its start)
+            // writes the server's data again over cells changed on the sheet, and keeps the header
+            // it does not carry.
+            var extension = new PELMELIOExtension();
+            extension.StartUp(new SVConnOfficeClass());
+            try
+            {
+                ((Excel.Range)sheet.Cells[3, 2]).Value2 = null;
+                ((Excel.Range)sheet.Cells[2, 1]).Value2 = "x";
+                PELMELIOExtension.PELMELIORibbonHandler.OnClick("Refresh", false);
+                Assert.Equal(new[] { "Region", "Revenue" }, Row(sheet, 1));
+                Assert.Equal(new[] { "East", "100" }, Row(sheet, 2));
+                Assert.Equal(new[] { "West", "250" }, Row(sheet, 3));
 
-            // Refreshing the workbook reaches the views of sheets that are not active.
-            NewSheet();
-            ((Excel.Range)sheet.Cells[4, 2]).Value2 = null;
-            PELMELIOExtension._svcOffice_Refresh(true, "", "");
+                // Refresh stays on the active sheet; Refresh All reaches the views of the others.
+                NewSheet();
+                ((Excel.Range)sheet.Cells[4, 2]).Value2 = null;
+                PELMELIOExtension.PELMELIORibbonHandler.OnClick("Refresh", false);
+                Assert.Equal(new[] { "North", "" }, Row(sheet, 4));
+                PELMELIOExtension.PELMELIORibbonHandler.OnClick("RefreshAll", false);
+                Assert.Equal(new[] { "North", "75" }, Row(sheet, 4));
+            }
+            finally { extension.ShutDown(); }
+        }
+
+        [Fact]
+        public void InsertAsExcelListAndThroughAutomationWriteTheAnalysisColumns()
+        {
+            ISVConnectionSubtree tree = Browse();
+            Excel.Worksheet sheet = NewSheet();
+            tree.OnAction("TV/shared/Sales/Revenue\\tableView!1", "PELMELIO_INSERTLIST");
+            Assert.Equal(RenderFormat.ExcelTable, new QueryConnection(StandInCore.Objects.Last().CustomData).RenderFormat);
+            Assert.Equal(new[] { "Region", "Revenue" }, Row(sheet, 1));
             Assert.Equal(new[] { "North", "75" }, Row(sheet, 4));
+
+            // Automation inserts a view as an Excel list by default.
+            sheet = NewSheet();
+            BIReportPrompt[] prompts = null;
+            Assert.True(new SmartViewOBIEEAutomation().InsertView(server.Url, "/shared/Sales/Revenue", "tableView!1", ref prompts,
+                default(SVREPORT_RENDER_FORMAT), SVREPORT_COMPOUND_VIEW_INSERT_OPTION.SV_CVIO_ITERATE_OVER_SUBVIEWS));
+            Assert.Equal(new[] { "West", "250" }, Row(sheet, 3));
+        }
+
+        [Fact]
+        public void InsertAsExcelPivotBuildsAPivotOfTheAnalysisColumns()
+        {
+            ISVConnectionSubtree tree = Browse();
+            var app = (Excel.Application)StandInCore.OfficeApplication;
+            NewSheet();
+            tree.OnAction("PV/shared/Sales/Revenue\\pivotTableView!1", "PELMELIO_INSERTXLPIVOT");
+
+            // The pivot, on a sheet of its own, takes its rows from the region column and its data
+            // from the revenue column of the source rows, which stay on a hidden sheet.
+            var pivot = (Excel.PivotTable)((Excel.Worksheet)app.ActiveSheet).PivotTables(1);
+            Assert.Equal(Excel.XlPivotFieldOrientation.xlRowField, ((Excel.PivotField)pivot.PivotFields(1)).Orientation);
+            Assert.Equal(Excel.XlPivotFieldOrientation.xlDataField, ((Excel.PivotField)pivot.PivotFields(2)).Orientation);
+            string source = (string)pivot.SourceData;
+            var data = (Excel.Worksheet)app.ActiveWorkbook.Worksheets[source.Substring(0, source.IndexOf('!'))];
+            Assert.Equal(Excel.XlSheetVisibility.xlSheetVeryHidden, data.Visible);
+            Assert.Equal(new[] { "West", "250" }, Row(data, 3));
         }
 
         private Excel.Worksheet NewSheet()
@@ -775,14 +823,16 @@ namespace Tests
         [Fact]
         public void VbaAutoInsertRebuildsTheViewsAndCompareOutputMatchesWorkbooks()
         {
-            InsertSelectedTable();
             var app = (Excel.Application)StandInCore.OfficeApplication;
             int books = app.Workbooks.Cast<Excel.Workbook>().Count();
             ISVOBIEEVBA vba = new SmartViewOBIEEAutomation();
             string expected = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "expected.xlsx");
+            Excel.Workbook expectedBook = app.Workbooks.Add();
+            InsertSelectedTable();
+            expectedBook.SaveAs(expected);
 
-            // The expected workbook is opened, its views are inserted again into a new workbook that is
-            // saved as the actual one, and both are closed.
+            // The expected workbook (a view inserted and saved under its name) is opened, its views are
+            // inserted again into a new workbook that is saved as the actual one, and both are closed.
             // (A view stored as a table goes in as an Excel list, whose notices are answered.)
             bool rebuilt = false;
             Answer(f => f.Close(), () => rebuilt = vba.AutoInsertViews(server.Url, "weblogic", "welcome1", "", expected, expected.Replace("expected", "actual")));

@@ -2866,7 +2866,8 @@ namespace PELMELIO
         /// Walks one section of the cube as a crosstab grid (the core's res_GetFormSlice XML): one
         /// header row per column layer, the last one carrying the row layer names when
         /// showRowHeader is set, then one row per row slice with its row edge values and a data
-        /// cell per column slice. A view without column layers gets a single header row.
+        /// cell per column slice. A view without column layers gets a single header row. Header
+        /// cells without a value are left empty (no type), so a refresh in place keeps them.
         /// </summary>
         public string WalkCubeModel(String PageSelection, int section, bool showRowHeader)
         {
@@ -2938,8 +2939,10 @@ namespace PELMELIO
             {
                 for (int i = 0; i < iNumRowLayers; i++)
                 {
-                    object header = showRowHeader && layer == headerRows - 1 ? _descr.GetValueLayer(EdgeType.ROW_EDGE, i, Layer__LayerProperty.LAYER_DISPLAYNAME) : "";
-                    dataRangeBuilder.AddCellValue(header, "", GRID_DATA_TYPE.MEMBER, DEFAULTFORMATCELL);
+                    if (showRowHeader && layer == headerRows - 1)
+                        dataRangeBuilder.AddCellValue(_descr.GetValueLayer(EdgeType.ROW_EDGE, i, Layer__LayerProperty.LAYER_DISPLAYNAME), "", GRID_DATA_TYPE.MEMBER, DEFAULTFORMATCELL);
+                    else
+                        dataRangeBuilder.AddEmptyCellValues(1);
                 }
                 if (iNumColLayers > 0)
                     GetLayerCellValues(dataRangeBuilder, EdgeType.COLUMN_EDGE, layer, 0, true);

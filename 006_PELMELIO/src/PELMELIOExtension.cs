@@ -195,8 +195,8 @@ namespace PELMELIO
 
 
         /// <summary>
-        /// Keeps the core's office object and advises the event sink on it; ShutDown unadvises
-        /// with the cookie kept here.
+        /// Keeps the core's office object, advises the event sink on it and joins the refresh
+        /// handler to it; ShutDown unadvises with the cookie kept here and detaches the handler.
         /// </summary>
         public override void StartUp(SVConnOffice svOffice)
         {
@@ -214,6 +214,8 @@ namespace PELMELIO
                 cpContainer.FindConnectionPoint(ref g, out cPoint);
                 cPoint.Advise(new ISVConnOfficeEvents2_Sink(this), out _SVEvent4cookie);
             }
+            // The core's refresh (its ribbon Refresh and Refresh All, its refresh event).
+            ((_ISVConnOfficeEvents_Event)_svcOffice).RefreshOperation += _svcOffice_RefreshOperation;
         }
 
         /// <summary>
@@ -239,6 +241,7 @@ namespace PELMELIO
                 g = typeof(_ISVConnOfficeEvents4).GUID;
                 cpContainer.FindConnectionPoint(ref g, out cPoint);
                 cPoint.Unadvise(_SVEvent4cookie);
+                ((_ISVConnOfficeEvents_Event)_svcOffice).RefreshOperation -= _svcOffice_RefreshOperation;
             }
             LogFile.CleanUp();
         }

@@ -448,8 +448,10 @@ namespace Oracle.SmartView.Interop.SVRC
             }
         }
 
+        /// <summary>The objects on the document (null: the active sheet, as objects are inserted), of the extension (null: all).</summary>
         public ISVObject[] get_SVObjects(object document, string extID)
         {
+            document = document ?? StandInCore.ActiveSheet;
             return StandInCore.Objects.Where(o => (extID == null || o.extID == extID) && (document == null || ((SVObjectBase)o).Document == document)).ToArray();
         }
 

@@ -168,6 +168,22 @@ namespace Oracle.SmartView.Interop.SVRC
             return cells;
         }
 
+        /// <summary>The cells of a slice whose types list leaves their type empty.</summary>
+        private static IEnumerable<Tuple<int, int>> Untyped(string xml)
+        {
+            var doc = Load(xml);
+            var slice = doc == null ? null : Slice(doc);
+            var types = slice == null ? null : slice.SelectSingleNode("data/range/types");
+            if (types == null)
+                yield break;
+            int cols = int.Parse(slice.GetAttribute("cols")), start;
+            int.TryParse(((XmlElement)types.ParentNode).GetAttribute("start"), out start);
+            string[] slots = types.InnerText.Split('|');
+            for (int i = 0; cols > 0 && i < slots.Length; i++)
+                if (slots[i].Length == 0)
+                    yield return Tuple.Create((start + i) / cols, (start + i) % cols);
+        }
+
         internal static XmlDocument Load(string xml)
         {
             if (string.IsNullOrEmpty(xml))
@@ -196,11 +212,20 @@ namespace Oracle.SmartView.Interop.SVRC
 
         /// <summary>
         /// Writes the cells (empty ones as blanks) into the sheet as one block, with the application's
-        /// events off, as the core does; clear empties the block.
+        /// events off, as the core does; clear empties the block. before is what the block held (a
+        /// refresh in place): it is emptied first, and the cells of a slice that carry no type keep
+        /// what the sheet holds.
         /// </summary>
-        internal static void Write(object sheet, string xml, int firstRow, int firstCol, bool clear = false)
+        internal static void Write(object sheet, string xml, int firstRow, int firstCol, bool clear = false, string before = null)
         {
             var cells = Cells(xml);
+            var kept = new Dictionary<Tuple<int, int>, object>();
+            if (sheet != null && before != null)
+            {
+                foreach (var cell in Untyped(xml))
+                    kept[cell] = ((dynamic)sheet).Cells[firstRow + cell.Item1, firstCol + cell.Item2].Value2;
+                Write(sheet, before, firstRow, firstCol, true);
+            }
             if (sheet == null || cells.Count == 0)
                 return;
             dynamic app = null;
@@ -211,7 +236,11 @@ namespace Oracle.SmartView.Interop.SVRC
                 catch (Exception) { app = null; }
                 var values = new object[cells.Max(c => c.Item1) + 1, cells.Max(c => c.Item2) + 1];
                 foreach (var cell in cells)
-                    values[cell.Item1, cell.Item2] = clear || cell.Item3.Length == 0 ? null : cell.Item3;
+                {
+                    object value;
+                    values[cell.Item1, cell.Item2] = kept.TryGetValue(Tuple.Create(cell.Item1, cell.Item2), out value) ? value
+                        : clear || cell.Item3.Length == 0 ? null : cell.Item3;
+                }
                 dynamic s = sheet;
                 s.get_Range(s.Cells[firstRow, firstCol], s.Cells[firstRow + values.GetLength(0) - 1, firstCol + values.GetLength(1) - 1]).Value2 = values;
             }
@@ -398,9 +427,7 @@ namespace Oracle.SmartView.Interop.SVRC
                 }
                 return;
             }
-            if (written != null)
-                SheetWriter.Write(Document, written, Origin.RowStart + 1, Origin.ColStart + 1, true);
-            SheetWriter.Write(Document, Data, Origin.RowStart + 1, Origin.ColStart + 1);
+            SheetWriter.Write(Document, Data, Origin.RowStart + 1, Origin.ColStart + 1, false, written);
             written = Data;
         }
     }
