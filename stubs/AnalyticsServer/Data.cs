@@ -75,6 +75,20 @@ namespace AnalyticsServer
         }
 
         /// <summary>
+        /// getXMLForReportCriteriaTable(report, columns to exclude, ...): the report XML of the
+        /// analysis' columns but the excluded ones, flattened into one table view, with their rows.
+        /// </summary>
+        private string CriteriaTable(oracle.bi.ui.cs.svs.common.MetadataObjRef report, List<string> exclude)
+        {
+            XElement analysis = Analysis(report);
+            List<XElement> cols = analysis.Elements("column").ToList();
+            List<int> kept = Enumerable.Range(0, cols.Count).Where(i => exclude == null || !exclude.Contains((string)cols[i].Attribute("id"))).ToList();
+            return new XElement("analysis", analysis.Attributes(), kept.Select(i => new XElement(cols[i])),
+                new XElement("view", new XAttribute("name", "tableView!1"), new XAttribute("type", "table")),
+                Rows(analysis).Select(r => new XElement("row", string.Join(";", kept.Select(i => r[i]))))).ToString();
+        }
+
+        /// <summary>
         /// A view naming a page column (attribute page) gets that column on the page edge, one slice
         /// per value; the current slice is pageValue (else the first) and only its rows are returned. The
         /// data keys hold the page slice first and no row index when the row edge has no layers.

@@ -194,8 +194,10 @@ namespace AnalyticsServer
                     if (args.Length > 2 && args[1] is string && defn is ReportDefn)
                         return ((ReportDefn)defn).Views.Cast<ViewDefn>().FirstOrDefault(x => x.NameDescr.Name == (string)args[1]);
                     return defn;
+                case "getXMLForReportCriteriaTable":
+                    return CriteriaTable((oracle.bi.ui.cs.svs.common.MetadataObjRef)args[0], args[1] as List<string>);
             }
-            return null;
+            throw new ServiceException("Server.Unsupported", "MetadataSvs." + method + " is not served by the stand-in");
         }
 
         /// <summary>
