@@ -279,7 +279,9 @@ namespace Tests
                 Exchange(profiler, "type", 3, "http://127.0.0.1/other", "", "<a/>", "", "<b/>");
                 Pump();
                 Assert.Equal(new[] { "Rest", "Get", "Other" }, Column(tool, "colRequestType"));
+                Field<Button>(tool, "btnStartStop").PerformClick();
             });
+            StandInCore.DiagnosticsRunning = false;
         }
 
         [Fact]
