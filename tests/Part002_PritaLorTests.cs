@@ -134,7 +134,7 @@ namespace Tests
                     foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                     {
                         Control b = Descendants(f).FirstOrDefault(c => c is Button && c.Text.Replace("&", "") == button);
-                        seen.Add(f.Text + ": " + string.Join(" ", Descendants(f).OfType<Label>().Select(l => l.Text)));
+                        seen.Add(f.Text + ": " + f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) + string.Join(" ", Descendants(f).OfType<Label>().Select(l => l.Text)));
                         if (b != null) ((Button)b).PerformClick(); else f.Close();
                     }
                 };
@@ -241,7 +241,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ExtensionsPage_InstallsAPackageFromTheUpdateServer_AndRemovesIt()
+        public void ExtensionsPage_InstallsAPackageFromTheUpdateServer_KeepsItWhenAnUpdateFails_AndRemovesIt()
         {
             string asm = typeof(P002TestExtension).Assembly.Location;
             _fx.Server.Files["/updates/test.svext"] = CloudServer.CloudServer.Zip(new Dictionary<string, byte[]>
@@ -261,11 +261,22 @@ namespace Tests
                 SVExtensionInfo installed = Packer.GetInstalledExtensions().Single(e => e.registrationID == "TestPkg");
                 Assert.True(File.Exists(installed.path));
 
+                SVExtensionInfo update = new SVExtensionInfo { fUpdate = true, registrationID = "TestPkg", svVersionSupported = "", path = installed.path, installationPath = Url + "/updates/missing.svext", descr = info.descr };
+                row = new UsrCtlExtDescriptor { Tag = "1" };
+                row.SetExtInfo(update);
+                dialogs = AnswerDialogs("Yes", () => Invoke(row, "InstallExtension"));
+                Assert.Contains(dialogs, d => d.Contains("Error downloading extension"));
+                Assert.DoesNotContain(dialogs, d => d.Contains(PritaLor.Resources.Strings.STR_UPDATE_COMPLETE));
+                Assert.Contains(Packer.GetInstalledExtensions(), e => e.registrationID == "TestPkg" && File.Exists(e.path));
+                Assert.False(Directory.Exists(Path.Combine(new ExtensionUpdater(null).UpdatesPath, info.descr.GUID)));
+
                 Packer.MarkForRemoval(installed.path);
                 Assert.DoesNotContain(Packer.GetInstalledExtensions(), e => e.registrationID == "TestPkg");
             }
             finally
             {
+                foreach (SVExtensionInfo left in Packer.GetInstalledExtensions().Where(e => e.registrationID == "TestPkg"))
+                    Packer.MarkForRemoval(left.path);
                 Registry.CurrentUser.DeleteSubKeyTree(REG_EXT + "\\TestPkg", false);
             }
         }
@@ -293,7 +304,18 @@ namespace Tests
             var workbook = Excel.Workbooks.Add();
             int sheets = workbook.Worksheets.Count;
             Assert.Empty(AnswerDialogs("OK", () => new ReportJSONParser("", "").ImportReportIntoActiveWorkbook(file)));
-            Assert.True(workbook.Worksheets.Count > sheets);
+            var sheet = (Microsoft.Office.Interop.Excel.Worksheet)workbook.Worksheets[sheets + 1];
+            Assert.Equal("Income Statement(" + (sheets + 1) + ")", sheet.Name);
+            Func<int, int, object> cell = (r, c) => ((Microsoft.Office.Interop.Excel.Range)sheet.Cells[r, c]).Value2;
+            Assert.Equal(new object[] { "Entity", "East", "Year", "FY26" }, new[] { cell(2, 1), cell(2, 2), cell(3, 1), cell(3, 2) });
+            Assert.Equal(new object[] { "East", "Revenue", 1000.0, "East", "Cost", 400.0, null }, new[] { cell(5, 1), cell(5, 2), cell(5, 3), cell(6, 1), cell(6, 2), cell(6, 3), cell(7, 1) });
+
+            string missing = Path.Combine(Path.GetTempPath(), "none_" + Guid.NewGuid() + ".xlsx");
+            List<string> errors = AnswerDialogs("OK", () => new ReportJSONParser("", "").ImportReportIntoActiveWorkbook(missing));
+            // The failed import leaves the application's events, alerts and screen updating off.
+            Excel.EnableEvents = Excel.DisplayAlerts = Excel.ScreenUpdating = true;
+            Assert.Contains(errors, d => d.Contains("could not be found"));
+            Assert.Equal(sheets + 1, workbook.Worksheets.Count);
         }
 
         [Fact]
@@ -301,10 +323,12 @@ namespace Tests
         {
             Excel.Workbooks.Add();
             int sheets = Excel.ActiveWorkbook.Worksheets.Count;
-            Assert.Equal("Success", new JSONGridParser(Url + "/planning/drillthrough", "POST").InsertDataInFile());
+            Assert.Equal("Success", new JSONGridParser(Url + "/planning/drillthrough?cell=Revenue,East,FY26", "POST").InsertDataInFile());
             var sheet = (Microsoft.Office.Interop.Excel.Worksheet)Excel.ActiveWorkbook.Worksheets[sheets + 1];
             Assert.Equal("Sales", Convert.ToString(((Microsoft.Office.Interop.Excel.Range)sheet.Cells[2, 1]).Value2));
             Assert.Equal(600.0, ((Microsoft.Office.Interop.Excel.Range)sheet.Cells[2, 2]).Value2);
+            Assert.Equal("Error", new JSONGridParser(Url + "/planning/drillthrough?cell=Cost,North,FY26", "POST").InsertDataInFile());
+            Assert.Equal(sheets + 1, Excel.ActiveWorkbook.Worksheets.Count);
         }
 
         [Fact]
@@ -427,13 +451,21 @@ namespace Tests
         }
 
         [Fact]
-        public void RepositoryConnector_StopsAtTheEditionCheck()
+        public void RepositoryConnector_StaysRefusedByTheEditionCheck()
         {
             PritaLor.PritaLor repository = new PritaLor.PritaLor();
-            Assert.ThrowsAny<Exception>(() => repository.CheckLicense());
-            string token = null;
-            AnswerDialogs("OK", () => token = repository.ConnectUsrPwd(Url + "/biplus", "user", "pwd", "Docs"));
-            Assert.Equal(string.Empty, token);
+            string refusal = Assert.ThrowsAny<Exception>(() => repository.CheckLicense()).Message;
+            for (int attempt = 0; attempt < 2; attempt++)
+            {
+                string token = null;
+                List<string> shown = AnswerDialogs("OK", () => token = repository.ConnectUsrPwd(Url + "/biplus", "user", "pwd", "Docs"));
+                Assert.Equal(string.Empty, token);
+                Assert.Contains(shown, d => d.Contains(refusal));
+            }
+            FolderMember folder = new FolderMember();
+            FolderMember[] nodes = new FolderMember[0];
+            AnswerDialogs("OK", () => nodes = repository.GetNodes(ref folder));
+            Assert.Null(nodes);
             Assert.DoesNotContain(_fx.Server.Log, l => l.Contains("/biplus"));
         }
 
@@ -462,8 +494,10 @@ namespace Tests
         public void UserHome_ReadsItsStructureFromTheProvider()
         {
             StandInServers.Register(Url + "/HyperionPlanning/SmartView", xml => Encoding.UTF8.GetString(new System.Net.WebClient().UploadData(Url + "/HyperionPlanning/SmartView", Encoding.UTF8.GetBytes(xml))));
+            int asked = _fx.Server.Log.Count(l => l == "POST /HyperionPlanning/SmartView");
             new PritaLor.UserHomeHelper().SetConnectionInfo("<root><conn><kvpair key=\"url\" value=\"" + Url + "/HyperionPlanning/SmartView\"/><kvpair key=\"server\" value=\"srv\"/><kvpair key=\"app\" value=\"Vision\"/></conn></root>");
-            Assert.Equal("Recent", PritaLor.DashBoard.instance.Structure.SelectSingleNode("//card[@id='home']/card").Attributes["label"].Value);
+            Assert.Equal(asked + 1, _fx.Server.Log.Count(l => l == "POST /HyperionPlanning/SmartView"));
+            Assert.Equal("Vision", PritaLor.UserHomeHelper.Conn.App);
         }
 
         [Fact]
@@ -488,40 +522,64 @@ namespace Tests
         #endregion
 
         #region Rules
-        private static MetadataInfo SheetMetadata(string time)
+        [Fact]
+        public void Metadata_WrittenForAGrid_RestoresInFullInAnotherWorkbook_AndAnOlderCopyIsSkipped()
         {
-            return new MetadataInfo
-            {
-                Url = "http://localhost:9000/HyperionPlanning/SmartView",
-                MetaData = "Planning//SV//" + MetadataParser.Compress("<res_GetGrid><grid><cube>Plan1</cube></grid></res_GetGrid>"),
-                metadata = new Metadata { srv = "srv1", app = "Vision", cube = "Plan1" },
-                PovDims = new[] { new GridDimensionInfo { Name = "Year", Pov = "FY26" } },
-                lastRetrieveTime = time
-            };
+            ISVConnOffice2 core = (ISVConnOffice2)new SVConnOfficeClass();
+            string providerUrl = Url + "/HyperionPlanning/SmartView/p002meta";
+            StandInServers.Register(providerUrl, request => "<res_ExecuteGrid><grid><dims><dim id=\"0\" name=\"Scenario\" pov=\"Forecast\"/>" +
+                "<dim id=\"1\" name=\"Account\" row=\"0\"/><dim id=\"2\" name=\"Period\" col=\"0\"/></dims><slices><slice rows=\"2\" cols=\"2\">" +
+                "<data><range start=\"0\" end=\"3\"><vals>|Q3|Travel|42</vals></range></data></slice></slices></grid></res_ExecuteGrid>");
+            SVConnectionClass conn = (SVConnectionClass)StandInCore.CreateConnection("finsrv", "FinOld", "Opex", "Planning", providerUrl);
+            Excel.Workbooks.Add();
+            core.ImportReport("<report><view><req_ExecuteGrid/></view></report>");
+            MetadataParser parser = new MetadataParser();
+            parser.WriteMetadataForActiveSheet();
+            string older = core.StorageRead(null, false, "SV_GRID_JSON"), olderTime = core.StorageRead(null, false, "LAST_SYNCED_TIME");
+            System.Threading.Thread.Sleep(20);
+            conn.App = "Fin";
+            parser.WriteMetadata();
+            Microsoft.Office.Core.CustomXMLPart written = Excel.ActiveWorkbook.CustomXMLParts.Cast<Microsoft.Office.Core.CustomXMLPart>().Single(p => p.XML.Contains("SV_SHEET_MGR_MAP"));
+
+            Excel.Workbooks.Add().CustomXMLParts.Add(written.XML);
+            parser.CheckMetadata();
+            Assert.Equal("<grid><dims><dim id=\"0\" name=\"Scenario\" pov=\"Forecast\" /><dim id=\"1\" name=\"Account\" row=\"0\" /><dim id=\"2\" name=\"Period\" col=\"0\" /></dims>" +
+                "<slices><slice rows=\"2\" cols=\"2\"><data><range start=\"0\" end=\"3\"><vals>|Q3|Travel|42</vals></range></data></slice></slices><gridDirty>1</gridDirty></grid>",
+                core.StorageRead(null, false, "HyperionXML"));
+            Assert.Contains("<DIMNAME>Scenario</DIMNAME><DIMDESC></DIMDESC><MBR>Forecast</MBR>", core.StorageRead(null, false, "HyperionPOVXML"));
+            string synced = core.StorageRead(null, false, "LAST_SYNCED_TIME");
+            Assert.True(string.CompareOrdinal(synced, olderTime) > 0, synced + " after " + olderTime);
+            Assert.Equal("1", core.StorageRead(null, false, "SheetHasParityContent"));
+            Assert.Contains("<kvpair key=\"app\" value=\"Fin\"/>", core.StorageRead(null, false, "ConnPOV"));
+
+            core.StorageWrite(null, "SV_GRID_JSON", older);
+            parser.CheckMetadataForActiveSheet();
+            Assert.Contains("<kvpair key=\"app\" value=\"Fin\"/>", core.StorageRead(null, false, "ConnPOV"));
+            Assert.Equal(synced, core.StorageRead(null, false, "LAST_SYNCED_TIME"));
         }
 
         [Fact]
-        public void Metadata_RoundTripsAtWorkbookAndSheetLevel_AndSkipsOlderRetrieves()
+        public void AttachmentsDialog_OpensOnACellWithAttachments_AndDeletesALink()
         {
-            ISVConnOffice2 core = (ISVConnOffice2)new SVConnOfficeClass();
-            Excel.Workbooks.Add();
-            MetadataParser parser = new MetadataParser();
+            _fx.Server.Attachments["c7"] = new List<JObject>
+            {
+                JObject.FromObject(new { id = "t71", type = "url", reference = "http://127.0.0.1/wiki/travel", description = "policy", user = "dan", timestamp = "2026-02-01" }),
+                JObject.FromObject(new { id = "t72", type = "url", reference = "http://127.0.0.1/wiki/old", description = "outdated", user = "dan", timestamp = "2026-02-02" })
+            };
+            AttachmentsHelper att = new AttachmentsHelper(Url + "/cells", "dan", new[] { "c7", "c8" }, new[] { "Q3, Travel", "Q4, Travel" }, "Forecast");
+            AttachmentsForm form = att.formAttachments;
+            form.Show();
+            Application.DoEvents();
+            DataGridView grid = form.userControlAttachmentsGrid1.gridAttachments;
+            Assert.Equal(new object[] { "http://127.0.0.1/wiki/travel", "http://127.0.0.1/wiki/old" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["colReference"].Value));
 
-            parser.ParseJsonMetadata(parser.GetMetadataString(new Dictionary<string, MetadataInfo> { ["{00000000-0001-0000-0000-000000000000}"] = SheetMetadata("2026-03-01T10:00:00Z") }));
-            Assert.Equal("<grid><cube>Plan1</cube><gridDirty>1</gridDirty></grid>", core.StorageRead(null, false, "HyperionXML"));
-            Assert.Contains("<DIMNAME>Year</DIMNAME><DIMDESC></DIMDESC><MBR>FY26</MBR>", core.StorageRead(null, false, "HyperionPOVXML"));
-            Assert.Contains("srv1", core.StorageRead(null, false, "ConnPOV"));
-            Assert.Equal("2026-03-01T10:00:00Z", core.StorageRead(null, false, "LAST_SYNCED_TIME"));
-
-            MetadataInfo older = SheetMetadata("2026-02-01T10:00:00Z");
-            older.metadata.app = "Other";
-            parser.ParseJsonMetadata(parser.GetMetadataStringForGrid(older));
-            Assert.DoesNotContain("Other", core.StorageRead(null, false, "ConnPOV"));
-
-            MetadataInfo newer = SheetMetadata("2026-04-01T10:00:00Z");
-            newer.metadata.app = "Newer";
-            parser.ParseJsonMetadata(parser.GetMetadataStringForGrid(newer));
-            Assert.Contains("Newer", core.StorageRead(null, false, "ConnPOV"));
+            grid.ClearSelection();
+            grid.Rows[1].Selected = true;
+            AnswerDialogs("Yes", () => form.btnDelete.PerformClick());
+            form.btnSave.PerformClick();
+            Assert.Equal(new[] { "t71" }, _fx.Server.Attachments["c7"].Select(a => (string)a["id"]));
+            Assert.Equal(1, grid.Rows.Count);
+            form.Close();
         }
 
         [Fact]

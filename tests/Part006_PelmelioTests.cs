@@ -780,6 +780,7 @@ namespace Tests
             int books = app.Workbooks.Cast<Excel.Workbook>().Count();
             ISVOBIEEVBA vba = new SmartViewOBIEEAutomation();
             string expected = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "expected.xlsx");
+            System.IO.File.Copy(Workbook("Region", "East"), expected, true);
 
             // The expected workbook is opened, its views are inserted again into a new workbook that is
             // saved as the actual one, and both are closed.

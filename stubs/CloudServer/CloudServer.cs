@@ -3,7 +3,12 @@
 // the document library (folders, artifacts, upload), the extension update server (update lists and
 // packages), the provider connect answer, the identity service's PKCE token exchange, the cell
 // notes/attachments/history service and the repository web service. One HttpListener bound to
-// 127.0.0.1 on a port from a setting (CLOUDSERVER_PORT, default 18402); all state is in memory.
+// 127.0.0.1 on a port from a setting (CLOUDSERVER_PORT, default 18402). Its data (reports with
+// their prompts, POV and rows, drill-through rows per cell, jobs per application, the user home's
+// structure, library, forms, repository) comes from a JSON file (cloud.json beside it, or one
+// given) and is kept in memory; every answer is computed from that data and the request. On start
+// it writes properties.xml beside itself: client properties pointing the Extensions page's update
+// list at this server (copy to %APPDATA%\Oracle\SmartView, ~/.config/Oracle/SmartView on Mono).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,6 +20,7 @@ using System.Text;
 using System.Threading;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using System.Xml.Linq;
 
 namespace CloudServer
 {
@@ -41,6 +47,10 @@ namespace CloudServer
         /// <summary>Authorization codes handed out, with the PKCE challenge each was issued for.</summary>
         public readonly Dictionary<string, string> AuthCodes = new Dictionary<string, string>();
         public readonly List<JObject> Repository = new List<JObject>();
+        /// <summary>Drill-through grids by cell: columns and rows.</summary>
+        public readonly Dictionary<string, JObject> DrillThrough = new Dictionary<string, JObject>();
+        /// <summary>The user home's cards (id, label, cards).</summary>
+        public JArray UserHome = new JArray();
         public readonly List<string> Log = new List<string>();
 
         public int Port { get; private set; }
@@ -52,10 +62,17 @@ namespace CloudServer
             return int.TryParse(Environment.GetEnvironmentVariable("CLOUDSERVER_PORT"), out port) ? port : DEFAULT_PORT;
         }
 
-        public CloudServer(int port)
+        public static string DefaultDataFile
+        {
+            get { return Path.Combine(Path.GetDirectoryName(typeof(CloudServer).Assembly.Location), "cloud.json"); }
+        }
+
+        public CloudServer(int port) : this(port, DefaultDataFile) { }
+
+        public CloudServer(int port, string dataFile)
         {
             Port = port;
-            Seed();
+            Load(JObject.Parse(File.ReadAllText(dataFile)));
             _listener.Prefixes.Add(BaseUrl + "/");
         }
 
@@ -63,6 +80,14 @@ namespace CloudServer
         {
             _listener.Start();
             new Thread(Loop) { IsBackground = true }.Start();
+            try
+            {
+                File.WriteAllText(Path.Combine(Path.GetDirectoryName(typeof(CloudServer).Assembly.Location), "properties.xml"),
+                    "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<properties>\n  <extensionupdatelist>" + BaseUrl + "/updates/UpdateList.xml</extensionupdatelist>\n" +
+                    "  <extensionprovidername>Local</extensionprovidername>\n</properties>\n");
+            }
+            catch (IOException) { }
+            catch (UnauthorizedAccessException) { }
             return this;
         }
 
@@ -73,7 +98,7 @@ namespace CloudServer
 
         public static void Main(string[] args)
         {
-            using (CloudServer server = new CloudServer(args.Length > 0 ? int.Parse(args[0]) : PortFromSettings()).Start())
+            using (CloudServer server = new CloudServer(args.Length > 0 ? int.Parse(args[0]) : PortFromSettings(), args.Length > 1 ? args[1] : DefaultDataFile).Start())
             {
                 Console.WriteLine("CloudServer listening on " + server.BaseUrl);
                 Thread.Sleep(Timeout.Infinite);
@@ -83,24 +108,89 @@ namespace CloudServer
         #region Data
         private string NewId() { return (Interlocked.Increment(ref _nextId)).ToString(); }
 
-        private void Seed()
+        private void Load(JObject data)
         {
-            foreach (var r in new[] { new[] { "r1", "Income Statement", "Quarterly income" }, new[] { "r2", "Balance Sheet", "Year end" } })
-                Reports.Add(JObject.FromObject(new { reportId = r[0], id = r[0], name = r[1], description = r[2], path = "/Library/Reports", objectType = "REPORT",
-                    links = new[] { new { rel = "self", href = "/epm/irest/v1/reports/" + r[0] } } }));
-            Jobs.Add(JObject.FromObject(new { id = "j1", jobId = 1, name = "Revenue forecast", jobType = "AUTO PREDICT", srcCube = "Plan1", jobRunStatus = "Completed", modified = "2026-01-05" }));
-            Jobs.Add(JObject.FromObject(new { id = "j2", jobId = 2, name = "Expense forecast", jobType = "AUTO PREDICT", srcCube = "Plan2", jobRunStatus = "Not run", modified = "2026-01-06" }));
-            Artifacts.Add(JObject.FromObject(new { artifactId = "lib", name = "Library", type = "FolderResourceType", folderType = "SYSTEM", pathName = "", systemPath = "", parentId = "" }));
-            Artifacts.Add(JObject.FromObject(new { artifactId = "my", name = "My Library", type = "FolderResourceType", folderType = "USER_MY_LIBRARY", pathName = "", systemPath = "/users/me", parentId = "" }));
-            Artifacts.Add(JObject.FromObject(new { artifactId = "f1", name = "Budgets", type = "FolderResourceType", folderType = "NON_SYSTEM", pathName = "/users/me/My Library", systemPath = "/users/me/My Library", parentId = "my" }));
-            Forms.Add(JObject.FromObject(new { id = "fm1", name = "Revenue Plan", objectType = "FORM", path = "/Forms/Revenue Plan", mimeType = "application/vnd.ms-excel" }));
-            Forms.Add(JObject.FromObject(new { id = "fm2", name = "Revenue Deck", objectType = "DOCUMENT", path = "/Docs/Revenue Deck", mimeType = "application/vnd.openxmlformats-officedocument.presentationml.presentation" }));
-            Repository.Add(JObject.FromObject(new { name = "root", identifier = new { identity = "root" }, mimeType = "Category", hidden = false, parent = "" }));
+            Func<string, IEnumerable<JObject>> items = name => (data[name] ?? new JArray()).Children<JObject>();
+            Reports.AddRange(items("reports"));
+            Jobs.AddRange(items("jobs"));
+            Artifacts.AddRange(items("library"));
+            Forms.AddRange(items("forms"));
+            Repository.AddRange(items("repository"));
+            foreach (JProperty cell in ((JObject)data["drillthrough"] ?? new JObject()).Properties())
+                DrillThrough[cell.Name] = (JObject)cell.Value;
+            UserHome = (JArray)data["userHome"] ?? new JArray();
             Files["/updates/UpdateList.xml"] = Encoding.UTF8.GetBytes("<updates></updates>");
         }
 
+        /// <summary>A report as lists show it (without its data).</summary>
+        private static object ReportItem(JObject r)
+        {
+            string id = (string)r["reportId"];
+            return new { reportId = id, id, name = (string)r["name"], description = (string)r["description"], path = (string)r["path"], objectType = "REPORT",
+                links = new[] { new { rel = "self", href = "/epm/irest/v1/reports/" + id } } };
+        }
+
+        private static object Member(string name)
+        {
+            return new { memberId = name, name, alias = name };
+        }
+
         /// <summary>
-        /// A one-sheet .xlsx holding the given rows (text cells).
+        /// Selections of a "dim:m1;m2,dim2:m3" query value (members quoted when they hold a
+        /// separator) by dimension.
+        /// </summary>
+        private static Dictionary<string, HashSet<string>> Selections(string value)
+        {
+            var result = new Dictionary<string, HashSet<string>>(StringComparer.OrdinalIgnoreCase);
+            foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(value ?? string.Empty, "([^,:]+):((?:\"[^\"]*\"|[^,])*)"))
+                result[m.Groups[1].Value.Trim()] = new HashSet<string>(System.Text.RegularExpressions.Regex.Matches(m.Groups[2].Value, "\"[^\"]*\"|[^;]+")
+                    .Cast<System.Text.RegularExpressions.Match>().Select(v => v.Value.Trim().Trim('"')), StringComparer.OrdinalIgnoreCase);
+            return result;
+        }
+
+        /// <summary>
+        /// The executed report: its name, each prompt's and POV dimension's selection (the
+        /// defaults when none is given), then its columns and the rows whose members are selected.
+        /// </summary>
+        private static string[][] ExecuteReport(JObject report, string prompts, string pov)
+        {
+            var chosen = Selections(prompts);
+            foreach (var s in Selections(pov))
+                chosen[s.Key] = s.Value;
+            var dims = new List<string[]>();
+            foreach (JObject p in report["prompts"] ?? new JArray())
+            {
+                string dim = (string)p["dimensionName"];
+                if (!chosen.ContainsKey((string)p["promptId"]))
+                    chosen[(string)p["promptId"]] = new HashSet<string>((p["defaults"] ?? new JArray()).Values<string>());
+                chosen[dim] = chosen[(string)p["promptId"]];
+                dims.Add(new[] { (string)p["label"], dim });
+            }
+            foreach (JObject d in report["pov"] ?? new JArray())
+            {
+                string dim = (string)d["name"];
+                if (!chosen.ContainsKey(dim))
+                    chosen[dim] = new HashSet<string>((d["members"] ?? new JArray()).Values<string>().Take(1));
+                dims.Add(new[] { dim, dim });
+            }
+            string[] columns = report["columns"].Values<string>().ToArray();
+            var rows = new List<string[]> { new[] { (string)report["name"] } };
+            rows.AddRange(dims.Select(d => new[] { d[0], string.Join(", ", chosen[d[1]]) }));
+            rows.Add(columns);
+            rows.AddRange(report["rows"].Children<JObject>()
+                .Where(r => dims.All(d => r[d[1]] == null || chosen[d[1]].Count == 0 || chosen[d[1]].Contains((string)r[d[1]])))
+                .Select(r => columns.Select(c => Convert.ToString((object)((JValue)r[c])?.Value, System.Globalization.CultureInfo.InvariantCulture) ?? string.Empty).ToArray()));
+            return rows.ToArray();
+        }
+
+        private static XElement Cards(JObject card)
+        {
+            return new XElement("card", new XAttribute("id", (string)card["id"]), new XAttribute("label", (string)card["label"]),
+                (card["cards"] ?? new JArray()).Children<JObject>().Select(Cards));
+        }
+
+        /// <summary>
+        /// A one-sheet .xlsx holding the given rows (numbers as number cells, the rest as text).
         /// </summary>
         public static byte[] BuildXlsx(string sheetName, string[][] rows)
         {
@@ -110,14 +200,20 @@ namespace CloudServer
             {
                 data.AppendFormat("<row r=\"{0}\">", r + 1);
                 for (int c = 0; c < rows[r].Length; ++c)
-                    data.AppendFormat("<c r=\"{0}{1}\" t=\"inlineStr\"><is><t>{2}</t></is></c>", col(c), r + 1, System.Security.SecurityElement.Escape(rows[r][c]));
+                {
+                    double number;
+                    if (double.TryParse(rows[r][c], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number))
+                        data.AppendFormat("<c r=\"{0}{1}\"><v>{2}</v></c>", col(c), r + 1, rows[r][c]);
+                    else
+                        data.AppendFormat("<c r=\"{0}{1}\" t=\"inlineStr\"><is><t>{2}</t></is></c>", col(c), r + 1, System.Security.SecurityElement.Escape(rows[r][c]));
+                }
                 data.Append("</row>");
             }
             var parts = new Dictionary<string, string>
             {
                 ["[Content_Types].xml"] = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/xl/workbook.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml\"/><Override PartName=\"/xl/worksheets/sheet1.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml\"/></Types>",
                 ["_rels/.rels"] = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/officeDocument\" Target=\"xl/workbook.xml\"/></Relationships>",
-                ["xl/workbook.xml"] = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><workbook xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\"><sheets><sheet name=\"" + sheetName + "\" sheetId=\"1\" r:id=\"rId1\"/></sheets></workbook>",
+                ["xl/workbook.xml"] = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><workbook xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\" xmlns:r=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships\"><sheets><sheet name=\"" + System.Security.SecurityElement.Escape(sheetName) + "\" sheetId=\"1\" r:id=\"rId1\"/></sheets></workbook>",
                 ["xl/_rels/workbook.xml.rels"] = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/worksheet\" Target=\"worksheets/sheet1.xml\"/></Relationships>",
                 ["xl/worksheets/sheet1.xml"] = "<?xml version=\"1.0\" encoding=\"UTF-8\"?><worksheet xmlns=\"http://schemas.openxmlformats.org/spreadsheetml/2006/main\"><sheetData>" + data + "</sheetData></worksheet>"
             };
@@ -239,7 +335,7 @@ namespace CloudServer
 
             // The user home's structure (asked with the core's XML requests to the provider URL).
             if (post && Encoding.UTF8.GetString(body).Contains("<req_GetFuseStructureDef"))
-                return new Reply { ContentType = "application/xml", Body = Encoding.UTF8.GetBytes("<res_GetFuseStructureDef><card id=\"home\" label=\"Home\"><card id=\"recent\" label=\"Recent\"/></card></res_GetFuseStructureDef>") };
+                return new Reply { ContentType = "application/xml", Body = Encoding.UTF8.GetBytes(new XElement("res_GetFuseStructureDef", UserHome.Children<JObject>().Select(Cards)).ToString(SaveOptions.DisableFormatting)) };
 
             // Identity service: authorize hands out a code for the PKCE challenge, token checks it.
             if (path.EndsWith("/oauth2/v1/authorize"))
@@ -265,48 +361,71 @@ namespace CloudServer
             if (ri >= 0)
             {
                 if (ri == seg.Length - 1)
-                    return Json(new { items = Reports, count = Reports.Count, hasMore = false, links = new[] { new { rel = "self", href = path } } });
+                    return Json(new { items = Reports.Select(ReportItem), count = Reports.Count, hasMore = false, links = new[] { new { rel = "self", href = path } } });
                 JObject report = Reports.FirstOrDefault(r => (string)r["reportId"] == seg[ri + 1]);
                 if (report == null)
                     return Json(new { title = "No report " + seg[ri + 1] }, 404);
                 if (ri + 2 == seg.Length)
-                    return Json(report);
+                    return Json(ReportItem(report));
+                JArray list;
                 switch (seg[ri + 2])
                 {
                     case "grids":
-                        return Json(new { items = new[] { new { gridId = "g1", name = "Grid1", datasourceName = "Plan1" } }, count = 1, hasMore = false });
+                        list = (JArray)report["grids"] ?? new JArray();
+                        return Json(new { items = list, count = list.Count, hasMore = false });
                     case "prompts":
-                        return Json(new { items = new[] { new { promptId = "p1", label = "Entity", dimensionName = "Entity", allowMultipleSelections = true, sourceType = "DIMENSION",
-                            suggestedMembers = new[] { new { memberId = "E1", name = "East", alias = "East" }, new { memberId = "W1", name = "West", alias = "West" } },
-                            defaultSelection = new[] { new { memberId = "E1", name = "East", alias = "East" } } } }, count = 1, hasMore = false });
+                        list = (JArray)report["prompts"] ?? new JArray();
+                        return Json(new { items = list.Select(p => new { promptId = (string)p["promptId"], label = (string)p["label"], dimensionName = (string)p["dimensionName"],
+                            allowMultipleSelections = (bool?)p["allowMultipleSelections"] ?? false, sourceType = (string)p["sourceType"],
+                            suggestedMembers = (p["members"] ?? new JArray()).Values<string>().Select(Member), defaultSelection = (p["defaults"] ?? new JArray()).Values<string>().Select(Member) }),
+                            count = list.Count, hasMore = false });
                     case "globalPov":
-                        return Json(new { items = new[] { new { name = "Year", hidden = false, suggestedMembers = new[] { new { memberId = "FY26", name = "FY26", alias = "FY26" } } } }, count = 1, hasMore = false });
+                        list = (JArray)report["pov"] ?? new JArray();
+                        return Json(new { items = list.Select(d => new { name = (string)d["name"], hidden = false, suggestedMembers = (d["members"] ?? new JArray()).Values<string>().Select(Member) }),
+                            count = list.Count, hasMore = false });
                     case "executedReport":
-                        return Bytes(BuildXlsx((string)report["name"], new[] { new[] { (string)report["name"] }, new[] { "Entity", q["prompts"] ?? "" }, new[] { "Year", q["globalPov"] ?? "" }, new[] { "Revenue", "1000" } }),
-                            "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet");
+                        return Bytes(BuildXlsx((string)report["name"], ExecuteReport(report, q["prompts"], q["globalPov"])), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet");
                 }
             }
 
-            // Drill-through: the grid of the data behind a cell.
+            // Drill-through: the grid of the data behind the cell the query names (cell=...); the
+            // columns whose values are all numbers are styled numeric (1-based).
+            JObject drill;
             if (last == "drillthrough")
-                return Json(new { slices = new { slice = new { rows = 3, cols = 2, data = new { range = new { vals = new[] { new[] { "Account", "Amount" }, new[] { "Sales", "600" }, new[] { "Services", "400" } }, styles = new { numeric = new[] { 2 } } } } } } });
+            {
+                if (!DrillThrough.TryGetValue(q["cell"] ?? string.Empty, out drill))
+                    return Json(new { title = "No drill-through data for " + q["cell"] }, 404);
+                string[] columns = drill["columns"].Values<string>().ToArray();
+                List<JArray> data = drill["rows"].Children<JArray>().ToList();
+                var vals = new[] { columns }.Concat(data.Select(r => r.Select(v => Convert.ToString(((JValue)v).Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray())).ToArray();
+                int[] numeric = Enumerable.Range(0, columns.Length).Where(c => data.Count > 0 && data.All(r => r[c].Type == JTokenType.Integer || r[c].Type == JTokenType.Float)).Select(c => c + 1).ToArray();
+                return Json(new { slices = new { slice = new { rows = vals.Length, cols = columns.Length, data = new { range = new { vals, styles = new { numeric } } } } } });
+            }
 
-            // Prediction jobs.
-            if (last == "objects" && path.Contains("/applications/"))
-                return Json(new { items = Jobs, totalResults = Jobs.Count, hasMore = false });
-            if (last == "jobs" && post)
+            // Prediction jobs, of the application the path names (and of the object type asked).
+            int ai = Array.IndexOf(seg, "applications");
+            string application = ai >= 0 && ai + 1 < seg.Length ? seg[ai + 1] : null;
+            List<JObject> appJobs = Jobs.Where(j => string.Equals((string)j["application"], application, StringComparison.OrdinalIgnoreCase)).ToList();
+            if (last == "objects" && application != null)
+            {
+                string type = q["q"] == null ? null : (string)JObject.Parse(q["q"])["objectType"];
+                List<JObject> found = appJobs.Where(j => type == null || string.Equals((string)j["objectType"], type, StringComparison.OrdinalIgnoreCase)).ToList();
+                return Json(new { items = found, totalResults = found.Count, hasMore = false });
+            }
+            if (last == "jobs" && post && application != null)
             {
                 JObject run = Body(body);
                 JobRuns.Add(run);
-                JObject job = Jobs.FirstOrDefault(j => (string)j["name"] == (string)run["jobName"]);
-                if (job != null)
-                    job["jobRunStatus"] = "Completed";
+                JObject job = appJobs.FirstOrDefault(j => (string)j["name"] == (string)run["jobName"]);
+                if (job == null)
+                    return Json(new { title = "No job " + run["jobName"], localizedMessage = "No job " + run["jobName"] }, 404);
+                job["jobRunStatus"] = "Completed";
                 return Json(new { jobId = NewId(), status = -1 }, 201);
             }
             if (path.Contains("/autopredict/"))
             {
                 string[] action = last.Split(':');
-                JObject job = Jobs.FirstOrDefault(j => (string)j["id"] == action[0]);
+                JObject job = appJobs.FirstOrDefault(j => (string)j["id"] == action[0]);
                 if (job == null)
                     return Json(new { title = "No job " + action[0], localizedMessage = "No job " + action[0] }, 404);
                 if (verb == "DELETE")

@@ -4,6 +4,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using DocumentFormat.OpenXml.Packaging;
+using Xlsx = DocumentFormat.OpenXml.Spreadsheet;
 using Microsoft.Office.Core;
 
 namespace Microsoft.Office.Interop.Excel
@@ -24,28 +26,96 @@ namespace Microsoft.Office.Interop.Excel
         public Workbook Add(object Template = null)
         {
             counter++;
-            return Open("Book" + counter);
+            WorkbookClass book = new WorkbookClass(app, "Book" + counter);
+            items.Add(book);
+            book.sheets.Add();
+            book.Activate();
+            return book;
         }
 
         /// <summary>
-        /// Opens the file as a workbook with the file's name: a CSV or text file gives one sheet,
-        /// named after the file, holding its comma separated fields (numbers as numbers); any other
-        /// file gives an empty sheet (the stand-in reads no workbook files).
+        /// Opens the file as a workbook with the file's name: an .xlsx/.xlsm gives its sheets (names,
+        /// hidden state and cell values); a CSV or text file gives one sheet, named after the file,
+        /// holding its comma separated fields (numbers as numbers). A missing file fails as Excel's
+        /// Open does; any other file gives an empty sheet.
         /// </summary>
         public Workbook Open(string Filename, object UpdateLinks = null, object ReadOnly = null, object Format = null, object Password = null, object WriteResPassword = null, object IgnoreReadOnlyRecommended = null, object Origin = null, object Delimiter = null, object Editable = null, object Notify = null, object Converter = null, object AddToMru = null, object Local = null, object CorruptLoad = null)
         {
             WorkbookClass open = items.FirstOrDefault(w => string.Equals(w.FullName, Filename, StringComparison.OrdinalIgnoreCase));
             if (open == null)
             {
+                if (!System.IO.File.Exists(Filename))
+                    throw new System.Runtime.InteropServices.COMException("'" + Filename + "' could not be found.", unchecked((int)0x800A03EC));
                 open = new WorkbookClass(app, Filename);
                 items.Add(open);
-                WorksheetClass sheet = (WorksheetClass)open.sheets.Add();
                 string extension = System.IO.Path.GetExtension(Filename).ToLowerInvariant();
-                if ((extension == ".csv" || extension == ".txt") && System.IO.File.Exists(Filename))
-                    LoadText(sheet, Filename);
+                try
+                {
+                    if (extension == ".xlsx" || extension == ".xlsm")
+                        LoadXlsx(open, Filename);
+                    else if (extension == ".csv" || extension == ".txt")
+                        LoadText((WorksheetClass)open.sheets.Add(), Filename);
+                    else
+                        open.sheets.Add();
+                }
+                catch (Exception)
+                {
+                    Remove(open);
+                    throw;
+                }
             }
             open.Activate();
             return open;
+        }
+
+        /// <summary>Each sheet of the package, in order, with its name, hidden state and cell values (shared, inline, numbers, booleans).</summary>
+        private static void LoadXlsx(WorkbookClass book, string path)
+        {
+            using (SpreadsheetDocument document = SpreadsheetDocument.Open(path, false))
+            {
+                WorkbookPart part = document.WorkbookPart;
+                Xlsx.SharedStringItem[] shared = part.SharedStringTablePart == null ? new Xlsx.SharedStringItem[0]
+                    : part.SharedStringTablePart.SharedStringTable.Elements<Xlsx.SharedStringItem>().ToArray();
+                foreach (Xlsx.Sheet entry in part.Workbook.Sheets.Elements<Xlsx.Sheet>())
+                {
+                    WorksheetClass sheet = (WorksheetClass)book.sheets.Add(After: book.sheets.items.LastOrDefault());
+                    sheet.Name = entry.Name;
+                    if (entry.State != null)
+                        sheet.Visible = entry.State.Value == Xlsx.SheetStateValues.VeryHidden ? XlSheetVisibility.xlSheetVeryHidden
+                            : entry.State.Value == Xlsx.SheetStateValues.Hidden ? XlSheetVisibility.xlSheetHidden : XlSheetVisibility.xlSheetVisible;
+                    int row = 0;
+                    foreach (Xlsx.Row line in ((WorksheetPart)part.GetPartById(entry.Id)).Worksheet.Descendants<Xlsx.Row>())
+                    {
+                        // A row or cell without its reference follows the one before it.
+                        row = line.RowIndex != null ? (int)line.RowIndex.Value : row + 1;
+                        int column = 0;
+                        foreach (Xlsx.Cell cell in line.Elements<Xlsx.Cell>())
+                        {
+                            string reference = cell.CellReference == null ? null : cell.CellReference.Value, text = cell.CellValue == null ? null : cell.CellValue.Text;
+                            if (reference != null)
+                            {
+                                column = 0;
+                                foreach (char ch in reference.TakeWhile(char.IsLetter).Select(char.ToUpperInvariant))
+                                    column = column * 26 + ch - 'A' + 1;
+                            }
+                            else
+                                column++;
+                            Xlsx.CellValues type = cell.DataType == null ? Xlsx.CellValues.Number : cell.DataType.Value;
+                            double number;
+                            object value = type == Xlsx.CellValues.SharedString ? shared[int.Parse(text)].InnerText
+                                : type == Xlsx.CellValues.InlineString ? cell.InlineString.InnerText
+                                : type == Xlsx.CellValues.Boolean ? (object)(text == "1")
+                                : type == Xlsx.CellValues.Number && double.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number) ? (object)number
+                                : text;
+                            if (value != null)
+                                sheet.Cell(row, column, true).Value = value;
+                        }
+                    }
+                }
+            }
+            if (book.sheets.Count == 0)
+                book.sheets.Add();
+            book.sheets.items[0].Activate();
         }
 
         private static void LoadText(WorksheetClass sheet, string path)

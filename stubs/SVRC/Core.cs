@@ -168,6 +168,12 @@ namespace Oracle.SmartView.Interop.SVRC
                 old.ClearSheet();
             var grid = SetGrid(sheet, new SVGridClass(connection, SheetWriter.GridOf(xml)));
             grid.WriteToSheet();
+            // The POV of an ad hoc grid is kept in the sheet's HyperionPOVXML, each dimension's member as its only choice.
+            Func<string, string> esc = System.Security.SecurityElement.Escape;
+            string pov = string.Concat(grid.Dimensions.Where(d => d.type == DIMENSION_TYPE.POV_DIMENSION).Select(d => string.Format(
+                "<DIM><DIMNAME>{0}</DIMNAME><DIMDESC></DIMDESC><MBR>{1}</MBR><MBRSNAME>{1}</MBRSNAME><MBRSDESC>{2}</MBRSDESC><CSEL>1</CSEL></DIM>", esc(d.Name), esc(d.POVMemberName), esc(d.POVDisplayMemberName))));
+            if (pov.Length > 0)
+                Storage(grid.Sheet)["HyperionPOVXML"] = "<POV>" + pov + "</POV>";
             if (newGrid)
                 Raise<_ISVConnOfficeEvents2>(s => s.NewGridOperation(grid.Sheet, grid));
             return grid;

@@ -32,7 +32,7 @@ namespace Oracle.SmartView.Interop.SVRC
         public object Sheet { get; internal set; }
         public SVConnection Connection { get; set; }
         private string xml;
-        /// <summary>The grid as the sheet now holds it (as written while it is on no sheet).</summary>
+        /// <summary>The provider's grid response (a link's grid), its values as the sheet now holds them (as given while it is on no sheet).</summary>
         public string XML { get { return Sheet != null ? Serialize(0) : xml; } set { xml = value; } }
         public string formName { get; set; }
         public string formPath { get; set; }
@@ -223,7 +223,7 @@ namespace Oracle.SmartView.Interop.SVRC
             }
         }
 
-        /// <summary>The grid as it now stands in the sheet: a slice's values are read back from the cells.</summary>
+        /// <summary>The grid response as it now stands in the sheet: a slice's values are read back from the cells.</summary>
         internal static string Read(object sheet, string xml)
         {
             var doc = Load(xml);
@@ -253,8 +253,7 @@ namespace Oracle.SmartView.Interop.SVRC
                 }
                 catch (Exception e) { StandInCore.Trace("read sheet: " + e.Message, TraceLevel.TRACE_ERROR); }
             }
-            var grid = doc.GetElementsByTagName("grid").OfType<XmlElement>().FirstOrDefault();
-            return (grid ?? doc.DocumentElement).OuterXml;
+            return doc.DocumentElement.OuterXml;
         }
     }
 

@@ -108,7 +108,11 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             if (uri.IsFile)
                 return File.ReadAllBytes(uri.LocalPath);
             string responseHeader;
-            return ((ISVConnector5)new SVConnectorClass()).SendHttpRequest4(uri.ToString(), "GET", null, string.Empty, out responseHeader);
+            byte[] response = ((ISVConnector5)new SVConnectorClass()).SendHttpRequest4(uri.ToString(), "GET", null, string.Empty, out responseHeader);
+            string status = Util.GetStatusCode(responseHeader);
+            if (status != "200")
+                throw new System.Net.WebException("HTTP " + status + " for " + location);
+            return response;
         }
 
         public XmlDocument GetProviderExtensionUpdateListXml()
@@ -162,7 +166,8 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
         #region Install and remove
         /// <summary>
         /// Downloads the package at info.installationPath into the updates folder (fAskDirectory)
-        /// or into a download folder for the user to run.
+        /// or into a download folder for the user to run; an answer other than 200 fails it and
+        /// leaves no folder behind.
         /// </summary>
         public bool DownloadInstallationPackageEx(SVExtensionInfo info, out string path, out bool fIsMSI, bool fAskDirectory)
         {
@@ -170,10 +175,11 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             fIsMSI = false;
             try
             {
+                byte[] package = Fetch(info.installationPath);
                 string folder = fAskDirectory ? Path.Combine(UpdatesPath, info.descr.GUID) : Path.Combine(Path.GetTempPath(), "SmartViewDownloads");
                 Directory.CreateDirectory(folder);
                 path = Path.Combine(folder, Path.GetFileName(new Uri(info.installationPath).LocalPath));
-                File.WriteAllBytes(path, Fetch(info.installationPath));
+                File.WriteAllBytes(path, package);
                 fIsMSI = string.Equals(Path.GetExtension(path), ".msi", StringComparison.OrdinalIgnoreCase);
                 return true;
             }
@@ -220,12 +226,11 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
         }
 
         /// <summary>
-        /// Notes the installed path of an extension to be removed by the installer on next start.
+        /// An installed .msi is removed by the Windows installer, not here; the caller then deletes
+        /// its registration, so nothing is kept for it.
         /// </summary>
         public void MarkInstallationForRemoval(string guid, string path)
         {
-            Directory.CreateDirectory(UpdatesPath);
-            File.WriteAllText(Path.Combine(UpdatesPath, guid + ".remove"), path ?? string.Empty);
         }
 
         public void DeleteKey(string guid)

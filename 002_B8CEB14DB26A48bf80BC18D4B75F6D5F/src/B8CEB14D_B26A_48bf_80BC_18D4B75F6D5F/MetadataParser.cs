@@ -50,14 +50,15 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
         {
             String connString = "<root><conn><kvpair key=\"url\" value=\"{0}\"/><kvpair key=\"cube\" value=\"{1}\"/><kvpair key=\"provider\" value=\"{2}\"/><kvpair key=\"server\" value=\"{3}\"/><kvpair key=\"app\" value=\"{4}\"/><kvpair key=\"form\" value=\"{5}\"/><kvpair key=\"formAttributes\" value=\"\"/><kvpair key=\"alias_table\" value=\"Default\"/></conn><pov/><hidden_pov/></root>";
             // Strings from GetMetadataString carry an "SVUTF16" prefix before the Base64 text and
-            // hold the workbook's dictionary of MetadataInfo; the active sheet's entry is used.
-            // The bytes are UTF-16LE, matching Encoding.Unicode on the write side.
+            // hold the workbook's dictionary of MetadataInfo; the active sheet's entry (the key
+            // WriteMetadata writes it under) is used. The bytes are UTF-16LE, matching
+            // Encoding.Unicode on the write side.
             bool fWorkbook = strIn.StartsWith("SVUTF16");
             strIn = strIn.Replace("SVUTF16", "");
             byte[] aByte = Convert.FromBase64String(strIn);
             string sIn = Encoding.Unicode.GetString(aByte);
             SVRC.ISVConnOffice11 ofCon = new SVRC.SVConnOfficeClass();
-            MetadataInfo pInfo = fWorkbook ? JsonConvert.DeserializeObject<Dictionary<string, MetadataInfo>>(sIn).Values.First() : JsonConvert.DeserializeObject<MetadataInfo>(sIn);
+            MetadataInfo pInfo = fWorkbook ? JsonConvert.DeserializeObject<Dictionary<string, MetadataInfo>>(sIn)["{00000000-0001-0000-0000-000000000000}"] : JsonConvert.DeserializeObject<MetadataInfo>(sIn);
 
             // lastRetrieveTime is written as UTC with a trailing "Z"; RoundtripKind keeps it as
             // UTC, so the tick comparison below never mixes local and UTC times.

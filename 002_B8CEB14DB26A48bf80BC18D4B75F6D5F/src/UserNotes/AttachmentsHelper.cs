@@ -24,7 +24,8 @@ namespace UserNotes
             formAttachments = new AttachmentsForm(null, this);
             formAttachments.userControlAttachmentsGrid1.setHelper(this);
             formAttachments.userControlApplyAllCheckbox1.setHelper(this);
-            Attach(formAttachments.userControlIntersection1, formAttachments.userControlTogglePov1);
+            // The grid reads its current cell as rows come in, which it has only once shown.
+            formAttachments.Shown += (sender, e) => Attach(formAttachments.userControlIntersection1, formAttachments.userControlTogglePov1);
         }
 
         protected override Form DialogForm { get { return formAttachments; } }
