@@ -5,7 +5,7 @@
 // them, and prints what the workbook then holds.
 //
 //   Host.exe [--ext FILE[:TYPE]]... [--login USER PASSWORD] [--press NAME]... [--fill NAME=VALUE]... [COMMAND ARGS]...
-//   commands: connect PROVIDER SERVER APP CUBE [URL] | click CONTROL_ID | hook ACTION_ID | submit DATA
+//   commands: connect PROVIDER SERVER APP CUBE [URL] | click CONTROL_ID | open MENU_ID | hook ACTION_ID | submit DATA
 //             | request PROVIDER_ID XML | vba PROGID METHOD [ARG]... | browse | action NODE_ID ACTION_ID | select [A1] | clip TEXT
 //             | pane CONTROL_ID | cell A1 VALUE | menu A1 CAPTION
 //             | event activate [SHEET] | event refresh | event dblclick [A1] | wait SECONDS
@@ -27,6 +27,7 @@ namespace Host
     {
         private const string ExtensionsKey = ExtensionConfig.REG_KEY_STRING;
         private static readonly List<string> press = new List<string>();
+        private static readonly Dictionary<string, ISVRibbonHandler> openedItems = new Dictionary<string, ISVRibbonHandler>();
         private static readonly List<KeyValuePair<string, string>> fill = new List<KeyValuePair<string, string>>();
 
         [STAThread]
@@ -101,7 +102,7 @@ namespace Host
         }
 
         private static readonly string[] Commands =
-            { "connect", "click", "hook", "submit", "request", "vba", "browse", "action", "select", "clip", "pane", "cell", "menu", "event", "wait" };
+            { "connect", "click", "open", "hook", "submit", "request", "vba", "browse", "action", "select", "clip", "pane", "cell", "menu", "event", "wait" };
 
         private static bool IsCommand(string word)
         {
@@ -168,8 +169,21 @@ namespace Host
                 case "click":
                     string id = a[0];
                     ISVRibbonHandler handler = activator.GetRibbonHandler(ref id);
+                    if (handler == null) openedItems.TryGetValue(id, out handler);
                     if (handler != null) handler.OnClick(id, true);
                     else if (!StandInCore.ClickContextRibbonItem(a[0])) throw new ArgumentException("no ribbon control " + a[0]);
+                    break;
+                case "open":
+                    // A dynamic menu opened: the core asks the handler for its items, which a click may then name.
+                    string menu = a[0];
+                    RibbonMenuItem[] items;
+                    var menuHandler = (ISVRibbonHandler2)activator.GetRibbonHandler(ref menu);
+                    menuHandler.GetSubContent(menu, out items);
+                    foreach (RibbonMenuItem item in items ?? new RibbonMenuItem[0])
+                    {
+                        openedItems[item.ID] = menuHandler;
+                        Console.WriteLine("  " + item.ID + " " + item.Label);
+                    }
                     break;
                 case "hook":
                     SVConnection active = StandInCore.ActiveConnection;
