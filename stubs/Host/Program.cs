@@ -324,7 +324,7 @@ namespace Host
             }
             for (int n = pressed[form]; n < press.Count; n++)
             {
-                Action click = Pressable(controls, press[n]);
+                Action click = Pressable(form, controls, press[n]);
                 if (click == null) continue;
                 Console.WriteLine("press: " + press[n]);
                 pressed[form] = n + 1;
@@ -350,16 +350,36 @@ namespace Host
                 c.Text = values.Last();
         }
 
-        // A button, radio button, check box or tool strip item (drop-down items too) named so or showing that text.
-        private static Action Pressable(List<Control> controls, string name)
+        // A button, radio button, check box or tool strip item (drop-down items too, and the items of the form's shortcut
+        // menus, as a right-click shows them) named so or showing that text, else a list view item or tree node showing it.
+        private static Action Pressable(Form form, List<Control> controls, string name)
         {
             Func<string, string, bool> named = (text, id) => string.Equals((text ?? "").Replace("&", ""), name, StringComparison.OrdinalIgnoreCase) || id == name;
             ButtonBase button = controls.OfType<ButtonBase>().FirstOrDefault(b => b.Enabled && named(b.Text, b.Name));
             if (button is Button) return ((Button)button).PerformClick;
             if (button is RadioButton) return ((RadioButton)button).PerformClick;
             if (button is CheckBox) return () => ((CheckBox)button).Checked = !((CheckBox)button).Checked;
-            ToolStripItem item = controls.OfType<ToolStrip>().SelectMany(t => Items(t.Items)).FirstOrDefault(i => i.Enabled && named(i.Text, i.Name));
-            return item == null ? null : (Action)item.PerformClick;
+            ToolStripItem item = controls.OfType<ToolStrip>().Concat(ShortcutMenus(form)).SelectMany(t => Items(t.Items)).FirstOrDefault(i => i.Enabled && named(i.Text, i.Name));
+            if (item != null) return item.PerformClick;
+            // A list view item or tree node showing that text is double-clicked, as a user opens a folder or a node.
+            ListViewItem row = controls.OfType<ListView>().SelectMany(l => l.Items.Cast<ListViewItem>()).FirstOrDefault(i => named(i.Text, i.Name));
+            if (row != null) return () => { row.Selected = true; DoubleClick(row.ListView, row.Bounds); };
+            TreeNode node = controls.OfType<TreeView>().SelectMany(t => Nodes(t.Nodes)).FirstOrDefault(n => named(n.Text, n.Name));
+            if (node != null) return () => { node.EnsureVisible(); node.TreeView.SelectedNode = node; node.Toggle(); DoubleClick(node.TreeView, node.Bounds); };
+            return null;
+        }
+
+        // The shortcut menus a form holds (a designed form keeps them in its fields).
+        private static IEnumerable<ToolStrip> ShortcutMenus(Form form)
+        {
+            return form.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Select(f => f.GetValue(form)).OfType<ContextMenuStrip>().ToArray();
+        }
+
+        private static void DoubleClick(Control control, System.Drawing.Rectangle bounds)
+        {
+            var e = new MouseEventArgs(MouseButtons.Left, 2, bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2, 0);
+            foreach (string handler in new[] { "OnDoubleClick", "OnMouseDoubleClick" })
+                typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
         }
 
         private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
