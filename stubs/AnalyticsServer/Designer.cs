@@ -157,6 +157,10 @@ namespace AnalyticsServer
                 case "saveReport":
                     return Publish();
                 case "deinitialize": return null;
+                case "removeColumns":
+                    var removed = ((System.Collections.IEnumerable)args[0]).Cast<object>().Select(System.Convert.ToString).ToList();
+                    draft.Elements("column").Where(c => removed.Contains((string)c.Attribute("id"))).Remove();
+                    return null;
                 // The table and pivot editors' layout calls: the stand-in lays a view out from its
                 // columns alone, so they change nothing it answers.
                 case "addColumns":
@@ -164,6 +168,7 @@ namespace AnalyticsServer
                 case "moveColumnFirst":
                 case "removeAllColumns":
                 case "enableTableEdgeSummary":
+                case "enableTableColumnSummary":
                     return true;
             }
             throw new ServiceException("Server.Unsupported", svs + "." + method + " is not served by the stand-in");

@@ -309,7 +309,7 @@ namespace Host
             {
                 pressed[form] = 0;
                 Console.WriteLine("dialog: " + form.Text + " [" + string.Join(" | ", controls.OfType<ButtonBase>().Select(b => b.Text)) + "] "
-                    + string.Join(" ", controls.OfType<Label>().Select(l => l.Text)));
+                    + string.Join(" ", controls.OfType<Label>().Select(l => l.Text)) + MessageText(form));
                 foreach (ListView list in controls.OfType<ListView>())
                     foreach (ListViewItem item in list.Items)
                         Console.WriteLine("  " + list.Name + ": " + string.Join(" | ", item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(i => i.Text)));
@@ -331,6 +331,13 @@ namespace Host
                 form.BeginInvoke(click);
                 break;
             }
+        }
+
+        // A message box's text, which Mono's message box draws itself rather than in a label.
+        private static string MessageText(Form form)
+        {
+            FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            return text == null ? "" : Convert.ToString(text.GetValue(form));
         }
 
         // A list, combo box, list view or tree view gets the items with those texts selected; another control the text.
