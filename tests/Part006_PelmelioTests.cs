@@ -13,23 +13,42 @@ namespace Tests
 {
     // 006 against the analytics server stand-in (stubs/AnalyticsServer, catalog.xml beside it).
     // Interactive is off, so no dialog opens: failures are traced, not shown.
-    [Collection("Part006")]
-    public class Part006_PelmelioTests : IDisposable
+    // The three classes share the server, the logon and a new sheet through this base.
+    public abstract class Part006_AnalyticsBase : IDisposable
     {
-        private readonly AnalyticsServer.Server server;
-        private readonly CTelraLin provider = PELMELIOExtension.Provider;
+        protected readonly AnalyticsServer.Server server;
+        protected readonly CTelraLin provider = PELMELIOExtension.Provider;
 
-        public Part006_PelmelioTests()
+        protected Part006_AnalyticsBase()
         {
             PELMELIOExtension.Interactive = false;
             server = new AnalyticsServer.Server(AnalyticsServer.Server.DefaultDataFile).Start();
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             server.Stop();
             PELMELIOExtension.Interactive = true;
         }
+
+        protected ISVConnectionSubtree Browse()
+        {
+            string sid;
+            Assert.True(provider.Connect2(server.Url, "weblogic", "welcome1", out sid));
+            return provider.GetConnectionSubtree(server.Url + "/");
+        }
+
+        protected static Excel.Worksheet NewSheet()
+        {
+            var sheet = (Excel.Worksheet)((Excel.Application)StandInCore.OfficeApplication).ActiveWorkbook.Worksheets.Add();
+            sheet.Activate();
+            return sheet;
+        }
+    }
+
+    [Collection("Part006")]
+    public class Part006_PelmelioTests : Part006_AnalyticsBase
+    {
 
         [Fact]
         public void LogonGoodRefusedAndWithoutOfficePrivilege()
@@ -69,13 +88,6 @@ namespace Tests
                 PELMELIOExtension.Interactive = false;
                 StandInCore.LoginUser = StandInCore.LoginPassword = null;
             }
-        }
-
-        private ISVConnectionSubtree Browse()
-        {
-            string sid;
-            Assert.True(provider.Connect2(server.Url, "weblogic", "welcome1", out sid));
-            return provider.GetConnectionSubtree(server.Url + "/");
         }
 
         [Fact]
@@ -259,13 +271,6 @@ namespace Tests
             Assert.Equal(new[] { "West", "250" }, Row(data, 3));
         }
 
-        private Excel.Worksheet NewSheet()
-        {
-            var sheet = (Excel.Worksheet)((Excel.Application)StandInCore.OfficeApplication).ActiveWorkbook.Worksheets.Add();
-            sheet.Activate();
-            return sheet;
-        }
-
         [Fact]
         public void CatalogInsertOfPivotDashboardPageAndCompoundView()
         {
@@ -340,43 +345,24 @@ namespace Tests
     // 006's prompts, view designer and publish against the analytics server stand-in; the modal
     // dialogs these jobs open are answered from a timer on the test thread.
     [Collection("Part006")]
-    public class Part006_PromptsDesignerTests : IDisposable
+    public class Part006_PromptsDesignerTests : Part006_AnalyticsBase
     {
-        private readonly AnalyticsServer.Server server;
-        private readonly CTelraLin provider = PELMELIOExtension.Provider;
         private readonly int objects;
 
         public Part006_PromptsDesignerTests()
         {
-            PELMELIOExtension.Interactive = false;
             foreach (SVObjectBase o in StandInCore.Objects.OfType<SVObjectBase>())
                 o.Selected = false;
             objects = StandInCore.Objects.Count;
-            server = new AnalyticsServer.Server(AnalyticsServer.Server.DefaultDataFile).Start();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             // The views inserted here name this server's catalog and drafts: later tests' refreshes
             // must not reach them.
             StandInCore.Objects.RemoveRange(objects, StandInCore.Objects.Count - objects);
             NewSheet();
-            server.Stop();
-            PELMELIOExtension.Interactive = true;
-        }
-
-        private ISVConnectionSubtree Browse()
-        {
-            string sid;
-            Assert.True(provider.Connect2(server.Url, "weblogic", "welcome1", out sid));
-            return provider.GetConnectionSubtree(server.Url + "/");
-        }
-
-        private static Excel.Worksheet NewSheet()
-        {
-            var sheet = (Excel.Worksheet)((Excel.Application)StandInCore.OfficeApplication).ActiveWorkbook.Worksheets.Add();
-            sheet.Activate();
-            return sheet;
+            base.Dispose();
         }
 
         private static string[] Column(Excel.Worksheet sheet, int col)
@@ -598,37 +584,9 @@ namespace Tests
     // 006's view actions (properties, copy, paste, delete, native chart) and its automation class
     // against the analytics server stand-in; modal dialogs are answered from a timer on the test thread.
     [Collection("Part006")]
-    public class Part006_ViewActionsTests : IDisposable
+    public class Part006_ViewActionsTests : Part006_AnalyticsBase
     {
-        private readonly AnalyticsServer.Server server;
-        private readonly CTelraLin provider = PELMELIOExtension.Provider;
         private const string TableNode = "TV/shared/Sales/Revenue\\tableView!1";
-
-        public Part006_ViewActionsTests()
-        {
-            PELMELIOExtension.Interactive = false;
-            server = new AnalyticsServer.Server(AnalyticsServer.Server.DefaultDataFile).Start();
-        }
-
-        public void Dispose()
-        {
-            server.Stop();
-            PELMELIOExtension.Interactive = true;
-        }
-
-        private ISVConnectionSubtree Browse()
-        {
-            string sid;
-            Assert.True(provider.Connect2(server.Url, "weblogic", "welcome1", out sid));
-            return provider.GetConnectionSubtree(server.Url + "/");
-        }
-
-        private static Excel.Worksheet NewSheet()
-        {
-            var sheet = (Excel.Worksheet)((Excel.Application)StandInCore.OfficeApplication).ActiveWorkbook.Worksheets.Add();
-            sheet.Activate();
-            return sheet;
-        }
 
         /// <summary>Inserts the table view on a new sheet and selects it, as a click on it does.</summary>
         private SVObjectBase InsertSelectedTable()
