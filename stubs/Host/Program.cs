@@ -82,7 +82,7 @@ namespace Host
             {
                 string command = commands[i++];
                 var operands = new List<string>();
-                while (i < commands.Count && (!IsCommand(commands[i]) || command == "vba" && operands.Count >= 2 && operands.Count - 2 < VbaArguments(operands[0], operands[1])))
+                while (i < commands.Count && (!IsCommand(commands[i]) || command == "vba" && operands.Count >= 2 && VbaNeeds(operands[0], operands[1], operands.Count - 2)))
                     operands.Add(commands[i++]);
                 try
                 {
@@ -109,8 +109,9 @@ namespace Host
             return Commands.Contains(word);
         }
 
-        // The automation class a vba command names (its type name or ProgId), and how many arguments its method needs
-        // from the command line (its out parameters are printed, not given; optional ones may be left out).
+        // The automation class a vba command names (its type name or ProgId), the overload of its method that the operands
+        // given so far fit (the shortest that takes them all), and whether a command word is that overload's next operand:
+        // only where the parameter must be given by value (ref, out and optional ones may be left out).
         private static Type VbaType(string progId)
         {
             return AppDomain.CurrentDomain.GetAssemblies().SelectMany(x => SafeTypes(x)).First(t =>
@@ -118,9 +119,16 @@ namespace Host
                     .Cast<System.Runtime.InteropServices.ProgIdAttribute>().Any(p => p.Value == progId));
         }
 
-        private static int VbaArguments(string progId, string method)
+        private static MethodInfo VbaMethod(string progId, string method, int given)
         {
-            return VbaType(progId).GetMethods().Where(m => m.Name == method).Select(m => m.GetParameters().Count(p => !p.IsOut && !p.IsOptional)).DefaultIfEmpty(0).Max();
+            return VbaType(progId).GetMethods().Where(m => m.Name == method && m.GetParameters().Length >= given)
+                .OrderBy(m => m.GetParameters().Length).FirstOrDefault();
+        }
+
+        private static bool VbaNeeds(string progId, string method, int given)
+        {
+            ParameterInfo[] parameters = VbaMethod(progId, method, given)?.GetParameters() ?? new ParameterInfo[0];
+            return given < parameters.Length && !parameters[given].ParameterType.IsByRef && !parameters[given].IsOptional;
         }
 
         // The extension list the core reads: HKCU\<ExtensionConfig.REG_KEY_STRING>\<id> with Path, Type, Enabled,
@@ -206,7 +214,7 @@ namespace Host
                     Type type = VbaType(a[0]);
                     // Arguments as VBA passes them: strings, or comma-separated lists for array parameters; out parameters
                     // are left empty and printed after the call.
-                    MethodInfo method = type.GetMethods().First(m => m.Name == a[1] && m.GetParameters().Length >= a.Length - 2);
+                    MethodInfo method = VbaMethod(a[0], a[1], a.Length - 2) ?? throw new MissingMethodException(type.FullName, a[1]);
                     ParameterInfo[] parameters = method.GetParameters();
                     object[] values = parameters.Select((p, n) => n + 2 >= a.Length ? null : Argument(p.ParameterType, a[n + 2])).ToArray();
                     Console.WriteLine("= " + Describe(method.Invoke(Activator.CreateInstance(type), values)));
