@@ -49,31 +49,32 @@ namespace Tests
             return (T)owner.GetType().GetField(name, Any).GetValue(owner);
         }
 
-        // One STA thread serves the forms, as the host's UI thread would, and runs what they post to
-        // their context (under Mono, WinForms' own context posts to the first thread that used
-        // WinForms, which may be another test's).
+        // One STA thread serves the forms, as the host's UI thread would. It runs only the steps a test
+        // hands it (OnUiThread) and touches WinForms only then: between the tests, and after the last one,
+        // it waits on its queue, so it never pumps X11 while another test's thread does. What the forms
+        // post to their context (under Mono, WinForms' own context posts to the first thread that used
+        // WinForms, which may be another test's) waits in Posted until the steps pump (Pump).
         private static readonly BlockingCollection<Action> UiQueue = StartUiThread();
+        private static readonly ConcurrentQueue<Action> Posted = new ConcurrentQueue<Action>();
 
         private sealed class UiContext : SynchronizationContext
         {
             public override void Post(SendOrPostCallback d, object state)
             {
-                UiQueue.Add(() => d(state));
+                Posted.Enqueue(() => d(state));
             }
         }
 
         private static BlockingCollection<Action> StartUiThread()
         {
+            // WinForms' own context makes its control on the first thread that makes a control: let that be
+            // the test's thread (as in the other parts' tests), never this idle UI thread.
+            GC.KeepAlive(WindowsFormsSynchronizationContext.AutoInstall);
             var queue = new BlockingCollection<Action>();
             var thread = new Thread(() =>
             {
-                while (true)
-                {
-                    Action next;
-                    if (queue.TryTake(out next, 10))
-                        next();
-                    Application.DoEvents();
-                }
+                foreach (Action next in queue.GetConsumingEnumerable())
+                    next();
             });
             thread.IsBackground = true;
             thread.SetApartmentState(ApartmentState.STA);
@@ -101,12 +102,13 @@ namespace Tests
                 throw new Exception(error.Message, error);
         }
 
+        // On the UI thread, within a test's steps: runs what the forms posted and their window messages.
         private static void Pump()
         {
             for (int i = 0; i < 20; i++)
             {
                 Action next;
-                while (UiQueue.TryTake(out next))
+                while (Posted.TryDequeue(out next))
                     next();
                 Application.DoEvents();
                 Thread.Sleep(10);
