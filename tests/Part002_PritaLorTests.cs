@@ -491,12 +491,11 @@ namespace Tests
         }
 
         [Fact]
-        public void UserHome_ReadsItsStructureFromTheProvider()
+        public void UserHome_HandsItsStructureFromTheProviderToTheDashboard()
         {
             StandInServers.Register(Url + "/HyperionPlanning/SmartView", xml => Encoding.UTF8.GetString(new System.Net.WebClient().UploadData(Url + "/HyperionPlanning/SmartView", Encoding.UTF8.GetBytes(xml))));
-            int asked = _fx.Server.Log.Count(l => l == "POST /HyperionPlanning/SmartView");
             new PritaLor.UserHomeHelper().SetConnectionInfo("<root><conn><kvpair key=\"url\" value=\"" + Url + "/HyperionPlanning/SmartView\"/><kvpair key=\"server\" value=\"srv\"/><kvpair key=\"app\" value=\"Vision\"/></conn></root>");
-            Assert.Equal(asked + 1, _fx.Server.Log.Count(l => l == "POST /HyperionPlanning/SmartView"));
+            Assert.Equal(new[] { "Recent", "Favorites" }, PritaLor.DashBoard.instance.Structure.SelectNodes("/res_GetFuseStructureDef/card/card/@label").Cast<XmlNode>().Select(n => n.Value));
             Assert.Equal("Vision", PritaLor.UserHomeHelper.Conn.App);
         }
 
