@@ -535,6 +535,7 @@ namespace Tests
             MetadataParser parser = new MetadataParser();
             parser.WriteMetadataForActiveSheet();
             string older = core.StorageRead(null, false, "SV_GRID_JSON"), olderTime = core.StorageRead(null, false, "LAST_SYNCED_TIME");
+            Assert.Equal(new[] { new[] { "", "Q3" }, new[] { "Travel", "42" } }, JsonConvert.DeserializeObject<MetadataInfo>(Encoding.Unicode.GetString(Convert.FromBase64String(older))).Grid);
             System.Threading.Thread.Sleep(20);
             conn.App = "Fin";
             parser.WriteMetadata();

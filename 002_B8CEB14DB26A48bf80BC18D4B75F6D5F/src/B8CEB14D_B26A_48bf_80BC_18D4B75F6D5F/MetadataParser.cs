@@ -841,9 +841,10 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
 
                     // The data values are one '|'-separated list in row-major order. For example,
                     // with cols=3 the item at k=7 goes to row 2, column 1. Each row is allocated
-                    // when its column index is 0.
-                    var gridrange = xmlDoc.SelectSingleNode(@"/grid/slices/slice/data/range/vals");
-                    var gridslice = xmlDoc.SelectSingleNode(@"/grid/slices/slice");
+                    // when its column index is 0. The grid sits under the response root (e.g.
+                    // res_ExecuteGrid), where ParseJsonMetadata reads it back.
+                    var gridrange = xmlDoc.SelectSingleNode(@"/*/grid/slices/slice/data/range/vals");
+                    var gridslice = xmlDoc.SelectSingleNode(@"/*/grid/slices/slice");
 
                     if (gridrange != null)
                     {
