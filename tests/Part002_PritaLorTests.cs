@@ -91,6 +91,15 @@ namespace Tests
 
     public class P002TestPanel : UserControl { }
 
+    /// <summary>The test extension's next version, as an update package brings it.</summary>
+    public class P002TestExtensionV12 : P002TestExtension, ISVConnExtension
+    {
+        public new SVExtensionDescriptor descriptor
+        {
+            get { return new SVExtensionDescriptor { GUID = GUID, Caption = "Test extension", Description = "Registered by the tests", versionString = "1.2.0.0" }; }
+        }
+    }
+
     public class P002CloudServerFixture : IDisposable
     {
         public readonly CloudServer.CloudServer Server = new CloudServer.CloudServer(CloudServer.CloudServer.PortFromSettings()).Start();
@@ -241,14 +250,16 @@ namespace Tests
         }
 
         [Fact]
-        public void ExtensionsPage_InstallsAPackageFromTheUpdateServer_KeepsItWhenAnUpdateFails_AndRemovesIt()
+        public void ExtensionsPage_InstallsAPackageFromTheUpdateServer_KeepsItWhenAnUpdateFails_UpdatesItAtTheNextStart_AndRemovesIt()
         {
             string asm = typeof(P002TestExtension).Assembly.Location;
-            _fx.Server.Files["/updates/test.svext"] = CloudServer.CloudServer.Zip(new Dictionary<string, byte[]>
+            Func<Type, byte[]> package = type => CloudServer.CloudServer.Zip(new Dictionary<string, byte[]>
             {
-                ["manifest.svextsetup"] = Encoding.UTF8.GetBytes("<svext><install><path>" + Path.GetFileName(asm) + "</path><type>" + typeof(P002TestExtension).FullName + "</type></install><id>TestPkg</id></svext>"),
+                ["manifest.svextsetup"] = Encoding.UTF8.GetBytes("<svext><install><path>" + Path.GetFileName(asm) + "</path><type>" + type.FullName + "</type></install><id>TestPkg</id></svext>"),
                 ["pkg/" + Path.GetFileName(asm)] = File.ReadAllBytes(asm)
             });
+            _fx.Server.Files["/updates/test.svext"] = package(typeof(P002TestExtension));
+            _fx.Server.Files["/updates/test12.svext"] = package(typeof(P002TestExtensionV12));
             SVExtActivator activator = new SVExtActivator();
             SVExtensionInfo info = new SVExtensionInfo { fNew = true, registrationID = "TestPkg", svVersionSupported = "", installationPath = Url + "/updates/test.svext", descr = new P002TestExtension().descriptor };
             try
@@ -269,6 +280,19 @@ namespace Tests
                 Assert.DoesNotContain(dialogs, d => d.Contains(PritaLor.Resources.Strings.STR_UPDATE_COMPLETE));
                 Assert.Contains(Packer.GetInstalledExtensions(), e => e.registrationID == "TestPkg" && File.Exists(e.path));
                 Assert.False(Directory.Exists(Path.Combine(new ExtensionUpdater(null).UpdatesPath, info.descr.GUID)));
+
+                update.installationPath = Url + "/updates/test12.svext";
+                row = new UsrCtlExtDescriptor { Tag = "1" };
+                row.SetExtInfo(update);
+                Assert.Contains(AnswerDialogs("Yes", () => Invoke(row, "InstallExtension")), d => d.Contains(PritaLor.Resources.Strings.STR_UPDATE_COMPLETE));
+                P002TestExtension.Log.Clear();
+                activator = new SVExtActivator();
+                Assert.Contains("TestPkg", activator.FindExtensions());
+                Assert.Equal("1.2.0.0", activator.GetExtVersion("TestPkg"));
+                activator.StartExtensions(new SVConnOfficeClass(), null);
+                Assert.Equal(new[] { "StartUp:True" }, P002TestExtension.Log);
+                activator.ShutDownExtensions();
+                installed = Packer.GetInstalledExtensions().Single(e => e.registrationID == "TestPkg");
 
                 Packer.MarkForRemoval(installed.path);
                 Assert.DoesNotContain(Packer.GetInstalledExtensions(), e => e.registrationID == "TestPkg");

@@ -109,7 +109,14 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
         public virtual string[] FindExtensions()
         {
             if (!_fUntrusted)
+            {
+                // Packages an automatic update downloaded into the updates folder are installed first.
+                ExtensionUpdater upd = new ExtensionUpdater(this);
+                foreach (string dir in Directory.Exists(upd.UpdatesPath) ? Directory.GetDirectories(upd.UpdatesPath) : EmptyStringArray)
+                    foreach (string pkg in Directory.GetFiles(dir))
+                        upd.RunInstallationPackage(Path.GetFileName(dir), pkg, string.Equals(Path.GetExtension(pkg), ".msi", StringComparison.OrdinalIgnoreCase), string.Empty);
                 new Packer().UnpackAndInstall();
+            }
 
             foreach (string[] reg in Registrations())
                 if (IsExtensionEnabled(reg[0]))
