@@ -119,15 +119,15 @@ namespace Host
                     .Cast<System.Runtime.InteropServices.ProgIdAttribute>().Any(p => p.Value == progId));
         }
 
-        private static MethodInfo VbaMethod(string progId, string method, int given)
+        private static MethodInfo VbaMethod(Type type, string method, int given)
         {
-            return VbaType(progId).GetMethods().Where(m => m.Name == method && m.GetParameters().Length >= given)
+            return type.GetMethods().Where(m => m.Name == method && m.GetParameters().Length >= given)
                 .OrderBy(m => m.GetParameters().Length).FirstOrDefault();
         }
 
         private static bool VbaNeeds(string progId, string method, int given)
         {
-            ParameterInfo[] parameters = VbaMethod(progId, method, given)?.GetParameters() ?? new ParameterInfo[0];
+            ParameterInfo[] parameters = VbaMethod(VbaType(progId), method, given)?.GetParameters() ?? new ParameterInfo[0];
             return given < parameters.Length && !parameters[given].ParameterType.IsByRef && !parameters[given].IsOptional;
         }
 
@@ -214,7 +214,7 @@ namespace Host
                     Type type = VbaType(a[0]);
                     // Arguments as VBA passes them: strings, or comma-separated lists for array parameters; out parameters
                     // are left empty and printed after the call.
-                    MethodInfo method = VbaMethod(a[0], a[1], a.Length - 2) ?? throw new MissingMethodException(type.FullName, a[1]);
+                    MethodInfo method = VbaMethod(type, a[1], a.Length - 2) ?? throw new MissingMethodException(type.FullName, a[1]);
                     ParameterInfo[] parameters = method.GetParameters();
                     object[] values = parameters.Select((p, n) => n + 2 >= a.Length ? null : Argument(p.ParameterType, a[n + 2])).ToArray();
                     Console.WriteLine("= " + Describe(method.Invoke(Activator.CreateInstance(type), values)));
