@@ -38,8 +38,7 @@ namespace oracle.bi.ui.cs.fwk.service
         /// </summary>
         private static BIController controller = new BIController();
         /// <summary>
-        /// Keyed by connection id. Reads go through MapGet without a lock, while adds and removes
-        /// lock on the dictionary itself.
+        /// Keyed by connection id. Lookups, adds and removes all lock on the dictionary itself.
         /// </summary>
         private Dictionary<string, BISvsInvokerSync> syncInvokers = new Dictionary<string, BISvsInvokerSync>();
         /// <summary>
@@ -161,12 +160,12 @@ namespace oracle.bi.ui.cs.fwk.service
             {
                 connId = DEFAULT_CONN_ID;
             }
-            // The lookup is done without a lock. Two threads that both miss here can both reach
-            // Add, and the second Add throws on the duplicate key.
-            BISvsInvokerSync invoker = syncInvokers.MapGet(connId) as BISvsInvokerSync;
-            if (invoker == null)
+            // The lookup and the add happen under one lock, so only one invoker is created per id.
+            BISvsInvokerSync invoker;
+            lock (syncInvokers)
             {
-                lock (syncInvokers)
+                invoker = syncInvokers.MapGet(connId) as BISvsInvokerSync;
+                if (invoker == null)
                 {
                     // A new invoker starts with no base URL, proxy or session. Calls through it
                     // fail until InitConnectionSync or SetBaseURLSync gives it a URL.
@@ -185,10 +184,11 @@ namespace oracle.bi.ui.cs.fwk.service
                 version = NOVER;
             if (connId == null)
                 connId = DEFAULT_CONN_ID;
-            Dictionary<String, BISvs> proxies = svsProviders.MapGet(connId) as Dictionary<String, BISvs>;
-            if (proxies == null)
+            Dictionary<String, BISvs> proxies;
+            lock (svsProviders)
             {
-                lock (svsProviders)
+                proxies = svsProviders.MapGet(connId) as Dictionary<String, BISvs>;
+                if (proxies == null)
                 {
                     proxies = new Dictionary<String, BISvs>();
                     svsProviders.Add(connId, proxies);
@@ -197,10 +197,11 @@ namespace oracle.bi.ui.cs.fwk.service
             // Proxies are cached per connection, per type name, version, page, parent class and
             // accessor method. Any difference in these creates a separate instance.
             String id = GetProviderId(svsType.Name, version, pageId, parentClsName, accMethodName);
-            BISvs svsProxy = proxies.MapGet(id) as BISvs;
-            if (svsProxy == null)
+            BISvs svsProxy;
+            lock (proxies)
             {
-                lock (proxies)
+                svsProxy = proxies.MapGet(id) as BISvs;
+                if (svsProxy == null)
                 {
                     // svsType must have a public constructor taking (version, connId, pageId,
                     // parentClsName, accMethodName), all strings. Otherwise Activator throws here.
