@@ -360,6 +360,10 @@ namespace oracle.bi.ui.cs.fwk.service
             }
             catch (Exception ex)
             {
+                if (ex is WebException && ((WebException)ex).Response != null)
+                {
+                    response = ((WebException)ex).Response;
+                }
                 BISvsException.ThrowException(ex, log);
             }
             finally
