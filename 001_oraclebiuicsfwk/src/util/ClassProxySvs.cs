@@ -28,8 +28,7 @@ namespace oracle.bi.ui.cs.fwk.util {
             ClassProxy previous;
             Type forClass;
 
-			Dictionary<Type, ClassProxy> loc;
-			lock(loc = proxyRegistry) {
+			lock(this) {
                 forClass = proxy.GetTargetClass();
 				proxyRegistry.TryGetValue(forClass, out previous);
 				proxyRegistry[forClass] = proxy;
@@ -41,8 +40,7 @@ namespace oracle.bi.ui.cs.fwk.util {
 
         public ClassProxy UnregisterProxy(System.Type targetClass) {
             ClassProxy proxy;
-			Dictionary<Type, ClassProxy> loc;
-			lock(loc = proxyRegistry) {                
+			lock(this) {                
                 proxyRegistry.TryGetValue(targetClass, out proxy);
                 proxyRegistry.Remove(targetClass);
 			}
@@ -113,9 +111,10 @@ namespace oracle.bi.ui.cs.fwk.util {
                 Type objClass = obj.GetType();
                 String clsKey = GetClassKey(objClass, targetVersion);
                 ClassMetadata meta;
-                if(clsMetadataRegistry.ContainsKey(clsKey)) {
-                    clsMetadataRegistry.TryGetValue(clsKey, out meta);
-                    return meta;
+                lock(this) {
+                    if(clsMetadataRegistry.TryGetValue(clsKey, out meta)) {
+                        return meta;
+                    }
                 }
                 
                 Type targetedBinSimilarType = ClassUtil.GetSupportedClass(objClass, targetVersion);
@@ -128,8 +127,8 @@ namespace oracle.bi.ui.cs.fwk.util {
                 meta = ClassUtil.GetClassMetadata(obj, proxy, targetVersion);
 
                 if(meta != null && meta.cacheable == true) { // save it                  
-					lock(clsMetadataRegistry) {
-						clsMetadataRegistry.Add(clsKey, meta);
+					lock(this) {
+						clsMetadataRegistry[clsKey] = meta;
 					}
                 }
                 return meta;
