@@ -108,6 +108,14 @@ namespace oracle.bi.ui.cs.fwk.util.amf {
         protected void WriteAMF3XML(XmlDocument doc) {
             try {
                 WriteType(AMF3DataType.XML);
+
+                int refr = HasObjectReference(doc);
+                if(refr != -1) {
+                    WriteObjectReference(refr, doc);
+                    return;
+                }
+
+                MarkObjectVisited(doc);
                 //
                 // Serialize String Form of Document
                 //
@@ -166,6 +174,10 @@ namespace oracle.bi.ui.cs.fwk.util.amf {
                             // Recursively output each field
                             WriteObject(fieldValue);
                         }
+                    }
+                    if(meta.dynamic) {
+                        // empty dynamic member list, closed by the empty string
+                        WriteAMF3IntegerVal(1);
                     }
                 } else {
                     proxy.WriteExternal(obj, this);
