@@ -837,6 +837,10 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                     {
                         absPath = uriVanity.AbsoluteUri + relPath;
                     }
+                    else if (uriVanity.PathAndQuery == "/")
+                    {
+                        absPath = uriVanity.GetLeftPart(UriPartial.Authority) + relPath;
+                    }
                     else
                     {
                         absPath = uriVanity.AbsoluteUri.Replace(uriVanity.PathAndQuery, relPath);
@@ -848,6 +852,10 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                     if (string.IsNullOrEmpty(parentUri.PathAndQuery))
                     {
                         absPath = parentUri.AbsoluteUri + relPath;
+                    }
+                    else if (parentUri.PathAndQuery == "/")
+                    {
+                        absPath = parentUri.GetLeftPart(UriPartial.Authority) + relPath;
                     }
                     else
                     {
