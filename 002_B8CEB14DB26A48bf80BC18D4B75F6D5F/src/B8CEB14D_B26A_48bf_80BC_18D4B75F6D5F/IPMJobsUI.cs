@@ -74,7 +74,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             if (!loadJobs())
             {
                 MessageBox.Show(Resources.Strings.STR_IPMJOBS_NOTAVAILABLE, Resources.Strings.STR_CAPTION);
-                this.Close();
+                this.Load += (s, e) => this.Close();
                 return;
             }
 
@@ -128,7 +128,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             {
             }
             // An empty response, a failed request or any exception all give false, and the
-            // constructor then closes the dialog.
+            // constructor then has the dialog close as soon as it loads.
             return false;
         }
 
