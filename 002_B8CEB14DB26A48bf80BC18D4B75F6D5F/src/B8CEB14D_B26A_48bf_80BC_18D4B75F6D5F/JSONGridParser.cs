@@ -158,10 +158,10 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                         {
                             double d;
                             // JSON numbers are invariant; cell text may use the local culture instead.
-                            if (double.TryParse(cellText, System.Globalization.NumberStyles.Any,
-                                    System.Globalization.CultureInfo.CurrentCulture, out d)
+                            if (double.TryParse(cellText, System.Globalization.NumberStyles.Float,
+                                    System.Globalization.CultureInfo.InvariantCulture, out d)
                                 || double.TryParse(cellText, System.Globalization.NumberStyles.Any,
-                                    System.Globalization.CultureInfo.InvariantCulture, out d))
+                                    System.Globalization.CultureInfo.CurrentCulture, out d))
                                 cellValue = d;
                         }
                         arr[i, j] = cellValue;
@@ -194,10 +194,9 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                     }
                     catch { }
                     prevCol1 = col1;
-                    // A date column has a null format, so it is folded into the run it follows and
-                    // takes that run's format rather than breaking it; a leading date column keeps
-                    // a null format and is left unset.
-                    prevFmt = f ?? prevFmt;
+                    // A date column has a null format, so it starts its own run and is left
+                    // unset.
+                    prevFmt = f;
                 }
 
                 // Formats are already on the range, so text-formatted columns keep values such as
