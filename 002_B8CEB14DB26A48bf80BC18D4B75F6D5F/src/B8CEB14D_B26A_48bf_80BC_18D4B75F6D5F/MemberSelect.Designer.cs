@@ -145,6 +145,8 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             if (checkBox1.Checked)
             {
                 // Show as tree
+                if (members_treeView.SelectedNode == null)
+                    return;
                 ser.displayName = members_treeView.SelectedNode.Text;
                 ser._name = (string)members_treeView.SelectedNode.Tag;
             }
@@ -152,6 +154,8 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             {
                 // Show flat list
                 ser = (MemberList)memberflatlist.SelectedItem;
+                if (ser == null)
+                    return;
             }
             
             if (!m_dimItems._allowMultipleSelections)
@@ -163,6 +167,8 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
         {
             if (checkBox1.Checked)
             {
+                if (members_treeView.SelectedNode == null)
+                    return;
                 var sel = new MemberList();
 
                 sel.displayName = members_treeView.SelectedNode.Text;
