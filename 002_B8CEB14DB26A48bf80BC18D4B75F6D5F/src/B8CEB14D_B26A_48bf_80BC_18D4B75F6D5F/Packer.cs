@@ -653,8 +653,12 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                     File.WriteAllText(manifestFilePath, "<" + "svext><install><path>" + new DirectoryInfo(entryPointAssembly).Name + "</path><type>" + entryPointClassName + "</type></install><id>" + guid + "</id></svext>");
 
                     // append manifest file
-                    this.OShell.NameSpace(this._destArchive).MoveHere(manifestFilePath, 20);
-                    System.Threading.Thread.Sleep(1000);
+                    using (ZipArchive zip = ZipFile.Open(this._destArchive, ZipArchiveMode.Update))
+                    {
+                        zip.CreateEntryFromFile(manifestFilePath, FILENAME_MANIFEST);
+                    }
+
+                    File.Delete(manifestFilePath);
 
                     // final name with file name extension "svext"
                     string zipFileNameFull = this.FullPath;
@@ -706,7 +710,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                 if (File.Exists(strPathManifest))
                 {
                     XmlDocument doc = new XmlDocument();
-                    doc.Load(Path.Combine(path, FILENAME_MANIFEST));
+                    doc.Load(strPathManifest);
                     XmlNode typeNode = doc.SelectSingleNode("/svext/installType");
                     if (typeNode != null)
                     {
