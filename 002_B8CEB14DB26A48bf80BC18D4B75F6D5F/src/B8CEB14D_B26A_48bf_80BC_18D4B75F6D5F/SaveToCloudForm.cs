@@ -376,6 +376,8 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                 }
 
                 Cursor.Current = Cursors.WaitCursor;
+                this.btnBrowse.Enabled = false;
+                this.btnUpload.Enabled = false;
 
                 // Sign-in must succeed before any folder request, because the requests below rely
                 // on that session.
