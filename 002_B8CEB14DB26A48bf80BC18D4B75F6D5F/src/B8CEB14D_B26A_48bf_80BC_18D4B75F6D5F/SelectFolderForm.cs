@@ -405,7 +405,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
 
             ArtifactsRoot artLevelRoot = new ArtifactsRoot();
             artLevelRoot = globalImplementations.getLibraryFolders(connectionUrl + "/artifacts", nodeArtifactId, libraryFilters);
-            if (artLevelRoot == null)
+            if (artLevelRoot == null || artLevelRoot.items == null)
                 return;
 
             foreach(Item item in artLevelRoot.items)
