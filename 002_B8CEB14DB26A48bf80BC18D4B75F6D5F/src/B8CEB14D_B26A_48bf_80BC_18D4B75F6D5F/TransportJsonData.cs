@@ -998,6 +998,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
     /// Same four coordinates as `ReadOnlyProperty`, used as the element type of range lists. There
     /// is no parameterless constructor, so instances always come from explicit coordinates.
     /// </summary>
+    [DataContract]
     public class RangeData
     {
         /// <summary>
