@@ -15,7 +15,7 @@ namespace Microsoft.Office.Interop.Word
     /// match Word's type library, since calls dispatch by these ids rather than by member order or
     /// name.
     /// </summary>
-    [ComImport, DefaultMember("Name"), TypeIdentifier, Guid("0002096B-0000-0000-C000-000000000046")]
+    [ComImport, DefaultMember("Name"), TypeIdentifier, Guid("0002096B-0000-0000-C000-000000000046"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public partial interface _Document
     {
         /// <summary>
