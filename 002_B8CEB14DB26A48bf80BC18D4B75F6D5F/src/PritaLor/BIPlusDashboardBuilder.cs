@@ -70,10 +70,10 @@ namespace PritaLor
                     svr.Trace(tr, TraceLevel.L_INFORMATION_TRACE_LEVEL);
                     return parsedOk;
                 }
-                // Accessing the nested properties here throws if dashboardDef, dashboard or layout
+                // Accessing the nested properties here throws if dashboardDef or dashboard
                 // is missing. The catch then treats that JSON as unparsed, even though
                 // m_dashboardDefRoot is already set.
-                svr.Trace("deserialized layout, " + tmp.dashboardDef.dashboard.name + tmp.dashboardDef.dashboard.layout.size, TraceLevel.L_INFORMATION_TRACE_LEVEL);
+                svr.Trace("deserialized layout, " + tmp.dashboardDef.dashboard.name + (tmp.dashboardDef.dashboard.layout == null ? "" : tmp.dashboardDef.dashboard.layout.size), TraceLevel.L_INFORMATION_TRACE_LEVEL);
                 parsedOk = true;
             }
             catch (Exception e)
@@ -100,7 +100,7 @@ namespace PritaLor
             areaInfo.page = page; // set the rendering area page
             // A single-component dashboard has no child layout list. It gets a 1x1 grid, with a
             // placeholder component of ID "1" if none is given.
-            if (layout == null || (layout.layout == null && layout.component != null))
+            if (layout == null || layout.layout == null)
             {
                 // if there is only one component on the dashboard
                 // google sets no layout properties
@@ -137,7 +137,7 @@ namespace PritaLor
 
                 m_layout.Init(areaInfo, string.Empty, m_dashboardRows, m_dashboardColumns, false);
 
-                // IndexOf needs indexable lists, and SortedSet keeps the copies in ascending
+                // The edge lookups need indexable lists, and SortedSet keeps the copies in ascending
                 // order.
                 List<double> xListCopy = new List<double>(m_xList);
                 List<double> yListCopy = new List<double>(m_yList);
@@ -175,12 +175,12 @@ namespace PritaLor
             foreach (Layout component in parent.layout)
             {
                 // A size ending in "%" is a percentage, so "40%" becomes 0.4. Otherwise the value
-                // is parsed as a fraction. double.Parse follows the current culture and throws on
+                // is parsed as a fraction. double.Parse uses the invariant culture and throws on
                 // empty or malformed text.
                 orientationSize =
                     (component.size.Substring(component.size.Length - 1) == "%") ?
-                    double.Parse(component.size.Substring(0, component.size.Length - 1)) / 100
-                    : double.Parse(component.size);
+                    double.Parse(component.size.Substring(0, component.size.Length - 1), System.Globalization.CultureInfo.InvariantCulture) / 100
+                    : double.Parse(component.size, System.Globalization.CultureInfo.InvariantCulture);
                 if (orientationSize == 0)
                 {
                     zeroSizedComponents.Add(component);
@@ -239,15 +239,26 @@ namespace PritaLor
             }
         }
 
+        // index of the recorded edge closest to value
+        private static int nearestIndex(List<double> list, double value)
+        {
+            int best = -1;
+            for (int i = 0; i < list.Count; i++)
+            {
+                if (best < 0 || Math.Abs(list[i] - value) < Math.Abs(list[best] - value)) best = i;
+            }
+            return best;
+        }
+
         // sets rows, cols, rowspan and colspan for every node
         private void calcLayoutRowsColsRecursive(Layout dashboardLayout, List<double> xList, List<double> yList)
         {
-            // Grid indices come from exact double matches against the recorded edges. Rounding
-            // differences in x+w give -1 and a wrong span.
-            dashboardLayout.row = yList.IndexOf(dashboardLayout.y);
-            dashboardLayout.col = xList.IndexOf(dashboardLayout.x);
-            dashboardLayout.rowSpan = yList.IndexOf(dashboardLayout.y + dashboardLayout.h) - dashboardLayout.row;
-            dashboardLayout.colSpan = xList.IndexOf(dashboardLayout.x + dashboardLayout.w) - dashboardLayout.col;
+            // Grid indices come from the nearest recorded edge, so rounding differences in
+            // x+w still map to the right edge.
+            dashboardLayout.row = nearestIndex(yList, dashboardLayout.y);
+            dashboardLayout.col = nearestIndex(xList, dashboardLayout.x);
+            dashboardLayout.rowSpan = nearestIndex(yList, dashboardLayout.y + dashboardLayout.h) - dashboardLayout.row;
+            dashboardLayout.colSpan = nearestIndex(xList, dashboardLayout.x + dashboardLayout.w) - dashboardLayout.col;
 
             if (dashboardLayout.layout != null)
             {
