@@ -417,8 +417,8 @@ namespace PritaLor
 						using(FileStream f = new FileStream(cfgFile, FileMode.Create, FileAccess.Write))
 						{
 							StreamWriter sw = new StreamWriter(f);
-							// The URL goes in as-is, without XML escaping.
-							sw.WriteLine(string.Format("<cfg><provider><url>{0}</url></provider></cfg>", customParameters.SharedConnURL));
+							// The URL is XML-escaped before it is written.
+							sw.WriteLine(string.Format("<cfg><provider><url>{0}</url></provider></cfg>", SecurityElement.Escape(customParameters.SharedConnURL)));
 							sw.Close();
 						}
 					}
