@@ -403,8 +403,8 @@ namespace PritaLor
                 {
                     string updateUrl = string.Empty;
                     Uri sMapUri = new Uri(sMapVersion);
-                    if (string.IsNullOrEmpty(sMapUri.PathAndQuery))
-                        updateUrl = sMapUri.AbsoluteUri + DEFAULT_SERVER_PATH;
+                    if (string.IsNullOrEmpty(sMapUri.PathAndQuery) || sMapUri.PathAndQuery == "/")
+                        updateUrl = sMapUri.GetLeftPart(UriPartial.Authority) + DEFAULT_SERVER_PATH;
                     else
                         updateUrl = sMapUri.AbsoluteUri.Replace(sMapUri.PathAndQuery, DEFAULT_SERVER_PATH);
                     urls.Add(updateUrl);
@@ -601,6 +601,16 @@ namespace PritaLor
             if( null == e )
             {
                 btnOk.Enabled = true;
+                return;
+            }
+            if( null != e.Error )
+            {
+                ExtensionConfig._activator.TraceError("SelectionDlg-GetUpdates failed\n" + e.Error.Message);
+                btnOk.Enabled = true;
+                btnClearProgress.Enabled = true;
+                btnClearProgress.Visible = true;
+                btnCancel.Enabled = true;
+                this._completionMessage = String.Empty;
                 return;
             }
             IDictionary<string, SVExtensionInfo> extensionConfig = (IDictionary<string, SVExtensionInfo>)e.Result;
