@@ -481,7 +481,21 @@ namespace UserNotes
             string fileName = Path.GetFileName( filePath );
             // The whole file is read into memory and Base64-encoded, which grows it by a third. A
             // 3 MB file becomes a 4 MB string held in the data struct.
-            string buffer   = Convert.ToBase64String(File.ReadAllBytes(filePath));
+            string buffer;
+            try
+                {
+                buffer = Convert.ToBase64String(File.ReadAllBytes(filePath));
+                }
+            catch (IOException ex)
+                {
+                CommonUtils.MessageBoxCultured.Show(ex.Message, PritaLor.Resources.Strings.STR_CAPTION);
+                return;
+                }
+            catch (UnauthorizedAccessException ex)
+                {
+                CommonUtils.MessageBoxCultured.Show(ex.Message, PritaLor.Resources.Strings.STR_CAPTION);
+                return;
+                }
 
             string sid   = "";
             int index    = -1;
