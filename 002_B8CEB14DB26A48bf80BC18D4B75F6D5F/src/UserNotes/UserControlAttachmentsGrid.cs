@@ -193,7 +193,7 @@ namespace UserNotes
 
         private void gridAttachments_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex == 0)
+            if (e.ColumnIndex == 0 && e.RowIndex >= 0)
                 {
                 // Is this a file attachment?
                 if ((string)(this.gridAttachments.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag) == "file")
