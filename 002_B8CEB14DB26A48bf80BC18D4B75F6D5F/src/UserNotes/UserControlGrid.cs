@@ -121,7 +121,7 @@ namespace UserNotes
                 gridNotes.ClearSelection();
 
                 //Display comment of first row in comment editor
-                if (gridNotes.DisplayedRowCount(true) > 0)
+                if (gridNotes.Rows.Count > 0 && !gridNotes.Rows[0].IsNewRow)
                 {
                     gridNotes.Rows[0].Selected = true;
                     gridNotes.Rows[0].Cells["colUser"].Selected = true;
