@@ -41,9 +41,12 @@ namespace UserNotes
                             cellIds[index] + " - " + cellIntersections[index]));
                 }
 
-                // Throws on empty arrays. Setting the index raises SelectedValueChanged, so
+                // Selects only when there are items. Setting the index raises SelectedValueChanged, so
                 // setHelper must be called first.
-                this.cboIntersection.SelectedIndex = 0;
+                if (this.cboIntersection.Items.Count > 0)
+                {
+                    this.cboIntersection.SelectedIndex = 0;
+                }
                 this.cboIntersection.Focus();
             }
         }
