@@ -320,6 +320,7 @@ namespace UserNotes
                                                                              "", 
                                                                              System.Text.RegularExpressions.RegexOptions.IgnoreCase 
                                                                     | System.Text.RegularExpressions.RegexOptions.Singleline);
+                this.editText = System.Net.WebUtility.HtmlEncode(this.editText);
                 this.SetWebBrowserText(this.editText);
                 this.webBrowser1.Size = this.userControlGrid1.Size;
                 this._helper.hideEditControl();
