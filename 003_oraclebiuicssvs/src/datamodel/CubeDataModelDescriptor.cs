@@ -457,7 +457,7 @@ namespace oracle.bi.ui.cs.svs.datamodel
 			EdgeType? edgeType = getEdgeWithMeasureList ();
 			if (edgeType.HasValue) {
 				GetEdgeExtent (edgeType.Value);
-				int nCol = GetEdgeExtent(EdgeType.ROW_EDGE);
+				int nCol = GetEdgeExtent(edgeType.Value);
 				int layerNum = getMeasureListLayerIndex (edgeType.Value);
 				if (layerNum >= 0) {
 					for (int sliceNum2 = 0; sliceNum2 < nCol; sliceNum2++) {
