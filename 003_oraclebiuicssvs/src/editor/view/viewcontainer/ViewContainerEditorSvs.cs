@@ -55,7 +55,7 @@ namespace oracle.bi.ui.cs.svs.editor.view.viewcontainer {
 {
     // The cast is to a nullable struct, so a null reply becomes a null SimpleReportLayout rather
     // than throwing; any other reply type throws InvalidCastException.
-    System.Nullable<oracle.bi.ui.cs.svs.editor.report.SimpleReportLayout> response =  (oracle.bi.ui.cs.svs.editor.report.SimpleReportLayout)
+    System.Nullable<oracle.bi.ui.cs.svs.editor.report.SimpleReportLayout> response =  (System.Nullable<oracle.bi.ui.cs.svs.editor.report.SimpleReportLayout>)
             BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.view.viewcontainer.ViewContainerEditorSvs",
                              "getLayout",
                              version,
