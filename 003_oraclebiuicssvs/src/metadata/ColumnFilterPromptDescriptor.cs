@@ -274,11 +274,11 @@ namespace oracle.bi.ui.cs.svs.metadata
                     if (e.AppliedFromIntermediatePromptSteps)
                     {
                         primarySA = e.PromptPrimarySubjectArea;
-                        // The first prompt-applied child with a missing or different subject area
-                        // stops the whole scan, so later children are never examined.
+                        // A prompt-applied child with a missing or different subject area is
+                        // skipped, and later children are still examined.
                         if (primarySA == null || (primarySA.CompareTo(filterSA) != 0))
                         {
-                            break;
+                            continue;
                         }
  
                         Expression pExpr = GetPromptFilterExpression(e, primarySA);
@@ -478,7 +478,7 @@ namespace oracle.bi.ui.cs.svs.metadata
                 }
             }
 
-            if (pExprFormula != null)
+            if (pExprFormula != null && selectedFormula != null)
             {
 
                 // A filter operand matches either as written or when prefixed with the subject
