@@ -121,8 +121,9 @@ namespace oracle.bi.ui.cs.svs.metadata
         {
             if(GetEdges() != null)
             {
-                foreach(EdgeDefn edgeDefn in GetEdges())
+                foreach(IEdgeBase edge in GetEdges())
                 {
+                    EdgeDefn edgeDefn = edge as EdgeDefn;
                     if (EdgeHasMeasureLabelsLayer(edgeDefn))
                     {
                         return edgeDefn;
