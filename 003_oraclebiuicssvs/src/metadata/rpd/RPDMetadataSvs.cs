@@ -60,12 +60,11 @@ namespace oracle.bi.ui.cs.svs.metadata.rpd
         }
 
         /// <summary>
-        /// The cast to the non-nullable DataType throws if the service returns null, so this never
-        /// actually returns null.
+        /// Returns null if the service returns null.
         /// </summary>
         public DataType? getColumnDataType(string p0, string p1)
         {
-            return (DataType) BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.metadata.rpd.RPDMetadataSvs", "getColumnDataType", version, connId, pageId, parentClsName, accMethodName, p0, p1);
+            return (DataType?) BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.metadata.rpd.RPDMetadataSvs", "getColumnDataType", version, connId, pageId, parentClsName, accMethodName, p0, p1);
         }
 
         public SubjectArea getSubjectArea(string p0, RPDMetadataSvsOpts p1)
