@@ -839,12 +839,10 @@ namespace PELMELIO.BIPlusObjects
                                         foreach (IDisplaySubTotal subtotalI in level.DisplaySubTotals)
                                         {
                                             oracle.bi.ui.cs.svs.metadata.table.LevelDefn__DisplaySubTotalDefn subtotal = (oracle.bi.ui.cs.svs.metadata.table.LevelDefn__DisplaySubTotalDefn)subtotalI;
-                                            // Each displayed subtotal adds an entry keyed by the
-                                            // layer's column id. Dictionary.Add throws if the same
-                                            // column id shows up twice, for example a column with
-                                            // two subtotal entries or a column present on several
-                                            // edges.
-                                            ColSubtotalMap.Add(layer.ColumnID, oracle.bi.ui.cs.svs.model.AggregationRule.AGGR_SUM);
+                                            // Each displayed subtotal sets an entry keyed by the
+                                            // layer's column id. A column id that shows up more
+                                            // than once keeps a single entry.
+                                            ColSubtotalMap[layer.ColumnID] = oracle.bi.ui.cs.svs.model.AggregationRule.AGGR_SUM;
                                         }
                                     }
                                 }
@@ -1244,12 +1242,12 @@ namespace PELMELIO.BIPlusObjects
                     continue;
 
                 // Only plain attribute columns get a summary: those that are neither aggregatable
-                // (measures) nor hierarchical. The subtotal flag is looked up by display name
-                // here, but ColSubtotalMap is keyed by column id elsewhere.
+                // (measures) nor hierarchical. The subtotal flag is looked up by column id,
+                // matching the keys of ColSubtotalMap.
                 if (pColumn.Aggregatable == false && pColumn.Hierarchical == false)
                 {
                     // The delegate lets the table and pivot editors share this subtotal logic.
-                    EnableSummaryCall(edgeType, pColIdList[columnIndex], ColumHasSubtotal(pColumn.NameDescr.DisplayName));
+                    EnableSummaryCall(edgeType, pColIdList[columnIndex], ColumHasSubtotal(pColIdList[columnIndex]));
                 }
             }
 
