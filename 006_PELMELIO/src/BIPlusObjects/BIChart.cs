@@ -2219,7 +2219,7 @@ namespace PELMELIO.BIPlusObjects
             {
                 buf.Append("\" color=\"");
                 // For Bubble pie, a Series generator is needed it has x,y measures 
-                if (chartPros.seriesFormats.ContainsKey(1))
+                if (chartPros.seriesFormats.ContainsKey(1) && chartPros.seriesFormats.ContainsKey(seriesIdx + 1))
                 {
                     buf.Append(chartPros.seriesFormats[seriesIdx + 1].Color.Replace("#", "0x"));
                 }
@@ -3138,8 +3138,10 @@ namespace PELMELIO.BIPlusObjects
                     return dataLayouts;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                m_svc.Trace(ex.Message, SO.TraceLevel.TRACE_ERROR);
+                throw;
             }
             maxRowCount = 1;
             maxColCount = 1;
@@ -4009,8 +4011,7 @@ namespace PELMELIO.BIPlusObjects
                             }
 
                             // Adds the pie charts this section now needs beyond the existing ones.
-                            // A section whose XML cannot be built would loop forever, because
-                            // pieCnt only grows after a successful build.
+                            // A section whose XML cannot be built stops adding pies.
                             while (pieCnt < numOfPies)
                             {
                                 string refreshXML = null;
@@ -4035,6 +4036,10 @@ namespace PELMELIO.BIPlusObjects
                                     BuildChart(finalXML, sectionidx + 1, pieCnt+ 1);
                                     pieCnt++;
                                     m_svc.Trace("RefreshDataModel for BuildChart Done! " + PELMELIOQueryConnection.ViewName + "\n", SO.TraceLevel.TRACE_FINE);
+                                }
+                                else
+                                {
+                                    break;
                                 }
                             }
                         }
