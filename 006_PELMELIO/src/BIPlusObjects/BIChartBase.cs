@@ -55,6 +55,7 @@ namespace PELMELIO.BIPlusObjects
                 if (cigs.Count > 1)
                 {   //pie chart
                     PELMELIOQueryConnection.PieData.PieSiblings = cigs;
+                    PELMELIOQueryConnection.CurrentSectionIndex = i;
                     foreach (String s in cigs)
                     {
                         // A name missing from charts gives null, and that chart is skipped without
