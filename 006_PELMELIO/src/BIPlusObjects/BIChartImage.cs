@@ -44,15 +44,15 @@ namespace PELMELIO.BIPlusObjects
             MetadataSvsOpts metaSvsOpts = new MetadataSvsOpts();
             metaSvsOpts.PopulatePresentationMetadata = true;
 
-            // A non-empty path means a catalog report. Otherwise ireport stays null at the
-            // GetViews call below.
+            // A non-empty path means a catalog report. Otherwise ireport stays null and the
+            // view checks below are skipped.
             if (PELMELIOQueryConnection.ReportPath != null && PELMELIOQueryConnection.ReportPath != "")
             {
                 metaObject = PELMELIOSvsMgr.GetMetadataObjDefn(PELMELIOQueryConnection.ReportPath, metaSvsOpts, false);
                 ireport = (IReportDescriptor)MetadataDescriptor.create(metaObject);
             }
 
-            List<oracle.bi.ui.cs.svs.metadata.IView> vws = ireport.GetViews();
+            List<oracle.bi.ui.cs.svs.metadata.IView> vws = ireport != null ? ireport.GetViews() : null;
             if (vws != null)
             {
                 foreach (ViewDefn vwdefn in vws)
