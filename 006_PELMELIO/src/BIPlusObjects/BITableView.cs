@@ -221,10 +221,10 @@ namespace PELMELIO.BIPlusObjects
                                                                       "Oracle.SmartView.OBIEE.TelraLin", stringTable[k]);
                         var oTab = (ISVObject2) sVTable;
                         // For every section after the first, the stored top moves down by the
-                        // height of the table just inserted before that table is positioned.
+                        // height of the previous table before this table is positioned.
                         if (k > 0 && viewLocation != null)
                         {
-                            viewLocation.Top = oTab.top + oTab.Height;
+                            viewLocation.Top = viewLocation.Top + viewLocation.Height;
                         }
                         if (viewLocation != null)
                         {
@@ -273,7 +273,7 @@ namespace PELMELIO.BIPlusObjects
                         var oTab = (ISVObject2) sVTable;
                         if (k > 0 && viewLocation != null)
                         {
-                            viewLocation.Top = oTab.top + oTab.Height;
+                            viewLocation.Top = viewLocation.Top + viewLocation.Height;
                         }
                         insTables.Add(sVTable);
 
@@ -1797,6 +1797,7 @@ namespace PELMELIO.BIPlusObjects
                                                                  "Oracle.SmartView.OBIEE.TelraLin",
                                                                  data[k]) as ISVObject2;
                         PELMELIOQueryConnection.CurrentSectionIndex = k;
+                        numSections = k;
                         oTab1.CustomData = PELMELIOQueryConnection.Serialize();
                         oTab1.top = oTab.top;
                         oTab1.left = oTab.left;
@@ -2173,6 +2174,7 @@ namespace PELMELIO.BIPlusObjects
                                                                                     "Oracle.SmartView.OBIEE.TelraLin",
                                                                                     data[count]);
                             qcinsert.CurrentSectionIndex = count;
+                            range = count;
                             ((ISVObject) newTable).CustomData = qcinsert.Serialize();
                         }
                         count++;
