@@ -419,10 +419,10 @@ internal class BITitleView : BIViewBase
 			list.Add(shape7.Name);
 			shape = shape7;
 		}
-		if (mHelpURL != null && mHelpURL != string.Empty)
+		if (mHelpURL != null && mHelpURL != string.Empty && shape4 != null)
 		{
 			// Unlike Excel and Word, this call is not wrapped in a try block. A help URL with no
-			// title therefore throws out of the render method.
+			// title is therefore skipped by the check above.
 			shape2 = oSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, shape4.Left + shape4.Width, top, 10f, height);
 			shape2.TextFrame.TextRange.Text = "?";
 			shape2.TextFrame.AutoSize = PpAutoSize.ppAutoSizeShapeToFitText;
@@ -1157,27 +1157,26 @@ internal class BITitleView : BIViewBase
 					return;
 				}
 				mHelpURL = titleViewDefn.HelpUrl;
-				// The view, title and subtitle formats are applied only inside this branch. When
-				// IncludeName is off, or a report name is already set, the text is rendered
-				// without those formats.
+				// The view, title and subtitle formats are applied whether or not the report
+				// name is included.
 				if (titleViewDefn.IncludeName && mReportName == null)
 				{
 					int num = reportpath.LastIndexOf("/");
 					mReportName = reportpath.Substring(num + 1);
-					if (titleViewDefn.DisplayFormat != null)
-					{
-						mTitleViewFormat = titleViewDefn.DisplayFormat.FormatSpec;
-					}
-					CaptionDisplayFormat title = titleViewDefn.Title;
-					if (title != null && title.DisplayFormat != null)
-					{
-						mTitleFormat = title.DisplayFormat.FormatSpec;
-					}
-					CaptionDisplayFormat subTitle = titleViewDefn.SubTitle;
-					if (subTitle != null && subTitle.DisplayFormat != null)
-					{
-						mSubTitleFormat = subTitle.DisplayFormat.FormatSpec;
-					}
+				}
+				if (titleViewDefn.DisplayFormat != null)
+				{
+					mTitleViewFormat = titleViewDefn.DisplayFormat.FormatSpec;
+				}
+				CaptionDisplayFormat title = titleViewDefn.Title;
+				if (title != null && title.DisplayFormat != null)
+				{
+					mTitleFormat = title.DisplayFormat.FormatSpec;
+				}
+				CaptionDisplayFormat subTitle = titleViewDefn.SubTitle;
+				if (subTitle != null && subTitle.DisplayFormat != null)
+				{
+					mSubTitleFormat = subTitle.DisplayFormat.FormatSpec;
 				}
 			}
 		}
