@@ -416,9 +416,9 @@ namespace PELMELIO.BIPlusObjects
         {
             bool res = false;
 
-            // Connect returns true only when a service manager with a non-empty analytics URL
-            // already exists. A fresh connection below refreshes the service manager but still
-            // returns false, so callers abort this time and succeed on their next call.
+            // Connect returns true when a service manager with a non-empty analytics URL
+            // already exists, or when a fresh connection below succeeds and refreshes the
+            // service manager.
             if (null != mPelmelioSvsMgr && "" != mPelmelioSvsMgr.AnalyticsURL)
             {
                 res = true;
@@ -433,6 +433,7 @@ namespace PELMELIO.BIPlusObjects
                     mPelmelioSvsMgr = PELMELIOExtension.Provider.GetUsableOrActiveService(mQueryConnection.ConnectionContext);
                     //set the PELMELIO service manager in query connection
                     mQueryConnection.ServiceManger = mPelmelioSvsMgr;
+                    res = true;
                  }
             }
 
@@ -727,8 +728,8 @@ namespace PELMELIO.BIPlusObjects
                         if (colFilterPromptDesc.GetConstrainPrompt().Type.Value == ConstrainPromptDefn__ConstrainType.ConstrainPromptDefn__ConstrainType__LIMIT)
                         {
                             // A LIMIT constraint on the server combined with a prompt stored as
-                            // limited counts as a change.
-                            if (svPrompt.PersistedIsLimited)
+                            // not limited counts as a change.
+                            if (!svPrompt.PersistedIsLimited)
                                 return PromptDefnChangeStatus.PROMPTCHANGED;
                         }
                         else if (colFilterPromptDesc.GetConstrainPrompt().Type.Value == ConstrainPromptDefn__ConstrainType.ConstrainPromptDefn__ConstrainType__FORMULA)
@@ -816,7 +817,7 @@ namespace PELMELIO.BIPlusObjects
                         {
                             return PromptDefnChangeStatus.PROMPTCHANGED;
                         }
-                        if (!colFilterPromptDesc.GetPromptOperator().Operator.Value.ToString().Equals(svPrompt.PersistedOperator))
+                        if (!colFilterPromptDesc.GetPromptOperator().Operator.ToString().Equals(svPrompt.PersistedOperator))
                         {
                             return PromptDefnChangeStatus.PROMPTCHANGED;
                         }
@@ -1041,8 +1042,8 @@ namespace PELMELIO.BIPlusObjects
                 IMetadataObjDefn resolvedReport = null;
                 switch (PELMELIOQueryConnection.ImportSource)
                 {
-                    // For catalog views the resolved definition is never assigned to reportDefn,
-                    // so the cached reference holds a null ObjDefn.
+                    // For catalog views the resolved definition is assigned to reportDefn when it
+                    // is a report definition.
                     case ViewImportSource.Catalog:
                         if ((null != PELMELIOQueryConnection.ReportPath) && (PELMELIOQueryConnection.ReportPath != string.Empty) )
                         {
@@ -1051,6 +1052,8 @@ namespace PELMELIO.BIPlusObjects
                                 useResolver = false;
                             resolvedReport = PELMELIOSvsMgr.GetMetadataObjDefn(PELMELIOQueryConnection.ReportPath, metaVwOpts, useResolver);
                         }
+                        if (resolvedReport is ReportDefn)
+                            reportDefn = (ReportDefn)resolvedReport;
                         break;
 
                     case ViewImportSource.AdHocDesigner:
