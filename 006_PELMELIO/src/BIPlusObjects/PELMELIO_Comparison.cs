@@ -666,6 +666,7 @@ namespace PELMELIO.BIPlusObjects
                 if (IsListValOperator())
                 {
                     StringBuilder vals = new StringBuilder();
+                    if (listVals != null)
                     foreach (object val in listVals)
                     {
                         if (val != null)
@@ -681,9 +682,8 @@ namespace PELMELIO.BIPlusObjects
                     if (listVals != null && listVals.Count > 0)
                     {
                         this.Value1 = listVals[0].ToString();
-                        listVals.Add(Value1);
                         if (this.IsBetweenlOperator())
-                            this.Value2 = listVals[1].ToString();
+                            this.Value2 = listVals.Count > 1 ? listVals[1].ToString() : Value1;
                     }
                 }
             }
