@@ -268,16 +268,16 @@ namespace PELMELIO.Common
                         BIChartViewStructure.MeasureObject mObj = new BIChartViewStructure.MeasureObject();
 
                         // Split on '|' expects the "ColumnID|MeasureType|RiserType" form written
-                        // by GeneratePersistString; an entry with fewer than two separators makes
-                        // index 1 or 2 throw IndexOutOfRangeException.
+                        // by GeneratePersistString; a missing MeasureType or RiserType field is
+                        // read as an empty string.
                         string[] meausreData = measureNode.InnerText.Split('|');
 
                         //MeasureID format for backward compatibility
                         mObj.ColumnID = meausreData[0];
                         // An empty MeasureType or RiserType round-trips as an empty string, not
                         // null, e.g. "C1||" gives MeasureType "" and RiserType "".
-                        mObj.MeasureType = meausreData[1];
-                        mObj.RiserType = meausreData[2];
+                        mObj.MeasureType = meausreData.Length > 1 ? meausreData[1] : string.Empty;
+                        mObj.RiserType = meausreData.Length > 2 ? meausreData[2] : string.Empty;
 
                         AddColumnToMeasureEdge(mObj);
                     }
@@ -372,9 +372,9 @@ namespace PELMELIO.Common
             }
 
             ChartSelections__Section csection = chartViewDefn.Section;
-            if (csection != null)
+            if (csection != null && csection.Categories != null)
             {
-                // A present Section with a null Categories list throws at the foreach.
+                // A present Section with a null Categories list keeps the previous Sections.
                 List<ChartSelections__Category> listSections = chartViewDefn.Section.Categories;
                 arlViewElement = new ArrayList();
                 foreach (ChartSelections__Category Section in listSections)
