@@ -203,7 +203,7 @@ namespace PELMELIO.Common
                 foreach (string strPages in Pages)
                 {
                     sb.Append("<PageID>");
-                    sb.Append(strPages);
+                    sb.Append(SecurityElement.Escape(strPages));
                     sb.AppendLine("</PageID>");
                 }
                 sb.AppendLine("</Pages>");
@@ -215,7 +215,7 @@ namespace PELMELIO.Common
                 foreach (string strsection in Sections)
                 {
                     sb.Append("<SectionID>");
-                    sb.Append(strsection);
+                    sb.Append(SecurityElement.Escape(strsection));
                     sb.AppendLine("</SectionID>");
                 }
                 sb.AppendLine("</Sections>");
@@ -225,15 +225,15 @@ namespace PELMELIO.Common
             // content.
             if (mSubjectArea != "")
             {
-                sb.AppendLine("<SubjectArea>");
-                sb.Append(mSubjectArea);
+                sb.Append("<SubjectArea>");
+                sb.Append(SecurityElement.Escape(mSubjectArea));
                 sb.Append("</SubjectArea>");
             }
             
             if(mDisplayVwName != "")
             {
                 sb.Append("<DisplayName>");
-                // Only the display name is escaped; other values go in as raw text.
+                // Text values are escaped before they are written.
                 sb.Append(SecurityElement.Escape(mDisplayVwName));
                 sb.Append("</DisplayName>");
             }
