@@ -68,6 +68,7 @@ namespace PELMELIO.Common
         /// Package base exception
         /// </summary>
         public PELMELIOException(string errorCode, string errorMsg, Exception e)
+            : base(errorMsg, e)
         {
             // A null code is checked first so that the Equals calls below never run on null. Null,
             // OBI-00001, OBI-01399 and unrecognised codes keep errorMsg; every other recognised
