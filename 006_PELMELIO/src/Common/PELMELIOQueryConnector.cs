@@ -340,12 +340,13 @@ namespace PELMELIO.Common
                 sBuilder.AppendLine("<SectionSelection>");
                 if (_sectionSelection != null)
                 {
-                    // Entries are appended raw with no separator or wrapping element. Each string
-                    // must already be well-formed XML for Deserialize to read it back as child
-                    // nodes.
+                    // Each entry is XML-escaped and wrapped in its own element, so Deserialize reads
+                    // it back as one child node.
                     foreach (string selection in _sectionSelection)
                     {
-                        sBuilder.Append(selection);
+                        sBuilder.Append("<Selection>");
+                        sBuilder.Append(System.Security.SecurityElement.Escape(selection));
+                        sBuilder.Append("</Selection>");
                     }
                 }
                 sBuilder.AppendLine("</SectionSelection>");
@@ -370,6 +371,9 @@ namespace PELMELIO.Common
                 }
 
                 sBuilder.AppendLine("</Sections>");
+
+                if (pieData != null)
+                    sBuilder.Append(pieData.GeneratePersistString());
                 #endregion
 
                 #region location
@@ -616,9 +620,8 @@ namespace PELMELIO.Common
                 #endregion
 
                 #region pieIndex Parsing
-                // PieIndex and AllPieIds are looked up directly under Persist. Serialize never
-                // writes them there, so pieData keeps its default unless the saved XML carries
-                // them.
+                // PieIndex and AllPieIds are looked up directly under Persist, where Serialize
+                // writes them. pieData keeps its default unless the saved XML carries them.
                 xpath = "PieIndex";
                 xNode = xRoot.SelectSingleNode(xpath);
                 if (xNode != null)
