@@ -483,25 +483,23 @@ namespace PELMELIO.Common
 
             do
             {
-                if (next != null)
-                {
-                    // When a continuation key exists, the next window replaces the current one
-                    // before values are read, so the values of the very first window are never
-                    // added.
-                    datamodelList = (ListDataModel)(DataModelSvs.getColumnValidValuesNext(next.ToString()));
-                    Int32 numRead = datamodelList.Items.Count;
-                    next = datamodelList.Items[0].KeyValue;
-                }
-
-                // When the key is null, the current window is read and the loop then ends.
+                // The current window is read first; when its key is null the loop then ends.
                 for (Int32 i = 1; i < datamodelList.Items.Count; i++)
                 {
                     object key = datamodelList.Items[i].KeyValue;
                     if (key != null)
                         mStrList.Add(key.ToString());
                 }
+
+                if (next == null)
+                    break;
+                // When a continuation key exists, the next window replaces the current one after
+                // its values were read.
+                datamodelList = (ListDataModel)(DataModelSvs.getColumnValidValuesNext(next.ToString()));
+                Int32 numRead = datamodelList.Items.Count;
+                next = datamodelList.Items[0].KeyValue;
             }
-            while (next != null);
+            while (true);
             return mStrList;
         }
 
