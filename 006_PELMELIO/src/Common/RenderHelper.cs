@@ -235,7 +235,7 @@ namespace PELMELIO.Common
             continue;
           }
           // When not interactive, errors are rethrown to the caller instead of shown.
-          if (PELMELIOExtension.Interactive)
+          if (oldInteractive)
             Utility.ShowMessage(bie.Message, Resources.STR_PELMELIO_ERROR_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Error);
           else
             throw bie;
@@ -244,7 +244,7 @@ namespace PELMELIO.Common
         }
         catch (PELMELIOException jbe)
         {
-          if (PELMELIOExtension.Interactive)
+          if (oldInteractive)
             Utility.ShowMessage(jbe.ExceptionMessage(), Resources.STR_PELMELIO_ERROR_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Error);
           else
             throw jbe;
@@ -252,7 +252,7 @@ namespace PELMELIO.Common
         }
         catch (Exception e)
         {
-          if (PELMELIOExtension.Interactive)
+          if (oldInteractive)
             Utility.ShowMessage(e.Message, Resources.STR_PELMELIO_ERROR_CAPTION);
           else
             throw e;
@@ -334,11 +334,10 @@ namespace PELMELIO.Common
                   tableReport.Add(reportId, promptList);
                 }
 
-                // promptList is whatever the last prompt selection returned, not the list stored
-                // for this report; views of an earlier report that come after another report's
-                // prompts use that other list.
+                // Each view uses the prompt list stored for its own report.
                 if (tableReport.ContainsKey(reportId))
                 {
+                  promptList = (List<SVPrompt>)tableReport[reportId];
                   ReportDefn reportDefn = (ReportDefn)_PELMELIOSvsManager.GetMetadataObjDefn(reportId, null, BIViewBase.UseResolver());
                   Utility.CreateMetaDataObjRef(reportId, null, reportDefn, MetadataObjDefn__Type.REPORT);
 
