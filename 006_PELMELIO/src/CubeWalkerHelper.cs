@@ -956,7 +956,7 @@ namespace PELMELIO
                                 break;
 
                             case DateFormat__DateFormatEnum.yyyyDashMmDashDdhhmmss:
-                                dateFormat = "dddd-mm-dd hh:mm:ss";
+                                dateFormat = "yyyy-mm-dd hh:mm:ss";
                                 break;
                             default:
                                 dateFormat = "";
@@ -1292,7 +1292,7 @@ namespace PELMELIO
 
                             // The referenced table is the "fonts" element holding "font" children,
                             // as written just above.
-                            XmlElement GlbCellfont = createValpathNode(xmlDoc, "font", "fonts//fonts", indexToUse);
+                            XmlElement GlbCellfont = createValpathNode(xmlDoc, "font", "fonts//font", indexToUse);
                             cellFormatValue.AppendChild(GlbCellfont);
                         }
 
@@ -2635,7 +2635,7 @@ namespace PELMELIO
         {
             if (_descr.GetDataModel() != null)
             {
-                int numRows = GetNumRowSlices() * iNumColSlices; // Multiple Section are len_written side by side in Flat Mode 
+                int numRows = _descr.GetEdgeExtent(EdgeType.ROW_EDGE) * iNumColSlices; // Multiple Section are len_written side by side in Flat Mode 
                 // Two data columns are assumed when no count was set.
                 if (iNumDataLayers == 0)
                     iNumDataLayers = 2;
@@ -2809,6 +2809,7 @@ namespace PELMELIO
                     
                 for (int section = 0; section < iNumSectionSlices; ++section)
                 {
+                    SetSection(section);
 
                     // Runs at least once even without section layers, so rows are still written.
                     for (int l = 0; l < iNumSectionLayers || l < 1; ++l) // Note: l is always flattened.
@@ -2848,10 +2849,10 @@ namespace PELMELIO
                 {
                     ++iNumSectionSlices;
                 }
-                // Row count is sections × row slices × column slices plus one. Example: 2
-                // sections, 10 row slices, iNumColSlices 1 gives 21 rows, and with 4 columns the
-                // range ends at 21 × 4 − 1 = 83.
-                data_start = iNumSectionSlices * GetNumRowSlices() * iNumColSlices + 1;
+                // Row count is sections × row slices × column slices, plus one when the row
+                // header is added. Example with the header: 2 sections, 10 row slices,
+                // iNumColSlices 1 gives 21 rows, and with 4 columns the range ends at 21 × 4 − 1 = 83.
+                data_start = iNumSectionSlices * _descr.GetEdgeExtent(EdgeType.ROW_EDGE) * iNumColSlices + (cubewalkerOption.AddRowHeader ? 1 : 0);
                 data_end = data_start * numCols - 1;
 
                 xmlSlice.SetAttribute("rows", System.Convert.ToString(data_start));
