@@ -3328,7 +3328,7 @@ namespace PELMELIO
                         {
                             Microsoft.Office.Interop.Excel.Application excel = (Microsoft.Office.Interop.Excel.Application)(svObj1);
                             Microsoft.Office.Interop.Excel._Workbook pEX2 = excel.ActiveWorkbook;
-                            Microsoft.Office.Interop.Excel.Sheets pSheets = pEX2.Sheets;
+                            Microsoft.Office.Interop.Excel.Sheets pSheets = pEX2.Worksheets;
                             for (int i = 1; i <= pSheets.Count; i++)
                             {
                                 Microsoft.Office.Interop.Excel.Worksheet pSheet = pSheets[i] as Microsoft.Office.Interop.Excel.Worksheet;
