@@ -629,8 +629,10 @@ namespace PELMELIO
                     return SVREPORT_RENDER_FORMAT.SV_RF_EXCEL_PIVOT;
                 case RenderFormat.Image:
                     return SVREPORT_RENDER_FORMAT.SV_RF_PDF;
+                case RenderFormat.ExcelChart:
+                    return SVREPORT_RENDER_FORMAT.SV_RF_EXCEL_CHART;
                 default:
-                    // ExcelChart and other formats have no case here and map to the enum's default
+                    // Other formats have no case here and map to the enum's default
                     // value.
                     return default(SVREPORT_RENDER_FORMAT);
             }
@@ -693,6 +695,7 @@ namespace PELMELIO
                                     {
                                         PELMELIO.Common.QueryConnection QConn = (PELMELIO.Common.QueryConnection)new PELMELIO.Common.QueryConnection(svObj.CustomData);
 
+                                        prompts = null;
                                         GetPrompts(svObj.ID, ref sPromptName, ref prompts);
 
                                         // Switches to the new presentation and selects the
@@ -751,13 +754,16 @@ namespace PELMELIO
                                 destDoc.Select();
 
                                 // Create the ISVobject using the API for Inserting ISVObject
-                                ISVObject2 newSVObj = InsertSingleViewInternal(
+                                ISVObject[] insertedObjs = InsertSingleViewInternal(
                                         QConn.ConnectionContext,
                                         QConn.ReportPath,
                                         QConn.ViewName,
                                         ref prompts,
                                         GetSVReportRenderFormat(QConn.RenderFormat),
-                                        SVREPORT_COMPOUND_VIEW_INSERT_OPTION.SV_CVIO_ITERATE_OVER_SUBVIEWS)[0] as ISVObject2;
+                                        SVREPORT_COMPOUND_VIEW_INSERT_OPTION.SV_CVIO_ITERATE_OVER_SUBVIEWS);
+                                ISVObject2 newSVObj = (insertedObjs != null && insertedObjs.Length > 0) ? insertedObjs[0] as ISVObject2 : null;
+                                if (newSVObj == null)
+                                    continue;
         
                                 // Set Top, Left, Height and Width of Inserted ISVObject
                                 newSVObj.left = iLeft;
