@@ -177,7 +177,7 @@ namespace PELMELIO
 				}
 				else if (objVal is int)
 				{
-					nValue = ((int)objVal) / 100;
+					nValue = ((int)objVal) / 100.0;
 				}
 			}
 
