@@ -53,8 +53,8 @@ namespace PELMELIO
 
         public static void Secure(PELMELIOServiceManager svsMgr)
         {
-            // Any failure in this routine is swallowed, so the caller gets no signal that nothing
-            // was secured.
+            // Any failure in this routine is rethrown, so the caller learns that securing did not
+            // complete.
             try
             {
                 SVConnection svConn = new SVConnection();
@@ -93,7 +93,7 @@ namespace PELMELIO
                 IEnumerable objObjects = svConnOffice.get_SVObjects(ActiveDocument, "Oracle.SmartView.OBIEE.TelraLin");
 
                 // Each item is cast to ISVObject by the foreach, so an item of another type throws
-                // and the outer catch ends the loop silently.
+                // and the outer catch passes the failure to the caller.
                 foreach (ISVObject svObj in objObjects)
                 {
                     // Only objects that also implement ISVObject2 expose Secure(); others are
@@ -106,6 +106,7 @@ namespace PELMELIO
             }
             catch
             {
+                throw;
             }
         }
     }
