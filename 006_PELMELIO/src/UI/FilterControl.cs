@@ -1048,8 +1048,8 @@ namespace PELMELIO.UI
             int curRow = FilterTableLayout.GetRow(btnShuffleBox);
             int curCol = FilterTableLayout.GetColumn(btnShuffleBox);
 
-            // The value text box sits one column left of the "..." button.
-            TextBox val1TextBox = (TextBox)FilterTableLayout.GetControlFromPosition(curCol - 1, curRow);
+            // The value control sits one column left of the "..." button.
+            Control val1TextBox = FilterTableLayout.GetControlFromPosition(curCol - 1, curRow);
 
             // fetch filter
             ListBox selectedList = new ListBox();
