@@ -517,7 +517,7 @@ namespace PELMELIO.UI
                 if (idefs != null && idefs.Count > 0)
                 {
                     combo.Text = idefs[0].ToString();
-                    combo2.Text = idefs[0].ToString();
+                    combo2.Text = (idefs.Count > 1 ? idefs[1] : idefs[0]).ToString();
                 }
             }
             else if (mPersistedPrompt != null && i < mPersistedPrompt.Count && mPersistedPrompt[i] != null
@@ -727,6 +727,11 @@ namespace PELMELIO.UI
             for (int i = 0; i < mPrompt.Count; i++)
             {
                 SVPrompt sp = mPrompt[i];
+
+                if (mPromptUIControls[i] == null)
+                {
+                    continue;
+                }
 
                 if (mPromptUIControls[i].Equals(SHUFFLEEDIT) || mPromptUIControls[i].Equals(SHUFFLENOTEDIT))
                 {
@@ -1361,12 +1366,27 @@ namespace PELMELIO.UI
                     case CALENDAR:
                         // Convert.ToDateTime throws on text it cannot parse, which aborts the
                         // whole call.
-                        DateTime prmptVal1 = Convert.ToDateTime(selectionarr[0]);
-                        svp.AddPromptvaluePair(prmptVal1.Year.ToString() + "-" + prmptVal1.Month.ToString() + "-" + prmptVal1.Day.ToString(), prmptVal1.ToShortDateString());
+                        DateTime prmptVal1;
+                        if (selectionarr.Length > 0 && !string.IsNullOrEmpty(selectionarr[0]))
+                        {
+                            prmptVal1 = Convert.ToDateTime(selectionarr[0]);
+                            svp.AddPromptvaluePair(prmptVal1.Year.ToString() + "-" + prmptVal1.Month.ToString() + "-" + prmptVal1.Day.ToString(), prmptVal1.ToShortDateString());
+                        }
+                        else
+                        {
+                            svp.AddPromptvaluePair("", "");
+                        }
                         if (PromptOperatorDefn__Operator.BETWEEN == op)
                         {
-                            prmptVal1 = Convert.ToDateTime(selectionarr[1]);
-                            svp.AddPromptvaluePair(prmptVal1.Year.ToString() + "-" + prmptVal1.Month.ToString() + "-" + prmptVal1.Day.ToString(), prmptVal1.ToShortDateString());
+                            if (selectionarr.Length > 1 && !string.IsNullOrEmpty(selectionarr[1]))
+                            {
+                                prmptVal1 = Convert.ToDateTime(selectionarr[1]);
+                                svp.AddPromptvaluePair(prmptVal1.Year.ToString() + "-" + prmptVal1.Month.ToString() + "-" + prmptVal1.Day.ToString(), prmptVal1.ToShortDateString());
+                            }
+                            else
+                            {
+                                svp.AddPromptvaluePair("", "");
+                            }
                         }
                         break;
                 }
@@ -1747,12 +1767,12 @@ namespace PELMELIO.UI
                         {
                             // For BETWEEN, the start value goes into KeyValues and the end value
                             // into SecKeyValue. An empty end is left out.
-                            if (sp.PersistedPromptValuePairList[0].CodeValue.ToString() != string.Empty)
+                            if (sp.PersistedPromptValuePairList[0].CodeValue != null && sp.PersistedPromptValuePairList[0].CodeValue.ToString() != string.Empty)
                             {
                                 ((List<object>)limitedByVal.KeyValues).Add(sp.PersistedPromptValuePairList[0].CodeValue);
                             }
 
-                            if (sp.PersistedPromptValuePairList[1].CodeValue.ToString() != string.Empty)
+                            if (sp.PersistedPromptValuePairList[1].CodeValue != null && sp.PersistedPromptValuePairList[1].CodeValue.ToString() != string.Empty)
                             {
                                 limitedByVal.SecKeyValue = sp.PersistedPromptValuePairList[1].CodeValue;
                             }
