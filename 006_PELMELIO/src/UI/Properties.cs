@@ -410,7 +410,7 @@ namespace PELMELIO.UI
             // 
             // Properties
             // 
-            this.AcceptButton = this.CancelBtn;
+            this.AcceptButton = this.OKBtn;
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.AutoSize = true;
