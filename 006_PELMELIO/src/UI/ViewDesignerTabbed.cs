@@ -95,8 +95,8 @@ namespace PELMELIO.UI
                 //Edit Mode Case. Populate Screen with the values given in the AdhocView Object
                 isEditMode = true;
                 this.AdhocViewDefn = adhocVwDefn;
-                // Populate empties the definition's FilterDefn and ColSubtotalMap once they are
-                // loaded onto the screen.
+                // The definition's FilterDefn and ColSubtotalMap are emptied at Finish, before
+                // they are written back from the screen.
                 Populate(adhocVwDefn);
             }
             else
@@ -566,7 +566,7 @@ namespace PELMELIO.UI
                     columns = GetColumns(tbl);
                     // Nested tables come before columns. For example, 2 nested tables and 5
                     // columns give a 7-node array with the columns at indexes 2 to 6.
-                    if (nestedTables != null)
+                    if (nestedTables != null && columns != null)
                     {
                         nodes = new TreeNode[nestedTables.Length + columns.Length];
                         Array.Copy(nestedTables, nodes, nestedTables.Length);
@@ -826,6 +826,8 @@ namespace PELMELIO.UI
                 }
                 else
                 {
+                    mAdhocViewDefn.FilterDefn.Clear();
+                    mAdhocViewDefn.ColSubtotalMap.Clear();
                     mAdhocViewDefn = viewLayoutControlFull1.InitializeAdHocObject(mAdhocViewDefn);
                 }
                 
@@ -1039,8 +1041,6 @@ namespace PELMELIO.UI
             }
             // From here on, filters live in filterControl1 and are written back by getFilters at
             // Finish.
-            adhocVwDefn.FilterDefn.Clear();
-            adhocVwDefn.ColSubtotalMap.Clear();
         }
 
         public bool IsEditMode
