@@ -1125,8 +1125,11 @@ namespace PELMELIO.Utils
 			arrayList.Add(item5);
 			NameValuePair item6 = new NameValuePair();
 			item6.name = Resources.STR_LAST_REFRESH;
-			// ViewStructure is read here without the null check used just above.
-			item6.value = BIObj.PELMELIOQueryConnection.ViewStructure.RefreshTime;
+			// ViewStructure is read here with the same null check used just above.
+			if (BIObj.PELMELIOQueryConnection.ViewStructure != null)
+			{
+				item6.value = BIObj.PELMELIOQueryConnection.ViewStructure.RefreshTime;
+			}
 			arrayList.Add(item6);
 			return arrayList;
 		}
@@ -1193,10 +1196,10 @@ namespace PELMELIO.Utils
 			{
 				foreach (ISVObject2 item in allRelatedObjects)
 				{
-					// Every wrapper here is built from the selected chart rather than from the
-					// related item, so all of them share its connection settings.
+					// Each wrapper here is built from its related item, so each keeps its own
+					// connection settings.
 					new QueryConnection(item.CustomData);
-					BIChart value = new BIChart(Provider, (ISVChart)isvObj);
+					BIChart value = new BIChart(Provider, (ISVChart)item);
 					arrayList.Add(value);
 				}
 			}
@@ -1908,6 +1911,10 @@ namespace PELMELIO.Utils
 							}
 							List<SVPrompt> svPrompts = null;
 							DataModelList dataModelListOfCompoundView = GetDataModelListOfCompoundView(PELMELIOSvsManager, reportPath, PredefinedPrompts, out svPrompts);
+							if (dataModelListOfCompoundView == null)
+							{
+								return;
+							}
 							InsertCompoundView(PELMELIOSvsManager, viewsPositionInCompoundView, dataModelListOfCompoundView, selectedOpt, PredefinedPrompts, svPrompts);
 							break;
 						}
@@ -2620,7 +2627,7 @@ namespace PELMELIO.Utils
 		}
 		/// <summary>
 		/// With no content control, a new picture control is created and tagged "OAC|" plus the
-		/// export path, but the image is not added to it. An existing control has its pictures
+		/// export path, and the image is added to it. An existing control has its pictures
 		/// replaced with the new image.
 		/// </summary>
 		internal static void GenerateImagesInWord(string exportURLPart, object officeApp, Microsoft.Office.Interop.Word.Document wd, Microsoft.Office.Interop.Word.ContentControl cc = null)
@@ -2642,6 +2649,9 @@ namespace PELMELIO.Utils
 					cc.LockContents = false;
 					cc.Title = canvasId;
 					cc.Tag = "OAC|" + exportURLPart;
+					object missing2 = Type.Missing;
+					object missing3 = Type.Missing;
+					cc.Range.InlineShapes.AddPicture(text, ref missing, ref missing2, ref missing3);
 				}
 				else
 				{
