@@ -62,9 +62,9 @@ namespace PELMELIO.Utils
                 newViewLoc.Top = prevViewLoc.Top;
                 if (newColumnIndex > 0)
                 {
-                    // The cast needs an entry for the preceding column; if no earlier view filled
-                    // it, the lookup is null and unboxing throws.
-                    newViewLoc.Left = (float)ColumnIndexLastPixel[newColumnIndex - 1];
+                    // If no earlier view filled the preceding column, the previous view's right
+                    // edge in this row is used instead.
+                    newViewLoc.Left = (ColumnIndexLastPixel[newColumnIndex - 1] as float?) ?? prevLeftPixel;
                 }
                 else
                 {
