@@ -403,7 +403,7 @@ namespace EntityDetails
 
             // Add Workbook
             _Workbook excelWorkbook = excelApp.Workbooks.Add(Type.Missing);
-            _Worksheet excelWorksheet = (_Worksheet)excelWorkbook.Sheets["Sheet1"];
+            _Worksheet excelWorksheet = (_Worksheet)excelWorkbook.Sheets[1];
             excelWorksheet.Name = this.Text;
 
             // Add column headings
@@ -434,7 +434,7 @@ namespace EntityDetails
             Microsoft.Office.Interop.Excel.Range currentRange = excelWorksheet.Cells[startRow, 1];
 
             // Bolds column A from row 1 to row 10, the labels plus the blank row after them.
-            excelWorksheet[grid, currentRange].Font.Bold = true;
+            excelWorksheet.get_Range(grid, currentRange).Font.Bold = true;
             // The header row is 11, leaving row 10 empty.
             startRow++;
 
@@ -468,7 +468,7 @@ namespace EntityDetails
             // After the loop rowCount equals the row count, so with 3 rows the last data row is 3
             // - 1 + 12 = 14. With no rows this points at header row 11.
             currentRange = excelWorksheet.Cells[rowCount - 1 + startRow, dgvEntitySearch.Columns.Count];
-            excelWorksheet[grid, currentRange].Columns.AutoFit();
+            excelWorksheet.get_Range(grid, currentRange).Columns.AutoFit();
             #endregion
 
 
