@@ -303,12 +303,6 @@ namespace HFMJournalGUI
                 return;
             }
 
-            // Empty balance types leave every control as it is, text boxes included.
-            if (String.IsNullOrEmpty(FilterData.Balance_types))
-            {
-                return;
-            }
-
             txtEntity.Text = (FilterData.Entity == null) ? string.Empty : FilterData.Entity;
             txtLabel.Text = (FilterData.Label == null) ? string.Empty : FilterData.Label;
             txtGroup.Text = (FilterData.Group == null) ? string.Empty : FilterData.Group;
