@@ -281,10 +281,11 @@ namespace HFMJournalGUI
 			// The first listing uses the saved filters, not the current state of the controls.
 			XMLParser.CreateListJournalsRequest(requestxml, Scenario, Year, Period, Value, SavedFilterInformation, DynamicColsVisibilityInfo);
 			XMLParser.ParseListJournalResponse(HFMJournalReqRes.sendHttpRequest(requestxml), "res_ListJournal", JournalList);
+			bool menuBuiltByList = AvailableColumns.Count == 0;
 			PopulateListView(JournalList);
 			// Refreshes the filter controls with the filters the server reports for this listing.
 			PopulateFilters(JournalList.FilterData);
-			for (int i = 0; i < AvailableColumns.Count; i++)
+			for (int i = 0; !menuBuiltByList && i < AvailableColumns.Count; i++)
 			{
 				ToolStripMenuItem item = new ToolStripMenuItem();
 				item.Name = AvailableColumns[i].Id;
@@ -825,18 +826,18 @@ namespace HFMJournalGUI
 
 		/// <summary>
 		/// Sends one request with the ids and labels of the selected journals, in selection order.
-		/// A "label" column must be in the list, since its index is read from Columns["label"].
+		/// Each label is read from JournalList by the row's RowId, so the label column may be hidden.
 		/// Returns true only when the reply passes ResponseOK and has no text content.
 		/// </summary>
 		private bool PerfromJournalAction(string ActionToPerform)
 		{
 			List<string> lstJournalIds = new List<string>();
 			List<string> lstJournalLabels = new List<string>();
-			int colLabelIndex = lvwJournalList.Columns["label"].Index;
 			foreach (ListViewItem item in lvwJournalList.SelectedItems)
 			{
 				lstJournalIds.Add(((IDs)item.Tag).JournalId.ToString());
-				lstJournalLabels.Add(item.SubItems[colLabelIndex].Text);
+				int rowId = ((IDs)item.Tag).RowId;
+				lstJournalLabels.Add(JournalList.PropertyList.Find((JournalProperties p) => p.RowId == rowId).Label);
 			}
 			StringBuilder xmlRequest = new StringBuilder();
 			string Scenario = ((cboScenario.Text != null) ? cboScenario.Text.Trim() : string.Empty);
