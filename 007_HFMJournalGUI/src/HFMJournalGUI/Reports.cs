@@ -331,10 +331,10 @@ namespace HFMJournalGUI
 
             string fileName = ConnectionUtils.DownloadFile(CExtension._providerJournals.GetSVConn2("", true),
                                      System.IO.Path.GetTempPath(), jobDesc);
+            Microsoft.Office.Interop.Excel.Workbook wbToCopyDataFrom = null;
             try
             {
                 Microsoft.Office.Interop.Excel.Workbook activeWb = thisApp.ActiveWorkbook;
-                Microsoft.Office.Interop.Excel.Workbook wbToCopyDataFrom = null;
                 wbToCopyDataFrom = thisApp.Workbooks.Open(fileName,
                     Type.Missing, false, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                         Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
@@ -350,10 +350,14 @@ namespace HFMJournalGUI
                 ((Microsoft.Office.Interop.Excel._Workbook)wbToCopyDataFrom).Close(doNotSave, Type.Missing, Type.Missing);
             }
 
-            catch
+            catch (System.Exception ex)
             {
-                // Any failure in the copy only clears the status bar, and no message is shown.
+                // Any failure in the copy closes the downloaded workbook, clears the status bar
+                // and shows the error message.
+                if (wbToCopyDataFrom != null)
+                    ((Microsoft.Office.Interop.Excel._Workbook)wbToCopyDataFrom).Close(Microsoft.Office.Interop.Excel.XlSaveAction.xlDoNotSaveChanges, Type.Missing, Type.Missing);
                 thisApp.StatusBar = "";
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
             thisApp.StatusBar = "";
 
