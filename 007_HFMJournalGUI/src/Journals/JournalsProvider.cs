@@ -23,8 +23,7 @@ namespace Journals
         private ISVConnection2 mSVConn2;
 
         /// <summary>
-        /// Only SetConnection writes this map, and nothing in this class calls it, so lookups by
-        /// session ID stay empty unless it is called from elsewhere.
+        /// Only SetConnection writes this map; Connect calls it with the session ID it returns.
         /// </summary>
         private Dictionary<string, ISVConnection> m_mapSessionID2Conn = new Dictionary<string, ISVConnection>();
         
@@ -98,6 +97,7 @@ namespace Journals
             // sessionID is set even when the connection failed; the return value reports whether
             // it is connected.
             sessionID = mSVConn2.Session;
+            SetConnection(sessionID, mSVConn2);
 
             return mSVConn2.IsConnected();
         }
@@ -249,12 +249,13 @@ namespace Journals
             ISVConnection2 conn = InitConnContext(ConnectionContextURL, false);
 
             // The current connection is replaced when the server, URL or app differ, or when it
-            // has dropped; the new object is built with connect = false.
+            // has dropped; the new object is connected before it replaces the current one.
             if (conn.Server != mSVConn2.Server ||
                 conn.URL != mSVConn2.URL ||
                 conn.App != mSVConn2.App ||
                !mSVConn2.IsConnected())
             {
+                conn.Connect();
                 mSVConn2 = conn;
             }
         }
