@@ -1621,7 +1621,6 @@ namespace Journals
                     // equals columnStart + i. For example, with columnStart 3 the first grid row
                     // item (i = 0) is read from sheet column 3.
                     int initialRowCol = JournalGrid.columnStart - 1;
-                    int baseRow = JournalGrid.rowStart - 1;
 
                     // The grid's first row is never treated as a member cell, so a selection there
                     // does nothing.
@@ -1882,13 +1881,13 @@ namespace Journals
                                                 {
                                                     if (selectedParentMemberModified == true)
                                                     {
-                                                        oWorksheet.Cells[curMemCellRowIdx + baseRow, ParentCol].Value2 = dim.Members.ElementAt(0).Name.Split(new char[] { '.' }).ElementAt(0);
+                                                        oWorksheet.Cells[curMemCellRowIdx, ParentCol].Value2 = dim.Members.ElementAt(0).Name.Split(new char[] { '.' }).ElementAt(0);
                                                     }
-                                                    oWorksheet.Cells[curMemCellRowIdx + baseRow, EntityCol].Value2 = dim.Members.ElementAt(0).Name.Split(new char[] { '.' }).ElementAt(1);
+                                                    oWorksheet.Cells[curMemCellRowIdx, EntityCol].Value2 = dim.Members.ElementAt(0).Name.Split(new char[] { '.' }).ElementAt(1);
                                                 }
                                                 else
                                                 {
-                                                    oWorksheet.Cells[curMemCellRowIdx + baseRow, EntityCol].Value2 = string.IsNullOrWhiteSpace(dim.Members.ElementAt(0).Name.Split(new char[] { '.' }).ElementAt(0))
+                                                    oWorksheet.Cells[curMemCellRowIdx, EntityCol].Value2 = string.IsNullOrWhiteSpace(dim.Members.ElementAt(0).Name.Split(new char[] { '.' }).ElementAt(0))
                                                         ? "" : dim.Members.ElementAt(0).Name.Split(new char[] { '.' }).ElementAt(0);
                                                 }
                                                 resultFirstCell = true;
