@@ -397,8 +397,8 @@ namespace OfficeTableComponent
 					//advance number format?
 					Int32 noFmtClr = noColor;
 					Int32 noFmtClr2 = noColor;
-					string r_decimalSeparator = System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.NumberDecimalSeparator;
-					string r_groupSeparator = System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.NumberGroupSeparator;
+					string r_decimalSeparator = ".";
+					string r_groupSeparator = ",";
 					Int32 decimalPlaces = 0;
 					string scientific = "";
 					bool isPercentage = false;
@@ -955,9 +955,10 @@ namespace OfficeTableComponent
 		{
 			XmlNode secureDataItem = sliceNode.SelectSingleNode(CELL_TYPE_NODE_XPATH);
 
-			if (secureDataItem != null)		
-				if (mSlice.SecureDataList == null)
-					mSlice.SecureDataList = new List<bool>();
+			if (secureDataItem == null)
+				return;
+			if (mSlice.SecureDataList == null)
+				mSlice.SecureDataList = new List<bool>();
 
 			string secureDataItemInnerText = secureDataItem.InnerText;
 			string[] types = secureDataItemInnerText.Split(VALS_SEPARATOR);
@@ -972,7 +973,7 @@ namespace OfficeTableComponent
 			}
 			for (int r = 0; r < mSlice.Cells.GetLength(0); r++)
 				for (int c = 0; c < mSlice.Cells.GetLength(1); c++)
-					if ((mSlice.Cells[r, c].mCellStyles >= 0) && mCellStylesMap[mSlice.Cells[r, c].mCellStyles].Unsecured)
+					if ((mSlice.Cells[r, c].mCellStyles >= 0) && (r * (mSlice.Cells.GetLength(1)) + c < mSlice.SecureDataList.Count) && mCellStylesMap[mSlice.Cells[r, c].mCellStyles].Unsecured)
 						mSlice.SecureDataList[r * (mSlice.Cells.GetLength(1)) + c] = false;
 		}
 
@@ -1037,7 +1038,7 @@ namespace OfficeTableComponent
 							if (styleSectionMap.Count == 0)
 								resultStyle.ID = cellRef;
 							else
-								resultStyle.ID = cellRef + (styleSectionRef << 16);
+								resultStyle.ID = cellRef + ((styleSectionRef + 1) << 16);
 							mSlice.Cells[row, col].mCellStyles = resultStyle.ID;
 							mCellStylesMap[resultStyle.ID] = resultStyle;
 						}
