@@ -463,7 +463,7 @@ namespace OfficeTableComponent
                     // Merge ranges that start past the new size are dropped, and the rest are
                     // clipped to the last kept row or column, so mergeCells never reaches outside
                     // the cut table.
-                    if (mergeData.mColStart > maxColsSize || mergeData.mRowStart > hoodSize)
+                    if (mergeData.mColStart >= maxColsSize || mergeData.mRowStart >= hoodSize)
                     {
                         rangesToRemove.Add(mergeData);
                     }
