@@ -850,7 +850,9 @@ namespace OfficeTableComponent
          ProfilerClient profilerClient = new ProfilerClient();
          bool isPP2k3 = (mShapes == null ? false : ((Application)mShapes.Application).Version == "11.0");
          int numRows = 0, numCols = 0;
-         if (String.IsNullOrEmpty(mSecureString) == false && mSlice == null)
+         // The renderer always holds a slice; a masked grid leaves it without cells.
+         bool noSlice = mSlice == null || mSlice.Cells == null;
+         if (String.IsNullOrEmpty(mSecureString) == false && noSlice)
          {
             numRows = numCols = 2;
             mSecureDataList = new List<bool>();
@@ -866,9 +868,10 @@ namespace OfficeTableComponent
          }
 
          // Must run before AddTable, which needs the total width and height.
-         calculateTableSize();
+         if (!noSlice)
+            calculateTableSize();
 
-         mTableShape = mShapes.AddTable(numRows, numCols, TOP_INDENT, LEFT_INDENT, mWidth, mHeight);
+         mTableShape = noSlice ? mShapes.AddTable(numRows, numCols, TOP_INDENT, LEFT_INDENT) : mShapes.AddTable(numRows, numCols, TOP_INDENT, LEFT_INDENT, mWidth, mHeight);
 
          //mark auto generated shapes in order not to treat them as usable
          mTableShape.AlternativeText = AltTextHelper.AddIgnoreToFullID(mTableID);
@@ -876,7 +879,7 @@ namespace OfficeTableComponent
 
          // The table was created with at most 25 rows and columns. Rows and columns are then
          // appended up to the slice size, with no more than 75 of each.
-         if (isPP2k3)
+         if (isPP2k3 && !noSlice)
          {
             if ((mSlice.Cells.GetLength(0) > MAX_ROWS_COLS_COUNT_2K3) || (mSlice.Cells.GetLength(1) > MAX_ROWS_COLS_COUNT_2K3))
             {
@@ -896,8 +899,8 @@ namespace OfficeTableComponent
          }
 
          // cut slice if its dimensions outnumber limit dim for Powerpoint
-         if ((MAX_ROWS_COLS_COUNT < mSlice.Cells.GetLength(0)) ||
-             (MAX_ROWS_COLS_COUNT < mSlice.Cells.GetLength(1)))
+         if (!noSlice && ((MAX_ROWS_COLS_COUNT < mSlice.Cells.GetLength(0)) ||
+             (MAX_ROWS_COLS_COUNT < mSlice.Cells.GetLength(1))))
          {
             CutSlice(numRows, numCols);
          }
