@@ -571,6 +571,7 @@ namespace OfficeTableComponent
         /// </summary>
         void createAdjustedOrdsMap()
         {
+            m_merged2AbsoluteOrd.Clear();
             int adjustedOrd = 1;
             int numCols = mSlice.Cells.GetLength(1);
             bool foundmergedFlag;
