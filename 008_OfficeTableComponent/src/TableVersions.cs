@@ -531,13 +531,64 @@ namespace Oracle.SmartView.Interop.SVRC
     }
 
     /// <summary>
-    /// Adds ReadOnly at DispId 9, after the base's last id of 8; the base members are not
-    /// redeclared here, unlike the ISVObject chain.
+    /// Adds ReadOnly at DispId 9, after the base's last id of 8; the base members are
+    /// redeclared here first, as in the ISVObject chain.
     /// </summary>
     [ComImport]
     [Guid("12436417-4917-4BE5-90C9-A64C7D44600D")]
     public interface ISVStyle2 : ISVStyle
     {
+        #region "ISVStyle methods..."
+        [DispId(2)]
+        new int FontId
+        {
+            [DispId(2)]
+            get;
+        }
+
+        [DispId(3)]
+        new int BackgroundId
+        {
+            [DispId(3)]
+            get;
+        }
+
+        [DispId(4)]
+        new int NumberFormatId
+        {
+            [DispId(4)]
+            get;
+        }
+
+        [DispId(5)]
+        new int BordersId
+        {
+            [DispId(5)]
+            get;
+        }
+
+        [DispId(6)]
+        new int AlignmentId
+        {
+            [DispId(6)]
+            get;
+        }
+
+        [DispId(7)]
+        new int WhatsSet
+        {
+            [DispId(7)]
+            get;
+        }
+
+        [DispId(8)]
+        new int QuotePrefix
+        {
+            [DispId(8)]
+            get;
+        }
+        #endregion
+
         [DispId(9)]
         bool ReadOnly
         {
