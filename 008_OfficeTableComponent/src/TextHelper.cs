@@ -51,6 +51,9 @@ namespace OfficeTableComponent
             // Lines wrap at a width of 100, so longer text yields a greater height instead of a
             // greater width.
             SizeF size = graphics.MeasureString(text, font, 100);
+            graphics.Dispose();
+            img.Dispose();
+            font.Dispose();
 
             // additional space for in-cell space
             width = size.Width + HORIZONTAL_INDENT;
