@@ -252,7 +252,7 @@ namespace OfficeTableComponent
       if (mDocument.ActiveWindow.Selection.Type == Microsoft.Office.Interop.Word.WdSelectionType.wdSelectionInlineShape ||
           mDocument.ActiveWindow.Selection.Type == Microsoft.Office.Interop.Word.WdSelectionType.wdSelectionFrame ||
           mDocument.ActiveWindow.Selection.Type == Microsoft.Office.Interop.Word.WdSelectionType.wdSelectionShape ||
-          (mDocument.ActiveWindow.Selection.Type == Microsoft.Office.Interop.Word.WdSelectionType.wdSelectionIP &&
+          (mDocument.ActiveWindow.Selection.Type == Microsoft.Office.Interop.Word.WdSelectionType.wdSelectionNormal &&
           mDocument.ActiveWindow.Selection.Start != mDocument.ActiveWindow.Selection.End)
           )
       {
@@ -984,8 +984,8 @@ namespace OfficeTableComponent
         {
           if (col.PreferredWidthType != WdPreferredWidthType.wdPreferredWidthAuto)
           {
-            if (col.PreferredWidthType == (WdPreferredWidthType)9999999 &&
-                col.PreferredWidth != 9999999)
+            if (col.PreferredWidthType == (WdPreferredWidthType)9999999 ||
+                col.PreferredWidth == 9999999)
             {
               colWiths.Add(col.Index, col.Cells[1].Width);
             }
