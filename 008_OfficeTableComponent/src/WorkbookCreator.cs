@@ -42,10 +42,9 @@ namespace OfficeTableComponent
 
             public bool Equals(FontStruct other)
             {
-                // whatsSetMask and index are not compared. Two fonts that differ only in which
-                // attributes are flagged as set therefore share one font index, namely the one
-                // added first.
+                // index is not compared, so equal fonts share the font index added first.
                 return other != null &&
+                    other.whatsSetMask == this.whatsSetMask &&
                     other.color == this.color &&
                     other.fontWeight == this.fontWeight &&
                     other.txtFormatMask == this.txtFormatMask &&
