@@ -137,7 +137,7 @@ namespace Oracle.SmartView.Interop.SVRC
         /// </summary>
         [DispId(72)]
         [return: MarshalAs(UnmanagedType.BStr)]
-        string LaunchBrowserDialog([In, MarshalAs(UnmanagedType.BStr)] string URL, [In, MarshalAs(UnmanagedType.BStr)] ref string request);
+        string LaunchBrowserDialog([In, MarshalAs(UnmanagedType.BStr)] string URL, [In, Out, MarshalAs(UnmanagedType.BStr)] ref string request);
         
         [DispId(73)]
         [return: MarshalAs(UnmanagedType.IUnknown)]
