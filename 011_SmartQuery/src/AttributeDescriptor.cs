@@ -58,13 +58,14 @@ namespace SmartQuery
             if (node != null)
                 buf = FormatterMDX.EncodeSpecialCharacters(node.Dimension);
 
-            // node is used without a null check in the switch below, so node and node.Attribute
-            // must be set.
+            // A missing node, attribute or attribute type is treated by the switch below as an
+            // unsupported attribute type.
             if (node != null && node.Attribute != null)
                 attrDimension = FormatterMDX.EncodeSpecialCharacters(node.Attribute.BaseDimensions[0]);
 
             StringBuilder mdx = new StringBuilder();
-            switch (node.Attribute.AttrDimType.ToLower())
+            string attrType = (node != null && node.Attribute != null && node.Attribute.AttrDimType != null) ? node.Attribute.AttrDimType : string.Empty;
+            switch (attrType.ToLower())
             {
                 case "boolean": 
                     // Bare test for equal-true or not-equal-false; the other combinations are
