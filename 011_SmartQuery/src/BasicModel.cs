@@ -158,11 +158,20 @@ namespace SmartQuery
             return q.Connection;
         }
 
+        private static readonly Dictionary<Type, XmlSerializer> _serializers = new Dictionary<Type, XmlSerializer>();
+
         public static XmlSerializer GetSerializer(Type type)
         {
-            // Every concrete type that can sit behind an interface or base member must be listed,
-            // or XmlSerializer cannot write or read it.
-            return new XmlSerializer(type, new Type[] { 
+            lock (_serializers)
+            {
+                XmlSerializer serializer;
+                if (_serializers.TryGetValue(type, out serializer))
+                {
+                    return serializer;
+                }
+                // Every concrete type that can sit behind an interface or base member must be listed,
+                // or XmlSerializer cannot write or read it.
+                serializer = new XmlSerializer(type, new Type[] { 
                 typeof(IFilterNode),typeof(GroupingNode), typeof(FilterNodeDataSelection), typeof(FilterNodeAttributeSelection),
                 typeof(SetOperations.DimensionTopSetDefinition),
                 typeof(SetOperations.ISelectionUnit), typeof(SetOperations.DataFilter), typeof(SetOperations.TopBottom), 
@@ -170,6 +179,9 @@ namespace SmartQuery
                 typeof(SetOperations.SetLink),
                 typeof(CustomMembersImpl.ICustomMember), typeof(CustomMembersImpl.StatisticalSimple), typeof(CustomMembersImpl.PctToParent), 
                 typeof(CustomMembersImpl.UserEntered)});
+                _serializers[type] = serializer;
+                return serializer;
+            }
         }
 
         public XmlSerializer QuerySerializer
