@@ -221,7 +221,7 @@ namespace SmartQuery
         {
             // {0} is the query ID, used both as the view id and as the connection context that
             // Connect later receives. {1} is the view name and {2} is this provider's ID.
-            _svOffice.ImportReport(string.Format(QUERY_HOOK, qry.ID, qry.Name, this.ID));
+            _svOffice.ImportReport(string.Format(QUERY_HOOK, qry.ID, System.Security.SecurityElement.Escape(qry.Name), this.ID));
         }
 #endregion
         public string GetLinkXML(string strQueryID, string strGridXML)
