@@ -651,7 +651,7 @@ namespace SmartQuery
             {
                 // Every child link starts from this module's own filtered result, not from an
                 // earlier link's output.
-                StringBuilder parentSetID = new StringBuilder(idLatest.ToString());
+                StringBuilder parentSetID = new StringBuilder(parentID);
                 StringBuilder sbBranchTmpHolder = new StringBuilder();
                 foreach (SetOperations.SelectionModule subFilter in objChildLink.Child)
                 {
