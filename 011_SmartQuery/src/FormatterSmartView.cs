@@ -313,6 +313,7 @@ namespace SmartQuery
             {
                 txtElement = doc.CreateElement("overflow");
                 txtElement.InnerText = overflow.ToString();
+                rootNode.AppendChild(txtElement);
             }
 
             XmlElement memberElement = doc.CreateElement("mbrs");
@@ -320,8 +321,8 @@ namespace SmartQuery
             XmlElement mbrDescElement = doc.CreateElement("mbrDesc");
             XmlAttribute uniqueAttr = doc.CreateAttribute("enc");
             uniqueAttr.Value = "1";
-            memberElement.Attributes.Append(uniqueAttr);
-            attrsElement.Attributes.Append(uniqueAttr);
+            memberElement.Attributes.Append((XmlAttribute)uniqueAttr.Clone());
+            attrsElement.Attributes.Append((XmlAttribute)uniqueAttr.Clone());
             mbrDescElement.Attributes.Append(uniqueAttr);
 
             System.Collections.Generic.List<string> mbrDescList = new System.Collections.Generic.List<string>();
@@ -419,8 +420,8 @@ namespace SmartQuery
 
             XmlAttribute uniqueAttr = doc.CreateAttribute("enc");
             uniqueAttr.Value = "1";
-            memberElement.Attributes.Append(uniqueAttr);
-            attrsElement2.Attributes.Append(uniqueAttr);
+            memberElement.Attributes.Append((XmlAttribute)uniqueAttr.Clone());
+            attrsElement2.Attributes.Append((XmlAttribute)uniqueAttr.Clone());
             mbrDescElement.Attributes.Append(uniqueAttr);
 
             System.Collections.Generic.List<string> mbrDescList = new System.Collections.Generic.List<string>();
