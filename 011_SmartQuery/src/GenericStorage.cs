@@ -85,8 +85,7 @@ namespace SmartQuery
                 FileStream fContainer = null;
                 try
                 {
-                    // Create replaces any existing file of this name, unlike the Truncate path
-                    // used by Write.
+                    // Create replaces any existing file of this name.
                     fContainer = new IsolatedStorageFileStream(_filename, FileMode.Create, FileAccess.Write, IsoFile);
 
                     System.Text.UTF8Encoding encoding = new System.Text.UTF8Encoding(true);
@@ -160,7 +159,9 @@ namespace SmartQuery
                 try
                 {
                     UTF8Encoding encoding = new System.Text.UTF8Encoding(true);
-                    String serializedString = Serialize(value);
+                    StringWriter swriter = new StringWriter();
+                    this.Serializer.Serialize(swriter, value);
+                    String serializedString = swriter.ToString();
                     byte[] serializedBytes = encoding.GetBytes(serializedString);
 
                     fileContainer = GetFileStorageStream(true);
@@ -265,9 +266,8 @@ namespace SmartQuery
             {
                 if (fWriteAccess)
                 {
-                    // Truncate needs the file to exist already. If it is missing, this throws, and
-                    // Write swallows the error, so nothing is stored.
-                    fContainer = new IsolatedStorageFileStream(_filename, FileMode.Truncate, FileAccess.Write, IsoFile);
+                    // Create makes the file if it is missing and otherwise replaces its contents.
+                    fContainer = new IsolatedStorageFileStream(_filename, FileMode.Create, FileAccess.Write, IsoFile);
                 }
                 else
                 {
