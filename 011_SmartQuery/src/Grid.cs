@@ -125,7 +125,7 @@ namespace SmartQuery
             // table changes.
             if (_mapAttrib == null)
             {
-                _mapAttrib = new AttributeTable();
+                AttributeTable map = new AttributeTable();
                 AttributeDimensions = sv.GetAttributeInfo(query.Conn.XML);
                 FormatterMDX fmtMDX = new FormatterMDX(null);
                 foreach (AttributeDimension ad in AttributeDimensions)
@@ -135,16 +135,17 @@ namespace SmartQuery
                     SmartQuery.DataSet ds = fmtMDX.Deserialize(buf);
                     // An attribute dimension seen again under another base dimension gets the
                     // newer base put first; the member list from the first occurrence is kept.
-                    if (_mapAttrib.ContainsKey(ad.Name)) // Attribute belonging to several base dimensions
+                    if (map.ContainsKey(ad.Name)) // Attribute belonging to several base dimensions
                     {
-                        string[] baseDims = new string[_mapAttrib[ad.Name].BaseDimensions.Length + 1];
+                        string[] baseDims = new string[map[ad.Name].BaseDimensions.Length + 1];
                         baseDims[0] = ad.BaseDimension;
-                        _mapAttrib[ad.Name].BaseDimensions.CopyTo(baseDims, 1);
-                        _mapAttrib[ad.Name].BaseDimensions = baseDims;
+                        map[ad.Name].BaseDimensions.CopyTo(baseDims, 1);
+                        map[ad.Name].BaseDimensions = baseDims;
                     }
                     else
-                        _mapAttrib[ad.Name] = new AttributeDescriptor(ds.Row[0].MemberNames, new string[] { ad.BaseDimension }, ad.type);
+                        map[ad.Name] = new AttributeDescriptor(ds.Row[0].MemberNames, new string[] { ad.BaseDimension }, ad.type);
                 }
+                _mapAttrib = map;
             }
             return _mapAttrib;
         }
@@ -345,9 +346,13 @@ namespace SmartQuery
 
             // Matches against the non-aliased names and returns the aliased name at the same
             // position.
-            for (int i = 0; i < _mapDTS[dimension][string.Empty].Length; i++)
+            DTSTablePerDimension perDim;
+            string[] real;
+            if (!_mapDTS.TryGetValue(dimension, out perDim) || !perDim.TryGetValue(string.Empty, out real))
+                return string.Empty;
+            for (int i = 0; i < real.Length && i < buffer.Length; i++)
             {
-                if (member.StartsWith(_mapDTS[dimension][string.Empty][i]))
+                if (member.StartsWith(real[i]))
                     return buffer[i];
             }
             return string.Empty;
@@ -370,8 +375,9 @@ namespace SmartQuery
             {
                 if (!query.CurrentGrid._mapDTS.ContainsKey(dimension))
                 {
+                    string[] realMembers = DataProviderEss.GetDTSMembers(query.Conn, dimension, null);
                     query.CurrentGrid._mapDTS.Add(dimension, new Grid.DTSTablePerDimension());
-                    query.CurrentGrid._mapDTS[dimension].Add(string.Empty, DataProviderEss.GetDTSMembers(query.Conn, dimension, null));
+                    query.CurrentGrid._mapDTS[dimension].Add(string.Empty, realMembers);
                 }
                 if (!query.CurrentGrid._mapDTS[dimension].ContainsKey(table))
                     query.CurrentGrid._mapDTS[dimension].Add(table, DataProviderEss.GetDTSMembers(query.Conn, dimension, table));
