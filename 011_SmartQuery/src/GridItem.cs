@@ -63,8 +63,8 @@ namespace SmartQuery
                 return default(T);
             
             // Tries binary serialization first, then XML, then a shallow reflection copy. The XML
-            // path returns default(T) without throwing when it fails, so that result is returned
-            // as is.
+            // path returns default(T) without throwing when it fails, so that result falls through
+            // to the reflection copy.
             if (typeof(T).IsSerializable)
                 return CloneWithBinSerialization<T>(source);
 
@@ -72,7 +72,8 @@ namespace SmartQuery
             try
             {
                 returnVal = Clone(source, new XmlSerializer(typeof(T)));
-                return returnVal;
+                if (returnVal != null)
+                    return returnVal;
             }
             catch (Exception ex)
             {
