@@ -77,7 +77,10 @@ namespace SmartQuery
         void
         RemoveMenuItems()
         {
-            ((CommandBarButton)_menuItemShow).Parent.Delete();
+            if (_menuItemShow != null)
+            {
+                ((CommandBarButton)_menuItemShow).Parent.Delete();
+            }
         }
 
 
