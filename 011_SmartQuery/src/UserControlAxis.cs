@@ -176,7 +176,10 @@ namespace SmartQuery
                             }
                             if (!fNeedDefaultMember && povItem.MemberNames.Length != 0)
                                 povItem.PointOfViewMember = povItem.MemberNames[0];
-                            sb.Append(povItem.PointOfViewMember.CaptionSimple);
+                            if (povItem.PointOfViewMember != null)
+                                sb.Append(povItem.PointOfViewMember.CaptionSimple);
+                            else
+                                sb.Append(povItem.Dimension);
                         }
                         else
                             /* Need to fix up default. It may have been removed from the pov list.
@@ -695,6 +698,8 @@ namespace SmartQuery
             {
                 components.Dispose();
             }
+            if (disposing)
+                Application.Idle -= new EventHandler(Application_Idle);
             base.Dispose(disposing);
         }
 
