@@ -311,7 +311,7 @@ namespace SmartQuery
             TreeNode tn = treeViewSetProperties.SelectedNode;
             if (tn == null || tn.Tag == null || !(tn.Tag is SelectionModule || tn.Tag is SetContainer || tn.Tag is SetLink))
             {
-                AddSet(_gridItem.TopSets, selMod);
+                AddSet(SelectedTopSet.FilterDefinitions, selMod);
             }
             else
             {
@@ -717,7 +717,7 @@ namespace SmartQuery
                     {
                         if (itemInsertBefore.Tag == _gridItem.TopSets[posBefore])
                         {
-                            posAt = posBefore;
+                            posAt = posBefore > _gridItem.TopSets.IndexOf((DimensionTopSetDefinition)itemToMove.Tag) ? posBefore - 1 : posBefore;
                             break;
                         }
                     }
