@@ -71,7 +71,7 @@ namespace SVHost
                                 }
                                 else
                                 {
-                                    sb.AppendFormat("{{\"status\":\"ok\",\"data\":\"{0}\"}}", fileContent);
+                                    sb.AppendFormat("{{\"status\":\"ok\",\"data\":\"{0}\"}}", HttpUtility.JavaScriptStringEncode(fileContent));
                                 }
                             }
                             catch (Exception e)
