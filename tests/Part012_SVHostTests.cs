@@ -111,5 +111,15 @@ namespace Tests
 
             Assert.Equal("", Unframe(Run(Marker, Frame("{\"link\":\"\\\\" + name + "\"}"))));
         }
+
+        [Fact]
+        public void AutologinReplyEscapesQuotesBackslashesAndNewlines()
+        {
+            string name = "svhost_test_" + Guid.NewGuid().ToString("N");
+            File.WriteAllBytes(Path.Combine(Path.GetTempPath(), name + ".tmp"),
+                Encoding.Unicode.GetBytes("user \"ann\" at C:\\Users\\ann\nline 2"));
+            Assert.Equal("{\"status\":\"ok\",\"data\":\"user \\\"ann\\\" at C:\\\\Users\\\\ann\\nline 2\"}",
+                Unframe(Run(Marker, Frame("{\"link\":\"\\\\" + name + "\"}"))));
+        }
     }
 }
