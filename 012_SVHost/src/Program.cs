@@ -76,7 +76,7 @@ namespace SVHost
                             }
                             catch (Exception e)
                             {
-                                sb.AppendFormat("{{\"status\":\"error\",\"data\":\"{0}\"}}", e.Message);
+                                sb.AppendFormat("{{\"status\":\"error\",\"data\":\"{0}\"}}", HttpUtility.JavaScriptStringEncode(e.Message));
                                 Trace.WriteLine("Failed to read native message data: " + e.Message);
                                 Trace.WriteLine(e.StackTrace);
                             }
