@@ -162,7 +162,7 @@ namespace OfficeTableComponent
 
       // Secure mode with no data builds a 2x2 placeholder table. mSecureDataList gets four true
       // entries so that all four cells are masked later.
-      if (!string.IsNullOrEmpty(mSecureString) && mSlice == null)
+      if (!string.IsNullOrEmpty(mSecureString) && (mSlice == null || mSlice.Cells == null))
       {
         mTable = mDocument.Tables.Add(mDocument.ActiveWindow.Selection.Range, 2, 2, Type.Missing, Type.Missing);
         //first creating a place in secure area into List
