@@ -39,6 +39,8 @@ namespace OfficeTableComponent
                 // Runs before GetData so that the subclass can use m_merged2AbsoluteOrd while it
                 // reads cells.
                 createAdjustedOrdsMap();
+                mSlice.RowHeight.Clear();
+                mSlice.ColWidth.Clear();
 
                 // The id counters restart on every call, so border, colour and font ids in each
                 // document start at 0.
