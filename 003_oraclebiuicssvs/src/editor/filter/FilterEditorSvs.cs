@@ -147,13 +147,11 @@ namespace oracle.bi.ui.cs.svs.editor.filter
 		}
 		public LogicalExpression__Operator? getSelectedTopLevelOperator()
 		{
-			// The result is unboxed before it is wrapped, so this nullable never holds null. A
-			// null result from Invoke throws instead of producing an empty value.
-			return new LogicalExpression__Operator?((LogicalExpression__Operator)((object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "getSelectedTopLevelOperator", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0])));
+			// A null result from Invoke gives an empty value.
+			return (LogicalExpression__Operator?)((object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "getSelectedTopLevelOperator", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
 		}
 		/// <summary>
-		/// This takes a nullable operator, so null can be sent to the server even though the getter
-		/// above can never return one.
+		/// This takes a nullable operator, so null can be sent to the server.
 		/// </summary>
 		public void setSelectedTopLevelOperator(LogicalExpression__Operator? p0)
 		{

@@ -366,11 +366,11 @@ namespace oracle.bi.ui.cs.svs.editor.report {
 		
 		public ChartViewType? getRecommendedChartViewType()
 		{
-			return ((ChartViewType)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.report.ReportEditorSvs", "getRecommendedChartViewType", version, connId, pageId, parentClsName, accMethodName));
+			return ((ChartViewType?)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.report.ReportEditorSvs", "getRecommendedChartViewType", version, connId, pageId, parentClsName, accMethodName));
 		}
 		public ChartViewType? getSelectedChartViewType()
 		{
-			return ((ChartViewType)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.report.ReportEditorSvs", "getSelectedChartViewType", version, connId, pageId, parentClsName, accMethodName));
+			return ((ChartViewType?)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.report.ReportEditorSvs", "getSelectedChartViewType", version, connId, pageId, parentClsName, accMethodName));
 		}
 		/// <summary>
 		/// A null chartViewType boxes to a null reference. The server receives null, not an enum
@@ -392,11 +392,11 @@ namespace oracle.bi.ui.cs.svs.editor.report {
 		
 		public TabularViewType? getRecommendedTabularViewType()
 		{
-			return ((TabularViewType)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.report.ReportEditorSvs", "getRecommendedTabularViewType", version, connId, pageId, parentClsName, accMethodName));
+			return ((TabularViewType?)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.report.ReportEditorSvs", "getRecommendedTabularViewType", version, connId, pageId, parentClsName, accMethodName));
 		}
 		public TabularViewType? getSelectedTabularViewType()
 		{
-			return ((TabularViewType)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.report.ReportEditorSvs", "getSelectedTabularViewType", version, connId, pageId, parentClsName, accMethodName));
+			return ((TabularViewType?)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.report.ReportEditorSvs", "getSelectedTabularViewType", version, connId, pageId, parentClsName, accMethodName));
 		}
 		public void setSelectedTabularViewType(TabularViewType? tabularViewType)
 		{
@@ -413,7 +413,7 @@ namespace oracle.bi.ui.cs.svs.editor.report {
 		}
 		public SimpleReportLayout? getSelectedReportLayout()
 		{
-			return ((SimpleReportLayout)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.report.ReportEditorSvs", "getSelectedReportLayout", version, connId, pageId, parentClsName, accMethodName));
+			return ((SimpleReportLayout?)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.report.ReportEditorSvs", "getSelectedReportLayout", version, connId, pageId, parentClsName, accMethodName));
 		}
 		public void setSelectedReportLayout(SimpleReportLayout? layoutType)
 		{
