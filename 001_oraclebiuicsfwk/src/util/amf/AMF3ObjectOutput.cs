@@ -256,21 +256,22 @@ namespace oracle.bi.ui.cs.fwk.util.amf {
         }
 
         /// <summary>
-        /// Add throws if two threads convert the same name at once and both insert. The lock only
-        /// stops the dictionary from being corrupted.
+        /// Two threads that convert the same name at once both store the same result.
         /// </summary>
         private static void AddToXfmedClassNameCacheCS(string csName, string xfrmedName) {
             lock(xfrmedCSClassMap) {
-                xfrmedCSClassMap.Add(csName, xfrmedName);
+                xfrmedCSClassMap[csName] = xfrmedName;
             }
         }
 
         /// <summary>
-        /// Reads without the lock that Add uses.
+        /// Reads under the same lock that the store uses.
         /// </summary>
         private static string FindXfmedClassNameInCacheCS(string csName) {
             string val;
-            xfrmedCSClassMap.TryGetValue(csName, out val);
+            lock(xfrmedCSClassMap) {
+                xfrmedCSClassMap.TryGetValue(csName, out val);
+            }
             return val;
         }
 
