@@ -1,18 +1,23 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using oracle.bi.ui.cs.fwk.common;
 using oracle.bi.ui.cs.fwk.exception;
 using oracle.bi.ui.cs.fwk.service;
 using oracle.bi.ui.cs.fwk.util;
 using oracle.bi.ui.cs.fwk.util.amf;
 using oracle.bi.ui.cs.fwk.util.remoting.messages;
 using oracle.bi.ui.cs.svs.common;
+using oracle.bi.ui.cs.svs.datamodel;
 using oracle.bi.ui.cs.svs.metadata;
 using oracle.bi.ui.cs.svs.metadata.filter;
+using oracle.bi.ui.cs.svs.metadata.prompt;
+using oracle.bi.ui.cs.svs.metadata.rpd;
 using oracle.bi.ui.cs.svs.metadata.table;
 using oracle.bi.ui.cs.svs.model;
 using oracle.bi.ui.cs.svs.model.expression;
@@ -108,6 +113,38 @@ namespace Tests
             desc.RemoveIntermediatePromptSteps();
             Assert.Same(a, fd.Expression);
             Assert.Null(desc.GetExpressionList());
+        }
+
+        [Fact]
+        public void PromptFindsItsValuesPastAnotherSubjectAreasPrompt()
+        {
+            Func<string, string, ComparisonExpression> applied = (sa, value) => new ComparisonExpression { AppliedFromIntermediatePromptSteps = true, PromptPrimarySubjectArea = sa,
+                ExprList = new List<Expression> { new SQLExpression { Sql = "\"Markets\".\"Region\"" }, new ValueExpression { Value = value } } };
+            var filter = new FilterDefn { Expression = new LogicalExpression { ExprList = new List<Expression> { applied("HR", "Sales"), applied("Sales", "East") } } };
+            var prompt = new ColumnFilterPromptDescriptor(new ColumnFilterPromptDefn { SubjectArea = "Sales",
+                Formula = new ColumnFormula { Expr = new SQLExpression { Sql = "\"Markets\".\"Region\"" } } });
+            Assert.Equal(new object[] { "East" }, prompt.GetPromptSelectedValues(filter));
+        }
+
+        [Fact]
+        public void MeasureOrderReadsEveryMeasureOfTheColumnEdge()
+        {
+            // One row, two measures across the columns.
+            Func<EdgeType, bool, string[], Edge> edge = (type, measure, ids) => new Edge { Type = type,
+                Layers = new List<Layer> { new Layer { EnumPropValueMap = new Dictionary<Layer__LayerProperty, object> { { Layer__LayerProperty.LAYER_ISMEASURE, measure } } } },
+                Slices = new Dictionary<CompositeKey, List<Slice>> { { new CompositeKey(-999), ids.Select(id => new Slice { Items = new List<Item> { new Item {
+                    EnumPropValueMap = new Dictionary<CellProperty, object> { { CellProperty.ITEM_IS_MEASURE, measure }, { CellProperty.KEY_VALUE, id } } } } }).ToList() } } };
+            var cube = new CubeDataModelSparse { EdgesMap = new Dictionary<EdgeType, Edge> {
+                { EdgeType.ROW_EDGE, edge(EdgeType.ROW_EDGE, false, new[] { "East" }) }, { EdgeType.COLUMN_EDGE, edge(EdgeType.COLUMN_EDGE, true, new[] { "Revenue", "Units" }) } } };
+            Assert.Equal(new[] { "Revenue", "Units" }, new CubeDataModelDescriptor(cube).GetMeasureColumnsOrderInCube());
+        }
+
+        [Fact]
+        public void NullableGetterGivesNullForANullReply()
+        {
+            string conn = Serve(null, a => { });
+            var rpd = (RPDMetadataSvs)BIController.GetInstance().GetSvsProvider(typeof(RPDMetadataSvs), conn);
+            Assert.Null(rpd.getColumnDataType("/shared/Sales/Revenue", "Sales.Markets.Region"));
         }
 
         [Fact]
