@@ -74,6 +74,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
     /// Pairs a list of cell ranges with one style. Neither member is initialised, so both stay null
     /// until assigned. `Style1` has the same shape but starts with an empty list and a new style.
     /// </summary>
+    [DataContract]
     public class CellFormat
     {
         [DataMember(Name = "ranges")]
