@@ -225,7 +225,7 @@ namespace UserNotes
         public void showSelectedRow(int row)
         {
             object text = formUserNotes.userControlGrid1.gridNotes.Rows[row].Cells["colComment"].Value;
-            formUserNotes.SetWebBrowserText(text == null ? string.Empty : text.ToString());
+            formUserNotes.SetWebBrowserText(text == null ? string.Empty : System.Net.WebUtility.HtmlEncode(text.ToString()));
         }
 
         public void clearEditControl()
