@@ -161,7 +161,7 @@ namespace UserNotes
 				}
 
 				this.gridAttachments.ClearSelection();
-				if (this.gridAttachments.DisplayedRowCount(true) > 0)
+				if (this.gridAttachments.Rows.Count > 0 && !this.gridAttachments.Rows[0].IsNewRow)
 				{
 					this.gridAttachments.Rows[0].Selected = true;
 					this.gridAttachments.Rows[0].Cells["colDescription"].Selected = true;
