@@ -668,6 +668,49 @@ namespace Tests
             _fx.Server.AuthCodes["code-2"] = pkce.CodeChallenge;
             Assert.ThrowsAny<Exception>(() => TokenExchange.HttpExchange(settings, "code-2", PkceHelper.CreatePkceData()));
         }
+
+        [Fact]
+        public void DrillThrough_UnderAGermanCulture_KeepsTheDecimals()
+        {
+            _fx.Server.DrillThrough["Travel,East,FY26"] = JObject.Parse("{\"columns\":[\"Account\",\"Amount\"],\"rows\":[[\"Air\",12.5]]}");
+            Excel.Workbooks.Add();
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try { Assert.Equal("Success", new JSONGridParser(Url + "/planning/drillthrough?cell=Travel,East,FY26", "POST").InsertDataInFile()); }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+            var sheet = (Microsoft.Office.Interop.Excel.Worksheet)Excel.ActiveWorkbook.Worksheets[Excel.ActiveWorkbook.Worksheets.Count];
+            Assert.Equal(12.5, ((Microsoft.Office.Interop.Excel.Range)sheet.Cells[2, 2]).Value2);
+        }
+
+        [Fact]
+        public void DashboardBuilder_LaysOutThreeColumns_AndASingleComponentWithoutLayout()
+        {
+            Func<string, PritaLor.DashboardBuilderImpl> build = json =>
+            {
+                ISVLayout manager = new P002Fake<ISVLayout>().Object;
+                PritaLor.DashboardBuilderImpl builder = new PritaLor.DashboardBuilderImpl();
+                builder.Init(ref manager, null, json);
+                return builder;
+            };
+            SVLayoutItemPosition c = build("{\"dashboardDef\":{\"dashboard\":{\"name\":\"Thirds\",\"layout\":{\"orientation\":\"H\",\"layout\":[" +
+                "{\"size\":\"33.3%\",\"component\":{\"id\":\"a\"}},{\"size\":\"33.3%\",\"component\":{\"id\":\"b\"}},{\"size\":\"33.4%\",\"component\":{\"id\":\"c\"}}]}}}}").GetObjectPosition("c");
+            Assert.Equal(new[] { 1, 3, 1, 1 }, new[] { c.Row, c.Col, c.rowSpan, c.colSpan });
+            Assert.Equal("1", build("{\"dashboardDef\":{\"dashboard\":{\"name\":\"One\"}}}").GetFirstObjectId());
+        }
+
+        [Fact]
+        public void PredictionJobsDialog_WithoutAJobsService_SaysSoAndCloses()
+        {
+            List<string> shown = AnswerDialogs("OK", () => { using (IPMJobsUI dlg = new IPMJobsUI("http://127.0.0.1:1", "Vision")) dlg.ShowDialog(); });
+            Assert.Contains(shown, d => d.Contains(PritaLor.Resources.Strings.STR_IPMJOBS_NOTAVAILABLE));
+        }
+
+        [Fact]
+        public void UpdateList_RelativeLocation_ResolvesAgainstAListAtTheServerRoot()
+        {
+            ExtensionConfig page = new ExtensionConfig { _updateListPropertiesUri = Url + "/" };
+            Assert.Equal(Url + "/ext/pkg.svext", page.GetAbsolutePath("/ext/pkg.svext"));
+        }
         #endregion
     }
 }
