@@ -706,6 +706,24 @@ namespace Tests
         }
 
         [Fact]
+        public void SaveToCloud_AProviderThatCannotSignIn_LeavesBrowseAndUploadOff()
+        {
+            using (SaveToCloudForm form = new SaveToCloudForm())
+            {
+                form.ListOfLibraryProviders = new List<LibraryProvider>
+                {
+                    new LibraryProvider { connection = Url + "/epm/SmartView", provider = "EPM", endpointArtifacts = "/epm/rest/v1" },
+                    new LibraryProvider { connection = "http://127.0.0.1:1/epm/SmartView", provider = "EPM", endpointArtifacts = "/epm/rest/v1" }
+                };
+                form.m_saveImpl = new SaveToCloudImpl();
+                form.Show();
+                form.cboConnections.SelectedIndex = 1;
+                AnswerDialogs("OK", () => form.cboConnections.SelectedIndex = 2);
+                Assert.False(((Button)Field(form, "btnUpload")).Enabled || ((Button)Field(form, "btnBrowse")).Enabled);
+            }
+        }
+
+        [Fact]
         public void UpdateList_RelativeLocation_ResolvesAgainstAListAtTheServerRoot()
         {
             ExtensionConfig page = new ExtensionConfig { _updateListPropertiesUri = Url + "/" };
