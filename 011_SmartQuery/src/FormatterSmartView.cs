@@ -485,7 +485,7 @@ namespace SmartQuery
             XmlElement descrsElement = doc.CreateElement("descriptions");
             XmlAttribute uniqueAttr = doc.CreateAttribute("enc");
             uniqueAttr.Value = "0";
-            errorsElement.Attributes.Append(uniqueAttr);
+            errorsElement.Attributes.Append((XmlAttribute)uniqueAttr.Clone());
             descrsElement.Attributes.Append(uniqueAttr);
 
             errorsElement.InnerText = string.Join(PIPE, errors.ToArray());
