@@ -285,14 +285,15 @@ namespace SmartQuery
 
         private static void Initialize_UDA_MAP(Grid grid, string conn, ISVConnector2 sv)
         {
-            grid._mapUDA = new UDATable();
+            UDATable map = new UDATable();
             foreach (GridItem gi in grid.GetAllDimensions(true))
             {
                 string[] buffer = sv.GetUserDefinedAttributes(conn, gi.Dimension);
                 // Dimensions without UDAs get no entry, so callers must check for the key.
                 if (buffer != null && buffer.Length > 0)
-                    grid._mapUDA.Add(gi.Dimension, buffer);
+                    map.Add(gi.Dimension, buffer);
             }
+            grid._mapUDA = map;
         }
         #endregion "UDAs"
 
