@@ -359,6 +359,34 @@ namespace Tests
         }
 
         [Fact]
+        public void SetPropertiesAddAFilterToTheChosenSetAndDropASetBeforeItsTarget()
+        {
+            GridItem rows = StartQuery().CurrentGrid.Rows[0];
+            rows.TopSets.AddItem(new DimensionTopSetDefinition(), "Product");
+            rows.TopSets.AddItem(new DimensionTopSetDefinition(), "Product");
+            DimensionTopSetDefinition[] sets = rows.TopSets.ToArray();
+            var props = new UserControlDimProperties();
+            props.SetGridData(rows, false, null);
+
+            // No filter node chosen: the new filter goes to the chosen set.
+            props.AddSet(new SelectionModule());
+            Assert.Single(sets[0].FilterDefinitions);
+
+            // The first set dragged onto the third lands just before it.
+            props.MoveItem(new TreeNode { Tag = sets[0] }, new TreeNode { Tag = sets[2] });
+            Assert.Equal(new[] { sets[1], sets[0], sets[2] }, rows.TopSets);
+        }
+
+        [Fact]
+        public void SettingsAreStoredInAFileNotWrittenBefore()
+        {
+            var storage = new GenericStorage("new.cfg", typeof(string));
+            storage.Delete();
+            storage.Write("saved");
+            Assert.Equal("saved", storage.Read());
+        }
+
+        [Fact]
         public void OpenFromTheRibbonPutsASavedQueryOnANewSheet()
         {
             foreach (string file in new GenericStorage(null, typeof(string)).GetFiles(null))
