@@ -749,6 +749,7 @@ namespace PELMELIO
                                 int iHeight = svObj.Height;
                                 int iWidth = svObj.Width;
                                 PELMELIO.Common.QueryConnection QConn = (PELMELIO.Common.QueryConnection)new PELMELIO.Common.QueryConnection(svObj.CustomData);
+                                prompts = null;
                                 GetPrompts(svObj.ID, ref sPromptName, ref prompts);
                                 destDoc.Activate();
                                 destDoc.Select();
@@ -797,6 +798,7 @@ namespace PELMELIO
                                     {
                                         ISVObject svObj = svObjArray[0];
                                         PELMELIO.Common.QueryConnection QConn = (PELMELIO.Common.QueryConnection)new PELMELIO.Common.QueryConnection(((svObj as ISVObject2).CustomData));
+                                        prompts = null;
                                         GetPrompts(svObj.ID, ref sPromptName, ref prompts);
                                         try
                                         {
