@@ -2972,7 +2972,7 @@ namespace PELMELIO
             GridRangeArea rArea = new GridRangeArea();
             rArea.rowStart = 1;
             rArea.colStart = 1;
-            int numRows = GetNumRowSlices() * iNumColSlices;
+            int numRows = _descr.GetEdgeExtent(EdgeType.ROW_EDGE) * iNumColSlices;
             rArea.rowEnd = (iNumSectionSlices == 0) ? numRows : iNumSectionSlices * numRows;
             rArea.colEnd = iNumRowLayers + iNumDataLayers; 
             return rArea;
