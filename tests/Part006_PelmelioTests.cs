@@ -894,5 +894,23 @@ namespace Tests
             Assert.False(vba.CompareOutput(a, c, ""));
             Assert.False(vba.CompareOutput(a, a + ".missing", ""));
         }
+
+        [Fact]
+        public void SavedChartViewKeepsItsMeasureSubjectAreaSectionsAndPieOnReload()
+        {
+            // A chart view saved by an older version: a measure without its types, two section selections.
+            var saved = new QueryConnection("<Persist><QueryID>q1</QueryID><Source>CAT</Source><ViewInfo><ReportPath>/shared/Sales/Revenue</ReportPath>"
+                + "<ViewName>chart!1</ViewName><ViewType>Chart View</ViewType><RenderFormat>ExcelChart</RenderFormat><RefreshOption>AllowDataRefresh</RefreshOption>"
+                + "<DefnXML /></ViewInfo><ViewDefn><ChartType>bar</ChartType><Measures><MeasureID>c2</MeasureID></Measures></ViewDefn>"
+                + "<SectionSelection><Section>East</Section><Section>West</Section></SectionSelection><Sections CurrentIndex=\"0\" CurrentChartIndex=\"0\" /></Persist>");
+            Assert.Equal("c2", ((BIChartViewStructure.MeasureObject)((BIChartViewStructure)saved.ViewStructure).Measures.Cast<object>().Single()).ColumnID);
+
+            saved.ViewStructure.SubjectArea = "Sales & Marketing";
+            saved.PieData.PieChartIndex = 1;
+            var reloaded = new QueryConnection(saved.Serialize());
+            Assert.Equal("Sales & Marketing", reloaded.ViewStructure.SubjectArea);
+            Assert.Equal(1, reloaded.PieData.PieChartIndex);
+            Assert.Equal(new[] { "East", "West" }, System.Xml.Linq.XElement.Parse(reloaded.Serialize()).Element("SectionSelection").Elements().Select(e => e.Value));
+        }
     }
 }
