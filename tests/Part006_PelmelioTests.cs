@@ -912,5 +912,23 @@ namespace Tests
             Assert.Equal(1, reloaded.PieData.PieChartIndex);
             Assert.Equal(new[] { "East", "West" }, System.Xml.Linq.XElement.Parse(reloaded.Serialize()).Element("SectionSelection").Elements().Select(e => e.Value));
         }
+
+        [Fact]
+        public void PercentageOfAWholeNumberKeepsItsFraction()
+        {
+            var cells = new DataRangeBuilder(new System.Collections.Generic.Dictionary<string, System.Collections.Generic.HashSet<int>>
+                { ["percentage"] = new System.Collections.Generic.HashSet<int> { 0 } }, true, false);
+            cells.AddCellValue(25, "25%", GRID_DATA_TYPE.DATA, 0);
+            Assert.StartsWith("<vals>0.25</vals>", cells.GetXML());
+        }
+
+        [Fact]
+        public void ViewBesideAViewTwoColumnsWideStartsAtItsRightEdge()
+        {
+            // The wide view sits at position 00 (row 0, column 0); the next one at 02, in the same row.
+            var wide = new PELMELIO.Utils.ViewLocation { Left = 1, Top = 1, Width = 760, Height = 200 };
+            var next = PELMELIO.Utils.ViewLocation.CalculateViewLocation(new System.Collections.Hashtable(), new System.Collections.Hashtable(), wide, 2);
+            Assert.Equal(new[] { 761f, 1f }, new[] { next.Left, next.Top });
+        }
     }
 }
