@@ -914,6 +914,29 @@ namespace Tests
         }
 
         [Fact]
+        public void DashboardViewsOfAPromptedAnalysisKeepItsAnswerWhenAnotherAnalysisComesBetween()
+        {
+            // The dashboard page of a copy of the catalog: the prompted pivot, the unprompted table, the prompted pivot again.
+            Func<string, string, System.Xml.Linq.XElement> view = (analysis, name) => new System.Xml.Linq.XElement("view",
+                new System.Xml.Linq.XAttribute("analysis", analysis), new System.Xml.Linq.XAttribute("name", name));
+            AnalyticsServer.Server copy = CopyOfCatalog(doc => doc.Descendants("page").Single().ReplaceNodes(view("/shared/Sales/Prompted", "pivotTableView!1"),
+                view("/shared/Sales/Revenue", "tableView!1"), view("/shared/Sales/Prompted", "pivotTableView!1")));
+            try
+            {
+                NewSheet();
+                BIReportPrompt[] prompts = null;
+                Answer(f => { Find<TextBox>(f, t => t.Name == "0").Text = "West"; Press(f, PELMELIO.Properties.Resources.STR_PELMELIO_OK); },
+                    () => new SmartViewOBIEEAutomation().InsertView(copy.Url, "/shared/SalesDash/Overview", null, ref prompts,
+                        SVREPORT_RENDER_FORMAT.SV_RF_EXCEL_TABLE, SVREPORT_COMPOUND_VIEW_INSERT_OPTION.SV_CVIO_GROUP_SUBVIEWS));
+                Assert.Equal("West", new QueryConnection(StandInCore.Objects.Last().CustomData).PromptsSelection.Single().PersistedPromptValuePairList.Single().DisplayValue);
+            }
+            finally
+            {
+                copy.Stop();
+            }
+        }
+
+        [Fact]
         public void PercentageOfAWholeNumberKeepsItsFraction()
         {
             var cells = new DataRangeBuilder(new System.Collections.Generic.Dictionary<string, System.Collections.Generic.HashSet<int>>
