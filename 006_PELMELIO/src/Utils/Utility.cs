@@ -1149,7 +1149,7 @@ namespace PELMELIO.Utils
 					return arrayList;
 				}
 			}
-			if (BIObj.PELMELIOQueryConnection.ViewStructure.Pages.Count > 0)
+			if (BIObj.PELMELIOQueryConnection.ViewStructure != null && BIObj.PELMELIOQueryConnection.ViewStructure.Pages.Count > 0)
 			{
 				arrayList.Add(Resources.STR_PELMELIO_DEFAULT_PAGE_PROMPTS_DEFINED);
 				return arrayList;
