@@ -20,7 +20,7 @@ namespace AnalyticsServer
             return analysis.Elements("column").First(c => (string)c.Attribute("id") == id);
         }
 
-        /// <summary>One prompt step holding a text-field "is equal to" prompt per prompt element; null without any.</summary>
+        /// <summary>One prompt step holding a text-field "is equal to" prompt per prompt element (limited="true": its values limited by the other prompts); null without any.</summary>
         private static PromptCollectionDefn PromptCollection(XElement analysis)
         {
             List<PromptDefn> prompts = analysis.Elements("prompt").Select(p =>
@@ -34,7 +34,7 @@ namespace AnalyticsServer
                     Label = new Caption { Name = (string)col.Attribute("label"), DisplayName = (string)col.Attribute("label") },
                     Formula = new ColumnFormula { Expr = new SQLExpression { Sql = (string)col.Attribute("formula") } },
                     PromptOperator = new PromptOperatorDefn { Operator = PromptOperatorDefn__Operator.IN },
-                    ConstrainPrompt = new ConstrainPromptDefn { Type = ConstrainPromptDefn__ConstrainType.None },
+                    ConstrainPrompt = new ConstrainPromptDefn { Type = (bool?)p.Attribute("limited") == true ? ConstrainPromptDefn__ConstrainType.ConstrainPromptDefn__ConstrainType__LIMIT : ConstrainPromptDefn__ConstrainType.None, ConstrainedByFormulaList = new List<ColumnFormula>() },
                     PromptSource = new PromptSourceDefn { PromptChoices = new List<PromptChoiceDefn>() },
                     PromptUIControl = new TextFieldPromptUIControlDefn(),
                     PromptDefaultValues = new PromptDefaultValuesDefn { DefaultValues = p.Attributes("default").Select(d => d.Value).ToList() }
@@ -64,14 +64,25 @@ namespace AnalyticsServer
                 DmList = analysis.Elements("prompt").Select((p, i) =>
                 {
                     int col = analysis.Elements("column").ToList().IndexOf(Column(analysis, (string)p.Attribute("column")));
-                    return (IDataModel)new PromptListDataModel
+                    PromptListDataModel values = new PromptListDataModel
                     {
                         PromptIndexID = i,
+                        RuntimeData = (string)analysis.Attribute("name") + "/" + i,
                         Items = Rows(analysis).Select(r => r[col]).Distinct()
                             .Select(v => (ListItem)new PromptListItem { KeyValue = v, DisplayValue = v }).ToList()
                     };
+                    promptValues[values.RuntimeData] = values;
+                    return (IDataModel)values;
                 }).ToList()
             };
+        }
+
+        private readonly Dictionary<string, PromptListDataModel> promptValues = new Dictionary<string, PromptListDataModel>();
+
+        /// <summary>getReportPromptValues(runtime data, ...): the values of the prompt that getReportPromptDataModels gave that runtime data.</summary>
+        private DataModelList PromptValues(string runtimeData)
+        {
+            return new DataModelList { DmList = new List<IDataModel> { promptValues[runtimeData] } };
         }
 
         /// <summary>

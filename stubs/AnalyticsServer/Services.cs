@@ -77,6 +77,8 @@ namespace AnalyticsServer
                 return DataModels((oracle.bi.ui.cs.svs.model.ObjectIdTreeNode)args[0]);
             if (svs == "DataModelSvs" && method == "getReportPromptDataModels")
                 return PromptModels(args[0]);
+            if (svs == "DataModelSvs" && method == "getReportPromptValues")
+                return PromptValues((string)args[0]);
             if (svs == "InteractionSvs" && method == "applyPrompt")
                 return ApplyPrompt(args[0], args.Length > 3 ? args[1] as List<string> : null, (oracle.bi.ui.cs.svs.datamodel.GFPSelections)args[args.Length - 2]);
             if (svs == "InteractionSvs" && method == "pageSelect")
