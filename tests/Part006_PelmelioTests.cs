@@ -446,6 +446,37 @@ namespace Tests
         }
 
         [Fact]
+        public void RefreshKeepsTheAnswerOfAPromptLimitedByTheOthers()
+        {
+            // The prompt of a copy of the catalog has its values limited by the other prompts.
+            string file = Path.GetTempFileName();
+            var doc = System.Xml.Linq.XDocument.Load(AnalyticsServer.Server.DefaultDataFile);
+            doc.Descendants("prompt").Single().SetAttributeValue("limited", "true");
+            doc.Save(file);
+            AnalyticsServer.Server limited = new AnalyticsServer.Server(file).Start();
+            try
+            {
+                string sid;
+                Assert.True(provider.Connect2(limited.Url, "weblogic", "welcome1", out sid));
+                ISVConnectionSubtree tree = provider.GetConnectionSubtree(limited.Url + "/");
+                Excel.Worksheet sheet = NewSheet();
+                string node = "PV/shared/Sales/Prompted\\pivotTableView!1";
+                Answer(EnterPrompt("West"), () => tree.OnAction(node, tree.GetActions(node)[0].sActionID));
+
+                // The prompt is unchanged on the server: a refresh writes the answered rows again.
+                ((Excel.Range)sheet.Cells[2, 2]).Value2 = null;
+                PELMELIOExtension._svcOffice_Refresh(false, "", "");
+                Assert.Equal(new[] { "Revenue", "250", "", "", "" }, Column(sheet, 2));
+                Assert.Single(new QueryConnection(StandInCore.Objects.Last().CustomData).ViewStructure.Prompts);
+            }
+            finally
+            {
+                limited.Stop();
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void PromptApplicationKeepsTheRowsOfEveryChosenValueAndAllRowsWithoutAValue()
         {
             ISVConnectionSubtree tree = Browse();
@@ -778,6 +809,19 @@ namespace Tests
             string sid;
             Assert.True(provider.Connect2(copy.Url, "weblogic", "welcome1", out sid));
             return copy;
+        }
+
+        [Fact]
+        public void AFilterTakenIntoTheDesignerKeepsItsModelsValues()
+        {
+            var model = new oracle.bi.ui.cs.svs.editor.filter.FilterEditorModel__FilterModel
+            {
+                SelectedColumn = new oracle.bi.ui.cs.svs.metadata.RegularColumnDefn(),
+                SelectedCompOperator = oracle.bi.ui.cs.svs.model.expression.ComparisonExpression__Operator.GT,
+                SelectedValues = new System.Collections.Generic.List<object> { "100" }
+            };
+            Assert.Equal("100", new PELMELIO.BIPlusObjects.FilterModelDefn(model).Value1);
+            Assert.Equal(new object[] { "100" }, model.SelectedValues);
         }
 
         [Fact]
