@@ -91,7 +91,7 @@ namespace JournalServer
         public static List<Journal> Journals;
         public static List<Template> Templates;
         public static List<string> Requests;
-        static Dictionary<string, string> savedFilter;
+        public static Dictionary<string, string> savedFilter;
         static int nextId;
 
         static JournalService() { Reset(); }
