@@ -459,5 +459,70 @@ namespace Tests
             });
             Assert.Contains(second, r => r.StartsWith("<req_listJournals"));
         }
+
+        [Fact]
+        public void Manage_dialog_lists_each_column_once_and_acts_with_the_label_column_hidden()
+        {
+            int labels = 0;
+            Run(s =>
+            {
+                // No saved column order yet: the listing builds the columns menu.
+                JournalService.savedFilter["orderedVisibleCols"] = "";
+                s.Ext.OnConnectionActionHook(s.Conn, "Manage Journals");
+            }, (f, s) =>
+            {
+                if (!(f is Manage))
+                    return false;
+                try
+                {
+                    ToolStripItemCollection columns = ((ToolStripMenuItem)((ToolStripDropDownItem)Tool(f, "cboViewColumns")).DropDownItems["columnsToolStripMenuItem"]).DropDownItems;
+                    labels = columns.Find("label", false).Length;
+                    columns["label"].PerformClick();
+                    Select(Find<ListView>(f, "lvwJournalList"), "Boston");
+                    Tool(f, "btnSubmit").PerformClick();
+                }
+                finally
+                {
+                    f.Close();
+                }
+                return true;
+            });
+            Assert.Equal(1, labels);
+            Assert.Equal("submitted", Stored("JE_Cash").Status);
+        }
+
+        [Fact]
+        public void A_report_opened_twice_shows_why_and_closes_the_download()
+        {
+            int open = -1, left = 0;
+            Session run = Run(s =>
+            {
+                open = s.App.Workbooks.Cast<object>().Count();
+                s.Ext.OnConnectionActionHook(s.Conn, "Journal Reports");
+                s.Ext.OnConnectionActionHook(s.Conn, "Journal Reports");
+                left = s.App.Workbooks.Cast<object>().Count();
+            }, (f, s) =>
+            {
+                if (!(f is Reports))
+                    return false;
+                Select(Find<ListView>(f, "ReportsListView"), "Journal Summary");
+                Find<Button>(f, "OpenBtn").PerformClick();
+                return true;
+            });
+            Assert.Equal(open, left);
+            Assert.Contains(run.Messages, m => m.Contains("already taken"));
+        }
+
+        [Fact]
+        public void Provider_disconnects_the_session_it_connected()
+        {
+            Run(s =>
+            {
+                JournalsProvider provider = new JournalsProvider();
+                string session;
+                Assert.True(provider.Connect("<root><conn><kvpair key=\"server\" value=\"HFMSRV\"/><kvpair key=\"url\" value=\"" + Url + "\"/></conn></root>", out session));
+                Assert.True(provider.Disconnect(session));
+            });
+        }
     }
 }
