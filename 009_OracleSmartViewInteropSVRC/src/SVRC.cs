@@ -9,7 +9,7 @@ namespace Oracle.SmartView.Interop.SVRC {
     /// </summary>
     [ComImport()]
     [Guid("DF40B14C-911F-499A-95A0-655C3EDE6260")]
-    [TypeLibType(((short)(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)))]
+    [TypeLibType((TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable))]
     public interface ISVConnector4 {
         
         /// <summary>
@@ -33,7 +33,7 @@ namespace Oracle.SmartView.Interop.SVRC {
 
     [ComImport()]
     [Guid("A530240E-42C8-4A74-ABB4-74E7E17B9AFA")]
-    [TypeLibType(((short)(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)))]
+    [TypeLibType((TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable))]
     public interface ISVConnector5 {
         
         [DispId(1)]
@@ -52,7 +52,7 @@ namespace Oracle.SmartView.Interop.SVRC {
     /// </summary>
     [ComImport()]
     [Guid("5BB71999-5638-4F4C-A41C-0973EAC1CC65")]
-    [TypeLibType(((short)(TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)))]
+    [TypeLibType((TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable))]
     public interface ISVLockContentControlHandling {
         
         [DispId(1)]
