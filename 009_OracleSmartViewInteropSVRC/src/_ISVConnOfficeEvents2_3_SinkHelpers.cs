@@ -17,39 +17,39 @@ namespace Oracle.SmartView.Interop.SVRC
             this.m_NewGridOperationDelegate = null;
         }
 
-        public void ExcelWorkbookActivate(object a)
+        public void ExcelWorkbookActivate(object workbook)
         {
             // With no handler assigned, the event is dropped without error, so the add-in may
             // raise it before anything has subscribed.
             if (this.m_ExcelWorkbookActivateDelegate != null)
             {
-                this.m_ExcelWorkbookActivateDelegate(a);
+                this.m_ExcelWorkbookActivateDelegate(workbook);
             }
         }
 
-        public void ExcelWorksheetActivate(object a)
+        public void ExcelWorksheetActivate(object worksheet)
         {
             if (this.m_ExcelWorksheetActivateDelegate != null)
             {
-                this.m_ExcelWorksheetActivateDelegate(a);
+                this.m_ExcelWorksheetActivateDelegate(worksheet);
             }
         }
 
-        public void NewGridOperation(object a, object b)
+        public void NewGridOperation(object worksheet, object NewGrid)
         {
             if (this.m_NewGridOperationDelegate != null)
             {
                 // Both arguments are passed through unchanged and untyped; any casting is left to
                 // the handler.
-                this.m_NewGridOperationDelegate(a, b);
+                this.m_NewGridOperationDelegate(worksheet, NewGrid);
             }
         }
 
-        public void SecureOperation(bool a)
+        public void SecureOperation(bool SecureAll)
         {
             if (this.m_SecureOperationDelegate != null)
             {
-                this.m_SecureOperationDelegate(a);
+                this.m_SecureOperationDelegate(SecureAll);
             }
         }
     }
@@ -66,11 +66,11 @@ namespace Oracle.SmartView.Interop.SVRC
             this.m_BeforeRefreshOperationDelegate = null;
         }
 
-        public void BeforeRefreshOperation(bool a)
+        public void BeforeRefreshOperation(bool fRefreshAll)
         {
             if (this.m_BeforeRefreshOperationDelegate != null)
             {
-                this.m_BeforeRefreshOperationDelegate(a);
+                this.m_BeforeRefreshOperationDelegate(fRefreshAll);
             }
         }
     }
