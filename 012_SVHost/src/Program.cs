@@ -131,7 +131,7 @@ namespace SVHost
             }
         }
 
-        private static string ReadFromChrome(ref bool fGoogleChromeFormat, ref object messageFromBrowser)
+        private static string ReadFromChrome(ref bool fFileFormat, ref object messageFromBrowser)
         {
             string strFeed;
             try
@@ -172,7 +172,7 @@ namespace SVHost
             {
                 // A link marks the file content as possibly raw JSON, so the caller can embed it
                 // as an object instead of a string.
-                fGoogleChromeFormat = true;
+                fFileFormat = true;
                 // Takes everything after "link": up to the last character, dropping the closing
                 // brace. For example, {"link":"\abc"} yields "\abc" before the quotes are trimmed,
                 // giving \abc.
