@@ -11,7 +11,7 @@ namespace SVHost
     class Program
     {
         static readonly char[] CHROME_PARAM_DELIM = { '\"' };
-        private const Int32 SIZE_OF_CHROME_LENGHT_FIELD = 4;
+        private const Int32 SIZE_OF_CHROME_LENGTH_FIELD = 4;
         private const Int32 CHROME_NMH_ARG_COUNT = 2;
         private const string CHROME_NMH_MARKER = "chrome-extension://";
         private const string MOZILLA_NMH_MARKER = "svwe@oracle.com";
@@ -138,8 +138,8 @@ namespace SVHost
             {
                 using (Stream stdin = Console.OpenStandardInput())
                 {
-                    byte[] bytes = new byte[SIZE_OF_CHROME_LENGHT_FIELD];
-                    for (int read = 0, n; read < SIZE_OF_CHROME_LENGHT_FIELD && (n = stdin.Read(bytes, read, SIZE_OF_CHROME_LENGHT_FIELD - read)) > 0; read += n) { }
+                    byte[] bytes = new byte[SIZE_OF_CHROME_LENGTH_FIELD];
+                    for (int read = 0, n; read < SIZE_OF_CHROME_LENGTH_FIELD && (n = stdin.Read(bytes, read, SIZE_OF_CHROME_LENGTH_FIELD - read)) > 0; read += n) { }
                     // The length prefix is in native byte order, which is little-endian on
                     // Windows. For example, bytes 0C 00 00 00 give a 12-byte message.
                     int length = BitConverter.ToInt32(bytes, 0);
@@ -192,7 +192,7 @@ namespace SVHost
                     var bytes = Encoding.UTF8.GetBytes(output);
                     // The reply uses the same 4-byte native-order length prefix as the request,
                     // counted in UTF-8 bytes rather than characters.
-                    stdout.Write(BitConverter.GetBytes(bytes.Length), 0, SIZE_OF_CHROME_LENGHT_FIELD);
+                    stdout.Write(BitConverter.GetBytes(bytes.Length), 0, SIZE_OF_CHROME_LENGTH_FIELD);
                     stdout.Write(bytes, 0, bytes.Length);
                 }
             }
