@@ -43,7 +43,7 @@ namespace SpreadingLib {
 			// little-endian order.
 			g = new System.Guid(pBytes);
 			((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref g, out cp);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)cp;
+			m_ConnectionPoint = cp;
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
 
@@ -90,7 +90,7 @@ namespace SpreadingLib {
 			pBytes[15] = 0x50;
 			g = new System.Guid(pBytes);
 			((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref g, out cp);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)cp;
+			m_ConnectionPoint = cp;
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
 
@@ -133,7 +133,7 @@ namespace SpreadingLib {
 			pBytes[15] = 0xd;
 			g = new System.Guid(pBytes);
 			((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref g, out cp);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)cp;
+			m_ConnectionPoint = cp;
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
 
@@ -176,7 +176,7 @@ namespace SpreadingLib {
 			pBytes[15] = 0x10;
 			g = new System.Guid(pBytes);
 			((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref g, out cp);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)cp;
+			m_ConnectionPoint = cp;
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
 
@@ -314,7 +314,7 @@ namespace SpreadingLib {
 			pBytes[15] = 0xe0;
 			g = new System.Guid(pBytes);
 			((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref g, out cp);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)cp;
+			m_ConnectionPoint = cp;
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
 
@@ -433,7 +433,7 @@ namespace SpreadingLib {
 			pBytes[15] = 0x4a;
 			g = new System.Guid(pBytes);
 			((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)m_wkConnectionPointContainer.Target).FindConnectionPoint(ref g, out cp);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)cp;
+			m_ConnectionPoint = cp;
 			m_aEventSinkHelpers = new System.Collections.ArrayList();
 		}
 
