@@ -53,7 +53,7 @@ namespace Profiler
             }
         }
 
-        internal void OnTraceToolCLosing()
+        internal void OnTraceToolClosing()
         {
             m_traceTool = null;
         }

@@ -812,7 +812,7 @@ namespace Profiler
         /// </summary>
         private void TraceTool_Closing(object sender, FormClosingEventArgs e)
         {
-            ProfilerImpl._instance.OnTraceToolCLosing();
+            ProfilerImpl._instance.OnTraceToolClosing();
             _Thrower.TrafficEntryEvent -= logTraceEvent;
             cleanUpTempFiles();
         }
