@@ -872,12 +872,12 @@ namespace Profiler
 
         /// <summary>
         /// Shared templates. On a parse error FromString returns a copy of errorParsingJSON, with
-        /// method "ERR", but on empty or null input it returns the emptyMetadtaJSON instance
+        /// method "ERR", but on empty or null input it returns the emptyMetadataJSON instance
         /// itself, so every caller of that case receives the same object.
         /// </summary>
         static MetadataAndHeaders errorParsingJSON = new MetadataAndHeaders("", 0, "",
                                                     "", 0, "ERR", "", "");
-        static MetadataAndHeaders emptyMetadtaJSON = new MetadataAndHeaders("", 0, "",
+        static MetadataAndHeaders emptyMetadataJSON = new MetadataAndHeaders("", 0, "",
                                                     "", 0, "", "", "");
 
         public MetadataAndHeaders() { }
@@ -953,7 +953,7 @@ namespace Profiler
                     return new MetadataAndHeaders(errorParsingJSON);
                 }
             }
-            return emptyMetadtaJSON;
+            return emptyMetadataJSON;
         }
 
         // call when getting response - update fields
