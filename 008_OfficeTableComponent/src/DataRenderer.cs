@@ -431,9 +431,9 @@ namespace OfficeTableComponent
 		{
 			// Clamp the slice to at most rowsCnt by colsCnt; counts larger than the slice keep its
 			// own size.
-			int hoodSize = mSlice.Cells.GetLength(0) > rowsCnt ? rowsCnt : mSlice.Cells.GetLength(0);
+			int maxRowsSize = mSlice.Cells.GetLength(0) > rowsCnt ? rowsCnt : mSlice.Cells.GetLength(0);
 			int maxColsSize = mSlice.Cells.GetLength(1) > colsCnt ? colsCnt : mSlice.Cells.GetLength(1);
-			SliceCellData[,] newCells = new SliceCellData[hoodSize, maxColsSize];
+			SliceCellData[,] newCells = new SliceCellData[maxRowsSize, maxColsSize];
 			int minRows = Math.Min(mSlice.Cells.GetLength(0), newCells.GetLength(0));
 			int minCols = Math.Min(mSlice.Cells.GetLength(1), newCells.GetLength(1));
 			// Array.Copy treats a 2D array as one flat row-major run, so when columns shrink each
@@ -463,7 +463,7 @@ namespace OfficeTableComponent
                     // Merge ranges that start past the new size are dropped, and the rest are
                     // clipped to the last kept row or column, so mergeCells never reaches outside
                     // the cut table.
-                    if (mergeData.mColStart >= maxColsSize || mergeData.mRowStart >= hoodSize)
+                    if (mergeData.mColStart >= maxColsSize || mergeData.mRowStart >= maxRowsSize)
                     {
                         rangesToRemove.Add(mergeData);
                     }
@@ -471,8 +471,8 @@ namespace OfficeTableComponent
                     {
                         if (mergeData.mColEnd >= maxColsSize)
                             mergeData.mColEnd = maxColsSize - 1;
-                        if (mergeData.mRowEnd >= hoodSize)
-                            mergeData.mRowEnd = hoodSize - 1;
+                        if (mergeData.mRowEnd >= maxRowsSize)
+                            mergeData.mRowEnd = maxRowsSize - 1;
                     }
                 }
                 foreach (var mergeData in rangesToRemove)
