@@ -119,7 +119,7 @@ namespace OfficeTableComponent
 		private const string BLACK_COLOR = "Black";
 		private const string WHITE_COLOR = "White";
 
-		private const int noColor = (int)15 << 24;
+		private const int noColor = 15 << 24;
 
 		private string mData;
 		private string mDataProvider;
