@@ -211,10 +211,10 @@ public class MetadataSvs : oracle.bi.ui.cs.fwk.service.BISvs {
      /// The reply is returned as a plain object with no conversion, so the caller decides its type.
      /// </summary>
      public Object getFlattenedConfigProperty(String arg0){ 
-     	return (Object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.metadata.MetadataSvs", "getFlattenedConfigProperty", version, connId, pageId, parentClsName, accMethodName, new Object[] { arg0 }); 
+     	return BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.metadata.MetadataSvs", "getFlattenedConfigProperty", version, connId, pageId, parentClsName, accMethodName, new Object[] { arg0 }); 
    	} 
      public Object getConfigProperty(String arg0){ 
-     	return (Object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.metadata.MetadataSvs", "getConfigProperty", version, connId, pageId, parentClsName, accMethodName, new Object[] { arg0 }); 
+     	return BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.metadata.MetadataSvs", "getConfigProperty", version, connId, pageId, parentClsName, accMethodName, new Object[] { arg0 }); 
    	} 
  } 
 }

@@ -143,7 +143,7 @@ namespace oracle.bi.ui.cs.svs.search
     public Object getFlattenedConfigProperty(string p0)
     {
       // The returned value is untyped; callers must cast it to the type they expect.
-      return (Object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.search.SearchSvs", "getFlattenedConfigProperty", version, connId, pageId, parentClsName, accMethodName, p0);
+      return BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.search.SearchSvs", "getFlattenedConfigProperty", version, connId, pageId, parentClsName, accMethodName, p0);
     }
     /// <summary>
     /// getConfigProperty 
@@ -151,7 +151,7 @@ namespace oracle.bi.ui.cs.svs.search
     /// <param name="p0">name (type-str)</param>
     public Object getConfigProperty(string p0)
     {
-      return (Object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.search.SearchSvs", "getConfigProperty", version, connId, pageId, parentClsName, accMethodName, p0);
+      return BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.search.SearchSvs", "getConfigProperty", version, connId, pageId, parentClsName, accMethodName, p0);
     }
 
   }

@@ -302,7 +302,7 @@ namespace oracle.bi.ui.cs.svs.security
     /// <param name="p0">name (type-str)</param>
     public Object getFlattenedConfigProperty(string p0)
     {
-      return (Object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.security.SecuritySvs", "getFlattenedConfigProperty", version, connId, pageId, parentClsName, accMethodName, p0);
+      return BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.security.SecuritySvs", "getFlattenedConfigProperty", version, connId, pageId, parentClsName, accMethodName, p0);
     }
     /// <summary>
     /// getConfigProperty 
@@ -310,7 +310,7 @@ namespace oracle.bi.ui.cs.svs.security
     /// <param name="p0">name (type-str)</param>
     public Object getConfigProperty(string p0)
     {
-      return (Object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.security.SecuritySvs", "getConfigProperty", version, connId, pageId, parentClsName, accMethodName, p0);
+      return BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.security.SecuritySvs", "getConfigProperty", version, connId, pageId, parentClsName, accMethodName, p0);
     }
 
   }

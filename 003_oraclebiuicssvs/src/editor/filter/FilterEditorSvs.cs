@@ -137,18 +137,18 @@ namespace oracle.bi.ui.cs.svs.editor.filter
 			};
 			// The direct cast means a null result passes through as null, while a result of
 			// another type throws InvalidCastException.
-			return (IFilter)((object)instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
+			return (IFilter)(instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
 		}
 		public bool hasFilter()
 		{
 			// Unboxing to bool throws if Invoke returns null, so this call has no "unknown" result
 			// and must get a real boolean back.
-			return (bool)((object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "hasFilter", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
+			return (bool)(BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "hasFilter", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
 		}
 		public LogicalExpression__Operator? getSelectedTopLevelOperator()
 		{
 			// A null result from Invoke gives an empty value.
-			return (LogicalExpression__Operator?)((object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "getSelectedTopLevelOperator", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
+			return (LogicalExpression__Operator?)(BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "getSelectedTopLevelOperator", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
 		}
 		/// <summary>
 		/// This takes a nullable operator, so null can be sent to the server.
@@ -182,7 +182,7 @@ namespace oracle.bi.ui.cs.svs.editor.filter
 			object[] args = new object[0];
 			// The cast only succeeds when Invoke returns a List of exactly this element type. A
 			// list of another element type throws InvalidCastException.
-			return (List<LogicalExpression__Operator>)((object)instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
+			return (List<LogicalExpression__Operator>)(instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
 		}
 		public List<IColumn> getFilterableColumns()
 		{
@@ -195,7 +195,7 @@ namespace oracle.bi.ui.cs.svs.editor.filter
 			string parentClsName = this.parentClsName;
 			string accMethodName = this.accMethodName;
 			object[] args = new object[0];
-			return (List<IColumn>)((object)instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
+			return (List<IColumn>)(instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
 		}
 		/// <summary>
 		/// This is the only shorthand single-expression call that passes no arguments. It must
@@ -203,7 +203,7 @@ namespace oracle.bi.ui.cs.svs.editor.filter
 		/// </summary>
 		public List<FilterEditorModel__FilterModel> getColumnFilterModel()
 		{
-			return (List<FilterEditorModel__FilterModel>)((object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "getColumnFilterModel", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
+			return (List<FilterEditorModel__FilterModel>)(BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "getColumnFilterModel", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
 		}
 		public List<ComparisonExpression__Operator> getCompOperatorTypes()
 		{
@@ -216,7 +216,7 @@ namespace oracle.bi.ui.cs.svs.editor.filter
 			string parentClsName = this.parentClsName;
 			string accMethodName = this.accMethodName;
 			object[] args = new object[0];
-			return (List<ComparisonExpression__Operator>)((object)instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
+			return (List<ComparisonExpression__Operator>)(instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
 		}
 		public List<ListExpression__Operator> getListOperatorTypesAttrib()
 		{
@@ -229,7 +229,7 @@ namespace oracle.bi.ui.cs.svs.editor.filter
 			string parentClsName = this.parentClsName;
 			string accMethodName = this.accMethodName;
 			object[] args = new object[0];
-			return (List<ListExpression__Operator>)((object)instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
+			return (List<ListExpression__Operator>)(instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
 		}
 		public List<ListExpression__Operator> getListOperatorTypesAttribDatetime()
 		{
@@ -242,7 +242,7 @@ namespace oracle.bi.ui.cs.svs.editor.filter
 			string parentClsName = this.parentClsName;
 			string accMethodName = this.accMethodName;
 			object[] args = new object[0];
-			return (List<ListExpression__Operator>)((object)instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
+			return (List<ListExpression__Operator>)(instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
 		}
 		public List<ListExpression__Operator> getListOperatorTypesMeas()
 		{
@@ -255,7 +255,7 @@ namespace oracle.bi.ui.cs.svs.editor.filter
 			string parentClsName = this.parentClsName;
 			string accMethodName = this.accMethodName;
 			object[] args = new object[0];
-			return (List<ListExpression__Operator>)((object)instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
+			return (List<ListExpression__Operator>)(instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
 		}
 		public List<SpecialExpression__Operator> getSpecialOperatorTypes()
 		{
@@ -268,11 +268,11 @@ namespace oracle.bi.ui.cs.svs.editor.filter
 			string parentClsName = this.parentClsName;
 			string accMethodName = this.accMethodName;
 			object[] args = new object[0];
-			return (List<SpecialExpression__Operator>)((object)instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
+			return (List<SpecialExpression__Operator>)(instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
 		}
 		public List<RankExpression__Operator> getRankOperatorTypes()
 		{
-			return (List<RankExpression__Operator>)((object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "getRankOperatorTypes", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
+			return (List<RankExpression__Operator>)(BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "getRankOperatorTypes", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
 		}
 		/// <summary>
 		/// This is one of four overloads that all send the method name addColumnFilter. The server
@@ -297,7 +297,7 @@ namespace oracle.bi.ui.cs.svs.editor.filter
 			};
 			// The returned int is unboxed directly, so a null or non-int result throws here
 			// instead of returning a default.
-			return (int)((object)instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
+			return (int)(instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
 		}
 		/// <summary>
 		/// This overload sends only the string. The server has to resolve the matching
@@ -318,7 +318,7 @@ namespace oracle.bi.ui.cs.svs.editor.filter
 			{
 				p0
 			};
-			return (int)((object)instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
+			return (int)(instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
 		}
 		public int addColumnFilter(PresentationColumn p0)
 		{
@@ -334,7 +334,7 @@ namespace oracle.bi.ui.cs.svs.editor.filter
 			{
 				p0
 			};
-			return (int)((object)instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
+			return (int)(instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
 		}
         /// <summary>
         /// This has the same shape as the three-argument PresentationColumn overload, except the
@@ -356,7 +356,7 @@ namespace oracle.bi.ui.cs.svs.editor.filter
 				p1,
 				p2
 			};
-			return (int)((object)instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
+			return (int)(instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
 		}
 		/// <summary>
 		/// The int passed here is the same kind of value the addColumnFilter overloads return.
@@ -376,7 +376,7 @@ namespace oracle.bi.ui.cs.svs.editor.filter
 			{
 				p0
 			};
-			return (bool)((object)instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
+			return (bool)(instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
 		}
 		/// <summary>
 		/// Both addSavedFilter overloads send one argument under the same name. Only the runtime
@@ -396,7 +396,7 @@ namespace oracle.bi.ui.cs.svs.editor.filter
 			{
 				p0
 			};
-			return (int)((object)instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
+			return (int)(instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
 		}
 		public int addSavedFilter(IFilter p0)
 		{
@@ -412,7 +412,7 @@ namespace oracle.bi.ui.cs.svs.editor.filter
 			{
 				p0
 			};
-			return (int)((object)instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
+			return (int)(instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
 		}
 		/// <summary>
 		/// The list is sent as a single argument after the int, so the server receives two
@@ -471,7 +471,7 @@ namespace oracle.bi.ui.cs.svs.editor.filter
 				p0,
 				p1
 			};
-			return (List<object>)((object)instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
+			return (List<object>)(instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
 		}
 		/// <summary>
 		/// All seven arguments are sent by position, including the nullable operators and the bool.
@@ -498,15 +498,15 @@ namespace oracle.bi.ui.cs.svs.editor.filter
 				p5,
 				p6
 			};
-			return (List<object>)((object)instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
+			return (List<object>)(instance.Invoke(cmdCls, method, version, connectionId, pageId, parentClsName, accMethodName, args));
 		}
 		public List<ListExpression__Operator> getRHSValidValuesSearchOperatorTypes()
 		{
-			return (List<ListExpression__Operator>)((object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "getRHSValidValuesSearchOperatorTypes", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
+			return (List<ListExpression__Operator>)(BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "getRHSValidValuesSearchOperatorTypes", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
 		}
 		public List<ComparisonExpression__Operator> getRHSValidValuesSearchOperatorTypesDatetime()
 		{
-			return (List<ComparisonExpression__Operator>)((object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "getRHSValidValuesSearchOperatorTypesDatetime", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
+			return (List<ComparisonExpression__Operator>)(BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "getRHSValidValuesSearchOperatorTypesDatetime", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
 		}
 		/// <summary>
 		/// The result is a List of strings. Whether an empty list or null stands for a valid filter
@@ -514,11 +514,11 @@ namespace oracle.bi.ui.cs.svs.editor.filter
 		/// </summary>
 		public List<string> isValidForSave()
 		{
-			return (List<string>)((object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "isValidForSave", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
+			return (List<string>)(BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "isValidForSave", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
 		}
 		public bool isSaved()
 		{
-			return (bool)((object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "isSaved", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
+			return (bool)(BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "isSaved", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
 		}
 		public void setSaved(bool p0)
 		{
@@ -566,7 +566,7 @@ namespace oracle.bi.ui.cs.svs.editor.filter
 		/// </summary>
 		public bool shutdown()
 		{
-			return (bool)((object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "shutdown", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
+			return (bool)(BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "shutdown", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
 		}
 		public void disable(string p0)
 		{
@@ -586,15 +586,15 @@ namespace oracle.bi.ui.cs.svs.editor.filter
 		}
 		public bool supportsAsyncExec()
 		{
-			return (bool)((object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "supportsAsyncExec", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
+			return (bool)(BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "supportsAsyncExec", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
 		}
 		public bool isAvailable()
 		{
-			return (bool)((object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "isAvailable", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
+			return (bool)(BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "isAvailable", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
 		}
 		public string getServiceName()
 		{
-			return (string)((object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "getServiceName", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
+			return (string)(BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.filter.FilterEditorSvs", "getServiceName", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, new object[0]));
 		}
 		/// <summary>
 		/// getFlattenedConfigProperty and getConfigProperty take the same argument. They differ

@@ -135,7 +135,7 @@ namespace oracle.bi.ui.cs.svs.editor.format
         {
             // The state is returned as an untyped object. It is meant to be handed back unchanged
             // to restoreEditingState.
-            return (object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.format.FormatEditorSvs", "getEditingState", version, connId, pageId, parentClsName, accMethodName);
+            return BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.format.FormatEditorSvs", "getEditingState", version, connId, pageId, parentClsName, accMethodName);
         }
         public void restoreEditingState( object serializedState)
         {
@@ -167,11 +167,11 @@ namespace oracle.bi.ui.cs.svs.editor.format
         {
             // Lookups happen remotely. A missing key gives whatever the server returns, which may
             // be null.
-            return (object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.format.FormatEditorSvs", "getFlattenedConfigProperty", version, connId, pageId, parentClsName, accMethodName, key);
+            return BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.format.FormatEditorSvs", "getFlattenedConfigProperty", version, connId, pageId, parentClsName, accMethodName, key);
         }
         public object getConfigProperty( string key)
         {
-            return (object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.format.FormatEditorSvs", "getConfigProperty", version, connId, pageId, parentClsName, accMethodName, key);
+            return BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.format.FormatEditorSvs", "getConfigProperty", version, connId, pageId, parentClsName, accMethodName, key);
         }
 
         #endregion

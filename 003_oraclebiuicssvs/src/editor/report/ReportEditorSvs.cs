@@ -606,7 +606,7 @@ namespace oracle.bi.ui.cs.svs.editor.report {
 		/// </summary>
 		public Object getEditingState()
 		{
-			return ((Object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.report.ReportEditorSvs", "getEditingState", version, connId, pageId, parentClsName, accMethodName));
+			return (BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.report.ReportEditorSvs", "getEditingState", version, connId, pageId, parentClsName, accMethodName));
 		}
 		/// <summary>
 		/// Pass back a value obtained from getEditingState. It is forwarded as is, with no type
@@ -647,11 +647,11 @@ namespace oracle.bi.ui.cs.svs.editor.report {
 		/// </summary>
 		public Object getFlattenedConfigProperty(String propertyName)
 		{
-			return ((Object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.report.ReportEditorSvs", "getFlattenedConfigProperty", version, connId, pageId, parentClsName, accMethodName, propertyName));
+			return (BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.report.ReportEditorSvs", "getFlattenedConfigProperty", version, connId, pageId, parentClsName, accMethodName, propertyName));
 		}
 		public Object getConfigProperty(String propertyName)
 		{
-			return ((Object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.report.ReportEditorSvs", "getConfigProperty", version, connId, pageId, parentClsName, accMethodName, propertyName));
+			return (BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.report.ReportEditorSvs", "getConfigProperty", version, connId, pageId, parentClsName, accMethodName, propertyName));
 		}
 	}
 }

@@ -173,7 +173,7 @@ namespace oracle.bi.ui.cs.svs.editor.view {
 		}
 		
 		public object getEditingState() {
-			return (object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.view.ViewEditorSvs", "getEditingState", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName);
+			return BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.view.ViewEditorSvs", "getEditingState", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName);
 		}
 		
 		/// <summary>
@@ -209,11 +209,11 @@ namespace oracle.bi.ui.cs.svs.editor.view {
 		/// it for null.
 		/// </summary>
 		public object getFlattenedConfigProperty(string p0) {
-			return (object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.view.ViewEditorSvs", "getFlattenedConfigProperty", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, p0);
+			return BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.view.ViewEditorSvs", "getFlattenedConfigProperty", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, p0);
 		}
 		
 		public object getConfigProperty(string p0) {
-			return (object)BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.view.ViewEditorSvs", "getConfigProperty", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, p0);
+			return BIController.GetInstance().Invoke("oracle.bi.nanserver.svs.editor.view.ViewEditorSvs", "getConfigProperty", this.version, this.connId, this.pageId, this.parentClsName, this.accMethodName, p0);
 		}
 	}
 }
