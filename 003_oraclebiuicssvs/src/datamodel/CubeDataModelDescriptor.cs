@@ -456,7 +456,6 @@ namespace oracle.bi.ui.cs.svs.datamodel
 
 			EdgeType? edgeType = getEdgeWithMeasureList ();
 			if (edgeType.HasValue) {
-				GetEdgeExtent (edgeType.Value);
 				int nCol = GetEdgeExtent(edgeType.Value);
 				int layerNum = getMeasureListLayerIndex (edgeType.Value);
 				if (layerNum >= 0) {
