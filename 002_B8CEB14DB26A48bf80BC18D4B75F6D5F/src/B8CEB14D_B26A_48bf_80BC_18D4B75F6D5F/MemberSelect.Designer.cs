@@ -50,8 +50,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             // Load list of the already seleted members
             foreach (MemberList m in selectedMbrs)
             {
-                MemberList sel = new MemberList();
-                sel = m;
+                MemberList sel = m;
                 selectedListBox.Items.Add(sel);
             }
 
@@ -181,8 +180,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                 // Show as flat list
                 foreach (var member in memberflatlist.SelectedItems)
                 {
-                    var ser = new MemberList();
-                    ser = (MemberList)member;
+                    var ser = (MemberList)member;
 
                     selectedListBox.Items.Add(ser);
                 }
@@ -200,8 +198,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
         {
             foreach (var item in selectedListBox.Items)
             {
-                MemberList sel = new MemberList();
-                sel = (MemberList)(item);
+                MemberList sel = (MemberList)(item);
                 selectedList.Add(sel);
             }
             this.DialogResult = DialogResult.OK;

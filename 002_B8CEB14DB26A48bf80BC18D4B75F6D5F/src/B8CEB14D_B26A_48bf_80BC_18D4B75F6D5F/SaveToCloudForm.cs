@@ -244,8 +244,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
 
         private List<Item> getFolders()
         {
-            ArtifactsRoot artifactsRoot = new ArtifactsRoot();
-            artifactsRoot = SaveToCloudImpl.getLibraryFolders(connectionUrl + "/artifacts", string.Empty, string.Empty);
+            ArtifactsRoot artifactsRoot = SaveToCloudImpl.getLibraryFolders(connectionUrl + "/artifacts", string.Empty, string.Empty);
             if (artifactsRoot != null)
             {
                 return artifactsRoot.items;
@@ -404,10 +403,9 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                     PBCS.PbcsRoot objectRootFolders = SaveToCloudImpl.getLibraryFoldersPBCS(serverUrl + String.Format(lp.endpointObjects, lp.app,string.Empty), "", "");
                     // If the response has no items, the index below throws and the catch leaves
                     // the buttons as they were.
-                    PBCS.Item myLibraryObjectFolder = new PBCS.Item();
 
                     // get my library object folder
-                    myLibraryObjectFolder = objectRootFolders.items[0]; // hardcode, because we already requested the root folder of the PBCS , there is no oower-level folders
+                    PBCS.Item myLibraryObjectFolder = objectRootFolders.items[0]; // hardcode, because we already requested the root folder of the PBCS , there is no oower-level folders
 
                     DocumentFolder = objectRootFolders.items[0];   // hardcode, because we already requested the root folder of the PBCS , there is no oower-level folders
 

@@ -403,8 +403,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                     + "mimeType," + "pathName," + "folderType,"
                     + "systemPath";
 
-            ArtifactsRoot artLevelRoot = new ArtifactsRoot();
-            artLevelRoot = globalImplementations.getLibraryFolders(connectionUrl + "/artifacts", nodeArtifactId, libraryFilters);
+            ArtifactsRoot artLevelRoot = globalImplementations.getLibraryFolders(connectionUrl + "/artifacts", nodeArtifactId, libraryFilters);
             if (artLevelRoot == null || artLevelRoot.items == null)
                 return;
 

@@ -350,8 +350,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
 				{
 					foreach (var a in item._defaultSelection)
 					{
-						MemberList checkitem = new MemberList();
-						checkitem = a;
+						MemberList checkitem = a;
 						list_tmp.Add(checkitem);
 					}
 				}
@@ -371,8 +370,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
 					foreach (var a in item._defaultSelection)
 					{
 						bNodefault = false;
-						MemberList checkitem = new MemberList();
-						checkitem = a;
+						MemberList checkitem = a;
 						list_tmp.Add(checkitem);
 					}
 				}

@@ -279,8 +279,7 @@ namespace UserNotes
             _attachmentsHelper.ItemAddedToCell = false;
             
             // After submitting, the grid is rebuilt from what the helper now holds for this item.
-            Attachments attachments = new Attachments();
-            attachments             = _attachmentsHelper.getAttachmentsFromCellId(sid);
+            Attachments attachments = _attachmentsHelper.getAttachmentsFromCellId(sid);
             _attachmentsHelper.populateGrid(attachments);
 
             btnAdd.Enabled = true;
@@ -394,8 +393,7 @@ namespace UserNotes
     
             sid    = userControlIntersection1.getSelectedItemId();
            
-            Attachments attachments = new Attachments();
-            attachments             =_attachmentsHelper.getAttachmentsFromCellId( sid );
+            Attachments attachments = _attachmentsHelper.getAttachmentsFromCellId( sid );
     
             id  = "";
 
@@ -511,8 +509,7 @@ namespace UserNotes
             _attachmentsHelper.submitCellUpload(sid, index );
             _attachmentsHelper.ItemAddedToCell = false;
 
-            Attachments attachments = new Attachments();
-            attachments             = _attachmentsHelper.getAttachmentsFromCellId( sid );
+            Attachments attachments = _attachmentsHelper.getAttachmentsFromCellId( sid );
             _attachmentsHelper.populateGrid( attachments );
 
             btnAdd.Enabled                                     = true;

@@ -181,8 +181,7 @@ namespace UserNotes
                 this._helper.updateUserNote(itemId, notes, true);
                 this._helper.submitCellNotes(itemId, itemVal);
 
-                UserNotesHelper.NotesData dd = new UserNotesHelper.NotesData();
-                dd = this._helper.getNotesFromCellId(itemId);
+                UserNotesHelper.NotesData dd = this._helper.getNotesFromCellId(itemId);
                 this._helper.populateEditField(dd);
                 return;
             }
@@ -278,8 +277,7 @@ namespace UserNotes
             }
 
             //Repopulate the grid and webBrowser control
-            UserNotesHelper.NotesData nd = new UserNotesHelper.NotesData();
-            nd = this._helper.getNotesFromCellId(itemId);
+            UserNotesHelper.NotesData nd = this._helper.getNotesFromCellId(itemId);
             this._helper.populateGrid(nd);
 
             this.btnAdd.Enabled = true;
@@ -424,8 +422,7 @@ namespace UserNotes
             String itemId = "";
             itemId = this.userControlIntersection1.getSelectedItemId();
 
-            UserNotesHelper.NotesData nd = new UserNotesHelper.NotesData();
-            nd = this._helper.getNotesFromCellId(itemId);
+            UserNotesHelper.NotesData nd = this._helper.getNotesFromCellId(itemId);
 
             string noteId = "";
 
