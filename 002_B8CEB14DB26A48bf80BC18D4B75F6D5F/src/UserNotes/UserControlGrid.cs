@@ -143,13 +143,13 @@ namespace UserNotes
                     this._helper.formUserNotes.btnSave.Enabled = false;
                 }
 
-                //Bug 17717386 - ENABLE BUTTON ITERATIVELY
+                //ENABLE BUTTON ITERATIVELY
                 if (this._helper.ItemAddedToCell == true)
                 {
                     //Disable add button, User cannot add again until comment has been saved
                     this._helper.formUserNotes.btnAdd.Enabled = false;
 
-                    // Bug#18033848 - ENABLE "APPLY TO ALL" ON NOTE INDICATOR OPEN
+                    // ENABLE "APPLY TO ALL" ON NOTE INDICATOR OPEN
                     this._helper.formUserNotes.userControlApplyAllCheckbox1.chkApplyToAll.Enabled = true;
                     // Apply to all is usable only while an unsaved added note exists, and it
                     // always starts unchecked.
@@ -160,7 +160,7 @@ namespace UserNotes
                     //Enable add button, unsaved comment has been saved.
                     this._helper.formUserNotes.btnAdd.Enabled = true;
 
-                    // Bug#18033848 - ENABLE "APPLY TO ALL" ON NOTE INDICATOR OPEN
+                    // ENABLE "APPLY TO ALL" ON NOTE INDICATOR OPEN
                     this._helper.formUserNotes.userControlApplyAllCheckbox1.chkApplyToAll.Enabled = false;
                     this._helper.formUserNotes.userControlApplyAllCheckbox1.chkApplyToAll.Checked = false;
                 }
