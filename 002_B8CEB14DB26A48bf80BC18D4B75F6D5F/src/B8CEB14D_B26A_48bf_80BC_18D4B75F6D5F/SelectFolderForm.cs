@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using PritaLor.Resources;
-using globalImplementations = B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F.SaveToCloudImpl;
 
 namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
 {
@@ -263,9 +262,9 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             }
             catch (Exception ex)
             {
-                globalImplementations.LogMessage("Exception:  Failed to load form and populate tree:  SelectFolderForm_Load", Oracle.SmartView.Interop.SVRC.TraceLevel.Error);
-                globalImplementations.LogException(ex);
-                globalImplementations.LogMessage(ex.StackTrace, Oracle.SmartView.Interop.SVRC.TraceLevel.Verbose);
+                SaveToCloudImpl.LogMessage("Exception:  Failed to load form and populate tree:  SelectFolderForm_Load", Oracle.SmartView.Interop.SVRC.TraceLevel.Error);
+                SaveToCloudImpl.LogException(ex);
+                SaveToCloudImpl.LogMessage(ex.StackTrace, Oracle.SmartView.Interop.SVRC.TraceLevel.Verbose);
             }
 
             Cursor.Current = Cursors.Default;
@@ -284,7 +283,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             try
             {     
                 string libraryFilters = "fields=" + "name," + "type," + "artifactId," + "pathName," + "mimeType," + "folderType";
-                artLevelRoot = globalImplementations.getLibraryFolders(connectionUrl + "/artifacts", string.Empty, libraryFilters);
+                artLevelRoot = SaveToCloudImpl.getLibraryFolders(connectionUrl + "/artifacts", string.Empty, libraryFilters);
                 if (artLevelRoot == null)
                     return null;
 
@@ -320,7 +319,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                         byte[] bytes = System.Text.Encoding.UTF8.GetBytes(postData);
                         string content = "application/json";
 
-                        globalImplementations.createFolder(connectionUrl + "/artifacts",
+                        SaveToCloudImpl.createFolder(connectionUrl + "/artifacts",
                            string.Empty,
                            bytes,
                            "POST",
@@ -337,9 +336,9 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             }
             catch(Exception ex)
             {
-                globalImplementations.LogMessage("Exception:  Failed to get default document folder and structure:  getLibraryFolder", Oracle.SmartView.Interop.SVRC.TraceLevel.Error);
-                globalImplementations.LogException(ex);
-                globalImplementations.LogMessage(ex.StackTrace, Oracle.SmartView.Interop.SVRC.TraceLevel.Verbose);
+                SaveToCloudImpl.LogMessage("Exception:  Failed to get default document folder and structure:  getLibraryFolder", Oracle.SmartView.Interop.SVRC.TraceLevel.Error);
+                SaveToCloudImpl.LogException(ex);
+                SaveToCloudImpl.LogMessage(ex.StackTrace, Oracle.SmartView.Interop.SVRC.TraceLevel.Verbose);
                 rootFolder = null;
             }
 
@@ -357,7 +356,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             {
                 string libraryFilters = "fields=" + "name," + "type," + "artifactId," + "pathName," + "mimeType," + "folderType,"
                     + "systemPath," + "name";
-                artLevelRoot = globalImplementations.getLibraryFolders(connectionUrl + "/artifacts", string.Empty, libraryFilters);
+                artLevelRoot = SaveToCloudImpl.getLibraryFolders(connectionUrl + "/artifacts", string.Empty, libraryFilters);
                 if (artLevelRoot == null)
                     return null;
 
@@ -374,9 +373,9 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             }
             catch (Exception ex)
             {
-                globalImplementations.LogMessage("Exception:  Failed to get My Library root", Oracle.SmartView.Interop.SVRC.TraceLevel.Error);
-                globalImplementations.LogException(ex);
-                globalImplementations.LogMessage(ex.StackTrace, Oracle.SmartView.Interop.SVRC.TraceLevel.Verbose);
+                SaveToCloudImpl.LogMessage("Exception:  Failed to get My Library root", Oracle.SmartView.Interop.SVRC.TraceLevel.Error);
+                SaveToCloudImpl.LogException(ex);
+                SaveToCloudImpl.LogMessage(ex.StackTrace, Oracle.SmartView.Interop.SVRC.TraceLevel.Verbose);
                 myLibraryRoot = null;
             }
 
@@ -403,7 +402,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                     + "mimeType," + "pathName," + "folderType,"
                     + "systemPath";
 
-            ArtifactsRoot artLevelRoot = globalImplementations.getLibraryFolders(connectionUrl + "/artifacts", nodeArtifactId, libraryFilters);
+            ArtifactsRoot artLevelRoot = SaveToCloudImpl.getLibraryFolders(connectionUrl + "/artifacts", nodeArtifactId, libraryFilters);
             if (artLevelRoot == null || artLevelRoot.items == null)
                 return;
 
@@ -454,7 +453,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
 
             // PBCSEndpointObjects is a format string: {0} takes the application name and {1} takes
             // the parent folder id. The result is appended to ServerPort.
-            PBCS.PbcsRoot artLevelRoot = globalImplementations.getLibraryFoldersPBCS(ServerPort +
+            PBCS.PbcsRoot artLevelRoot = SaveToCloudImpl.getLibraryFoldersPBCS(ServerPort +
                            string.Format(this.PBCSEndpointObjects, app, parentId), 
                            string.Empty, string.Empty);
             // A missing list leaves this node without children instead of failing the whole tree.
@@ -539,7 +538,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                 }
                 else
                 {
-                    globalImplementations.LogMessage("Error:  artifact item on this treenode is null.", Oracle.SmartView.Interop.SVRC.TraceLevel.Error);
+                    SaveToCloudImpl.LogMessage("Error:  artifact item on this treenode is null.", Oracle.SmartView.Interop.SVRC.TraceLevel.Error);
                     CommonUtils.MessageBoxCultured.Show(Strings.STR_ERROR_GETTING_FOLDER_INFO_FROM_TREE, Strings.STR_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     // A node without an item closes the dialog as Cancel, so the caller keeps no
                     // path.
@@ -573,7 +572,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                 }
                 else
                 {
-                    globalImplementations.LogMessage("Error:  artifact item on this treenode is null.", Oracle.SmartView.Interop.SVRC.TraceLevel.Error);
+                    SaveToCloudImpl.LogMessage("Error:  artifact item on this treenode is null.", Oracle.SmartView.Interop.SVRC.TraceLevel.Error);
                     CommonUtils.MessageBoxCultured.Show(Strings.STR_ERROR_GETTING_FOLDER_INFO_FROM_TREE, Strings.STR_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     DialogResult = DialogResult.Cancel;
                     Close();
