@@ -160,21 +160,21 @@ namespace SmartQuery
                     else
                         if (povs.Contains(_gridAxis[i]))
                         {
-                            // Despite its name, a true flag keeps the current member. That happens
+                            // A true flag keeps the current member. That happens
                             // when there are no member names but a member is set, or when the
                             // member is one of the names. Otherwise the first member name becomes
                             // the member.
-                            bool fNeedDefaultMember = povItem.MemberNames.Length == 0 && null != povItem.PointOfViewMember;
-                            if (!fNeedDefaultMember)
+                            bool fKeepCurrentMember = povItem.MemberNames.Length == 0 && null != povItem.PointOfViewMember;
+                            if (!fKeepCurrentMember)
                             {
                                 foreach (MemberEssb me in povItem.MemberNames)
                                     if (povItem.PointOfViewMember == me)
                                     {
-                                        fNeedDefaultMember = true;
+                                        fKeepCurrentMember = true;
                                         break;
                                     }
                             }
-                            if (!fNeedDefaultMember && povItem.MemberNames.Length != 0)
+                            if (!fKeepCurrentMember && povItem.MemberNames.Length != 0)
                                 povItem.PointOfViewMember = povItem.MemberNames[0];
                             if (povItem.PointOfViewMember != null)
                                 sb.Append(povItem.PointOfViewMember.CaptionSimple);
