@@ -50,7 +50,7 @@ namespace SmartQuery
 
 				XmlElement dimNode = doc.CreateElement(ATTR_NAME_DIM);
 				XmlAttribute colDimIdAttribute = doc.CreateAttribute(ATTR_NAME_ID);
-				colDimIdAttribute.Value = System.Convert.ToInt32(query.CurrentGrid.Columns[i].DimensionZeroBasedId).ToString();
+				colDimIdAttribute.Value = query.CurrentGrid.Columns[i].DimensionZeroBasedId.ToString();
 				dimNode.Attributes.Append(colDimIdAttribute);
 				XmlAttribute colDimNameAttribute = doc.CreateAttribute(ATTR_NAME_NAME);
 				colDimNameAttribute.Value = query.CurrentGrid.Columns[i].DimensionCaption;
@@ -70,7 +70,7 @@ namespace SmartQuery
 
 				XmlElement dimNode = doc.CreateElement(ATTR_NAME_DIM);
 				XmlAttribute rowDimIdAttribute = doc.CreateAttribute(ATTR_NAME_ID);
-				rowDimIdAttribute.Value = System.Convert.ToInt32(query.CurrentGrid.Rows[i].DimensionZeroBasedId).ToString();
+				rowDimIdAttribute.Value = query.CurrentGrid.Rows[i].DimensionZeroBasedId.ToString();
 				dimNode.Attributes.Append(rowDimIdAttribute);
 				XmlAttribute rowDimNameAttribute = doc.CreateAttribute(ATTR_NAME_NAME);
 				rowDimNameAttribute.Value = query.CurrentGrid.Rows[i].DimensionCaption;
@@ -90,7 +90,7 @@ namespace SmartQuery
 				{
                     XmlElement dimNode = doc.CreateElement(ATTR_NAME_DIM);
 					XmlAttribute idAttr = doc.CreateAttribute(ATTR_NAME_ID);
-					idAttr.Value = System.Convert.ToInt32(query.CurrentGrid.POV[i].DimensionZeroBasedId).ToString();
+					idAttr.Value = query.CurrentGrid.POV[i].DimensionZeroBasedId.ToString();
 					dimNode.Attributes.Append(idAttr);
 					XmlAttribute dimName = doc.CreateAttribute(ATTR_NAME_NAME);
 					dimName.Value = query.CurrentGrid.POV[i].DimensionCaption;

@@ -627,7 +627,7 @@ namespace SmartQuery
             {
                 XmlElement dimElement = doc.CreateElement(ATTR_NAME_DIM);
                 XmlAttribute idAttr = doc.CreateAttribute(ATTR_NAME_ID);
-                idAttr.Value = Convert.ToInt32(dim.DimensionZeroBasedId).ToString();
+                idAttr.Value = dim.DimensionZeroBasedId.ToString();
                 dimElement.Attributes.Append(idAttr);
                 XmlAttribute nameAttr = doc.CreateAttribute(ATTR_NAME_NAME);
                 nameAttr.Value = dim.DimensionCaption;

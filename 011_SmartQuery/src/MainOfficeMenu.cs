@@ -79,7 +79,7 @@ namespace SmartQuery
         {
             if (_menuItemShow != null)
             {
-                ((CommandBarButton)_menuItemShow).Parent.Delete();
+                _menuItemShow.Parent.Delete();
             }
         }
 
