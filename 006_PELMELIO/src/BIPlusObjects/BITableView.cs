@@ -509,7 +509,7 @@ namespace PELMELIO.BIPlusObjects
                 XmlDocument doc = new XmlDocument();
                 doc.InnerXml = data[k];
                 XmlNodeList slices = doc.GetElementsByTagName("slice");
-                //Bug 19544255- 002- BUILD FROM DOCUMENTS WITHREPEATING SECTIONS, NOT RETAINING ORDER OF SECTIONS
+                //BUILD FROM DOCUMENTS WITHREPEATING SECTIONS, NOT RETAINING ORDER OF SECTIONS
                 if (slices.Count > 0)
                 {
                     // Only the first slice's rows and cols attributes size the range for the
@@ -755,11 +755,11 @@ namespace PELMELIO.BIPlusObjects
                 // follows.
                 sheet.Unprotect(Type.Missing);
 
-                //Bug 21136870 : OLAP TMPLMGR TIMES OUT WHILE REFRESH ALL REPORTS
+                //OLAP TMPLMGR TIMES OUT WHILE REFRESH ALL REPORTS
                 //Set EnableCalculation to true before creating a pivot table.
                 sheet.EnableCalculation = true;
 
-                //Bug 20947994 : PIVOT TABLE COMPLETELY FAILS TO DISPLAY IF EXCEL - OPTIONS - FILE LOCATIONS - XLSTART FOLDER ISNT DEFINED
+                //PIVOT TABLE COMPLETELY FAILS TO DISPLAY IF EXCEL - OPTIONS - FILE LOCATIONS - XLSTART FOLDER ISNT DEFINED
                 //Set EnablePivotTable property to true.
                 sheet.EnablePivotTable = true;
 
@@ -1189,7 +1189,7 @@ namespace PELMELIO.BIPlusObjects
                         ProcessClipboardXML(PELMELIOSvsMgr);
                         PELMELIOSvsMgr.GetCopiedXMLMetadataObj(qc.DefnXML);
 
-                        // Not for renderFormat == table OAS-1280, 1412, 
+                        // Not for renderFormat == table
                         if (!isXL)
                         {
                             if (qc.PromptsSelection != null && qc.PromptsSelection.Count > 0)
@@ -1383,7 +1383,7 @@ namespace PELMELIO.BIPlusObjects
                         metaObjRef.ObjType = MetadataObjDefn__Type.REPORT;
                         metaObjRef.ObjXml = PELMELIOQueryConnection.DefnXML;
 
-                        //this is the case of we are editing Adhoc workbook- and we need flatten data model for that i.e pivot to table conversion -OAS-1260 , 1263
+                        //this is the case of we are editing Adhoc workbook- and we need flatten data model for that i.e pivot to table conversion
                         if ((PELMELIOQueryConnection.RenderFormat == RenderFormat.ExcelPivot ||
                              PELMELIOQueryConnection.RenderFormat == RenderFormat.ExcelTable) &&
                             PELMELIOQueryConnection.FlattenXML != null)
@@ -1608,7 +1608,7 @@ namespace PELMELIO.BIPlusObjects
             if (vStatus == ViewChangeStatus.EXCEPTIONTHROW) return;
 
 
-            // if view not found return - this check should not be in refrsh.This is replace case. Same has to be checked inSVRNTableviewprovider Fix - Bug 7657567
+            // if view not found return - this check should not be in refrsh.This is replace case. Same has to be checked inSVRNTableviewprovider
             if (vStatus == ViewChangeStatus.REPORTNOTEXISTS)
             {
                 string strMessage = Properties.Resources.STR_JBPS_ERROR_ANALYSIS_NOT_EXISTS + "\n" + reportPath + "/" + PELMELIOQueryConnection.ViewName;
@@ -1661,7 +1661,7 @@ namespace PELMELIO.BIPlusObjects
                     // whole block.
                     if (pStatus == PromptDefnChangeStatus.PROMPTREMOVED && !bReplace)
                         throw new PELMELIOException(null, Properties.Resources.STR_JBPS_PROMPT_DEFN_REMOVED,null);
-                    // Card - 3651 if prompt was removed , no refresh was allowed but the saved selection was copied 
+                    // if prompt was removed , no refresh was allowed but the saved selection was copied 
                     if (pStatus != PromptDefnChangeStatus.NOTCHANGED)
                     {
                         foreach (ISVObject table in mTables)
@@ -1741,7 +1741,7 @@ namespace PELMELIO.BIPlusObjects
                     }
                     DataModel dataModel = PELMELIOSvsMgr.GetViewModelWithXML(pivotCrpValue, "tableView!1");
                    
-                    //could be case of Answers Save (Defn XML is Pivot format) now Report in pivot - OAS-1260
+                    //could be case of Answers Save (Defn XML is Pivot format) now Report in pivot
                     option.RenderFormat = RenderFormat.ExcelPivot;
                     option.IsRefresh = false;
                     option.IsPPt = false;
@@ -1811,7 +1811,7 @@ namespace PELMELIO.BIPlusObjects
                     // because the result now has fewer sections.
                     if (QC.CurrentSectionIndex < data.Length)
                     {
-                        /*Bug 20421835 : ANALYZE CONTENT - REFRESH ALL DELETES DATA IN THE UNREFRESHED SPREADSHEET*/
+                        /*ANALYZE CONTENT - REFRESH ALL DELETES DATA IN THE UNREFRESHED SPREADSHEET*/
                         // Get the start and end row for the exsisting section before loadind data
                         ISVTableSpreadsheet sVTableSpreadsheet = oTab as ISVTableSpreadsheet;
                         if (sVTableSpreadsheet != null)
@@ -1899,7 +1899,7 @@ namespace PELMELIO.BIPlusObjects
                 }
             }
 
-            //Fix for Bug17079745: WHEN REFRESHING CONTENT, SHOW SECTIONS IN SEPARATE SHEET
+            //WHEN REFRESHING CONTENT, SHOW SECTIONS IN SEPARATE SHEET
             //To make sure we set source cell of pivot table, as this has to work for newly created pivot table
             //here we have to use SourceData() of pivotTable ( we can nt set it to excelrange), it has to go
             //from Sreadsheet Table. UsedRange returns selected range (i.e. selected for createting pivottable)
@@ -1992,7 +1992,7 @@ namespace PELMELIO.BIPlusObjects
                         try
                         {
                             h_sheet.Visible = Excel.XlSheetVisibility.xlSheetVisible;
-                            h_sheet.Activate(); //OAS-1263
+                            h_sheet.Activate();
                             x.Delete();
                         }
                         catch
@@ -2201,7 +2201,7 @@ namespace PELMELIO.BIPlusObjects
                     }
                 }
 
-                /*Bug 20421835 : ANALYZE CONTENT - REFRESH ALL DELETES DATA IN THE UNREFRESHED SPREADSHEET*/
+                /*ANALYZE CONTENT - REFRESH ALL DELETES DATA IN THE UNREFRESHED SPREADSHEET*/
                 // found the exsisting final row and number of rows - we have to keep the space of two rows from
                 // exsisting slices - before we wite any new slices.
                 foreach (var oSVTable in ourTables)
@@ -2330,7 +2330,7 @@ namespace PELMELIO.BIPlusObjects
 
                 DataModel xlDataModel = PELMELIOSvsMgr.GetViewModelWithXML(pivotCrpValue, "tableView!1");
 
-                //could be case of Answers Save (Defn XML is Pivot format) now Report in pivot - OAS-1260
+                //could be case of Answers Save (Defn XML is Pivot format) now Report in pivot
                 option.RenderFormat = RenderFormat.ExcelPivot;
                 option.IsRefresh = false;
                 option.IsPPt = false;
@@ -2360,7 +2360,7 @@ namespace PELMELIO.BIPlusObjects
                 Excel.Worksheet oSheet = null , oSource = null;
                 if(!bReplace)
                 {
-                    // if ExcelPivot - InSert pivot - OAS-1342
+                    // if ExcelPivot - InSert pivot
                     insertedTables = InsertTablesInExcel(data, false);
                     oSheet = (Excel.Worksheet) oApp.ActiveSheet;
                 }
@@ -2384,7 +2384,7 @@ namespace PELMELIO.BIPlusObjects
                     }
                     insertedTables = InsertTablesInExcel(data, true);
                 }
-                // convert to pivot - OAS-1342 - change to bReplace flag
+                // convert to pivot - change to bReplace flag
                 ConvertToExcelPivot(oSheet, bIAdHocViewDefn, oSource);
                 Persist(insertedTables);
                 return;
@@ -2401,7 +2401,7 @@ namespace PELMELIO.BIPlusObjects
             }
 
             //From here to end code is for when it is a create new AdHoc view case
-            // the application is Excel - just create the Table in the cell in Excel OAS-1308
+            // the application is Excel - just create the Table in the cell in Excel
             if (oSVConnOffice.GetOfficeApplication() is Excel.Application)
             {
                 insertedTables = InsertTablesInExcel(data, false);
@@ -2459,13 +2459,13 @@ namespace PELMELIO.BIPlusObjects
         {
             try
             {
-                //Bug 20947994 : PIVOT TABLE COMPLETELY FAILS TO DISPLAY IF EXCEL - OPTIONS - FILE LOCATIONS - XLSTART FOLDER ISNT DEFINED
+                //PIVOT TABLE COMPLETELY FAILS TO DISPLAY IF EXCEL - OPTIONS - FILE LOCATIONS - XLSTART FOLDER ISNT DEFINED
                 oSheet.Unprotect(Type.Missing);
-                //Bug 21136870 : OLAP TMPLMGR TIMES OUT WHILE REFRESH ALL REPORTS
+                //OLAP TMPLMGR TIMES OUT WHILE REFRESH ALL REPORTS
                 //Set EnableCalculation to true before creating a pivot table.
                 oSheet.EnableCalculation = true;
 
-                //Bug 20947994 : PIVOT TABLE COMPLETELY FAILS TO DISPLAY IF EXCEL - OPTIONS - FILE LOCATIONS - XLSTART FOLDER ISNT DEFINED
+                //PIVOT TABLE COMPLETELY FAILS TO DISPLAY IF EXCEL - OPTIONS - FILE LOCATIONS - XLSTART FOLDER ISNT DEFINED
                 //Set EnablePivotTable property to true.
                 oSheet.EnablePivotTable = true;
                 Excel.Application oXLmain = oSheet.Application;
@@ -2575,7 +2575,7 @@ namespace PELMELIO.BIPlusObjects
             // The first row is skipped because it holds the header, so only data cells are
             // blanked. The end row and column are stored one past the data, so one is subtracted
             // from each.
-            int RangeStartRow = PELMELIOQueryConnection.viewLocation.rangeStartRow + 1; // Avoid HEADER OAS-1326
+            int RangeStartRow = PELMELIOQueryConnection.viewLocation.rangeStartRow + 1; // Avoid HEADER
             int RangeStartCol = PELMELIOQueryConnection.viewLocation.rangeStartCol;
             int RangeEndtRow = PELMELIOQueryConnection.viewLocation.rangeEndRow - 1; // Avoid Extra one
             int RangeEndCol = PELMELIOQueryConnection.viewLocation.rangeEndCol - 1; // Avoid Extra one
