@@ -1852,7 +1852,7 @@ namespace PELMELIO.BIPlusObjects
 
             //if there is slice data left over from PELMELIOQueryConnection, thi will 
             //create it.
-            if ((int)PELMELIOExtension.OfficeInfo.OfficeApplicationType == (int)OfficeApplications.Excel)
+            if (PELMELIOExtension.OfficeInfo.OfficeApplicationType == OfficeApplications.Excel)
             {
                 var range = new EssCellRange();
                 range.ColStart = startCol;
@@ -2219,7 +2219,7 @@ namespace PELMELIO.BIPlusObjects
                     } 
                 }
 
-                if ((int)PELMELIOExtension.OfficeInfo.OfficeApplicationType == (int)OfficeApplications.Excel)
+                if (PELMELIOExtension.OfficeInfo.OfficeApplicationType == OfficeApplications.Excel)
                 {
                     var range1 = new EssCellRange();
                     range1.ColStart = startCol;

@@ -630,7 +630,7 @@ internal class BITitleView : BIViewBase
 
 	private void ApplyFormat(Microsoft.Office.Interop.PowerPoint.Shape TextBox, FormatSpec textFormat)
 	{
-		if ((object)textFormat == null)
+		if (textFormat == null)
 		{
 			return;
 		}
@@ -638,13 +638,13 @@ internal class BITitleView : BIViewBase
 		// rather than throwing.
 		try
 		{
-			if ((object)textFormat.Font != null)
+			if (textFormat.Font != null)
 			{
 				if (textFormat.Font.Size != null)
 				{
 					TextBox.TextFrame.TextRange.Font.Size = (float)Convert.ToDouble(textFormat.Font.Size);
 				}
-				if ((object)textFormat.Font.Color != null)
+				if (textFormat.Font.Color != null)
 				{
 					int colorRGBValue = GetColorRGBValue(textFormat.Font.Color.Value);
 					TextBox.TextFrame.TextRange.Font.Color.RGB = colorRGBValue;
@@ -704,7 +704,7 @@ internal class BITitleView : BIViewBase
 			}
 			// A border is drawn only when its position is bottom-horizontal-shadow by name or 28
 			// by number. Any other position leaves the box without a border.
-			if ((object)textFormat.Border == null || (!Enum.Equals(textFormat.Border.PositionString, Border__BorderPositionByString.BOTTOM_HORIZ_SHADOW) && textFormat.Border.PositionNumber.Value != 28))
+			if (textFormat.Border == null || (!Enum.Equals(textFormat.Border.PositionString, Border__BorderPositionByString.BOTTOM_HORIZ_SHADOW) && textFormat.Border.PositionNumber.Value != 28))
 			{
 				return;
 			}
@@ -727,7 +727,7 @@ internal class BITitleView : BIViewBase
 					break;
 				}
 			}
-			if ((object)textFormat.Border.Color != null)
+			if (textFormat.Border.Color != null)
 			{
 				int colorRGBValue2 = GetColorRGBValue(textFormat.Border.Color.Value);
 				TextBox.Line.ForeColor.RGB = colorRGBValue2;
@@ -740,19 +740,19 @@ internal class BITitleView : BIViewBase
 
 	private void ApplyFormat(Microsoft.Office.Interop.Excel.Shape TextBox, FormatSpec textFormat)
 	{
-		if ((object)textFormat == null)
+		if (textFormat == null)
 		{
 			return;
 		}
 		try
 		{
-			if ((object)textFormat.Font != null)
+			if (textFormat.Font != null)
 			{
 				if (textFormat.Font.Size != null)
 				{
 					TextBox.TextFrame2.TextRange.Font.Size = (float)Convert.ToDouble(textFormat.Font.Size);
 				}
-				if ((object)textFormat.Font.Color != null)
+				if (textFormat.Font.Color != null)
 				{
 					int colorRGBValue = GetColorRGBValue(textFormat.Font.Color.Value);
 					TextBox.TextFrame2.TextRange.Font.Fill.ForeColor.RGB = colorRGBValue;
@@ -805,7 +805,7 @@ internal class BITitleView : BIViewBase
 			catch (Exception)
 			{
 			}
-			if ((object)textFormat.Border == null || (!Enum.Equals(textFormat.Border.PositionString, Border__BorderPositionByString.BOTTOM_HORIZ_SHADOW) && textFormat.Border.PositionNumber.Value != 28))
+			if (textFormat.Border == null || (!Enum.Equals(textFormat.Border.PositionString, Border__BorderPositionByString.BOTTOM_HORIZ_SHADOW) && textFormat.Border.PositionNumber.Value != 28))
 			{
 				return;
 			}
@@ -827,7 +827,7 @@ internal class BITitleView : BIViewBase
 					break;
 				}
 			}
-			if ((object)textFormat.Border.Color != null)
+			if (textFormat.Border.Color != null)
 			{
 				int colorRGBValue2 = GetColorRGBValue(textFormat.Border.Color.Value);
 				TextBox.Line.ForeColor.RGB = colorRGBValue2;
@@ -840,19 +840,19 @@ internal class BITitleView : BIViewBase
 
 	private void ApplyFormat(Microsoft.Office.Interop.Word.Shape TextBox, FormatSpec textFormat)
 	{
-		if ((object)textFormat == null)
+		if (textFormat == null)
 		{
 			return;
 		}
 		try
 		{
-			if ((object)textFormat.Font != null)
+			if (textFormat.Font != null)
 			{
 				if (textFormat.Font.Size != null)
 				{
 					TextBox.TextFrame.TextRange.Font.Size = (float)Convert.ToDouble(textFormat.Font.Size);
 				}
-				if ((object)textFormat.Font.Color != null)
+				if (textFormat.Font.Color != null)
 				{
 					// Word takes the font colour as a WdColor, so the packed RGB integer is cast
 					// to that type.
@@ -907,7 +907,7 @@ internal class BITitleView : BIViewBase
 			catch (Exception)
 			{
 			}
-			if ((object)textFormat.Border == null || (!Enum.Equals(textFormat.Border.PositionString, Border__BorderPositionByString.BOTTOM_HORIZ_SHADOW) && textFormat.Border.PositionNumber.Value != 28))
+			if (textFormat.Border == null || (!Enum.Equals(textFormat.Border.PositionString, Border__BorderPositionByString.BOTTOM_HORIZ_SHADOW) && textFormat.Border.PositionNumber.Value != 28))
 			{
 				return;
 			}
@@ -929,7 +929,7 @@ internal class BITitleView : BIViewBase
 					break;
 				}
 			}
-			if ((object)textFormat.Border.Color != null)
+			if (textFormat.Border.Color != null)
 			{
 				int colorRGBValue = GetColorRGBValue(textFormat.Border.Color.Value);
 				TextBox.Line.ForeColor.RGB = colorRGBValue;
@@ -1001,7 +1001,7 @@ internal class BITitleView : BIViewBase
 		}
 		if (mdDefn != null)
 		{
-			List<IView> views = ((IReportDescriptor)MetadataDescriptor.create((MetadataObjDefn)(object)mdDefn)).GetViews();
+			List<IView> views = ((IReportDescriptor)MetadataDescriptor.create((MetadataObjDefn)mdDefn)).GetViews();
 			if (views == null)
 			{
 				return;
@@ -1017,7 +1017,7 @@ internal class BITitleView : BIViewBase
 					{
 						continue;
 					}
-					TitleViewDefn titleViewDefn = (TitleViewDefn)(object)item;
+					TitleViewDefn titleViewDefn = (TitleViewDefn)item;
 					if (titleViewDefn.DisplayFormat != null)
 					{
 						mTitleViewFormat = titleViewDefn.DisplayFormat.FormatSpec;
@@ -1106,11 +1106,11 @@ internal class BITitleView : BIViewBase
 		// view model. Any other shape leaves the fields unchanged.
 		if (dataModels.DmList.Count > 0)
 		{
-			DataModelList firstList = (DataModelList)(object)dataModels.DmList[0];
-			if (firstList.DmList.Count > 0 && (object)firstList.DmList[0] is TitleViewDataModel)
+			DataModelList firstList = (DataModelList)dataModels.DmList[0];
+			if (firstList.DmList.Count > 0 && firstList.DmList[0] is TitleViewDataModel)
 			{
-				titleViewDataModel = (TitleViewDataModel)(object)firstList.DmList[0];
-				if ((object)titleViewDataModel != null)
+				titleViewDataModel = (TitleViewDataModel)firstList.DmList[0];
+				if (titleViewDataModel != null)
 				{
 					mTitle = Utility.Decode(titleViewDataModel.Title);
 					mSubTitle = Utility.Decode(titleViewDataModel.SubTitle);
@@ -1137,7 +1137,7 @@ internal class BITitleView : BIViewBase
 		TitleViewDefn titleViewDefn = null;
 		if (mdDefn != null)
 		{
-			List<IView> views = ((IReportDescriptor)MetadataDescriptor.create((MetadataObjDefn)(object)mdDefn)).GetViews();
+			List<IView> views = ((IReportDescriptor)MetadataDescriptor.create((MetadataObjDefn)mdDefn)).GetViews();
 			if (views != null)
 			{
 				foreach (ViewDefn item2 in views)
@@ -1146,13 +1146,13 @@ internal class BITitleView : BIViewBase
 					viewDescriptor.GetMetadataType();
 					if (viewName.Equals(viewDescriptor.GetName()))
 					{
-						titleViewDefn = (TitleViewDefn)(object)item2;
+						titleViewDefn = (TitleViewDefn)item2;
 						break;
 					}
 				}
 				// If no view matches by name, only the data model values are used, and no help URL
 				// or formats are set.
-				if ((object)titleViewDefn == null)
+				if (titleViewDefn == null)
 				{
 					return;
 				}

@@ -575,7 +575,7 @@ namespace PELMELIO.BIPlusObjects
             {
                 object obj = this.ComparisonOpCode.GetExpressionOperator();
                 if (obj is ComparisonExpression__Operator
-                    && (ComparisonExpression__Operator)ComparisonExpression__Operator.BT == (ComparisonExpression__Operator)obj)
+                    && ComparisonExpression__Operator.BT == (ComparisonExpression__Operator)obj)
                     return true;
                 return false;
             }
