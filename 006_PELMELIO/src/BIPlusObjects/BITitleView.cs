@@ -181,16 +181,16 @@ internal class BITitleView : BIViewBase
 			// the active cell's pixel position.
 			top = Utility.GetTopPixelFromRowNum(app.ActiveCell.Row);
 			left = Utility.GetLeftPixelFromColNum(app.ActiveCell.Column);
-			Microsoft.Office.Interop.Excel.Shape shape2 = RenderTitleExcel(activeSheet, left, top, width, height);
-			if (shape2 != null)
+			Microsoft.Office.Interop.Excel.Shape shape = RenderTitleExcel(activeSheet, left, top, width, height);
+			if (shape != null)
 			{
 				// The stored location is taken from the rendered shape, or group, so it reflects
 				// the real auto-sized bounds. When rendering returns null, the earlier values are
 				// kept.
-				ViewLocationObj.Left = Convert.ToInt32(shape2.Left);
-				ViewLocationObj.Top = Convert.ToInt32(shape2.Top);
-				ViewLocationObj.Height = Convert.ToInt32(shape2.Height);
-				ViewLocationObj.Width = Convert.ToInt32(shape2.Width);
+				ViewLocationObj.Left = Convert.ToInt32(shape.Left);
+				ViewLocationObj.Top = Convert.ToInt32(shape.Top);
+				ViewLocationObj.Height = Convert.ToInt32(shape.Height);
+				ViewLocationObj.Width = Convert.ToInt32(shape.Width);
 			}
 			break;
 		}
@@ -211,17 +211,17 @@ internal class BITitleView : BIViewBase
 		case OfficeApplications.Word:
 		{
 			Microsoft.Office.Interop.Word.Document activeDocument = ((Microsoft.Office.Interop.Word.Application)sVConnOffice.GetOfficeApplication()).ActiveDocument;
-			Microsoft.Office.Interop.Word.Shape shape3 = RenderTitleWord(activeDocument, left, top, width, height);
-			if (shape3 != null)
+			Microsoft.Office.Interop.Word.Shape shape = RenderTitleWord(activeDocument, left, top, width, height);
+			if (shape != null)
 			{
 				// Reading Word shape geometry can throw, depending on how the shape is anchored.
 				// In that case the location keeps its previous values.
 				try
 				{
-					ViewLocationObj.Left = Convert.ToInt32(shape3.Left);
-					ViewLocationObj.Top = Convert.ToInt32(shape3.Top);
-					ViewLocationObj.Height = Convert.ToInt32(shape3.Height);
-					ViewLocationObj.Width = Convert.ToInt32(shape3.Width);
+					ViewLocationObj.Left = Convert.ToInt32(shape.Left);
+					ViewLocationObj.Top = Convert.ToInt32(shape.Top);
+					ViewLocationObj.Height = Convert.ToInt32(shape.Height);
+					ViewLocationObj.Width = Convert.ToInt32(shape.Width);
 				}
 				catch
 				{
@@ -237,64 +237,64 @@ internal class BITitleView : BIViewBase
 	{
 		List<object> list = new List<object>();
 		Microsoft.Office.Interop.Word.Shape shape = null;
-		Microsoft.Office.Interop.Word.Shape shape2 = null;
+		Microsoft.Office.Interop.Word.Shape helpShape = null;
 		// The logo is placed first. Every text line then starts at the logo's right edge, so the
 		// text sits beside the logo rather than below it.
-		Microsoft.Office.Interop.Word.Shape shape3 = AddLogo(oDoc, left, top, width, height);
-		if (shape3 != null)
+		Microsoft.Office.Interop.Word.Shape logoShape = AddLogo(oDoc, left, top, width, height);
+		if (logoShape != null)
 		{
-			left = shape3.Left + shape3.Width;
-			list.Add(shape3.Name);
+			left = logoShape.Left + logoShape.Width;
+			list.Add(logoShape.Name);
 		}
-		Microsoft.Office.Interop.Word.Shape shape4 = null;
+		Microsoft.Office.Interop.Word.Shape titleShape = null;
 		if (mTitle != null && mTitle != string.Empty)
 		{
-			shape4 = AddTitleLine(oDoc, mTitle, mTitleFormat, left, top, width, height);
-			list.Add(shape4.Name);
+			titleShape = AddTitleLine(oDoc, mTitle, mTitleFormat, left, top, width, height);
+			list.Add(titleShape.Name);
 			// Each line is placed directly below the previous one. The "top" value must be
 			// advanced only after the shape exists, because its height comes from auto-sizing.
-			top = shape4.Top + shape4.Height;
-			shape = shape4;
+			top = titleShape.Top + titleShape.Height;
+			shape = titleShape;
 		}
 		if (mReportName != null && mReportName != string.Empty)
 		{
-			Microsoft.Office.Interop.Word.Shape shape5 = AddTitleLine(oDoc, mReportName, mTitleFormat, left, top, width, height);
-			list.Add(shape5.Name);
-			top = shape5.Top + shape5.Height;
-			shape = shape5;
+			Microsoft.Office.Interop.Word.Shape reportNameShape = AddTitleLine(oDoc, mReportName, mTitleFormat, left, top, width, height);
+			list.Add(reportNameShape.Name);
+			top = reportNameShape.Top + reportNameShape.Height;
+			shape = reportNameShape;
 		}
 		if (mSubTitle != null && mSubTitle != string.Empty)
 		{
-			Microsoft.Office.Interop.Word.Shape shape6 = AddTitleLine(oDoc, mSubTitle, mSubTitleFormat, left, top, width, height);
-			list.Add(shape6.Name);
-			top = shape6.Top + shape6.Height;
-			shape = shape6;
+			Microsoft.Office.Interop.Word.Shape subTitleShape = AddTitleLine(oDoc, mSubTitle, mSubTitleFormat, left, top, width, height);
+			list.Add(subTitleShape.Name);
+			top = subTitleShape.Top + subTitleShape.Height;
+			shape = subTitleShape;
 		}
 		if (mFormatDateTime != null && mFormatDateTime != string.Empty)
 		{
-			Microsoft.Office.Interop.Word.Shape shape7 = AddTitleLine(oDoc, mFormatDateTime, mTimeFormat, left, top, width, height);
-			list.Add(shape7.Name);
-			shape = shape7;
+			Microsoft.Office.Interop.Word.Shape timeShape = AddTitleLine(oDoc, mFormatDateTime, mTimeFormat, left, top, width, height);
+			list.Add(timeShape.Name);
+			shape = timeShape;
 		}
 		if (mHelpURL != null && mHelpURL != string.Empty)
 		{
 			try
 			{
 				// The help "?" box is anchored to the right edge of the title box, so it needs a
-				// title shape. Without a title, shape4 is null and the exception is swallowed,
+				// title shape. Without a title, titleShape is null and the exception is swallowed,
 				// which means no help link is added.
-				float left2 = shape4.Left + shape4.Width;
-				shape2 = oDoc.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, left2, top, 10f, height);
-				shape2.TextFrame2.TextRange.Text = "?";
-				shape2.Hyperlink.Address = mHelpURL;
-				shape = shape2;
+				float left2 = titleShape.Left + titleShape.Width;
+				helpShape = oDoc.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, left2, top, 10f, height);
+				helpShape.TextFrame2.TextRange.Text = "?";
+				helpShape.Hyperlink.Address = mHelpURL;
+				shape = helpShape;
 			}
 			catch (Exception)
 			{
 			}
-			if (shape2 != null)
+			if (helpShape != null)
 			{
-				list.Add(shape2.Name);
+				list.Add(helpShape.Name);
 			}
 		}
 		// Only two or more shapes can be grouped. A single shape, or none, is returned as it is.
@@ -310,63 +310,63 @@ internal class BITitleView : BIViewBase
 	{
 		List<object> list = new List<object>();
 		Microsoft.Office.Interop.Excel.Shape shape = null;
-		Microsoft.Office.Interop.Excel.Shape shape2 = null;
+		Microsoft.Office.Interop.Excel.Shape helpShape = null;
 		// The Excel and Word logos are scaled into the 250x50 box passed in, while the PowerPoint
 		// logo keeps its native size.
-		Microsoft.Office.Interop.Excel.Shape shape3 = AddLogo(oSheet, left, top, width, height);
-		if (shape3 != null)
+		Microsoft.Office.Interop.Excel.Shape logoShape = AddLogo(oSheet, left, top, width, height);
+		if (logoShape != null)
 		{
-			left = shape3.Left + shape3.Width;
-			list.Add(shape3.Name);
+			left = logoShape.Left + logoShape.Width;
+			list.Add(logoShape.Name);
 			// Unlike the Word path, the logo also becomes the fallback result here, so a sheet
 			// with only a logo still returns that shape.
-			shape = shape3;
+			shape = logoShape;
 		}
-		Microsoft.Office.Interop.Excel.Shape shape4 = null;
+		Microsoft.Office.Interop.Excel.Shape titleShape = null;
 		if (mTitle != null && mTitle != string.Empty)
 		{
-			shape4 = AddTitleLine(oSheet, mTitle, mTitleFormat, left, top, width, height);
-			list.Add(shape4.Name);
-			top = shape4.Top + shape4.Height;
-			shape = shape4;
+			titleShape = AddTitleLine(oSheet, mTitle, mTitleFormat, left, top, width, height);
+			list.Add(titleShape.Name);
+			top = titleShape.Top + titleShape.Height;
+			shape = titleShape;
 		}
 		if (mReportName != null && mReportName != string.Empty)
 		{
-			Microsoft.Office.Interop.Excel.Shape shape5 = AddTitleLine(oSheet, mReportName, mTitleFormat, left, top, width, height);
-			list.Add(shape5.Name);
-			top = shape5.Top + shape5.Height;
-			shape = shape5;
+			Microsoft.Office.Interop.Excel.Shape reportNameShape = AddTitleLine(oSheet, mReportName, mTitleFormat, left, top, width, height);
+			list.Add(reportNameShape.Name);
+			top = reportNameShape.Top + reportNameShape.Height;
+			shape = reportNameShape;
 		}
 		if (mSubTitle != null && mSubTitle != string.Empty)
 		{
-			Microsoft.Office.Interop.Excel.Shape shape6 = AddTitleLine(oSheet, mSubTitle, mSubTitleFormat, left, top, width, height);
-			list.Add(shape6.Name);
-			top = shape6.Top + shape6.Height;
-			shape = shape6;
+			Microsoft.Office.Interop.Excel.Shape subTitleShape = AddTitleLine(oSheet, mSubTitle, mSubTitleFormat, left, top, width, height);
+			list.Add(subTitleShape.Name);
+			top = subTitleShape.Top + subTitleShape.Height;
+			shape = subTitleShape;
 		}
 		if (mFormatDateTime != null && mFormatDateTime != string.Empty)
 		{
-			Microsoft.Office.Interop.Excel.Shape shape7 = AddTitleLine(oSheet, mFormatDateTime, mTimeFormat, left, top, width, height);
-			list.Add(shape7.Name);
-			shape = shape7;
+			Microsoft.Office.Interop.Excel.Shape timeShape = AddTitleLine(oSheet, mFormatDateTime, mTimeFormat, left, top, width, height);
+			list.Add(timeShape.Name);
+			shape = timeShape;
 		}
 		if (mHelpURL != null && mHelpURL != string.Empty)
 		{
 			try
 			{
 				// The help "?" box sits at the right edge of the title. When there is no title,
-				// the null shape4 throws and the catch block leaves the help link off.
-				shape2 = oSheet.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, shape4.Left + shape4.Width, top, 10f, height);
-				shape2.TextFrame2.TextRange.Text = "?";
-				shape2.Hyperlink.Address = mHelpURL;
-				shape = shape2;
+				// the null titleShape throws and the catch block leaves the help link off.
+				helpShape = oSheet.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, titleShape.Left + titleShape.Width, top, 10f, height);
+				helpShape.TextFrame2.TextRange.Text = "?";
+				helpShape.Hyperlink.Address = mHelpURL;
+				shape = helpShape;
 			}
 			catch (Exception)
 			{
 			}
-			if (shape2 != null)
+			if (helpShape != null)
 			{
-				list.Add(shape2.Name);
+				list.Add(helpShape.Name);
 			}
 		}
 		if (list.Count > 1)
@@ -380,58 +380,58 @@ internal class BITitleView : BIViewBase
 	{
 		List<object> list = new List<object>();
 		Microsoft.Office.Interop.PowerPoint.Shape shape = null;
-		Microsoft.Office.Interop.PowerPoint.Shape shape2 = null;
+		Microsoft.Office.Interop.PowerPoint.Shape helpShape = null;
 		// PowerPoint's AddPicture is called without a size, so the logo keeps its own dimensions.
-		Microsoft.Office.Interop.PowerPoint.Shape shape3 = AddLogo(oSlide, left, top);
-		if (shape3 != null)
+		Microsoft.Office.Interop.PowerPoint.Shape logoShape = AddLogo(oSlide, left, top);
+		if (logoShape != null)
 		{
-			left = shape3.Left + shape3.Width;
-			list.Add(shape3.Name);
-			shape = shape3;
+			left = logoShape.Left + logoShape.Width;
+			list.Add(logoShape.Name);
+			shape = logoShape;
 		}
-		Microsoft.Office.Interop.PowerPoint.Shape shape4 = null;
+		Microsoft.Office.Interop.PowerPoint.Shape titleShape = null;
 		if (mTitle != null && mTitle != string.Empty)
 		{
-			shape4 = AddTitleLine(oSlide, mTitle, mTitleFormat, left, top, width, height);
-			list.Add(shape4.Name);
+			titleShape = AddTitleLine(oSlide, mTitle, mTitleFormat, left, top, width, height);
+			list.Add(titleShape.Name);
 			// The next line starts at the bottom of this box after it has auto-sized to fit its
 			// text.
-			top = shape4.Top + shape4.Height;
-			shape = shape4;
+			top = titleShape.Top + titleShape.Height;
+			shape = titleShape;
 		}
 		if (mReportName != null && mReportName != string.Empty)
 		{
-			Microsoft.Office.Interop.PowerPoint.Shape shape5 = AddTitleLine(oSlide, mReportName, mTitleFormat, left, top, width, height);
-			list.Add(shape5.Name);
-			top = shape5.Top + shape5.Height;
-			shape = shape5;
+			Microsoft.Office.Interop.PowerPoint.Shape reportNameShape = AddTitleLine(oSlide, mReportName, mTitleFormat, left, top, width, height);
+			list.Add(reportNameShape.Name);
+			top = reportNameShape.Top + reportNameShape.Height;
+			shape = reportNameShape;
 		}
 		if (mSubTitle != null && mSubTitle != string.Empty)
 		{
-			Microsoft.Office.Interop.PowerPoint.Shape shape6 = AddTitleLine(oSlide, mSubTitle, mSubTitleFormat, left, top, width, height);
-			list.Add(shape6.Name);
-			top = shape6.Top + shape6.Height;
-			shape = shape6;
+			Microsoft.Office.Interop.PowerPoint.Shape subTitleShape = AddTitleLine(oSlide, mSubTitle, mSubTitleFormat, left, top, width, height);
+			list.Add(subTitleShape.Name);
+			top = subTitleShape.Top + subTitleShape.Height;
+			shape = subTitleShape;
 		}
 		if (mFormatDateTime != null && mFormatDateTime != string.Empty)
 		{
-			Microsoft.Office.Interop.PowerPoint.Shape shape7 = AddTitleLine(oSlide, mFormatDateTime, mTimeFormat, left, top, width, height);
-			list.Add(shape7.Name);
-			shape = shape7;
+			Microsoft.Office.Interop.PowerPoint.Shape timeShape = AddTitleLine(oSlide, mFormatDateTime, mTimeFormat, left, top, width, height);
+			list.Add(timeShape.Name);
+			shape = timeShape;
 		}
-		if (mHelpURL != null && mHelpURL != string.Empty && shape4 != null)
+		if (mHelpURL != null && mHelpURL != string.Empty && titleShape != null)
 		{
 			// Unlike Excel and Word, this call is not wrapped in a try block. A help URL with no
 			// title is therefore skipped by the check above.
-			shape2 = oSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, shape4.Left + shape4.Width, top, 10f, height);
-			shape2.TextFrame.TextRange.Text = "?";
-			shape2.TextFrame.AutoSize = PpAutoSize.ppAutoSizeShapeToFitText;
-			shape2.ActionSettings[PpMouseActivation.ppMouseClick].Hyperlink.Address = mHelpURL;
+			helpShape = oSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, titleShape.Left + titleShape.Width, top, 10f, height);
+			helpShape.TextFrame.TextRange.Text = "?";
+			helpShape.TextFrame.AutoSize = PpAutoSize.ppAutoSizeShapeToFitText;
+			helpShape.ActionSettings[PpMouseActivation.ppMouseClick].Hyperlink.Address = mHelpURL;
 			// Alternative text repeats the help URL so it can still be read without hovering over
 			// the link.
-			shape2.AlternativeText = mHelpURL;
-			list.Add(shape2.Name);
-			shape = shape2;
+			helpShape.AlternativeText = mHelpURL;
+			list.Add(helpShape.Name);
+			shape = helpShape;
 		}
 		if (list.Count > 1)
 		{
@@ -1140,13 +1140,13 @@ internal class BITitleView : BIViewBase
 			List<IView> views = ((IReportDescriptor)MetadataDescriptor.create((MetadataObjDefn)mdDefn)).GetViews();
 			if (views != null)
 			{
-				foreach (ViewDefn item2 in views)
+				foreach (ViewDefn view in views)
 				{
-					IViewDescriptor viewDescriptor = (IViewDescriptor)MetadataDescriptor.create(item2);
+					IViewDescriptor viewDescriptor = (IViewDescriptor)MetadataDescriptor.create(view);
 					viewDescriptor.GetMetadataType();
 					if (viewName.Equals(viewDescriptor.GetName()))
 					{
-						titleViewDefn = (TitleViewDefn)item2;
+						titleViewDefn = (TitleViewDefn)view;
 						break;
 					}
 				}
