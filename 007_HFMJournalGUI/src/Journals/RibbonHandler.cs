@@ -233,7 +233,7 @@ namespace Journals
                         Microsoft.Office.Interop.Excel.Application oExcel = (Microsoft.Office.Interop.Excel.Application)oSVConnOffice8.GetOfficeApplication();
                         // Edited properties are written back to the sheet's "SVJournal" storage so
                         // they survive reopening.
-                        oSVConnOffice8.StorageWrite((object)((object)oExcel.ActiveSheet), "SVJournal", HFMJournalGUI.XMLParser.GetCustomXMLForJournalInfostorage(ref JournalItemProperties, JournalGrid.GridXml));
+                        oSVConnOffice8.StorageWrite((object)oExcel.ActiveSheet, "SVJournal", HFMJournalGUI.XMLParser.GetCustomXMLForJournalInfostorage(ref JournalItemProperties, JournalGrid.GridXml));
                         break;
                     }
                 case BUTTON_Scan:
@@ -893,7 +893,7 @@ namespace Journals
                     JournalGrid.InitGrid(gridXml);
                     // The properties and grid are saved into the sheet under "SVJournal" so
                     // LoadJournalInfoFromSheet can restore them.
-                    oSVOffice.StorageWrite((object)((object)oExcel.ActiveSheet), "SVJournal", HFMJournalGUI.XMLParser.GetCustomXMLForJournalInfostorage(ref JournalItemProperties, gridXml));
+                    oSVOffice.StorageWrite((object)oExcel.ActiveSheet, "SVJournal", HFMJournalGUI.XMLParser.GetCustomXMLForJournalInfostorage(ref JournalItemProperties, gridXml));
                     TabVisible = true;
                     ActivateTab();
                 }
@@ -1031,7 +1031,7 @@ namespace Journals
                 }
                 JournalGrid = new Grid();
                 JournalGrid.InitGrid(gridXml);
-                oSVConnOffice8.StorageWrite((object)((object)oExcel.ActiveSheet), "SVJournal", HFMJournalGUI.XMLParser.GetCustomXMLForJournalInfostorage(ref JournalItemProperties, gridXml));
+                oSVConnOffice8.StorageWrite((object)oExcel.ActiveSheet, "SVJournal", HFMJournalGUI.XMLParser.GetCustomXMLForJournalInfostorage(ref JournalItemProperties, gridXml));
                 TabVisible = true;
                 ActivateTab();
             }
@@ -1191,7 +1191,7 @@ namespace Journals
                         oSVOffice.OpenJournalAdhoc(oRefWorksheet,
                             (SVRC.SVConnection)conn, JournalItemProperties.Label, strSchemaGrid, null, JournalItemProperties.ReadOnly, true);
 
-                        oSVOffice.StorageWrite((object)((object)oExcel.ActiveSheet), "SVJournal", HFMJournalGUI.XMLParser.GetCustomXMLForJournalInfostorage(ref JournalItemProperties, gridXml));
+                        oSVOffice.StorageWrite((object)oExcel.ActiveSheet, "SVJournal", HFMJournalGUI.XMLParser.GetCustomXMLForJournalInfostorage(ref JournalItemProperties, gridXml));
                         TabVisible = true;
                         ActivateTab();
                     }
@@ -1337,7 +1337,7 @@ namespace Journals
                 oSVOffice.OpenJournalAdhoc(oRefWorksheet,
                     (SVRC.SVConnection)conn, JournalItemProperties.Label, strSchemaGrid, null, JournalItemProperties.ReadOnly, true);
 
-                oSVOffice.StorageWrite((object)((object)oExcel.ActiveSheet), "SVJournal", HFMJournalGUI.XMLParser.GetCustomXMLForJournalInfostorage(ref JournalItemProperties, gridXml));
+                oSVOffice.StorageWrite((object)oExcel.ActiveSheet, "SVJournal", HFMJournalGUI.XMLParser.GetCustomXMLForJournalInfostorage(ref JournalItemProperties, gridXml));
                 TabVisible = true;
                 ActivateTab();
             }
