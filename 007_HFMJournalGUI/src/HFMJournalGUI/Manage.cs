@@ -422,7 +422,7 @@ namespace HFMJournalGUI
 				// previous one's. Any other mode adds no indent.
 				switch ((byte)Dimensions.PovMemberIndent)
 				{
-				case 1:
+				case CConstants.POVMemberIndentType.MEMBER_INDENT_COMPLETE_DISPLAY:
 				{
 					for (int cur = 0; cur < Dimensions.POVDimensionList[curDIMIndex].MembersList.Count; cur++)
 					{
@@ -447,7 +447,7 @@ namespace HFMJournalGUI
 					}
 					break;
 				}
-				case 0:
+				case CConstants.POVMemberIndentType.MEMBER_INDENT_PARTIAL:
 					for (int i = 0; i < Dimensions.POVDimensionList[curDIMIndex].MembersList.Count; i++)
 					{
 						memberStr.Clear();
