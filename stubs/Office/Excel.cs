@@ -76,9 +76,6 @@ namespace Microsoft.Office.Interop.Excel
 
     public partial interface _Worksheet
     {
-        /// <summary>As get_Range (some callers index the sheet itself).</summary>
-        [System.Runtime.CompilerServices.IndexerName("_Default")]
-        Range this[object Cell1, object Cell2 = null] { get; }
         void Activate();
         Application Application { get; }
         Range Cells { get; }

@@ -339,9 +339,6 @@ namespace Microsoft.Office.Interop.Excel
         public Range Columns { get { return new RangeClass(this, 1, 1, MaxRows, MaxColumns, RangeKind.Columns); } }
         public RangeIndexer Range { get { return new RangeIndexer(get_Range); } }
 
-        [System.Runtime.CompilerServices.IndexerName("_Default")]
-        public Range this[object Cell1, object Cell2 = null] { get { return get_Range(Cell1, Cell2); } }
-
         public Range get_Range(object Cell1, object Cell2 = null)
         {
             RangeClass first = Resolve(Cell1);
