@@ -645,7 +645,7 @@ namespace PELMELIO
             }
 
             dimElement.SetAttribute("id", System.Convert.ToString(id));
-            //Bug:10134943 - PELMELIO CRASHES WITH A BLANK COL NAME
+            // PELMELIO CRASHES WITH A BLANK COL NAME
             if (name == null)
             {
                 name = EMPTY_COL_NAME;

@@ -2198,7 +2198,7 @@ namespace PELMELIO
                                 foreach (ISVObject3 svobj in oSVObject3List)
                                 {
                                     QueryConnection r = new QueryConnection(svobj.CustomData);
-                                    // Bug 17106112: Need to make unique.
+                                    // Need to make unique.
                                     if (!uniqueSVObjects.ContainsKey(r.ID))
                                     {
                                         uniqueSVObjects.Add(r.ID, svobj);
@@ -2444,7 +2444,7 @@ namespace PELMELIO
                                 foreach (ISVObject3 svobj in oSVObject3List)
                                 {
                                     QueryConnection r = new QueryConnection(svobj.CustomData);
-                                    // Bug 17106112: Need to make unique.
+                                    // Need to make unique.
                                     if (!uniqueSVObjects.ContainsKey(r.ID))
                                     {
                                         uniqueSVObjects.Add(r.ID, svobj);
@@ -2627,7 +2627,7 @@ namespace PELMELIO
                             foreach (ISVObject3 svobj in  this._mapConnection[nodeValue])
                             {
                                 QueryConnection r = new QueryConnection(svobj.CustomData);
-                                // Bug 17106112: Need to make unique.
+                                // Need to make unique.
                                 if (!uniqueSVObjects.ContainsKey(r.ID))
                                 {
                                     uniqueSVObjects.Add(r.ID, svobj);

@@ -2712,14 +2712,14 @@ namespace PELMELIO.Common
                                 members.Type = Members__Type.START_DATE;
                                 // Date, timestamp and time values are converted to DateTime before
                                 // sending; text that cannot be parsed throws here.
-                                memberValue.Value = Convert.ToDateTime(selectedKeyValue);  //Fix for Bug:15957310
+                                memberValue.Value = Convert.ToDateTime(selectedKeyValue);
                             }
                             else if (columnDataType == DataType.Timestamp)
                             {
                                 members.Type = Members__Type.TIME_STAMP;
                                 memberValue.Value = Convert.ToDateTime(selectedKeyValue);
                             }
-                            else if (columnDataType == DataType.Double) //Add for bug:15804763
+                            else if (columnDataType == DataType.Double)
                             {
                                 members.Type = Members__Type.DOUBLE;
                             }
@@ -2762,7 +2762,6 @@ namespace PELMELIO.Common
                 }
                 else
                 {
-                    //Fix for Bug:15957310
                     dml = new InteractiveSvsDescriptor(m_InteractionSvs).pageSelect(objRef, viewName, reportFilter, intersvsOpts);
                 }
             }
