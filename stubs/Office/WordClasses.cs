@@ -426,9 +426,10 @@ namespace Microsoft.Office.Interop.Word
             return 1;
         }
 
-        /// <summary>Moves to the start of the next line (paragraph or table row); 0 when there is none.</summary>
+        /// <summary>Collapses to the end (as Word does without Extend), then moves to the start of the next line (paragraph or table row); 0 when there is none.</summary>
         public int MoveDown(object Unit = null, object Count = null, object Extend = null)
         {
+            start = end;
             int moved = 0;
             for (int n = Count is int ? (int)Count : 1; n > 0; n--)
             {
