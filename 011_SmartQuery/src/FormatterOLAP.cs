@@ -99,7 +99,7 @@ namespace SmartQuery
 					XmlAttribute dimPOV = doc.CreateAttribute(ATTR_NAME_POV);
 					if (query.CurrentGrid.POV[i].PointOfViewMember != null)
 					{
-						dimPOV.Value = query.CurrentGrid.POV[i].PointOfViewMember.UniqueName != null ? query.CurrentGrid.POV[i].PointOfViewMember.UniqueName.ToString() : query.CurrentGrid.POV[i].PointOfViewMember.Name.ToString();
+						dimPOV.Value = (query.CurrentGrid.POV[i].PointOfViewMember.UniqueName ?? query.CurrentGrid.POV[i].PointOfViewMember.Name).ToString();
 						dimDisplay.Value = query.CurrentGrid.POV[i].PointOfViewMember.Name.ToString();
 					}
 					else

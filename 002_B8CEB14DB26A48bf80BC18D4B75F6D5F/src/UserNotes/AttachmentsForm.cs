@@ -484,12 +484,7 @@ namespace UserNotes
                 {
                 buffer = Convert.ToBase64String(File.ReadAllBytes(filePath));
                 }
-            catch (IOException ex)
-                {
-                CommonUtils.MessageBoxCultured.Show(ex.Message, PritaLor.Resources.Strings.STR_CAPTION);
-                return;
-                }
-            catch (UnauthorizedAccessException ex)
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
                 {
                 CommonUtils.MessageBoxCultured.Show(ex.Message, PritaLor.Resources.Strings.STR_CAPTION);
                 return;
