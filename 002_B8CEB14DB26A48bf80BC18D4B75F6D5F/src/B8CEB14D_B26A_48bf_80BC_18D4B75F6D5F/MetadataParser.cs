@@ -802,7 +802,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                             var POVDimInfo = (POVDimInfo)metadata.Povs[i];
                             AddPOVDimInfo(ref oDimPOV, ref POVDimInfo, ref oPOVInfo);
 
-                            if (!activeGrid.IsForm)
+                            if (!activeGrid.IsForm && metadata.localPOV.ContainsKey(POVDimInfo.name))
                             {
                                 ((POVDimInfoAdhoc)POVDimInfo).displayMembers = metadata.localPOV[POVDimInfo.name];
                             }
