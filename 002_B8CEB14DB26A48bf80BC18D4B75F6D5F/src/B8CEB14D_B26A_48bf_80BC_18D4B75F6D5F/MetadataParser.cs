@@ -188,10 +188,9 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                 string dispnames = pov;
                 int pos = 1;
 
-                // Indexing localPOV with a name that is not a key throws KeyNotFoundException, not
-                // null, so every POV dimension name must be present in localPOV whenever localPOV
-                // is set.
-                if (inf.localPOV != null && inf.localPOV[dimName] != null)
+                // A POV dimension that localPOV does not hold (its stored POV XML lacked it) keeps
+                // its member alone as the list.
+                if (inf.localPOV != null && inf.localPOV.ContainsKey(dimName) && inf.localPOV[dimName] != null)
                 {
                     pos = inf.localPOV[dimName].ToList().IndexOf(pov) + 1;
                     dispnames = string.Join("|", inf.localPOV[dimName]);
