@@ -730,5 +730,42 @@ namespace Tests
             Assert.Equal(Url + "/ext/pkg.svext", page.GetAbsolutePath("/ext/pkg.svext"));
         }
         #endregion
+
+        #region Sheet metadata
+        /// <summary>Puts the provider's grid on a new workbook's sheet, as a report import does.</summary>
+        private ISVConnOffice2 P002MetadataGrid(string name, string provider, string grid)
+        {
+            string providerUrl = Url + "/HyperionPlanning/SmartView/" + name;
+            StandInServers.Register(providerUrl, request => "<res_ExecuteGrid><grid>" + grid + "</grid></res_ExecuteGrid>");
+            StandInCore.CreateConnection("finsrv", "Fin", "Opex", provider, providerUrl);
+            Excel.Workbooks.Add();
+            ISVConnOffice2 core = (ISVConnOffice2)new SVConnOfficeClass();
+            core.ImportReport("<report><view><req_ExecuteGrid/></view></report>");
+            return core;
+        }
+
+        /// <summary>Writes the sheet's metadata and restores it on a sheet of another workbook.</summary>
+        private static void P002CopyMetadataToNewSheet(ISVConnOffice2 core)
+        {
+            new MetadataParser().WriteMetadataForActiveSheet();
+            string json = core.StorageRead(null, false, "SV_GRID_JSON");
+            Assert.NotEqual("", json);
+            Excel.Workbooks.Add();
+            core.StorageWrite(null, "SV_GRID_JSON", json);
+            new MetadataParser().CheckMetadataForActiveSheet();
+        }
+
+        [Fact]
+        public void Metadata_AdHocSheetWhosePovXmlLacksADimension_IsWrittenAndRestoredWithThatMember()
+        {
+            ISVConnOffice2 core = P002MetadataGrid("p002pov", "Planning", "<dims><dim id=\"0\" name=\"Scenario\" pov=\"Forecast\"/><dim id=\"1\" name=\"Version\" pov=\"Working\"/>" +
+                "<dim id=\"2\" name=\"Account\" row=\"0\"/></dims><slices><slice rows=\"1\" cols=\"1\"><data><range start=\"0\" end=\"0\"><vals>Travel</vals></range></data></slice></slices>");
+            core.StorageWrite(null, "HyperionPOVXML", "<POV><DIM><DIMNAME>Scenario</DIMNAME><DIMDESC></DIMDESC><MBR>Forecast</MBR><MBRSNAME>Plan|Forecast</MBRSNAME><MBRSDESC>Plan|Forecast</MBRSDESC><CSEL>2</CSEL></DIM></POV>");
+            P002CopyMetadataToNewSheet(core);
+            Assert.Equal("<POV><DIM><DIMNAME>Scenario</DIMNAME><DIMDESC></DIMDESC><MBR>Forecast</MBR><MBRSNAME>Plan|Forecast</MBRSNAME><MBRSDESC>Plan|Forecast</MBRSDESC><CSEL>2</CSEL></DIM>" +
+                "<DIM><DIMNAME>Version</DIMNAME><DIMDESC></DIMDESC><MBR>Working</MBR><MBRSNAME>Working</MBRSNAME><MBRSDESC>Working</MBRSDESC><CSEL>1</CSEL></DIM></POV>",
+                core.StorageRead(null, false, "HyperionPOVXML"));
+        }
+        #endregion
     }
 }
