@@ -766,6 +766,18 @@ namespace Tests
                 "<DIM><DIMNAME>Version</DIMNAME><DIMDESC></DIMDESC><MBR>Working</MBR><MBRSNAME>Working</MBRSNAME><MBRSDESC>Working</MBRSDESC><CSEL>1</CSEL></DIM></POV>",
                 core.StorageRead(null, false, "HyperionPOVXML"));
         }
+
+        [Fact]
+        public void Metadata_FormInAFolderThatHoldsItsName_RestoresThatFolder()
+        {
+            ISVConnOffice2 core = P002MetadataGrid("p002form", "Planning", "<dims><dim id=\"0\" name=\"Account\" row=\"0\"/></dims>" +
+                "<slices><slice rows=\"1\" cols=\"1\"><data><range start=\"0\" end=\"0\"><vals>Travel</vals></range></data></slice></slices>");
+            SVGridClass form = (SVGridClass)core.get_WorksheetGrid(Excel.ActiveSheet);
+            form.formPath = "/Q1 Plans";
+            form.formName = "Q1";
+            P002CopyMetadataToNewSheet(core);
+            Assert.Equal(new[] { "Q1", "/Q1 Plans/" }, new[] { core.StorageRead(null, false, "FormName"), core.StorageRead(null, false, "FormFolder") });
+        }
         #endregion
     }
 }

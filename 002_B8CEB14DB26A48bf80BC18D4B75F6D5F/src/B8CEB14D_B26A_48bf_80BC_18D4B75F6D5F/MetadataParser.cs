@@ -122,15 +122,14 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             cn.XML = String.Format(connString, cn.URL, cn.Cube, isCloudProvider ? "Planning" : m_sEssbaseProvider, cn.Server, cn.App, formPath);
             // formPath is "folder/name", so this keeps the text after the last '/'. For example
             // "/Plans/Q1" gives "Q1", and a path with no '/' is returned whole. FormFolder then
-            // becomes formPath with every copy of that name removed, so "/Plans/Q1" gives
-            // "/Plans/".
+            // becomes formPath without that trailing name, so "/Plans/Q1" gives "/Plans/".
             String formName = formPath.Substring(formPath.LastIndexOf('/') + 1);
             Worksheet sheet = (Worksheet)((Application)ofCon.GetOfficeApplication()).ActiveSheet;
             ofCon.StorageWrite(null, "ConnPOV", cn.XML);
             if (formName != "")
             {
                 ofCon.StorageWrite(null, "FormName", formName);
-                ofCon.StorageWrite(null, "FormFolder", formPath.Replace(formName, ""));
+                ofCon.StorageWrite(null, "FormFolder", formPath.Remove(formPath.Length - formName.Length));
             }
 
             // The text after the "<provider>//SV//" prefix is the Base64 GZip of the grid XML
