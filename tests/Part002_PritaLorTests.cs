@@ -744,13 +744,14 @@ namespace Tests
             return core;
         }
 
-        /// <summary>Writes the sheet's metadata and restores it on a sheet of another workbook.</summary>
-        private static void P002CopyMetadataToNewSheet(ISVConnOffice2 core)
+        /// <summary>Writes the sheet's metadata and restores it on a sheet of another workbook (with those sheet options).</summary>
+        private static void P002CopyMetadataToNewSheet(ISVConnOffice2 core, string sheetOptions = "")
         {
             new MetadataParser().WriteMetadataForActiveSheet();
             string json = core.StorageRead(null, false, "SV_GRID_JSON");
             Assert.NotEqual("", json);
             Excel.Workbooks.Add();
+            core.StorageWrite(null, "SheetOptions", sheetOptions);
             core.StorageWrite(null, "SV_GRID_JSON", json);
             new MetadataParser().CheckMetadataForActiveSheet();
         }
@@ -777,6 +778,28 @@ namespace Tests
             form.formName = "Q1";
             P002CopyMetadataToNewSheet(core);
             Assert.Equal(new[] { "Q1", "/Q1 Plans/" }, new[] { core.StorageRead(null, false, "FormName"), core.StorageRead(null, false, "FormFolder") });
+        }
+
+        [Fact]
+        public void Metadata_LabelModeOfANonUniqueOutline_IsTheSameAfterARoundTrip()
+        {
+            Func<string, string> options = label => "<root>" + string.Concat(("ziExpand ziAncestor strRepMissinglabel strRepNoAccesslabel strRepInvalidlabel supRowsNoDataMissing " +
+                "supRowsZeros supRowsInvalid supRepeatedMembers supUnderScores supColsNoDataMissing supColsZeros supColsInvalid supColsNoAccess supBlocksMissing " +
+                "bAdjustColumns mbrRetIncludeSelection mbrRetWithinSelectedGroup bFormulaFill bIgnoreFormulaAndComment modeDataLessNav").Split(' ')
+                .Select(k => "<option key=\"" + k + "\" value=\"0\" />")) + "<option key=\"memberDisplayEssbase\" value=\"" + label + "\" /></root>";
+            StandInCore.ProviderServices["Planning"] = new[] { "Parity", "NonUniqueOutline" };
+            try
+            {
+                ISVConnOffice2 core = P002MetadataGrid("p002label", "Planning", "<dims><dim id=\"0\" name=\"Account\" row=\"0\"/></dims>" +
+                    "<slices><slice rows=\"1\" cols=\"1\"><data><range start=\"0\" end=\"0\"><vals>Travel</vals></range></data></slice></slices>");
+                core.StorageWrite(null, "SheetOptions", options("0"));
+                P002CopyMetadataToNewSheet(core, options("1"));
+                Assert.Equal(options("0"), core.StorageRead(null, false, "SheetOptions"));
+            }
+            finally
+            {
+                StandInCore.ProviderServices.Remove("Planning");
+            }
         }
         #endregion
     }

@@ -168,7 +168,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             // LAST_SYNCED_TIME is written last, so a failure part way through leaves the sync time
             // unchanged and the restore runs again next time.
             WritePOVXML(ofCon, ref pInfo);
-            UpdatePreferenceXML(pInfo.preferences, ofCon, isDataGrid);
+            UpdatePreferenceXML(pInfo.preferences, ofCon, isDataGrid, pInfo.AvailableServices != null && pInfo.AvailableServices.Contains("NonUniqueOutline"));
             ofCon.StorageWrite(null, "LAST_SYNCED_TIME", pInfo.lastRetrieveTime);
         }
 
@@ -449,7 +449,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             }
         }
 
-        private void UpdatePreferenceXML(Preferences pref, SVRC.ISVConnOffice11 oSVConnOffice, bool isParity)
+        private void UpdatePreferenceXML(Preferences pref, SVRC.ISVConnOffice11 oSVConnOffice, bool isParity, bool isNonUnique)
         {
             Object value;
             string val2 = "";
@@ -518,7 +518,12 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             (currOpitons.SelectSingleNode("//option[@key='bFormulaFill']") as XmlElement).Attributes["value"].Value = pref.formulaRetention.fill;
             (currOpitons.SelectSingleNode("//option[@key='bIgnoreFormulaAndComment']") as XmlElement).Attributes["value"].Value = (pref.formulaRetention.formulaRetention == "1" ? "0" : "1");
             (currOpitons.SelectSingleNode("//option[@key='modeDataLessNav']") as XmlElement).Attributes["value"].Value = pref.navigate.withoutData;
-            (currOpitons.SelectSingleNode((isParity ? "//option[@key='memberDisplayEssbase']" : "//option[@key='memberDisplay']")) as XmlElement).Attributes["value"].Value = pref.includeDescriptionInLabel.val.ToString();
+            // FillJSON swapped label modes 0 and 2 for outlines with non-unique members; the same
+            // swap turns them back.
+            int labelMode = pref.includeDescriptionInLabel.val;
+            if (isNonUnique && labelMode != 1)
+                labelMode = (labelMode == 2 ? 0 : 2);
+            (currOpitons.SelectSingleNode((isParity ? "//option[@key='memberDisplayEssbase']" : "//option[@key='memberDisplay']")) as XmlElement).Attributes["value"].Value = labelMode.ToString();
             oSVConnOffice.StorageWrite(null, "SheetOptions", currOpitons.OuterXml);
         }
 
@@ -613,7 +618,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             pref.includeDescriptionInLabel.val = val == "1" ? 1 : (val == "2" ? 2 : 0);
 
             // For outlines with non-unique members, any label mode other than 1 is swapped between
-            // 0 and 2. The same mapping is not applied when writing in UpdatePreferenceXML.
+            // 0 and 2. UpdatePreferenceXML swaps it back when writing.
             if (isNonUnique && pref.includeDescriptionInLabel.val != 1)
             {
                 pref.includeDescriptionInLabel.val = (pref.includeDescriptionInLabel.val == 2 ? 0 : 2);
