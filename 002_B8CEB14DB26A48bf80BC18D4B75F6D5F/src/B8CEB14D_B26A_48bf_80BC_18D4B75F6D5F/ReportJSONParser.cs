@@ -125,9 +125,8 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
 		
         /// <summary>
         /// The argument is XML text with a ReportDataSources root. Entries without
-        /// connection/dataSource are skipped, but DS[i] uses the source index, so after a skip the
-        /// indexes are out of step and the exception ends parsing, returning what was collected so
-        /// far.
+        /// connection/dataSource are skipped; each other entry is filled in as the last item added.
+        /// An exception ends parsing, returning what was collected so far.
         /// </summary>
         public static List<DataSource> GetDatasourceList(string url,string provider)
         {
@@ -150,27 +149,27 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                     else
                     {
                         DS.Add(new DataSource());
-                        DS[i].conn = new SVConnectionClass();
+                        DS[DS.Count - 1].conn = new SVConnectionClass();
 
-                        DS[i].conn.Server = datasourceInfo.Attributes["srv"].Value;
-                        DS[i].conn.URL = datasourceInfo.Attributes["url"].Value;
-                        DS[i].conn.App = datasourceInfo.Attributes["app"].Value;
-                        DS[i].conn.Cube = datasourceInfo.Attributes["cube"].Value;
+                        DS[DS.Count - 1].conn.Server = datasourceInfo.Attributes["srv"].Value;
+                        DS[DS.Count - 1].conn.URL = datasourceInfo.Attributes["url"].Value;
+                        DS[DS.Count - 1].conn.App = datasourceInfo.Attributes["app"].Value;
+                        DS[DS.Count - 1].conn.Cube = datasourceInfo.Attributes["cube"].Value;
 
                         XmlNode dimsNode = dataSourceNode.SelectSingleNode("dims");
                         if (dimsNode != null && dimsNode.ChildNodes.Count > 0)
                         {
-                            DS[i].dims = new List<Dimension>();
+                            DS[DS.Count - 1].dims = new List<Dimension>();
 
                             for (int j = 0; j < dimsNode.ChildNodes.Count; j++)
                             {
-                                DS[i].dims.Add(new Dimension());
-                                DS[i].dims[j].id = dimsNode.ChildNodes[j].Attributes["id"].Value;
-                                DS[i].dims[j].name = dimsNode.ChildNodes[j].Attributes["name"].Value;
+                                DS[DS.Count - 1].dims.Add(new Dimension());
+                                DS[DS.Count - 1].dims[j].id = dimsNode.ChildNodes[j].Attributes["id"].Value;
+                                DS[DS.Count - 1].dims[j].name = dimsNode.ChildNodes[j].Attributes["name"].Value;
 
                                 if (dimsNode.ChildNodes[j].Attributes["pov"] != null)
                                 {
-                                    DS[i].dims[j].pov = dimsNode.ChildNodes[j].Attributes["pov"].Value;
+                                    DS[DS.Count - 1].dims[j].pov = dimsNode.ChildNodes[j].Attributes["pov"].Value;
                                 }
                             }
                         }
