@@ -1070,12 +1070,14 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
 
         /// <summary>
         /// Returns a URL template whose "%s" placeholder is left for the caller to fill with the
-        /// server. Returns "" when the selection is not on a report object. mrMetadata must not be
-        /// null.
+        /// server. Returns "" when the workbook holds no report or the selection is not on a
+        /// report object.
         /// </summary>
         internal static string AnalyzeThis()
         {
             MRMetadata mrMetadata = GetMRMetadataObject();
+            if (mrMetadata == null)
+                return "";
             MRObjectInfo actvObj = GetActiveObjectId(mrMetadata);
             string reportId = mrMetadata.ReportId;
             if (actvObj == null)
