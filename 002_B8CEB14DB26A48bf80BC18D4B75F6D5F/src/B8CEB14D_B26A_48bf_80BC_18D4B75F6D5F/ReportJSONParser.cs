@@ -1057,11 +1057,12 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             Workbook oExcelWorkbook = (ExtensionActivatorBase.App as Application).ActiveWorkbook;
 
             MRMetadata mrMetado = GetMRMetadataObject();
-            foreach (MRObjectInfo mrObject in mrMetado.GridIds)
-            {
-                string renderedName = mrObject.RenderedObjectId;
-                oExcelWorkbook.Names.Item(renderedName, System.Type.Missing, System.Type.Missing).Delete();
-            }
+            if (mrMetado != null)
+                foreach (MRObjectInfo mrObject in mrMetado.GridIds)
+                {
+                    string renderedName = mrObject.RenderedObjectId;
+                    oExcelWorkbook.Names.Item(renderedName, System.Type.Missing, System.Type.Missing).Delete();
+                }
 
             ExtensionActivatorBase.ReleaseComObjectsIfAny(oExcelWorkbook);     
         }
