@@ -46,8 +46,14 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                 {
                     if (null != buffer && 0 != buffer.Length)
                     {
-                        MRUserPreference prefJSON = JsonConvert.DeserializeObject<MRUserPreference>(System.Text.Encoding.UTF8.GetString(buffer, 0, buffer.Length));
-                        ret = prefJSON.previewPov.useDefault?prefJSON.previewPov.defaultValue:prefJSON.previewPov.value;
+                        try
+                        {
+                            MRUserPreference prefJSON = JsonConvert.DeserializeObject<MRUserPreference>(System.Text.Encoding.UTF8.GetString(buffer, 0, buffer.Length));
+                            ret = prefJSON.previewPov.useDefault?prefJSON.previewPov.defaultValue:prefJSON.previewPov.value;
+                        }
+                        catch (System.Exception ex)
+                        {
+                        }
                     }
 
                 }
