@@ -1693,8 +1693,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                     }
                     catch (System.Exception ex)
                     {
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(oSrcSheet);
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(oDstSheet);
+                        ExtensionActivatorBase.ReleaseComObjectsIfAny(oSrcSheet, oDstSheet);
                         oSrcSheet = null;
                         oDstSheet = null;
                     }
