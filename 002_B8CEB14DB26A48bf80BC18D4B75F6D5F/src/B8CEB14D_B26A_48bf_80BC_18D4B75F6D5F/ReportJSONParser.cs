@@ -1494,10 +1494,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                     }
                     catch (System.Exception ex)
                     {
-                        // ReleaseComObject throws on null, so a failure before oDstSheet is
-                        // assigned raises here and escapes to the method's outer catch.
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(oSrcSheet);
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(oDstSheet);
+                        ExtensionActivatorBase.ReleaseComObjectsIfAny(oSrcSheet, oDstSheet);
                         oSrcSheet = null;
                         oDstSheet = null;
                     }
