@@ -1323,7 +1323,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                     }
                     catch (System.Exception ex1)
                     {
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(oSrcSheet);
+                        ExtensionActivatorBase.ReleaseComObjectsIfAny(oSrcSheet);
                         oSrcSheet = null;
                     }
                     // Each iteration ends by overwriting this with the end row, so the row
