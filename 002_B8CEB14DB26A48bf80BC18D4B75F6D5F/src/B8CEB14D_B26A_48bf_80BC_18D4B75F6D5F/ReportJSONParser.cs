@@ -1634,10 +1634,6 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                             {
                                 // ignore pasteCoditions if clipboard has no data
                             }
-                            if( isProtecedContent == true)
-                            {
-                                oDstSheet.Protect();
-                            }
                             if (oSrcSheet.Shapes.Count > 0)
                             {
                                 foreach (Shape shapeItem in oSrcSheet.Shapes)
@@ -1678,6 +1674,10 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                            
                             // select default
                             oDstSheet.Range["A1"].Select();
+                            }
+                            if( isProtecedContent == true)
+                            {
+                                oDstSheet.Protect();
                             }
                             
                             System.Runtime.InteropServices.Marshal.ReleaseComObject(oSrcSheet);
