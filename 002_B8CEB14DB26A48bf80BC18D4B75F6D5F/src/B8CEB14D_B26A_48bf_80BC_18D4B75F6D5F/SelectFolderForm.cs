@@ -176,13 +176,14 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
         }
 
         /// <summary>
-        /// Planning-service constructor. It leaves connectionUrl and defaultFolder empty, and only
-        /// the planning branch uses the values set here.
+        /// Planning-service constructor. It leaves connectionUrl empty, and only the planning
+        /// branch uses the values set here. The planning root is shown as the documents folder.
         /// </summary>
         public SelectFolderForm(PBCS.PbcsRoot root, PBCS.Item item, string serverPort, string endpoint, 
             string app, string parentId, string provider)
         {
             InitializeComponent();
+            defaultFolder = Strings.STR_DOCUMENTS;
             this.ObjectRootLevel = root;
             this.ServerPort = serverPort;
             this.PBCSEndpointObjects = endpoint;
