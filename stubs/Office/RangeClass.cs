@@ -275,7 +275,7 @@ namespace Microsoft.Office.Interop.Excel
             object clipboard = sheet.workbook.app.clipboard;
             if (clipboard is RangeClass)
                 ((RangeClass)clipboard).PasteTo(this);
-            else if (clipboard is ShapeClass)
+            else if (clipboard is ShapeClass && !sheet.ProtectDrawingObjects)
                 ((ShapeClass)clipboard).CopyTo(sheet, c1 * ShapeClass.ColumnWidth - ShapeClass.ColumnWidth, r1 * ShapeClass.RowHeight - ShapeClass.RowHeight);
             else
                 throw ApplicationClass.Error("PasteSpecial method of Range class failed");

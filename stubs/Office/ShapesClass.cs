@@ -116,8 +116,11 @@ namespace Microsoft.Office.Interop.Excel
             sheet.selection = this;
         }
 
+        /// <summary>Removes the shape; on a sheet whose drawing objects are protected it fails, as Excel's does.</summary>
         public void Delete()
         {
+            if (sheet.ProtectDrawingObjects)
+                throw ApplicationClass.Error("Delete method of Shape class failed");
             ((ShapesClass)sheet.Shapes).items.Remove(this);
         }
 
