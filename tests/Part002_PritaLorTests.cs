@@ -729,6 +729,106 @@ namespace Tests
             ExtensionConfig page = new ExtensionConfig { _updateListPropertiesUri = Url + "/" };
             Assert.Equal(Url + "/ext/pkg.svext", page.GetAbsolutePath("/ext/pkg.svext"));
         }
+
+        [Fact]
+        public void ReportDataSources_AnEntryWithoutAConnection_KeepsTheLaterOnes()
+        {
+            List<DataSource> list = ReportJSONParser.GetDatasourceList("<ReportDataSources><ds/>"
+                + "<ds><connection><dataSource srv='s2' url='u2' app='A2' cube='C2'/></connection><dims><dim id='d1' name='Year' pov='FY26'/></dims></ds>"
+                + "<ds><connection><dataSource srv='s3' url='u3' app='A3' cube='C3'/></connection></ds></ReportDataSources>", "planning");
+            Assert.Equal(new[] { "s2", "s3" }, list.Select(d => d.conn.Server));
+            Assert.Equal("FY26", list[0].dims[0].pov);
+        }
+
+        [Fact]
+        public void ReportMetadata_AWorkbookWithoutAReport_HasNothingToAnalyzeOrDelete()
+        {
+            Excel.Workbooks.Add();
+            Assert.Equal("", ReportJSONParser.AnalyzeThis());
+            ReportJSONParser.DeleteGridRangesInMRSheet();
+        }
+
+        [Fact]
+        public void PreviewPov_APlanningReplyWithoutIt_IsFalse()
+        {
+            _fx.Server.Files["/epm/rest/prefs/none"] = Encoding.UTF8.GetBytes("{\"language\":{\"value\":\"en\"}}");
+            _fx.Server.Files["/epm/rest/prefs/on"] = Encoding.UTF8.GetBytes("{\"previewPov\":{\"value\":\"true\"}}");
+            Assert.Equal("false", ReportJSONParser.SetPreviewPOVEnabled(Url + "/epm/rest/prefs/none", "planning"));
+            Assert.Equal("true", ReportJSONParser.SetPreviewPOVEnabled(Url + "/epm/rest/prefs/on", "planning"));
+        }
+
+        /// <summary>A workbook opened by file name: one sheet per value, each holding it in A1.</summary>
+        private static string SourceWorkbook(params double[] values)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "src_" + Guid.NewGuid() + ".xlsx");
+            var book = Excel.Workbooks.Add();
+            for (int i = 1; i < values.Length; i++)
+                book.Worksheets.Add(After: book.Worksheets[i]);
+            for (int i = 1; i <= values.Length; i++)
+                ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)book.Worksheets[i]).Cells[1, 1]).Value2 = values[i - 1];
+            book.SaveAs(path);
+            return path;
+        }
+
+        [Fact]
+        public void ReportRefresh_RefreshesEveryMappedSheet_AndTheChartsOfAProtectedOne()
+        {
+            var target = Excel.Workbooks.Add();
+            var rev = (Microsoft.Office.Interop.Excel.Worksheet)target.Worksheets[1];
+            var cost = (Microsoft.Office.Interop.Excel.Worksheet)target.Worksheets.Add(After: rev);
+            rev.Name = "Rev";
+            cost.Name = "Cost";
+            Microsoft.Office.Interop.Excel.Shape old = rev.Shapes.AddTextbox(Microsoft.Office.Core.MsoTextOrientation.msoTextOrientationHorizontal, 0, 0, 50, 50);
+            old.Name = "Chart 1";
+            rev.Protect();
+            string path = SourceWorkbook(10, 20);
+            var chart = ((Microsoft.Office.Interop.Excel.Worksheet)Excel.ActiveWorkbook.Worksheets[1]).Shapes.AddTextbox(Microsoft.Office.Core.MsoTextOrientation.msoTextOrientationHorizontal, 96, 30, 50, 50);
+            chart.Name = "Chart 1";
+            chart.AlternativeText = "grid1";
+            rev.Activate();
+
+            Assert.Empty(AnswerDialogs("OK", () => new ReportJSONParser("", "").CopyDataFromOneWorkbooktoAnother(path,
+                new Dictionary<string, string> { ["Sheet1"] = "Rev", ["Sheet2"] = "Cost" })));
+            Assert.Equal(20.0, ((Microsoft.Office.Interop.Excel.Range)cost.Cells[1, 1]).Value2);
+            Microsoft.Office.Interop.Excel.Shape refreshed = rev.Shapes.Cast<Microsoft.Office.Interop.Excel.Shape>().Single();
+            Assert.Equal(new object[] { "Chart 1", "grid1", 96f }, new object[] { refreshed.Name, refreshed.AlternativeText, refreshed.Left });
+            Assert.True(rev.ProtectContents);
+        }
+
+        [Fact]
+        public void ReportCopy_IntoTheActiveSheet_GoesThroughEverySourceSheet()
+        {
+            string path = SourceWorkbook(10, 20);
+            Excel.Workbooks.Add();
+            Assert.Empty(AnswerDialogs("OK", () => new ReportJSONParser("", "").CopyDataFromOneWorkbooktoActiveSheet(path, "Report")));
+            Assert.True(Excel.ScreenUpdating);
+            Assert.DoesNotContain(Excel.Workbooks.Cast<Microsoft.Office.Interop.Excel.Workbook>(), w => w.FullName == path);
+        }
+
+        [Fact]
+        public void ImportReport_AHiddenFirstSheet_TheVisibleOneStillArrives()
+        {
+            string path = SourceWorkbook(10, 20);
+            ((Microsoft.Office.Interop.Excel.Worksheet)Excel.ActiveWorkbook.Worksheets[1]).Visible = Microsoft.Office.Interop.Excel.XlSheetVisibility.xlSheetHidden;
+            var workbook = Excel.Workbooks.Add();
+            Assert.Empty(AnswerDialogs("OK", () => new ReportJSONParser("", "").ImportReportIntoActiveWorkbook(path)));
+            var sheet = (Microsoft.Office.Interop.Excel.Worksheet)workbook.Worksheets[workbook.Worksheets.Count];
+            Assert.Equal(20.0, ((Microsoft.Office.Interop.Excel.Range)sheet.Cells[1, 1]).Value2);
+        }
+
+        [Fact]
+        public void SelectFolder_ThePlanningRoot_IsShownAsDocuments()
+        {
+            var root = new B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F.PBCS.Item { id = "doc1", name = "Documents", path = "" };
+            var list = new B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F.PBCS.PbcsRoot { items = new[] { root }.ToList() };
+            using (SelectFolderForm form = new SelectFolderForm(list, root, Url, "/epm/rest/{0}/documents?parent={1}", "Vision", "doc1", "PBCS"))
+            {
+                form.Show();
+                ((Button)Field(form, "btnOk")).PerformClick();
+                Assert.Equal(PritaLor.Resources.Strings.STR_DOCUMENTS, form.DisplayFolderPath);
+                Assert.Equal("doc1", form.ParentFolderId);
+            }
+        }
         #endregion
 
         #region Sheet metadata
