@@ -71,11 +71,11 @@ namespace PELMELIO.UI
             {
                 if (_SelObj is ISVChart)
                 {
-                    PELMELIOQueryConnection = new BIChart(_svsMgr, (ISVChart)_SelObj).PELMELIOQueryConnection;
+                    PELMELIOQueryConnection = new BIChart(svsMgr, (ISVChart)_SelObj).PELMELIOQueryConnection;
                 }
                 if (_SelObj is ISVImage)
                 {
-                    PELMELIOQueryConnection = new BIChartImage(_svsMgr, (ISVImage)_SelObj).PELMELIOQueryConnection;
+                    PELMELIOQueryConnection = new BIChartImage(svsMgr, (ISVImage)_SelObj).PELMELIOQueryConnection;
                 }
                 IsRangeInAdHoc = true;
             }
