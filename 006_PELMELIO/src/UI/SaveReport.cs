@@ -279,9 +279,12 @@ namespace PELMELIO.UI
         {
             if (parentPath.Length > 1)
             {
-                // The root "/" never sets Tag, so Tag keeps the last non-root folder that was
-                // opened.
                 FilePath.Tag = parentPath;
+            }
+            else
+            {
+                // The root "/" sets an empty tag, so a save there goes to "/" plus the name.
+                FilePath.Tag = "";
             }
 
             if (childrenList == null)
