@@ -465,9 +465,11 @@ namespace PELMELIO.UI
         {
             if (e.KeyChar == (char)13)
             {
-                // Enter passes the typed text unchanged to UpdateDirectoryList, which expects the
-                // "path|display" form.
-                UpdateDirectoryList(FilePath.Text);
+                // Enter lists the typed catalog path, shown as typed, in the "path|display" form
+                // that UpdateDirectoryList expects; empty text lists the root.
+                string typedPath = FilePath.Text.Length > 0 ? FilePath.Text : "/";
+                FilePath.Text = "";
+                UpdateDirectoryList(typedPath + "|" + typedPath);
             }
         }
 
