@@ -469,7 +469,17 @@ namespace PELMELIO.UI
                 // that UpdateDirectoryList expects; empty text lists the root.
                 string typedPath = FilePath.Text.Length > 0 ? FilePath.Text : "/";
                 FilePath.Text = "";
-                UpdateDirectoryList(typedPath + "|" + typedPath);
+                try
+                {
+                    UpdateDirectoryList(typedPath + "|" + typedPath);
+                }
+                catch (Exception ex)
+                {
+                    // A path the catalog does not hold is reported, and the typed text is put
+                    // back.
+                    FilePath.Text = typedPath;
+                    CommonUtils.MessageBoxCultured.Show(ex.Message, PELMELIO.Properties.Resources.STR_PELMELIO_ERROR_CAPTION);
+                }
             }
         }
 
