@@ -607,6 +607,58 @@ namespace Tests
             tree.OnAction(view, tree.GetActions(view)[0].sActionID);
             Assert.Equal(new[] { "Region", "East", "West", "North", "" }, Column(other, 1));
         }
+
+        [Fact]
+        public void PublishSavesIntoATypedFolderAndIntoTheRootListedAgain()
+        {
+            ISVConnectionSubtree tree = Browse();
+            Excel.Worksheet sheet = NewSheet();
+            ((Excel.Range)sheet.Cells[10, 6]).Select();
+            Answer<PELMELIO.UI.ViewDesignerTabbed>(DesignRegionByRevenue, () => PELMELIOExtension.PELMELIORibbonHandler.OnClick("ViewDesigner", false));
+            ((Excel.Range)sheet.Cells[11, 6]).Select();
+            Func<string, System.Reflection.MethodInfo> handler = name => typeof(PELMELIO.UI.SaveReport).GetMethod(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+
+            // A catalog path typed in the path box and entered is listed; the save goes there.
+            // Opening a folder and going up lists the root again; the save goes to the root.
+            string shown = "";
+            foreach (string name in new[] { "Typed", "AtRoot" })
+                shown += Answer<PELMELIO.UI.SaveReport>(d =>
+                {
+                    try
+                    {
+                        TextBox path = Find<TextBox>(d, t => t.Name == "FilePath");
+                        ListView list = Find<ListView>(d, l => l.Name == "directoryList");
+                        if (name == "Typed")
+                        {
+                            // A path the catalog lacks (the display path shown) is reported and kept.
+                            path.Text = "/Shared Folders";
+                            handler("FilePath_KeyPress").Invoke(d, new object[] { path, new KeyPressEventArgs((char)13) });
+                            Assert.Equal("/Shared Folders", path.Text);
+                            path.Text = "/shared/Sales";
+                            handler("FilePath_KeyPress").Invoke(d, new object[] { path, new KeyPressEventArgs((char)13) });
+                            Assert.Equal("/shared/Sales", path.Text);
+                        }
+                        else
+                        {
+                            list.Items.Cast<ListViewItem>().Single(i => Convert.ToString(i.Tag).StartsWith("/shared|")).Selected = true;
+                            handler("directoryList_DoubleClick").Invoke(d, new object[] { list, EventArgs.Empty });
+                            Find<Button>(d, b => b.Name == "upOneFolderBtn").PerformClick();
+                        }
+                        Find<TextBox>(d, t => t.Name == "FileName").Text = name;
+                        Find<Button>(d, b => b.Name == "SaveBtn").PerformClick();
+                    }
+                    finally
+                    {
+                        d.Close();
+                    }
+                }, () => PELMELIOExtension.PELMELIORibbonHandler.OnClick("PublishView", false));
+
+            Assert.Contains("Path not found: /Shared Folders", shown);
+            bool sort;
+            Assert.Contains("RP/shared/Sales/Typed", tree.GetNodeChildren("FD/shared/Sales", out sort));
+            Assert.Contains("RP/AtRoot", tree.GetNodeChildren("", out sort));
+            Assert.DoesNotContain("RP/shared/AtRoot", tree.GetNodeChildren("FD/shared", out sort));
+        }
     }
 }
 
