@@ -2752,14 +2752,14 @@ namespace PELMELIO.Utils
 		}
 		internal static bool PollForStatus(string workRequestId)
 		{
-			string text = "";
-			// Loops until the service reports exactly "SUCCEEDED" or "FAILED". Any other status,
-			// including an empty or unknown one, keeps polling every five seconds on the calling
-			// thread.
-			while (text != "SUCCEEDED" && text != "FAILED")
+			string text = null;
+			// Loops until the service reports a status that ends the request: "SUCCEEDED",
+			// "FAILED", "CANCELED", or an empty or missing one. Until then it polls every five
+			// seconds on the calling thread.
+			while (text == null || (text != "" && text != "SUCCEEDED" && text != "FAILED" && text != "CANCELED"))
 			{
 				OACWorkRequestStatus oACWorkRequestStatus = JsonConvert.DeserializeObject<OACWorkRequestStatus>(OACCatalogHelper.CheckStatus(workRequestId).Result);
-				text = oACWorkRequestStatus.status;
+				text = oACWorkRequestStatus.status ?? "";
 				// percentComplete is parsed and then discarded. A non-numeric value still makes
 				// Convert throw and ends polling with an exception.
 				Convert.ToInt32(oACWorkRequestStatus.percentComplete);
