@@ -255,24 +255,24 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    /// <summary>The Address[RowAbsolute, ColumnAbsolute, ReferenceStyle, External, RelativeTo] property of a Range.</summary>
+    /// <summary>The Address[RowAbsolute, ColumnAbsolute, ReferenceStyle, External, RelativeTo] property of a Range (R1C1 in its absolute form).</summary>
     public partial class AddressIndexer
     {
-        private readonly Func<bool, bool, string> get;
+        private readonly Func<bool, bool, XlReferenceStyle, bool, string> get;
 
-        public AddressIndexer(Func<bool, bool, string> get)
+        public AddressIndexer(Func<bool, bool, XlReferenceStyle, bool, string> get)
         {
             this.get = get;
         }
 
         public string this[object RowAbsolute = null, object ColumnAbsolute = null, XlReferenceStyle ReferenceStyle = XlReferenceStyle.xlA1, object External = null, object RelativeTo = null]
         {
-            get { return get(!(RowAbsolute is bool) || (bool)RowAbsolute, !(ColumnAbsolute is bool) || (bool)ColumnAbsolute); }
+            get { return get(!(RowAbsolute is bool) || (bool)RowAbsolute, !(ColumnAbsolute is bool) || (bool)ColumnAbsolute, ReferenceStyle, External is bool && (bool)External); }
         }
 
         public override string ToString()
         {
-            return get(true, true);
+            return get(true, true, XlReferenceStyle.xlA1, false);
         }
     }
 

@@ -196,7 +196,12 @@ namespace Microsoft.Office.Interop.Excel
 
         public AddressIndexer Address
         {
-            get { return new AddressIndexer((rowAbsolute, columnAbsolute) => Reference(r1, c1, rowAbsolute, columnAbsolute) + (RowCount * ColumnCount > 1 ? ":" + Reference(r2, c2, rowAbsolute, columnAbsolute) : "")); }
+            get
+            {
+                return new AddressIndexer((rowAbsolute, columnAbsolute, style, external) => (external ? "[" + sheet.workbook.Name + "]" + sheet.Name + "!" : "")
+                    + (style == XlReferenceStyle.xlR1C1 ? "R" + r1 + "C" + c1 + (RowCount * ColumnCount > 1 ? ":R" + r2 + "C" + c2 : "")
+                        : Reference(r1, c1, rowAbsolute, columnAbsolute) + (RowCount * ColumnCount > 1 ? ":" + Reference(r2, c2, rowAbsolute, columnAbsolute) : "")));
+            }
         }
 
         public RangeIndexer Resize

@@ -369,7 +369,10 @@ namespace Microsoft.Office.Interop.Excel
         public Range TableRange1 { get { return destination; } }
         public XlSubtototalLocationType Location { get; private set; }
 
-        /// <summary>The source as Excel gives it, "Sheet!R1C1:R5C3", or the connection's command text.</summary>
+        /// <summary>
+        /// The source as Excel gives it, "Sheet!R1C1:R5C3", or the connection's command text. Set to
+        /// such a reference (a "[Book]" before the sheet too), the cache takes that range of the sheet.
+        /// </summary>
         public object SourceData
         {
             get
@@ -377,7 +380,21 @@ namespace Microsoft.Office.Interop.Excel
                 RangeClass source = cache.SourceData as RangeClass;
                 return source == null ? (object)cache.CommandText : source.sheet.Name + "!R" + source.r1 + "C" + source.c1 + ":R" + source.r2 + "C" + source.c2;
             }
-            set { cache.SourceData = value; }
+            set
+            {
+                System.Text.RegularExpressions.Match reference = System.Text.RegularExpressions.Regex.Match(Convert.ToString(value), @"^'?(?:\[[^\]]*\])?(.+?)'?!R(\d+)C(\d+)(?::R(\d+)C(\d+))?$");
+                if (!reference.Success)
+                {
+                    cache.SourceData = value;
+                    return;
+                }
+                WorksheetClass sheet = ApplicationClass.Current.activeWorkbook.sheets.Find(reference.Groups[1].Value);
+                if (sheet == null)
+                    throw ApplicationClass.Error("Reference isn't valid.");
+                int r1 = int.Parse(reference.Groups[2].Value), c1 = int.Parse(reference.Groups[3].Value);
+                cache.SourceData = new RangeClass(sheet, r1, c1, reference.Groups[4].Success ? int.Parse(reference.Groups[4].Value) : r1,
+                    reference.Groups[5].Success ? int.Parse(reference.Groups[5].Value) : c1);
+            }
         }
 
         public object PivotFields(object Index = null)
