@@ -1924,6 +1924,9 @@ namespace PELMELIO.BIPlusObjects
                         {
                             try
                             {
+                                // The pivot takes the refreshed source, which may hold more rows
+                                // than the one it was built on.
+                                pvtTables.Item(i).SourceData = NewUsedRange.Address[true, true, Excel.XlReferenceStyle.xlR1C1, true];
                                 pvtTables.Item(i).RefreshTable();
                             }
                             catch
@@ -2588,9 +2591,11 @@ namespace PELMELIO.BIPlusObjects
             string sheetName = PELMELIOQueryConnection.viewLocation.sourceSheetName;
             int RangeStartRow = PELMELIOQueryConnection.viewLocation.rangeStartRow;
             int RangeStartCol = PELMELIOQueryConnection.viewLocation.rangeStartCol;
-            // rangeEndRow and rangeEndCol are stored as exclusive bounds (see
-            // InsertTablesInExcel), so one is subtracted to get the last data row and column.
-            int RangeEndtRow = PELMELIOQueryConnection.viewLocation.rangeEndRow - 1; // Avoid Extra one
+            // rangeEndCol is stored as an exclusive bound (see InsertTablesInExcel), so one is
+            // subtracted to get the last column. The rows run to the source sheet's last used row,
+            // as a refresh may write more or fewer rows than the insert recorded.
+            Excel.Range usedRange = Utility.GetRange(sheetName, RangeStartRow, RangeStartCol, RangeStartRow, RangeStartCol).Worksheet.UsedRange;
+            int RangeEndtRow = usedRange.Row + usedRange.Rows.Count - 1;
             int RangeEndCol = PELMELIOQueryConnection.viewLocation.rangeEndCol - 1; // Avoid Extra one
             return Utility.GetRange(sheetName, RangeStartRow, RangeStartCol, RangeEndtRow, RangeEndCol) ;
         }
