@@ -2577,10 +2577,11 @@ namespace PELMELIO.BIPlusObjects
             string sheetName = PELMELIOQueryConnection.viewLocation.sourceSheetName;
             // The first row is skipped because it holds the header, so only data cells are
             // blanked. The end row and column are stored one past the data, so one is subtracted
-            // from each.
+            // from each; rows a refresh added reach further, to the end of the pivot's source.
             int RangeStartRow = PELMELIOQueryConnection.viewLocation.rangeStartRow + 1; // Avoid HEADER
             int RangeStartCol = PELMELIOQueryConnection.viewLocation.rangeStartCol;
-            int RangeEndtRow = PELMELIOQueryConnection.viewLocation.rangeEndRow - 1; // Avoid Extra one
+            Excel.Range source = GetNewSourceRangeForExcelPivot();
+            int RangeEndtRow = Math.Max(PELMELIOQueryConnection.viewLocation.rangeEndRow - 1, source.Row + source.Rows.Count - 1); // Avoid Extra one
             int RangeEndCol = PELMELIOQueryConnection.viewLocation.rangeEndCol - 1; // Avoid Extra one
             Excel.Range myRange = Utility.GetRange(sheetName, RangeStartRow, RangeStartCol, RangeEndtRow, RangeEndCol);
             myRange.Value2 = "";
