@@ -272,6 +272,43 @@ namespace Tests
         }
 
         [Fact]
+        public void RefreshAndMaskOfAnExcelPivotTakeTheRowsItsDataGained()
+        {
+            // The pivot is built on one row of a copy of the catalog; the server then serves all three.
+            string file = Path.GetTempFileName();
+            var doc = System.Xml.Linq.XDocument.Load(AnalyticsServer.Server.DefaultDataFile);
+            System.Xml.Linq.Extensions.Remove(doc.Descendants("analysis").First().Elements("row").Take(2));
+            doc.Save(file);
+            AnalyticsServer.Server one = new AnalyticsServer.Server(file).Start(), all = null;
+            try
+            {
+                string sid;
+                Assert.True(provider.Connect2(one.Url, "weblogic", "welcome1", out sid));
+                var app = (Excel.Application)StandInCore.OfficeApplication;
+                NewSheet();
+                provider.GetConnectionSubtree(one.Url + "/").OnAction("PV/shared/Sales/Revenue\\pivotTableView!1", "PELMELIO_INSERTXLPIVOT");
+                var pivot = (Excel.PivotTable)((Excel.Worksheet)app.ActiveSheet).PivotTables(1);
+                string source = (string)pivot.SourceData;
+                Assert.EndsWith("!R1C1:R2C2", source);
+                one.Stop();
+                all = new AnalyticsServer.Server(AnalyticsServer.Server.DefaultDataFile).Start(new Uri(one.Url).Port);
+
+                PELMELIOExtension._svcOffice_Refresh(true, "", "");
+                Assert.Equal(source.Replace("R2C2", "R4C2"), (string)pivot.SourceData);
+
+                // Masking blanks every data row of the source, the gained ones too.
+                PELMELIOExtension.PELMELIORibbonHandler.OnClick("MaskView", false);
+                var data = (Excel.Worksheet)app.ActiveWorkbook.Worksheets[source.Substring(0, source.IndexOf('!'))];
+                Assert.Equal(new[] { "", "" }, Row(data, 4));
+            }
+            finally
+            {
+                (all ?? one).Stop();
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void CatalogInsertOfPivotDashboardPageAndCompoundView()
         {
             ISVConnectionSubtree tree = Browse();
