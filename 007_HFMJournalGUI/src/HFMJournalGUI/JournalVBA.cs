@@ -268,14 +268,13 @@ namespace HFMJournalGUI
                     }
                     xmlWriter.WriteEndElement();
 
-                    // Reads the first four entries of the static DimList in insertion order. The
-                    // values must have been added as scenario, year, period, value, possibly on
-                    // earlier calls.
+                    // Reads the four dimensions of the static DimList by name, so the caller may
+                    // give them in any order, possibly on earlier calls.
                     XMLParser.WriteBackgroundPOVs(writer: xmlWriter,
-                                                ScenarioVal: DimList.ElementAt(0).Member,
-                                                YearVal: DimList.ElementAt(1).Member,
-                                                PeriodVal: DimList.ElementAt(2).Member,
-                                                ValueVal: DimList.ElementAt(3).Member);
+                                                ScenarioVal: DimList.Find(x => x.Name == "Scenario").Member,
+                                                YearVal: DimList.Find(x => x.Name == "Year").Member,
+                                                PeriodVal: DimList.Find(x => x.Name == "Period").Member,
+                                                ValueVal: DimList.Find(x => x.Name == "Value").Member);
 
                     xmlWriter.WriteStartElement("journalId");
                     // The caller's id is sent as given, not the handler's current id.
