@@ -51,8 +51,8 @@ namespace HFMJournalGUI
         }
 
         /// <summary>
-        /// Returns NoError even when jrnId is not in the list, or when ListJournals itself failed.
-        /// Only an exception changes the status here.
+        /// Returns InvalidInput when jrnId is not in the list; a failed ListJournals ends in the
+        /// catch as Exception.
         /// </summary>
         public int OpenJournal(string jrnId, ref string[] dims, ref string[] dimVals)
         {
@@ -95,6 +95,10 @@ namespace HFMJournalGUI
                 {
                     //OpenJournal indecis correspond to listJournal indecis.
                     Journals.CExtension._handler.OpenJournal(JournalList.PropertyList[jrnIndex], false, DimList);
+                }
+                else
+                {
+                    status = (int)JournalVBA.HFM_JOURNAL_ERROR.InvalidInput;
                 }
             }
             catch (Exception ex)
@@ -234,9 +238,13 @@ namespace HFMJournalGUI
             int status = (int)JournalVBA.HFM_JOURNAL_ERROR.NoError;
             try
             {
-                // The status is ignored. If the journal was not found, the grid read below is
-                // whatever the active sheet shows.
-                OpenJournal(jrnlId, ref dims, ref dimVals);
+                // A journal that was not found leaves the active sheet unrelated to jrnlId, so
+                // nothing is saved then.
+                status = OpenJournal(jrnlId, ref dims, ref dimVals);
+                if (status != (int)JournalVBA.HFM_JOURNAL_ERROR.NoError)
+                {
+                    return status;
+                }
                 SVConnOfficeClass smartViewOffice = new SVConnOfficeClass();
                 Application officeApp = (Application)((ISVConnOffice8)smartViewOffice).GetOfficeApplication();
                 Oracle.SmartView.Interop.SVRC.SVGrid curworksheet = ((ISVConnOffice)smartViewOffice).get_WorksheetGrid(officeApp.ActiveSheet);
