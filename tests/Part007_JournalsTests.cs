@@ -389,6 +389,25 @@ namespace Tests
             });
         }
 
+        [Fact]
+        public void Automation_sets_properties_of_the_journal_named_by_id_only()
+        {
+            Run(s =>
+            {
+                // A macro's first call, in a fresh process: no dimensions kept yet.
+                ((System.Collections.IList)typeof(JournalVBA).GetField("DimList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+                JournalVBA vba = new JournalVBA();
+                string[] dims = { "Year", "Scenario", "Period", "Value" }, vals = { "2025", "Actual", "January", "<Entity Curr Adjs>" };
+                string[] props = { "group" }, propVals = { "Eliminations" };
+                Assert.Equal(0, vba.SetJournalProperty("1", ref dims, ref vals, ref props, ref propVals));
+                Assert.Equal(new[] { "Actual", "2025", "Eliminations" }, new[] { Stored("JE_Cash").Scenario, Stored("JE_Cash").Year, Stored("JE_Cash").Group });
+                // An id that is not listed saves nothing, and says so.
+                string[] labelProps = { "label" }, labelVals = { "JE_Copy" };
+                Assert.Equal((int)JournalVBA.HFM_JOURNAL_ERROR.InvalidInput, vba.SetJournalProperty("99", ref dims, ref vals, ref labelProps, ref labelVals));
+                Assert.Null(Stored("JE_Copy"));
+            });
+        }
+
         // ---- rules the jobs rest on
 
         [Fact]
