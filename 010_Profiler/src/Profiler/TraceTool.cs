@@ -1356,10 +1356,12 @@ namespace Profiler
 
         /// <summary>
         /// Checked shows the raw body. Unchecked shows the formatted body only when it still
-        /// parses, and otherwise leaves the text as it is.
+        /// parses, and otherwise leaves the text as it is. With no row selected (after Clear)
+        /// there is no body, and nothing changes.
         /// </summary>
         private void chkPlainText_CheckedChanged(object sender, EventArgs e)
         {
+            if (dgvSessions.SelectedRows.Count <= 0) return;
             var entry = (TraceEntry) dgvSessions.SelectedRows[0].Tag;
             if (chkPlainText.Checked)
             {
