@@ -1377,6 +1377,7 @@ namespace Profiler
 
         private void chkPlainTextRes_CheckedChanged(object sender, EventArgs e)
         {
+            if (dgvSessions.SelectedRows.Count <= 0) return;
             var entry = (TraceEntry) dgvSessions.SelectedRows[0].Tag;
             if (chkPlainTextRes.Checked)
             {
