@@ -243,6 +243,25 @@ namespace Tests
         }
 
         [Fact]
+        public void TextStringBoxesToggledAfterClearChangeNothing()
+        {
+            string root = NewProfileDir();
+            Exchange(new ProfilerImpl(), "clear", 1, "http://127.0.0.1/svc", "", "<req_Open><a>1</a></req_Open>", "", "<res_Open><b>2</b></res_Open>");
+            SetProfilePath(Path.Combine(root, "clear"));
+            WithTraceTool(tool =>
+            {
+                Field<Button>(tool, "btnImport").PerformClick();
+                Pump();
+                Field<DataGridView>(tool, "dgvSessions").Rows[0].Selected = true;
+                Pump();
+                Field<Button>(tool, "btnClear").PerformClick();
+                Field<CheckBox>(tool, "chkPlainText").Checked = true;
+                Field<CheckBox>(tool, "chkPlainTextRes").Checked = true;
+                Assert.Equal("", Field<TextBox>(tool, "txtRequestBody").Text + Field<TextBox>(tool, "txtResponseBody").Text);
+            });
+        }
+
+        [Fact]
         public void FindNextAndPreviousSelectMatchingRows()
         {
             NewProfileDir();
