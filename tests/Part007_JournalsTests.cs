@@ -543,5 +543,17 @@ namespace Tests
                 Assert.True(provider.Disconnect(session));
             });
         }
+
+        [Fact]
+        public void Provider_connects_with_the_context_of_an_imported_connection()
+        {
+            Run(s =>
+            {
+                JournalsProvider provider = new JournalsProvider();
+                string context = provider.OnImportConnectionContext("<root><conn><kvpair key=\"server\" value=\"HFMSRV\"/><kvpair key=\"url\" value=\"http://127.0.0.1:19009/hfmadf/officeprovider\"/></conn></root>", s.Conn);
+                string session;
+                Assert.True(provider.Connect(context, out session));
+            });
+        }
     }
 }

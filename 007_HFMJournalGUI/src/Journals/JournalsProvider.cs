@@ -373,8 +373,11 @@ namespace Journals
 
         public string OnImportConnectionContext(string connectionContext, SVConnection importConn)
         {
-            // The import URL is appended straight to the existing context string.
-            return connectionContext + importConn.URL;
+            // The import URL becomes the value of the context's url pair, read back by Connect.
+            XmlDocument xDoc = new XmlDocument();
+            xDoc.LoadXml(HFMJournalGUI.XMLParser.DecodeXML(connectionContext));
+            ((XmlElement)xDoc.SelectSingleNode("/root/conn/kvpair[@key='url']")).SetAttribute("value", importConn.URL);
+            return xDoc.OuterXml;
         }
 
         public ISVConnectionSubtree GetConnectionSubtree(string connectionContext)
