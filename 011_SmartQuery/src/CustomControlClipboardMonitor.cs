@@ -26,6 +26,7 @@ namespace SmartQuery
     public class CustomControlClipboardMonitor : Control
     {
         private IntPtr _nextClipboardViewer;
+        private bool _fPluggedIn;
         public event EventHandler<ClipboardChangedEventArgs> ClipboardChanged;
         private System.ComponentModel.IContainer components;
 
@@ -53,12 +54,13 @@ namespace SmartQuery
         internal void PlugIn()
         {
             // Joins only once. SetClipboardViewer returns the next viewer in the chain, which is
-            // zero when this window is the first viewer.
-            if (_nextClipboardViewer == System.IntPtr.Zero)
+            // zero when this window is the first viewer, so the join is kept in its own flag.
+            if (!_fPluggedIn)
             {
                 try
                 {
                     _nextClipboardViewer = (IntPtr)SetClipboardViewer((int)this.Handle);
+                    _fPluggedIn = true;
                 }
                 catch (EntryPointNotFoundException)
                 {
@@ -77,6 +79,7 @@ namespace SmartQuery
                 {
                         ChangeClipboardChain(Handle, _nextClipboardViewer);
                         _nextClipboardViewer = System.IntPtr.Zero;
+                        _fPluggedIn = false;
                 }
             }
             catch (Exception)
