@@ -1137,6 +1137,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
         {
 
             Application oExcelApp = null;
+            Workbook oExcelSrcWorkbook = null;
 
             try
             {
@@ -1153,7 +1154,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
 
 
                 Workbooks oExcelWorkbooks = oExcelApp.Workbooks;
-                Workbook oExcelSrcWorkbook = oExcelWorkbooks.Open(sSrcFilePath, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing);
+                oExcelSrcWorkbook = oExcelWorkbooks.Open(sSrcFilePath, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing);
                 if (oExcelSrcWorkbook == null)
                     return;
 
@@ -1342,8 +1343,6 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                     Clipboard.Clear();
                 }
                 catch { }
-                // DisplayAlerts, ScreenUpdating and EnableEvents are restored only on this success
-                // path. An exception that escapes to the catch below leaves them switched off.
                 oExcelApp.DisplayAlerts = true; 
                 
                 ExtensionActivatorBase.ReleaseComObjectsIfAny(oExcelSrcWorkbook, oExcelWorkbook, oExcelWorkbooks);
@@ -1357,6 +1356,16 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             }
             finally
             {
+                // An early return or an exception leaves oExcelApp set: the source is closed and
+                // Excel's screen updating, events and alerts are turned back on.
+                if (oExcelApp != null)
+                {
+                    if (oExcelSrcWorkbook != null)
+                        oExcelSrcWorkbook.Close(false);
+                    oExcelApp.ScreenUpdating = true;
+                    oExcelApp.EnableEvents = true;
+                    oExcelApp.DisplayAlerts = true;
+                }
                 // The shape list is per call, filled by GetExistingShapeDetails, so it is cleared
                 // on every exit.
                 m_sheetShapeList.Clear();                
