@@ -803,6 +803,14 @@ namespace Tests
             Assert.Empty(AnswerDialogs("OK", () => new ReportJSONParser("", "").CopyDataFromOneWorkbooktoActiveSheet(path, "Report")));
             Assert.True(Excel.ScreenUpdating);
             Assert.DoesNotContain(Excel.Workbooks.Cast<Microsoft.Office.Interop.Excel.Workbook>(), w => w.FullName == path);
+
+            // With no workbook open there is no sheet to copy into: the copy fails, and the
+            // source is closed and Excel turned back on all the same.
+            foreach (Microsoft.Office.Interop.Excel.Workbook open in Excel.Workbooks.Cast<Microsoft.Office.Interop.Excel.Workbook>().ToList())
+                open.Close(false);
+            Assert.NotEmpty(AnswerDialogs("OK", () => new ReportJSONParser("", "").CopyDataFromOneWorkbooktoActiveSheet(path, "Report")));
+            Assert.Equal(new[] { true, true, true }, new[] { Excel.ScreenUpdating, Excel.EnableEvents, Excel.DisplayAlerts });
+            Assert.Empty(Excel.Workbooks.Cast<Microsoft.Office.Interop.Excel.Workbook>());
         }
 
         [Fact]
