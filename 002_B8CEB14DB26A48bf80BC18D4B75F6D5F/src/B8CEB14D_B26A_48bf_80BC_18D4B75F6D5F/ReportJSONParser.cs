@@ -1375,6 +1375,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
         public void ImportReportIntoActiveWorkbook(string sSrcFilePath, string metadataxml = "", bool replaceMR = false)
         {
             Application oExcelApp = null;
+            Workbook oExcelSrcWorkbook = null;
 
             try
             {
@@ -1390,7 +1391,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
                 Workbook oExcelWorkbook = oExcelApp.ActiveWorkbook;
                 Dictionary<string, string> replacemap = new Dictionary<string, string>();
                 Workbooks oExcelWorkbooks = oExcelApp.Workbooks;
-                Workbook oExcelSrcWorkbook = oExcelWorkbooks.Open(sSrcFilePath, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing);
+                oExcelSrcWorkbook = oExcelWorkbooks.Open(sSrcFilePath, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing);
                 if (oExcelSrcWorkbook == null)
                     return;
 
@@ -1526,6 +1527,19 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             {
                 MessageBox.Show(ex.Message);
             }
+            finally
+            {
+                // An early return or an exception leaves oExcelApp set: the source is closed and
+                // Excel's screen updating, events and alerts are turned back on.
+                if (oExcelApp != null)
+                {
+                    if (oExcelSrcWorkbook != null)
+                        oExcelSrcWorkbook.Close(false);
+                    oExcelApp.ScreenUpdating = true;
+                    oExcelApp.EnableEvents = true;
+                    oExcelApp.DisplayAlerts = true;
+                }
+            }
         }
 
 
@@ -1533,6 +1547,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
         {
 
             Application oExcelApp = null;
+            Workbook oExcelSrcWorkbook = null;
 
             try
             {
@@ -1552,7 +1567,7 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
 
 
                 Workbooks oExcelWorkbooks = oExcelApp.Workbooks;
-                Workbook oExcelSrcWorkbook = oExcelWorkbooks.Open(sSrcFilePath, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing);
+                oExcelSrcWorkbook = oExcelWorkbooks.Open(sSrcFilePath, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing);
                 if (oExcelSrcWorkbook == null)
                     return;
 
@@ -1730,6 +1745,16 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             }
             finally
             {
+                // An early return or an exception leaves oExcelApp set: the source is closed and
+                // Excel's screen updating, events and alerts are turned back on.
+                if (oExcelApp != null)
+                {
+                    if (oExcelSrcWorkbook != null)
+                        oExcelSrcWorkbook.Close(false);
+                    oExcelApp.ScreenUpdating = true;
+                    oExcelApp.EnableEvents = true;
+                    oExcelApp.DisplayAlerts = true;
+                }
                 m_sheetShapeList.Clear();
                 
             }
