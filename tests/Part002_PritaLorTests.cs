@@ -336,10 +336,15 @@ namespace Tests
 
             string missing = Path.Combine(Path.GetTempPath(), "none_" + Guid.NewGuid() + ".xlsx");
             List<string> errors = AnswerDialogs("OK", () => new ReportJSONParser("", "").ImportReportIntoActiveWorkbook(missing));
-            // The failed import leaves the application's events, alerts and screen updating off.
-            Excel.EnableEvents = Excel.DisplayAlerts = Excel.ScreenUpdating = true;
+            Assert.Equal(new[] { true, true, true }, new[] { Excel.ScreenUpdating, Excel.EnableEvents, Excel.DisplayAlerts });
             Assert.Contains(errors, d => d.Contains("could not be found"));
             Assert.Equal(sheets + 1, workbook.Worksheets.Count);
+
+            // A sheet-name map without its ':' fails once the source is open: the source is closed again.
+            int books = Excel.Workbooks.Cast<object>().Count();
+            Assert.NotEmpty(AnswerDialogs("OK", () => new ReportJSONParser("", "").ImportReportIntoActiveWorkbook(file, "Sheet1", true)));
+            Assert.Equal(new[] { true, true, true }, new[] { Excel.ScreenUpdating, Excel.EnableEvents, Excel.DisplayAlerts });
+            Assert.Equal(books, Excel.Workbooks.Cast<object>().Count());
         }
 
         [Fact]
