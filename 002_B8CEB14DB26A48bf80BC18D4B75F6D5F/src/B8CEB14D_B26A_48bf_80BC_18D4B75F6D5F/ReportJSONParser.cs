@@ -1356,16 +1356,8 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             }
             finally
             {
-                // An early return or an exception leaves oExcelApp set: the source is closed and
-                // Excel's screen updating, events and alerts are turned back on.
-                if (oExcelApp != null)
-                {
-                    if (oExcelSrcWorkbook != null)
-                        oExcelSrcWorkbook.Close(false);
-                    oExcelApp.ScreenUpdating = true;
-                    oExcelApp.EnableEvents = true;
-                    oExcelApp.DisplayAlerts = true;
-                }
+                // An early return or an exception leaves oExcelApp set.
+                CloseSourceAndRestoreExcel(oExcelApp, oExcelSrcWorkbook);
                 // The shape list is per call, filled by GetExistingShapeDetails, so it is cleared
                 // on every exit.
                 m_sheetShapeList.Clear();                
@@ -1529,16 +1521,8 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             }
             finally
             {
-                // An early return or an exception leaves oExcelApp set: the source is closed and
-                // Excel's screen updating, events and alerts are turned back on.
-                if (oExcelApp != null)
-                {
-                    if (oExcelSrcWorkbook != null)
-                        oExcelSrcWorkbook.Close(false);
-                    oExcelApp.ScreenUpdating = true;
-                    oExcelApp.EnableEvents = true;
-                    oExcelApp.DisplayAlerts = true;
-                }
+                // An early return or an exception leaves oExcelApp set.
+                CloseSourceAndRestoreExcel(oExcelApp, oExcelSrcWorkbook);
             }
         }
 
@@ -1745,19 +1729,26 @@ namespace B8CEB14D_B26A_48bf_80BC_18D4B75F6D5F
             }
             finally
             {
-                // An early return or an exception leaves oExcelApp set: the source is closed and
-                // Excel's screen updating, events and alerts are turned back on.
-                if (oExcelApp != null)
-                {
-                    if (oExcelSrcWorkbook != null)
-                        oExcelSrcWorkbook.Close(false);
-                    oExcelApp.ScreenUpdating = true;
-                    oExcelApp.EnableEvents = true;
-                    oExcelApp.DisplayAlerts = true;
-                }
+                // An early return or an exception leaves oExcelApp set.
+                CloseSourceAndRestoreExcel(oExcelApp, oExcelSrcWorkbook);
                 m_sheetShapeList.Clear();
                 
             }
+        }
+
+        /// <summary>
+        /// After a copy or import that did not finish, closes the source workbook it opened and
+        /// turns Excel's screen updating, events and alerts back on. Does nothing without Excel.
+        /// </summary>
+        private static void CloseSourceAndRestoreExcel(Application oExcelApp, Workbook oExcelSrcWorkbook)
+        {
+            if (oExcelApp == null)
+                return;
+            if (oExcelSrcWorkbook != null)
+                oExcelSrcWorkbook.Close(false);
+            oExcelApp.ScreenUpdating = true;
+            oExcelApp.EnableEvents = true;
+            oExcelApp.DisplayAlerts = true;
         }
 
         /// <summary>
